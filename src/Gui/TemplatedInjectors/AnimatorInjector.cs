@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Assets.Code.Gui.TemplatedInjectors
+{
+    /// <summary>
+    /// Injects a templated Animator.
+    /// </summary>
+    class AnimatorInjector : TemplatedInjector<Animator> { }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Assets.Code.Gui.TemplatedInjectors
+{
+    /// <summary>
+    /// Injects basic rod properties.
+    /// </summary>
+    class BasicRodPropertiesInjector : TemplatedInjector<Assets.Code.View.Elements.Gear.BasicRodProperties> { }
+}

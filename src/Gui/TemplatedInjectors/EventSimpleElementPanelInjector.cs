@@ -1,0 +1,9 @@
+using Assets.Code.View.Elements;
+
+namespace Assets.Code.Gui.TemplatedInjectors
+{
+    /// <summary>
+    /// Injects a simple event element panel.
+    /// </summary>
+    class EventSimpleElementPanelInjector : TemplatedInjector<EventSimpleElementPanel> { }
+}

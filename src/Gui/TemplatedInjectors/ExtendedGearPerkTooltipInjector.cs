@@ -1,0 +1,9 @@
+using Assets.Code.View.Elements;
+
+namespace Assets.Code.Gui.TemplatedInjectors
+{
+    /// <summary>
+    /// Injects a perk tooltip.
+    /// </summary>
+    class ExtendedGearPerkTooltipInjector : TemplatedInjector<ExtendedGearPerkTooltip> { }
+}

@@ -1,0 +1,22 @@
+using Assets.Code.Model.Proto.Content;
+
+namespace Assets.Code.Model.Content.Quest.Condition
+{
+	/// <summary>
+	/// Shows the weight value as given, with no unit or translation.
+	/// </summary>
+	internal class WeightQuestConditionContentModel : QuestConditionContentModel
+	{
+		private string value;
+
+		public WeightQuestConditionContentModel(QuestConditionTypeEnumProto conditionTypeProto, string value) : base(conditionTypeProto, value)
+		{
+			this.value = value;
+		}
+
+		protected override string CreateTranslationReplacementValue()
+		{
+			return value;
+		}
+	}
+}

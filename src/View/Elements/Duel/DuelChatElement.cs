@@ -1,0 +1,49 @@
+using Assets.Code.Gui;
+using Assets.Code.Gui.AssetBundleObjects;
+using Assets.Code.Model.Content.Duels;
+using Dallato;
+using UnityEngine;
+
+namespace Assets.Code.View.Elements.Duel
+{
+    /// <summary>
+    /// One chat entry; text entries show their translation id, other entries show an icon.
+    /// </summary>
+    public class DuelChatElement : SetupableElement<DuelChatItemContentModel>
+    {
+        public event System.Action<DuelChatItemContentModel> clicked;
+
+        [SerializeField]
+        private TextContent text;
+        [SerializeField]
+        private AssetBundleSpriteQuadContent icon;
+
+        private void Awake()
+        {
+            GetComponent<Button>().clicked += OnClicked;
+        }
+
+        protected override void OnModelChanged()
+        {
+            if (model.Type == DuelChatItemType.Text)
+            {
+                text.Text = model.TranslationId;
+            }
+            else
+            {
+                icon.AssetBundleEntryModel = model.Icon;
+            }
+        }
+
+        /// <summary>
+        /// Passes the content model to listeners, not the element.
+        /// </summary>
+        private void OnClicked(Button ti)
+        {
+            if(clicked != null)
+            {
+                clicked(model);
+            }
+        }
+    }
+}

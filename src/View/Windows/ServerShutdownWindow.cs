@@ -1,0 +1,28 @@
+using Assets.Code.Gui;
+using System;
+using UnityEngine;
+
+namespace Assets.Code.View.Windows
+{
+    /// <summary>
+    /// Shown after the server shuts down; restarting is left to whoever sets onRestart.
+    /// </summary>
+    public class ServerShutdownWindow : Window
+    {
+        [SerializeField] private ButtonInjector restartButtonInjector;
+
+        public Action onRestart;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            restartButtonInjector.clicked += OnRestartButtonClicked;
+        }
+
+        private void OnRestartButtonClicked()
+        {
+            if (onRestart != null)
+                onRestart();
+        }
+    }
+}
