@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace Assets.Code
+{
+    /// <summary>
+    /// The behaviour the engine starts: holds the instance and creates the managers and the game state machine.
+    /// </summary>
+    public class Game : MonoBehaviour
+    {
+        public static Game Instance { get; private set; }
+
+        private float creationTime;
+
+        /// <summary>
+        /// Seconds since the game was created.
+        /// </summary>
+        public float TimeSinceCreation
+        {
+            get { return Time.realtimeSinceStartup - creationTime; }
+        }
+
+        private void Awake()
+        {
+            Instance = this;
+            creationTime = Time.realtimeSinceStartup;
+        }
+
+        private void OnDestroy()
+        {
+            if (Instance == this)
+            {
+                Instance = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,69 @@
+// Stand-in for the Unity engine (Component): not the engine itself, only what the project calls.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject owner;
+
+        public GameObject gameObject => owner;
+
+        public Transform transform => owner?.transform;
+
+        public string tag { get => owner.tag; set => owner.tag = value; }
+
+        public bool CompareTag(string t) => owner.CompareTag(t);
+
+        public T GetComponent<T>() => owner.GetComponent<T>();
+
+        public Component GetComponent(Type type) => owner.GetComponent(type);
+
+        public T[] GetComponents<T>() => owner.GetComponents<T>();
+
+        public void GetComponents<T>(List<T> results) => owner.GetComponents(results);
+
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
+
+        public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
+
+        public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => results.AddRange(owner.GetComponentsInChildren<T>(includeInactive));
+
+        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
+
+        public T[] GetComponentsInParent<T>() => owner.GetComponentsInParent<T>();
+
+        public T[] GetComponentsInParent<T>(bool includeInactive) => owner.GetComponentsInParent<T>(includeInactive);
+
+        public void SendMessage(string methodName) => owner.SendMessage(methodName);
+
+        public new string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool isEnabled = true;
+
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (this is MonoBehaviour mb && owner != null && owner.activeInHierarchy && mb.awoken)
+                {
+                    if (value) mb.CallMessage("OnEnable");
+                    else mb.CallMessage("OnDisable");
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled => isEnabled && owner != null && owner.activeInHierarchy;
+    }
+}

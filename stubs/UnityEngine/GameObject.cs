@@ -1,0 +1,226 @@
+// Stand-in for the Unity engine (GameObject): not the engine itself, only what the project calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        /// <summary>Every game object of the scene (prefabs and placeholders loaded as assets are not in it).</summary>
+        internal static readonly List<GameObject> all = new List<GameObject>();
+
+        internal readonly List<Component> components = new List<Component>();
+        internal readonly bool isAsset;
+        private bool activeSelfFlag = true;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, false) { }
+
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (var type in components) AddComponent(type);
+        }
+
+        internal GameObject(string name, bool isAsset)
+        {
+            this.name = name;
+            this.isAsset = isAsset;
+            var t = new Transform { owner = this };
+            components.Add(t);
+            transform = t;
+            if (!isAsset) all.Add(this);
+        }
+
+        public Transform transform { get; }
+
+        public GameObject gameObject => this;
+
+        public string tag { get; set; } = "Untagged";
+
+        public int layer { get; set; }
+
+        public bool activeSelf => activeSelfFlag;
+
+        public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        public bool CompareTag(string t) => tag == t;
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value) return;
+            var before = Snapshot();
+            activeSelfFlag = value;
+            Notify(before);
+        }
+
+        /// <summary>The behaviours of this object and its children with the active state each has now.</summary>
+        internal List<(MonoBehaviour, bool)> Snapshot()
+        {
+            var list = new List<(MonoBehaviour, bool)>();
+            foreach (var mb in GetComponentsInChildren<MonoBehaviour>(true))
+                list.Add((mb, mb.gameObject.activeInHierarchy));
+            return list;
+        }
+
+        /// <summary>Sends Awake, OnEnable and OnDisable to the behaviours whose object changed its active state.</summary>
+        internal void Notify(List<(MonoBehaviour, bool)> before)
+        {
+            if (isAsset) return;
+            foreach (var (mb, wasActive) in before)
+            {
+                if (mb.destroyed) continue;
+                bool nowActive = mb.gameObject.activeInHierarchy;
+                if (nowActive && !wasActive)
+                {
+                    if (!mb.awoken) mb.DoAwake();
+                    if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) mb.CallMessage("OnEnable");
+                }
+                else if (!nowActive && wasActive && mb.awoken)
+                {
+                    if (mb.enabled) mb.CallMessage("OnDisable");
+                    mb.StopAllCoroutines();
+                }
+            }
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (needed != null && GetComponent(needed) == null && !needed.IsAbstract) AddComponent(needed);
+            if (type == typeof(Transform)) return transform;
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.owner = this;
+            components.Add(c);
+            if (c is MonoBehaviour mb && !isAsset && activeInHierarchy)
+            {
+                mb.DoAwake();
+                if (mb.enabled && !mb.destroyed && activeInHierarchy) mb.CallMessage("OnEnable");
+            }
+            return c;
+        }
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+
+        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+
+        public void GetComponents<T>(List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponents<T>());
+        }
+
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var result = new List<T>();
+            Collect(this, includeInactive, result);
+            return result.ToArray();
+        }
+
+        private static void Collect<T>(GameObject g, bool includeInactive, List<T> result)
+        {
+            if (g.destroyed || (!includeInactive && !g.activeInHierarchy)) return;
+            result.AddRange(g.GetComponents<T>());
+            foreach (Transform child in g.transform.children.ToArray()) Collect(child.gameObject, includeInactive, result);
+        }
+
+        public T GetComponentInParent<T>() => GetComponentsInParent<T>(false).FirstOrDefault();
+
+        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
+
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            var result = new List<T>();
+            for (var t = transform; t != null; t = t.parent)
+                if (includeInactive || t.gameObject.activeInHierarchy) result.AddRange(t.gameObject.GetComponents<T>());
+            return result.ToArray();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            foreach (var mb in GetComponents<MonoBehaviour>()) mb.CallMessage(methodName);
+        }
+
+        public static GameObject Find(string name) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
+
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+
+        public static GameObject FindGameObjectWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) => all.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
+
+        /// <summary>
+        /// Copies an object with its children and components into the scene. Public and [SerializeField] fields are
+        /// copied, references into the copied hierarchy pointing at the copies; other fields keep their initial values.
+        /// </summary>
+        internal static GameObject CloneHierarchy(GameObject original, Transform parent)
+        {
+            var map = new Dictionary<Object, Object>();
+            var pairs = new List<(Component, Component)>();
+            var root = CopyObjects(original, map, pairs);
+            root.name = original.name + "(Clone)";
+            foreach (var (from, to) in pairs) CopyFields(from, to, map);
+            var before = root.Snapshot().Select(p => (p.Item1, false)).ToList();
+            root.activeSelfFlag = false;
+            root.transform.SetParentSilently(parent);
+            root.activeSelfFlag = original.activeSelfFlag;
+            root.Notify(before);
+            return root;
+        }
+
+        private static GameObject CopyObjects(GameObject original, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
+        {
+            var copy = new GameObject(original.name, false) { tag = original.tag, layer = original.layer };
+            copy.activeSelfFlag = original.activeSelfFlag;
+            map[original] = copy;
+            map[original.transform] = copy.transform;
+            copy.transform.localPosition = original.transform.localPosition;
+            copy.transform.localRotation = original.transform.localRotation;
+            copy.transform.localScale = original.transform.localScale;
+            foreach (var c in original.components)
+            {
+                if (c is Transform || c.destroyed) continue;
+                var cc = (Component)Activator.CreateInstance(c.GetType(), true);
+                cc.owner = copy;
+                if (c is Behaviour b) ((Behaviour)cc).enabled = b.enabled;
+                copy.components.Add(cc);
+                map[c] = cc;
+                pairs.Add((c, cc));
+            }
+            foreach (Transform child in original.transform.children.ToArray())
+            {
+                var childCopy = CopyObjects(child.gameObject, map, pairs);
+                childCopy.transform.SetParentSilently(copy.transform);
+            }
+            return copy;
+        }
+
+        private static void CopyFields(object from, object to, Dictionary<Object, Object> map)
+        {
+            for (var type = from.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
+            {
+                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    var value = f.GetValue(from);
+                    if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out var mapped)) value = mapped;
+                    f.SetValue(to, value);
+                }
+            }
+        }
+    }
+}

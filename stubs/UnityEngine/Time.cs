@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine (Time): not the engine itself, only what the project calls.
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static readonly Stopwatch clock = Stopwatch.StartNew();
+
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float smoothDeltaTime => deltaTime;
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount { get; private set; }
+        public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
+        public static float timeSinceLevelLoad => time;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
+        internal static void Advance(float delta)
+        {
+            unscaledDeltaTime = delta;
+            unscaledTime += delta;
+            deltaTime = delta * timeScale;
+            time += deltaTime;
+            frameCount++;
+        }
+    }
+}
