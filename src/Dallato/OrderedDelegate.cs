@@ -200,6 +200,8 @@ namespace Dallato
 	        public const int After = Default + 1;
 	    }
 
+	    public const int DEFAULT_PRIORITY = Priority.Default;
+
 		struct Data
 	    {
 	        public int priority;

@@ -1,11 +1,8 @@
 using System;
-using Assets.PackEditor.EditComponents.RTFEditor.Help;
 using UnityEngine;
 using Dallato;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
 using Assets.Code.Utils;
-using Assets.Dict.EditFields;
 
 namespace Dallato
 {
