@@ -95,6 +95,7 @@ namespace UnityEngine
                     if (needed != null && GetComponent(needed) == null && !needed.IsAbstract) AddComponent(needed);
             if (type == typeof(Transform)) return transform;
             var c = (Component)Activator.CreateInstance(type, true);
+            SerializedData.CreateMissing(c);
             c.owner = this;
             components.Add(c);
             if (c is MonoBehaviour mb && !isAsset && activeInHierarchy)

@@ -1,0 +1,48 @@
+// Stand-in for the Unity engine (Shader, Material): not the engine itself, only what the project calls. Nothing is
+// drawn; a shader is its name and a material keeps the shader and the values set on it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        private static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+
+        /// <summary>The shader of this name; every name is found, the same object each time.</summary>
+        public static Shader Find(string name)
+        {
+            lock (shaders)
+            {
+                if (!shaders.TryGetValue(name, out var shader))
+                    shaders[name] = shader = new Shader { name = name };
+                return shader;
+            }
+        }
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        private readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader?.name;
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            colors = new Dictionary<string, Color>(source.colors);
+            vectors = new Dictionary<string, Vector4>(source.vectors);
+        }
+
+        public Shader shader { get; set; }
+
+        public void SetColor(string propertyName, Color value) => colors[propertyName] = value;
+
+        public void SetVector(string propertyName, Vector4 value) => vectors[propertyName] = value;
+    }
+}
