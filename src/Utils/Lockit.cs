@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+namespace Assets.Code.Utils
+{
+    /// <summary>
+    /// The translated sentences of the current language, looked up by id.
+    /// </summary>
+    public static class Lockit
+    {
+        private const string PersianLanguage = "fa";
+
+        private static string language = "";
+        private static Dictionary<string, string> sentences = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Takes the language (an ISO 639-1 code) and its sentences, replacing the previous ones.
+        /// </summary>
+        public static void Setup(string languageCode, IDictionary<string, string> languageSentences)
+        {
+            language = languageCode ?? "";
+            sentences = new Dictionary<string, string>(languageSentences);
+        }
+
+        public static bool IsPersianLanguage
+        {
+            get { return language == PersianLanguage; }
+        }
+
+        /// <summary>
+        /// The sentence with this id; an id that has no sentence is shown as itself.
+        /// </summary>
+        public static string GetLockit(string id)
+        {
+            string sentence;
+            return id != null && sentences.TryGetValue(id, out sentence) ? sentence : id;
+        }
+    }
+}
