@@ -832,7 +832,7 @@ namespace Dallato
 		/// The offset is measured in the target's space, or the parent's when there is no target.
 		/// </summary>
 		private void SetRelativeAnchorHelper(ref Anchor anchor, Vector2 axisMask, Vector2 maxMask, float relative) {
-			Transform parentTransform = anchor.target != null ? anchor.target.transform : transform.parent;
+			Transform parentTransform = anchor.target != null ? anchor.target.transform : this.transform.parent;
 			Volume parentVolume = anchor.target != null ? anchor.target.volume : this.parentVolume;
 			
 			Matrix4x4 transform = parentTransform.transform.worldToLocalMatrix * this.transform.localToWorldMatrix;

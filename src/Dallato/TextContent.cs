@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Assets.Code.Utils;
-using Assets.SourcesBack.UI.Bago;
-using Assets.SourcesBack.UI.Components.Test;
 using Dallato.Options;
 using UnityEngine;
 using UnityEngine.Serialization;

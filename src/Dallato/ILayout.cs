@@ -1,0 +1,10 @@
+namespace Dallato
+{
+    /// <summary>
+    /// Places the widgets below an object.
+    /// </summary>
+    public interface ILayout
+    {
+        void Revalidate();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dallato
+{
+    /// <summary>
+    /// Something that shows a model given to it.
+    /// </summary>
+    public interface ISetupable<T>
+    {
+        void Setup(T model);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Dallato.Input.Events
+{
+    /// <summary>
+    /// A tap on an object.
+    /// </summary>
+    public class TapInfo
+    {
+        /// <summary>
+        /// The handlers of the object that was tapped.
+        /// </summary>
+        public GestureHandlers Handler;
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Dallato
+{
+    /// <summary>
+    /// The top of the GUI; its widget is the parent of widgets whose own parent has none.
+    /// </summary>
+    [AddComponentMenu("Dallato/Root")]
+    public class Root : MonoBehaviour
+    {
+        private static Root instance;
+
+        public static Root GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<Root>();
+            }
+            return instance;
+        }
+    }
+}

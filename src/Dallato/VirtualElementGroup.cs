@@ -1,0 +1,227 @@
+using System;
+using System.Collections.Generic;
+using Dallato.Scrolls;
+using UnityEngine;
+
+namespace Dallato
+{
+    /// <summary>
+    /// A list of entries laid out one after another (downward or to the right) from the group's
+    /// origin. Only the entries whose box overlaps the viewport widget have an object; the others
+    /// get one when they come into view and lose it when they leave. Without a viewport every
+    /// entry has an object.
+    /// </summary>
+    [AddComponentMenu("Dallato/Virtual Element Group")]
+    public class VirtualElementGroup : MonoBehaviour
+    {
+        public enum Direction
+        {
+            Vertical,
+            Horizontal
+        }
+
+        [SerializeField]
+        private Direction direction;
+
+        [SerializeField]
+        private float separation;
+
+        [SerializeField]
+        private Widget viewport;
+
+        public readonly List<VirtualElement> elements = new List<VirtualElement>();
+
+        public OrderedDelegate<VirtualElementGroup> OnLayoutChanged = new OrderedDelegate<VirtualElementGroup>();
+
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnElementCreated = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnElementSetup = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        private readonly Dictionary<VirtualElement, GameObject> created = new Dictionary<VirtualElement, GameObject>();
+
+        /// <summary>
+        /// The layout of the entries as of the last NotifyElementListChanged; null before it.
+        /// </summary>
+        public VirtualLayout Layout { get; private set; }
+
+        /// <summary>
+        /// The entries that have an object now.
+        /// </summary>
+        public IEnumerable<VirtualElement> CreatedElements
+        {
+            get { return created.Keys; }
+        }
+
+        public GameObject GetGameObject(VirtualElement element)
+        {
+            GameObject gameObject;
+            return created.TryGetValue(element, out gameObject) ? gameObject : null;
+        }
+
+        /// <summary>
+        /// Adds an entry for each data item, shown by the prefab's Setup.
+        /// </summary>
+        public void AddWithSetupable<ElementType, DataType>(ElementType prefab, IEnumerable<DataType> data, Action<DataType, VirtualElement> initializeElement = null)
+            where ElementType : Component, ISetupable<DataType>
+        {
+            foreach (DataType item in data)
+            {
+                VirtualElement element = new VirtualElement(this, prefab.gameObject);
+                element.Data = item;
+                element.setup = go => go.GetComponent<ElementType>().Setup(item);
+                if (initializeElement != null)
+                {
+                    initializeElement(item, element);
+                }
+                elements.Add(element);
+            }
+        }
+
+        /// <summary>
+        /// Lays the entries out again after the list changed. With goToInitialPosition the scroll
+        /// this group is in goes back to its start.
+        /// </summary>
+        public void NotifyElementListChanged(bool goToInitialPosition = true)
+        {
+            foreach (VirtualElement gone in new List<VirtualElement>(created.Keys))
+            {
+                if (!elements.Contains(gone))
+                {
+                    RemoveObject(gone);
+                }
+            }
+
+            Layout = CalculateLayout();
+            Update();
+            OnLayoutChanged.Invoke(this);
+
+            AdvancedScroll scroll = GetComponentInParent<AdvancedScroll>();
+            if (goToInitialPosition && scroll != null)
+            {
+                scroll.Revalidate();
+                scroll.MoveToPosition(scroll.MinPosition, true, false);
+            }
+        }
+
+        public void Clear()
+        {
+            foreach (VirtualElement element in new List<VirtualElement>(created.Keys))
+            {
+                RemoveObject(element);
+            }
+            elements.Clear();
+            Layout = null;
+        }
+
+        /// <summary>
+        /// Gives the entries in view an object and takes it from those out of view.
+        /// </summary>
+        public void Update()
+        {
+            if (Layout == null)
+            {
+                return;
+            }
+
+            foreach (VirtualElement element in elements)
+            {
+                VirtualLayout.ElementData data;
+                if (!Layout.elements.TryGetValue(element, out data))
+                {
+                    continue;
+                }
+
+                bool inView = IsInView(data.localVolume);
+                GameObject gameObject = GetGameObject(element);
+                if (inView && gameObject == null)
+                {
+                    CreateObject(element, data.localVolume);
+                }
+                else if (!inView && gameObject != null)
+                {
+                    RemoveObject(element);
+                }
+            }
+        }
+
+        private VirtualLayout CalculateLayout()
+        {
+            VirtualLayout layout = new VirtualLayout();
+            float cursor = 0;
+            foreach (VirtualElement element in elements)
+            {
+                Vector2 size = element.GetSize();
+                Volume box = new Volume { Width = size.x, Height = size.y };
+                if (direction == Direction.Vertical)
+                {
+                    box.Y = cursor - size.y;
+                    cursor -= size.y + separation;
+                }
+                else
+                {
+                    box.X = cursor;
+                    box.Y = -size.y;
+                    cursor += size.x + separation;
+                }
+
+                if (layout.elements.Count == 0)
+                {
+                    layout.volume = box;
+                }
+                else
+                {
+                    layout.volume.XMin = Mathf.Min(layout.volume.XMin, box.XMin);
+                    layout.volume.YMin = Mathf.Min(layout.volume.YMin, box.YMin);
+                    layout.volume.XMax = Mathf.Max(layout.volume.XMax, box.XMax);
+                    layout.volume.YMax = Mathf.Max(layout.volume.YMax, box.YMax);
+                }
+                layout.elements[element] = new VirtualLayout.ElementData { localVolume = box };
+            }
+            return layout;
+        }
+
+        private bool IsInView(Volume box)
+        {
+            if (viewport == null)
+            {
+                return true;
+            }
+            Bounds view = viewport.volume.GetWorldBounds(viewport.transform);
+            Bounds entry = box.GetWorldBounds(transform);
+            return entry.min.x < view.max.x && entry.max.x > view.min.x
+                && entry.min.y < view.max.y && entry.max.y > view.min.y;
+        }
+
+        /// <summary>
+        /// Makes the entry's object, shows the entry's data on it and puts its widget on the
+        /// entry's box, pivot on the matching point of the box.
+        /// </summary>
+        private void CreateObject(VirtualElement element, Volume box)
+        {
+            GameObject gameObject = Instantiate(element.Prefab, transform);
+            gameObject.SetActive(true);
+            created[element] = gameObject;
+            OnElementCreated.Invoke(this, element, gameObject);
+
+            if (element.setup != null)
+            {
+                element.setup(gameObject);
+            }
+            OnElementSetup.Invoke(this, element, gameObject);
+
+            Widget widget = gameObject.GetComponent<Widget>();
+            widget.Revalidate();
+            widget.SetLocalPosition(new Vector3(
+                box.XMin + box.Width * widget.Pivot.x,
+                box.YMin + box.Height * widget.Pivot.y,
+                widget.GetLocalPosition().z));
+            widget.RevalidateHierarchy();
+        }
+
+        private void RemoveObject(VirtualElement element)
+        {
+            Destroy(created[element]);
+            created.Remove(element);
+        }
+    }
+}
