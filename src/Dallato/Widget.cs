@@ -59,8 +59,11 @@ namespace Dallato
             get { return volume.Width; }
             set
             {
-                volume.Width = value;
-                Revalidate();
+                if (value != volume.Width)
+                {
+                    volume.Width = value;
+                    Revalidate();
+                }
             }
         }
 
@@ -69,8 +72,11 @@ namespace Dallato
             get { return volume.Height; }
             set
             {
-                volume.Height = value;
-                Revalidate();
+                if (value != volume.Height)
+                {
+                    volume.Height = value;
+                    Revalidate();
+                }
             }
         }
 
@@ -79,8 +85,11 @@ namespace Dallato
             get { return volume.Depth; }
             set
             {
-                volume.Depth = value;
-                Revalidate();
+                if (value != volume.Depth)
+                {
+                    volume.Depth = value;
+                    Revalidate();
+                }
             }
         }
 

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (its serializer's defaults): as in the engine, a component's serialized fields of a
-// [Serializable] class type are never null; a new component gets a fresh instance in each one left null.
+// Stand-in for the Unity engine (its serializer's defaults): as in the engine, a component's serialized strings and
+// fields of a [Serializable] class type are never null; a new component gets "" or a fresh instance in each one left
+// null.
 using System;
 using System.Reflection;
 
@@ -16,6 +17,11 @@ namespace UnityEngine
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null || f.GetValue(component) != null) continue;
                     var t = f.FieldType;
+                    if (t == typeof(string))
+                    {
+                        f.SetValue(component, "");
+                        continue;
+                    }
                     if (!t.IsClass || t.IsAbstract || !t.IsDefined(typeof(SerializableAttribute), false) || typeof(Object).IsAssignableFrom(t)) continue;
                     if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) continue;
                     f.SetValue(component, Activator.CreateInstance(t, true));
