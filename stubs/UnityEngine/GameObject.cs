@@ -96,6 +96,7 @@ namespace UnityEngine
             if (type == typeof(Transform)) return transform;
             var c = (Component)Activator.CreateInstance(type, true);
             c.owner = this;
+            Serializer.FillDefaults(c);
             components.Add(c);
             if (c is MonoBehaviour mb && !isAsset && activeInHierarchy)
             {
@@ -195,6 +196,7 @@ namespace UnityEngine
                 if (c is Transform || c.destroyed) continue;
                 var cc = (Component)Activator.CreateInstance(c.GetType(), true);
                 cc.owner = copy;
+                Serializer.FillDefaults(cc);
                 if (c is Behaviour b) ((Behaviour)cc).enabled = b.enabled;
                 copy.components.Add(cc);
                 map[c] = cc;
@@ -210,17 +212,8 @@ namespace UnityEngine
 
         private static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
-            for (var type = from.GetType(); type != null && type != typeof(MonoBehaviour) && type != typeof(Component); type = type.BaseType)
-            {
-                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    var value = f.GetValue(from);
-                    if (value is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out var mapped)) value = mapped;
-                    f.SetValue(to, value);
-                }
-            }
+            foreach (var f in Serializer.SerializedFields(from.GetType()))
+                f.SetValue(to, Serializer.Copy(f.GetValue(from), map, 0));
         }
     }
 }
