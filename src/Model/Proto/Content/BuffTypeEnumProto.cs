@@ -1,0 +1,7 @@
+namespace Assets.Code.Model.Proto.Content
+{
+	public enum BuffTypeEnumProto
+	{
+		SONAR = 0,
+	}
+}

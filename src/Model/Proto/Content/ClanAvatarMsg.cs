@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto.Content
+{
+	[ProtoContract]
+	public class ClanAvatarMsg
+	{
+		[ProtoMember(1)] public int id;
+	}
+}

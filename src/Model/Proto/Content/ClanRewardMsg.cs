@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto.Content
+{
+	[ProtoContract]
+	public class ClanRewardMsg
+	{
+		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public string rewardId = "";
+	}
+}

@@ -1,0 +1,14 @@
+namespace Assets.Code.Model.Proto.Content
+{
+	public enum PackElementTypeEnumProto
+	{
+		BOOSTER = 0,
+		GEAR = 1,
+		LURE = 2,
+		BUFF = 3,
+		RESOURCE = 4,
+		TIMED_BOOSTER = 5,
+		PREMIUM_GEAR = 6,
+		ROD = 7,
+	}
+}

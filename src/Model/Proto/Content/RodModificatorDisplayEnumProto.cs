@@ -1,0 +1,9 @@
+namespace Assets.Code.Model.Proto.Content
+{
+	public enum RodModificatorDisplayEnumProto
+	{
+		NORMAL = 0,
+		PERCENT = 1,
+		TIME = 2,
+	}
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto.Content
+{
+	[ProtoContract]
+	public class ShortEventTargetRefMsg
+	{
+		[ProtoMember(1)] public string id = "";
+		[ProtoMember(2)] public string targetType = "";
+	}
+}

@@ -1,0 +1,7 @@
+namespace Assets.Code.Model.Proto
+{
+	public enum StoreEnumProto
+	{
+		CAFE_BAZAAR = 0,
+	}
+}
