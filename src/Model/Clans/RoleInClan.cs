@@ -1,0 +1,7 @@
+namespace Assets.Code.Model.Clans
+{
+	public enum RoleInClan
+	{
+		Member = 0,
+	}
+}

@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto
+{
+	[ProtoContract]
+	public class CanInvitePlayerRequest
+	{
+		[ProtoMember(1)] public int invitedPlayerId;
+	}
+}

@@ -1,0 +1,6 @@
+namespace Assets.Code.Model.Proto.Enums
+{
+	public enum LockTypeEnumProto
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto
+{
+	[ProtoContract]
+	public class InDuelInfo
+	{
+		[ProtoMember(1)] public List<string> fishInDuelIds { get; } = new List<string>();
+		[ProtoMember(2)] public List<int> opponentLureLevels { get; } = new List<int>();
+		[ProtoMember(3)] public int lifeTime;
+	}
+}
