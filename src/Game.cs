@@ -1,3 +1,4 @@
+using Assets.Code.Managers;
 using UnityEngine;
 
 namespace Assets.Code
@@ -11,6 +12,10 @@ namespace Assets.Code
 
         private float creationTime;
 
+        public ConfigManager ConfigManager { get; private set; }
+
+        public AssetBundleManager AssetBundleManager { get; private set; }
+
         /// <summary>
         /// Seconds since the game was created.
         /// </summary>
@@ -23,6 +28,8 @@ namespace Assets.Code
         {
             Instance = this;
             creationTime = Time.realtimeSinceStartup;
+            ConfigManager = gameObject.AddComponent<ConfigManager>();
+            AssetBundleManager = gameObject.AddComponent<AssetBundleManager>();
         }
 
         private void OnDestroy()

@@ -1,0 +1,62 @@
+// Stand-in for the Unity engine (WWW): fetches a URL on a background thread, http(s) through System.Net.Http and
+// anything else as a file path (a file:// URL or a plain path); a coroutine that yields it waits until it is done.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        private static readonly HttpClient client = new HttpClient();
+
+        private volatile bool done;
+        private byte[] data;
+        private string failure;
+        private AssetBundle bundle;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            Task.Run(Fetch);
+        }
+
+        public string url { get; }
+        public bool isDone => done;
+        public override bool keepWaiting => !done;
+        public string error => done ? failure : null;
+        public byte[] bytes => done && data != null ? data : new byte[0];
+        public string text => Encoding.UTF8.GetString(bytes);
+
+        /// <summary>The bundle the fetched bytes hold; null when they are not a bundle.</summary>
+        public AssetBundle assetBundle => bundle ?? (bundle = data == null ? null : AssetBundle.LoadFromMemory(data));
+
+        private async Task Fetch()
+        {
+            try
+            {
+                if (url.StartsWith("http://") || url.StartsWith("https://"))
+                {
+                    using (var response = await client.GetAsync(url))
+                    {
+                        if (response.IsSuccessStatusCode) data = await response.Content.ReadAsByteArrayAsync();
+                        else failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
+                }
+                else
+                {
+                    data = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+                }
+            }
+            catch (Exception e)
+            {
+                failure = e.Message;
+            }
+            done = true;
+        }
+
+        public void Dispose() { }
+    }
+}
