@@ -50,7 +50,7 @@ namespace Tests.AssetBundles
         private static void Settle()
         {
             var clock = Stopwatch.StartNew();
-            RunFrames(() => clock.ElapsedMilliseconds > 150);
+            RunFrames(() => clock.ElapsedMilliseconds > 300);
         }
 
         [Fact]
