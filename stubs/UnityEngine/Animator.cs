@@ -1,0 +1,47 @@
+// Stand-in for the Unity engine (Animator, AnimatorStateInfo, StateMachineBehaviour): not the engine itself, only what
+// the project calls. No animation is played: animator controllers, like prefabs, are not written here, so an animator
+// has no states and no state behaviours; the parameters set on it are kept.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+        private readonly HashSet<int> triggers = new HashSet<int>();
+
+        /// <summary>The hash the engine gives a state or parameter name: the CRC-32 of its UTF-8 bytes.</summary>
+        public static int StringToHash(string name)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (var b in System.Text.Encoding.UTF8.GetBytes(name))
+            {
+                crc ^= b;
+                for (int i = 0; i < 8; i++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            return (int)~crc;
+        }
+
+        public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
+
+        public void SetTrigger(string name) => triggers.Add(StringToHash(name));
+
+        /// <summary>The behaviours on the states of the controller: none, as no controller is loaded.</summary>
+        public T[] GetBehaviours<T>() where T : StateMachineBehaviour => Array.Empty<T>();
+    }
+
+    public struct AnimatorStateInfo
+    {
+        private readonly int name;
+
+        internal AnimatorStateInfo(int shortNameHash) { name = shortNameHash; }
+
+        public int shortNameHash => name;
+    }
+
+    public abstract class StateMachineBehaviour : ScriptableObject
+    {
+        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+    }
+}
