@@ -1,0 +1,12 @@
+namespace Assets.Code.Managers.InAppPurchase.Enums {
+	public enum PurchaseFailureReason {
+		PURCHASING_UNAVAILABLE,
+		EXISTING_PURCHASE_PENDING,
+		PRODUCT_UNAVAILABLE,
+		SIGNATURE_INVALID,
+		USER_CANCELLED,
+		PAYMENT_DECLINED,
+		DUPLICATE_TRANSACTION,
+		UNKNOWN
+	}
+}

@@ -1,0 +1,64 @@
+// Stand-in for the Unity engine (Unity IAP: IStoreListener, IStoreController, IExtensionProvider, PurchaseEventArgs,
+// PurchaseProcessingResult, InitializationFailureReason, PurchaseFailureReason): part of a billing stand-in that
+// answers unpaid.
+namespace UnityEngine.Purchasing
+{
+    public enum InitializationFailureReason
+    {
+        PurchasingUnavailable,
+        NoProductsAvailable,
+        AppNotKnown
+    }
+
+    public enum PurchaseFailureReason
+    {
+        PurchasingUnavailable,
+        ExistingPurchasePending,
+        ProductUnavailable,
+        SignatureInvalid,
+        UserCancelled,
+        PaymentDeclined,
+        DuplicateTransaction,
+        Unknown
+    }
+
+    public enum PurchaseProcessingResult
+    {
+        Complete,
+        Pending
+    }
+
+    public class PurchaseEventArgs
+    {
+        internal PurchaseEventArgs(Product purchasedProduct)
+        {
+            this.purchasedProduct = purchasedProduct;
+        }
+
+        public Product purchasedProduct { get; }
+    }
+
+    public interface IExtensionProvider
+    {
+    }
+
+    public interface IStoreController
+    {
+        ProductCollection products { get; }
+
+        void InitiatePurchase(string productId, string payload);
+
+        void ConfirmPendingPurchase(Product product);
+    }
+
+    public interface IStoreListener
+    {
+        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+
+        void OnInitializeFailed(InitializationFailureReason error);
+
+        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+
+        void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
+    }
+}
