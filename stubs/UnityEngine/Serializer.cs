@@ -59,7 +59,14 @@ namespace UnityEngine
                 case string _: return value;
             }
             var t = value.GetType();
-            if (t.IsValueType || depth > MaxDepth) return value;
+            if (depth > MaxDepth || t.IsPrimitive || t.IsEnum) return value;
+            if (t.IsValueType)
+            {
+                if (!t.IsSerializable) return value;
+                object boxed = value;
+                foreach (var f in SerializedFields(t)) f.SetValue(boxed, Copy(f.GetValue(boxed), map, depth + 1));
+                return boxed;
+            }
             if (value is Array array)
             {
                 var copy = Array.CreateInstance(t.GetElementType(), array.Length);
