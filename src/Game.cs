@@ -1,3 +1,5 @@
+using Assets.Code.Managers;
+using Assets.Code.Sockets;
 using UnityEngine;
 
 namespace Assets.Code
@@ -8,6 +10,10 @@ namespace Assets.Code
     public class Game : MonoBehaviour
     {
         public static Game Instance { get; private set; }
+
+        public ConfigManager ConfigManager { get; private set; }
+
+        public ConnectionManager ConnectionManager { get; private set; }
 
         private float creationTime;
 
@@ -23,6 +29,8 @@ namespace Assets.Code
         {
             Instance = this;
             creationTime = Time.realtimeSinceStartup;
+            ConfigManager = gameObject.AddComponent<ConfigManager>();
+            ConnectionManager = gameObject.AddComponent<ConnectionManager>();
         }
 
         private void OnDestroy()
