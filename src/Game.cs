@@ -15,6 +15,8 @@ namespace Assets.Code
 
         public ConnectionManager ConnectionManager { get; private set; }
 
+        public PlayerManager PlayerManager { get; private set; }
+
         private float creationTime;
 
         /// <summary>
@@ -31,6 +33,7 @@ namespace Assets.Code
             creationTime = Time.realtimeSinceStartup;
             ConfigManager = gameObject.AddComponent<ConfigManager>();
             ConnectionManager = gameObject.AddComponent<ConnectionManager>();
+            PlayerManager = gameObject.AddComponent<PlayerManager>();
         }
 
         private void OnDestroy()
