@@ -1,0 +1,28 @@
+// Stand-in for the game server: not the real server, a console program on 127.0.0.1 that answers the
+// client's requests from the requests and its data files (Data/), keeping what they change in memory.
+//   dotnet run --project stubs/GameServer [-- PORT HTTP_PORT]
+// The ports default to the client's settings (Resources/config.json): 7450 for the game connection,
+// 7451 for HTTP.
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = args.Length > 0 ? int.Parse(args[0]) : 7450;
+            int httpPort = args.Length > 1 ? int.Parse(args[1]) : 7451;
+            var stopped = new ManualResetEventSlim();
+            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopped.Set(); };
+            using (var server = new Server(port, httpPort))
+            {
+                server.Start();
+                Console.WriteLine("Game server stand-in on 127.0.0.1:" + port + ", HTTP on 127.0.0.1:" + httpPort + " (Ctrl+C stops it)");
+                stopped.Wait();
+            }
+            return 0;
+        }
+    }
+}
