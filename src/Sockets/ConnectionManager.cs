@@ -17,7 +17,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Assets.Code.Managers;
-using ProtoBuf;
+using Assets.Code.Utils;
 using UnityEngine;
 
 namespace Assets.Code.Sockets
@@ -50,7 +50,7 @@ namespace Assets.Code.Sockets
 		/// </summary>
 		public void SendData<TRequest>(TRequest request)
 		{
-			Send(0, typeof(TRequest).Name, Encode(request));
+			Send(0, typeof(TRequest).Name, ProtoUtils.EncodeMessage(request));
 		}
 
 		/// <summary>
@@ -59,8 +59,8 @@ namespace Assets.Code.Sockets
 		public void SendDataAndRegister<TRequest, TReply>(TRequest request, Action<TReply> onReply)
 		{
 			int id = ++lastRequestId;
-			Send(id, typeof(TRequest).Name, Encode(request));
-			replyHandlers[id] = payload => onReply(Decode<TReply>(payload));
+			Send(id, typeof(TRequest).Name, ProtoUtils.EncodeMessage(request));
+			replyHandlers[id] = payload => onReply(payload.DecodeMessage<TReply>());
 		}
 
 		/// <summary>
@@ -68,14 +68,14 @@ namespace Assets.Code.Sockets
 		/// </summary>
 		public void SendDataAndRegisterForAsynchronousReply<TRequest, TReply>(TRequest request, Action<TReply> onReply)
 		{
-			Send(0, typeof(TRequest).Name, Encode(request));
+			Send(0, typeof(TRequest).Name, ProtoUtils.EncodeMessage(request));
 			Queue<Action<byte[]>> handlers;
 			if (!asynchronousReplyHandlers.TryGetValue(typeof(TReply).Name, out handlers))
 			{
 				handlers = new Queue<Action<byte[]>>();
 				asynchronousReplyHandlers[typeof(TReply).Name] = handlers;
 			}
-			handlers.Enqueue(payload => onReply(Decode<TReply>(payload)));
+			handlers.Enqueue(payload => onReply(payload.DecodeMessage<TReply>()));
 		}
 
 		/// <summary>
@@ -93,7 +93,7 @@ namespace Assets.Code.Sockets
 		{
 			Action<byte[]> handlers;
 			messageHandlers.TryGetValue(typeof(T).Name, out handlers);
-			messageHandlers[typeof(T).Name] = handlers + (payload => handler(Decode<T>(payload)));
+			messageHandlers[typeof(T).Name] = handlers + (payload => handler(payload.DecodeMessage<T>()));
 		}
 
 		private void Update()
@@ -191,18 +191,6 @@ namespace Assets.Code.Sockets
 				client.Close();
 				client = null;
 			}
-		}
-
-		private static byte[] Encode<T>(T message)
-		{
-			var output = new MemoryStream();
-			Serializer.Serialize(output, message);
-			return output.ToArray();
-		}
-
-		private static T Decode<T>(byte[] payload)
-		{
-			return Serializer.Deserialize<T>(new MemoryStream(payload));
 		}
 	}
 }
