@@ -31,6 +31,8 @@ namespace GameServer
         {
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
+            new Clans(this);
+            new Payments(this);
         }
 
         /// <summary>Answers requests of type TRequest with what handler gives (null: no reply).</summary>

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using Assets.Code;
+using Assets.Code.Managers.Network;
+using Assets.Code.Model.Proto;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Protocol
+{
+    /// <summary>The game's connection talking to the game server stand-in over loopback, on the configured ports.</summary>
+    public class ConnectionTests : IDisposable
+    {
+        private readonly Game game;
+        private readonly Server server;
+
+        public ConnectionTests()
+        {
+            game = new GameObject("Game").AddComponent<Game>();
+            server = new Server(game.ConfigManager.ServerPort, new Uri(game.ConfigManager.HttpAddress).Port);
+            server.Start();
+        }
+
+        public void Dispose()
+        {
+            Engine.Shutdown();
+            server.Dispose();
+        }
+
+        private static void RunFramesUntil(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Engine.Frame(0.02f);
+                Thread.Sleep(1);
+            }
+            Assert.True(done(), "no answer in time");
+        }
+
+        [Fact]
+        public void EachRequestInFlightGetsItsOwnReply()
+        {
+            InviteToClanReply invited = null;
+            game.ConnectionManager.SendDataAndRegister<InviteToClanRequest, InviteToClanReply>(new InviteToClanRequest { invitedPlayerId = 2 }, reply => invited = reply);
+            RunFramesUntil(() => invited != null);
+
+            CanInvitePlayerReply two = null, three = null;
+            game.ConnectionManager.SendDataAndRegister<CanInvitePlayerRequest, CanInvitePlayerReply>(new CanInvitePlayerRequest { invitedPlayerId = 2 }, reply => two = reply);
+            game.ConnectionManager.SendDataAndRegister<CanInvitePlayerRequest, CanInvitePlayerReply>(new CanInvitePlayerRequest { invitedPlayerId = 3 }, reply => three = reply);
+            RunFramesUntil(() => two != null && three != null);
+
+            Assert.Equal(CanInvitePlayerReply.Status.ALREADY_INVITED, two.status);
+            Assert.Equal(CanInvitePlayerReply.Status.OK, three.status);
+        }
+
+        [Fact]
+        public void AsynchronousRepliesGoToTheirHandlersInTheOrderSent()
+        {
+            var replies = new List<(string handler, InAppPurchaseInitReply reply)>();
+            game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "pack_small" }, reply => replies.Add(("first", reply)));
+            game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "no_such_pack" }, reply => replies.Add(("second", reply)));
+            RunFramesUntil(() => replies.Count == 2);
+
+            Assert.Equal(new[] { ("first", "pack_small", true), ("second", "no_such_pack", false) }, replies.Select(r => (r.handler, r.reply.itemId, r.reply.result)));
+        }
+
+        [Fact]
+        public void PushedMessagesReachTheirHandlerOnceThePlayerIsInitialized()
+        {
+            var completed = new List<InAppPurchaseCompletedMessage>();
+            ResponseListener<InAppPurchaseCompletedMessage>.ResponseAfterPlayerInit(completed.Add, game.PlayerManager, game.ConnectionManager);
+
+            int verified = 0;
+            for (int i = 0; i < 2; i++)
+            {
+                game.ConnectionManager.SendDataAndRegister<InAppPurchaseVerifyReceiptRequest, InAppPurchaseVerifyReceiptReply>(
+                    new InAppPurchaseVerifyReceiptRequest { itemId = "pack_small", transactionId = "store-tx-1", receipt = "receipt" }, reply => verified++);
+            }
+            RunFramesUntil(() => verified == 2);
+            Assert.Empty(completed);
+
+            game.PlayerManager.ApplyLoginReply();
+            Assert.Equal(new[] { InAppPurchaseCompletedMessage.Result.SUCCESS, InAppPurchaseCompletedMessage.Result.DUPLICATED_RECEIPT }, completed.Select(m => m.result));
+            Assert.All(completed, m => Assert.Equal("pack_small", m.itemId));
+        }
+    }
+}
