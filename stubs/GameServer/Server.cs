@@ -89,23 +89,33 @@ namespace GameServer
                 try { context = http.GetContext(); }
                 catch (HttpListenerException) { return; }
                 catch (ObjectDisposedException) { return; }
-                Func<HttpListenerRequest, byte[]> route;
-                byte[] body = null;
-                if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+                try
                 {
-                    lock (handlers) body = route(context.Request);
+                    Answer(context);
                 }
-                if (body == null)
-                {
-                    context.Response.StatusCode = 404;
-                }
-                else
-                {
-                    context.Response.ContentLength64 = body.Length;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                }
-                context.Response.Close();
+                catch (HttpListenerException) { }
+                catch (ObjectDisposedException) { }
             }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            Func<HttpListenerRequest, byte[]> route;
+            byte[] body = null;
+            if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+            {
+                lock (handlers) body = route(context.Request);
+            }
+            if (body == null)
+            {
+                context.Response.StatusCode = 404;
+            }
+            else
+            {
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+            }
+            context.Response.Close();
         }
 
         public void Dispose()
