@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Sockets;
 using UnityEngine;
 
 namespace Assets.Code
@@ -10,11 +11,15 @@ namespace Assets.Code
     {
         public static Game Instance { get; private set; }
 
-        private float creationTime;
-
         public ConfigManager ConfigManager { get; private set; }
 
+        public ConnectionManager ConnectionManager { get; private set; }
+
+        public PlayerManager PlayerManager { get; private set; }
+
         public AssetBundleManager AssetBundleManager { get; private set; }
+
+        private float creationTime;
 
         /// <summary>
         /// Seconds since the game was created.
@@ -29,6 +34,8 @@ namespace Assets.Code
             Instance = this;
             creationTime = Time.realtimeSinceStartup;
             ConfigManager = gameObject.AddComponent<ConfigManager>();
+            ConnectionManager = gameObject.AddComponent<ConnectionManager>();
+            PlayerManager = gameObject.AddComponent<PlayerManager>();
             AssetBundleManager = gameObject.AddComponent<AssetBundleManager>();
         }
 
