@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Sockets;
 using UnityEngine;
 
 namespace Assets.Code
@@ -10,9 +11,13 @@ namespace Assets.Code
     {
         public static Game Instance { get; private set; }
 
-        private float creationTime;
-
         public ConfigManager ConfigManager { get; private set; }
+
+        public ConnectionManager ConnectionManager { get; private set; }
+
+        public PlayerManager PlayerManager { get; private set; }
+
+        private float creationTime;
 
         public AssetBundleManager AssetBundleManager { get; private set; }
 
@@ -30,6 +35,8 @@ namespace Assets.Code
             creationTime = Time.realtimeSinceStartup;
             ConfigManager = gameObject.AddComponent<ConfigManager>();
             AssetBundleManager = gameObject.AddComponent<AssetBundleManager>();
+            ConnectionManager = gameObject.AddComponent<ConnectionManager>();
+            PlayerManager = gameObject.AddComponent<PlayerManager>();
         }
 
         private void OnDestroy()
