@@ -1,4 +1,7 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.RewardManager;
+using Assets.Code.Managers.Windows;
+using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
 using UnityEngine;
 
@@ -21,6 +24,31 @@ namespace Assets.Code
 
         public AssetBundleManager AssetBundleManager { get; private set; }
 
+        public ContentManager ContentManager { get; private set; }
+
+        public PlayerPreferencesManager PlayerPreferencesManager { get; private set; }
+
+        public QualityManager QualityManager { get; private set; }
+
+        public SplashScreenManager SplashScreenManager { get; private set; }
+
+        public WindowManager WindowManager { get; private set; }
+
+        public FisheryManager FisheryManager { get; private set; }
+
+        public RewardManager RewardManager { get; private set; }
+
+        public RewardedAdsManager RewardedAdsManager { get; private set; }
+
+        public PaymentManager PaymentManager { get; private set; }
+
+        public EquipmentManager EquipmentManager { get; private set; }
+
+        /// <summary>
+        /// The game's content, from the moment ContentManager has built it; null before.
+        /// </summary>
+        public ContentModel content { get; private set; }
+
         /// <summary>
         /// Seconds since the game was created.
         /// </summary>
@@ -37,10 +65,47 @@ namespace Assets.Code
             AssetBundleManager = gameObject.AddComponent<AssetBundleManager>();
             ConnectionManager = gameObject.AddComponent<ConnectionManager>();
             PlayerManager = gameObject.AddComponent<PlayerManager>();
+            ContentManager = gameObject.AddComponent<ContentManager>();
+            PlayerPreferencesManager = gameObject.AddComponent<PlayerPreferencesManager>();
+            QualityManager = gameObject.AddComponent<QualityManager>();
+            SplashScreenManager = gameObject.AddComponent<SplashScreenManager>();
+            WindowManager = gameObject.AddComponent<WindowManager>();
+            FisheryManager = gameObject.AddComponent<FisheryManager>();
+            RewardManager = gameObject.AddComponent<RewardManager>();
+            RewardedAdsManager = gameObject.AddComponent<RewardedAdsManager>();
+            PaymentManager = gameObject.AddComponent<PaymentManager>();
+            EquipmentManager = gameObject.AddComponent<EquipmentManager>();
+
+            ContentManager.contentModelAvailable += OnContentModelAvailable;
+        }
+
+        /// <summary>
+        /// Every manager exists and has woken by now, so each may subscribe to the others.
+        /// </summary>
+        private void Start()
+        {
+            foreach (AbstractGameManager manager in GetComponents<AbstractGameManager>())
+            {
+                manager.OnGameStarted();
+            }
+        }
+
+        private void OnContentModelAvailable(ContentModel contentModel)
+        {
+            content = contentModel;
+            foreach (AbstractGameManager manager in GetComponents<AbstractGameManager>())
+            {
+                manager.OnGameModelAvailable();
+            }
         }
 
         private void OnDestroy()
         {
+            foreach (AbstractGameManager manager in GetComponents<AbstractGameManager>())
+            {
+                manager.OnGameStopped();
+            }
+
             if (Instance == this)
             {
                 Instance = null;

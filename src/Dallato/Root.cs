@@ -10,6 +10,8 @@ namespace Dallato
     {
         private static Root instance;
 
+        private int inputBlocks;
+
         public static Root GetInstance()
         {
             if (instance == null)
@@ -17,6 +19,27 @@ namespace Dallato
                 instance = FindObjectOfType<Root>();
             }
             return instance;
+        }
+
+        /// <summary>
+        /// While any block is held, the GUI takes no input. Each BlockInput is released by one UnlockInput.
+        /// </summary>
+        public void BlockInput()
+        {
+            inputBlocks++;
+        }
+
+        public void UnlockInput()
+        {
+            if (inputBlocks > 0)
+            {
+                inputBlocks--;
+            }
+        }
+
+        public bool IsInputBlocked
+        {
+            get { return inputBlocks > 0; }
         }
     }
 }

@@ -82,7 +82,6 @@ using StoryQuestsGroupMsg = Assets.Code.Model.Proto.Content.StoryQuestsGroupMsg;
 using TimedBoosterMsg = Assets.Code.Model.Proto.Content.TimedBoosterMsg;
 using TutorialMsg = Assets.Code.Model.Proto.Content.TutorialMsg;
 using WindowIntroductionMsg = Assets.Code.Model.Proto.Content.WindowIntroductionMsg;
-using com.galvolia.delta;
 
 
 namespace Assets.Code.Managers {
@@ -426,7 +425,7 @@ namespace Assets.Code.Managers {
 
             IDictionary<string, ChallengeRewardsContentModel> challengeRewards = gameModel.challengeRewardsTable.ToDictionary(c => c.id, c => new ChallengeRewardsContentModel(c.rewards, rewards));
 
-            IDictionary<string, ChallengeContentModel> challenges = gameModel.challengeTable.ToDictionary(c => c.id, c => new ChallengeContentModel(c, challengeRewards[c.rewardsId], shopBundles[c.shopBundleId]));
+            Dictionary<string, ChallengeContentModel> challenges = gameModel.challengeTable.ToDictionary(c => c.id, c => new ChallengeContentModel(c, challengeRewards[c.rewardsId], shopBundles[c.shopBundleId]));
 
             Dictionary<string, RewardedAdContentModel> rewardedAds =
                 gameModel.rewardedAdsTable.ToDictionary(r => r.id, r => RewardedAdContentModel.Create(Game.RewardedAdsManager, r, rewards));

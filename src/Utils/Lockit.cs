@@ -34,5 +34,18 @@ namespace Assets.Code.Utils
             string sentence;
             return id != null && sentences.TryGetValue(id, out sentence) ? sentence : id;
         }
+
+        /// <summary>
+        /// The sentence with its placeholders {0}, {1}, ... filled with the values in order.
+        /// </summary>
+        public static string GetLockit(string id, params object[] values)
+        {
+            string sentence = GetLockit(id);
+            for (int i = 0; i < values.Length; i++)
+            {
+                sentence = sentence.Replace("{" + i + "}", System.Convert.ToString(values[i], System.Globalization.CultureInfo.InvariantCulture));
+            }
+            return sentence;
+        }
     }
 }

@@ -5,7 +5,6 @@ using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Duels;
 using Assets.Code.Model.Content.Fish;
 using Assets.Code.Model.Content.Item.Booster;
-using Assets.Code.Model.Content.Loot;
 using Assets.Code.Model.Item;
 using Assets.Code.Model.Proto;
 

@@ -1,4 +1,3 @@
-using Assets.Code.Controller.GUI;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item.Gear;
 using Assets.Code.Model.Item;

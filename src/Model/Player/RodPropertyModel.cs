@@ -1,5 +1,4 @@
 using Assets.Code.Enums;
-using Assets.Code.Localization;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item.Gear;
 using Assets.Code.Model.Content.Price;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace Assets.Code.Model.Proto
@@ -6,5 +7,8 @@ namespace Assets.Code.Model.Proto
 	public class ExtendedGear
 	{
 		[ProtoMember(1)] public string id = "";
+		[ProtoMember(2)] public bool isPremium;
+		[ProtoMember(3)] public bool rodsFullyUnlocked;
+		[ProtoMember(4)] public List<PerkInSlot> perks { get; } = new List<PerkInSlot>();
 	}
 }

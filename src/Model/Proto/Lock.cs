@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace Assets.Code.Model.Proto
@@ -6,5 +7,6 @@ namespace Assets.Code.Model.Proto
 	public class Lock
 	{
 		[ProtoMember(1)] public string id = "";
+		[ProtoMember(2)] public List<SingleLock> locks { get; } = new List<SingleLock>();
 	}
 }

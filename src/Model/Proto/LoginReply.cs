@@ -14,5 +14,12 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(6)] public bool isClientLockitSupported;
 		[ProtoMember(7)] public string supportedLanguage = "";
 		[ProtoMember(8)] public string lockitHash = "";
+		[ProtoMember(9)] public PlayerProfile profile;
+		[ProtoMember(10)] public Backpack backpack;
+		[ProtoMember(11)] public ExtendedGearsInfo extendedGears;
+		[ProtoMember(12)] public List<ActivationElementCollectionInfo> activationElements { get; } = new List<ActivationElementCollectionInfo>();
+		[ProtoMember(13)] public Equipment equipment;
+		[ProtoMember(14)] public TimedBoosterInfo timedBoosters;
+		[ProtoMember(15)] public List<TimeLimitedLureInfo> timeLimitedLures { get; } = new List<TimeLimitedLureInfo>();
 	}
 }

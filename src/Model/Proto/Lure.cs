@@ -6,5 +6,8 @@ namespace Assets.Code.Model.Proto
 	public class Lure
 	{
 		[ProtoMember(1)] public string id = "";
+		[ProtoMember(2)] public int amount;
+		[ProtoMember(3)] public int level;
+		[ProtoMember(4)] public bool isNew;
 	}
 }

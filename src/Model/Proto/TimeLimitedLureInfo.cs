@@ -6,5 +6,6 @@ namespace Assets.Code.Model.Proto
 	public class TimeLimitedLureInfo
 	{
 		[ProtoMember(1)] public string lureId = "";
+		[ProtoMember(2)] public int secondsLeft;
 	}
 }

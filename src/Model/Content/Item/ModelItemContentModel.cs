@@ -1,5 +1,4 @@
 using Assets.Code.Model.Proto.Content;
-using Assets.Code.Model.Quest;
 using UnityEngine;
 
 namespace Assets.Code.Model.Content.Item
@@ -15,7 +14,7 @@ namespace Assets.Code.Model.Content.Item
             Setup(AssetBundleEntryModel.Create(assetModel));
         }
 
-        public ModelItemContentModel(string id, string translationId, AssetBundleEntryModel smallIcon, AssetBundleEntryModel largeIcon, AssetBundleEntryModel assetModel) : base(id, translationId, smallIcon, largeIcon)
+        public ModelItemContentModel(string id, string translationId, AssetBundleEntryModel smallIcon, AssetBundleEntryModel largeIcon, AssetBundleEntryModel assetModel = null) : base(id, translationId, smallIcon, largeIcon)
         {
             Setup(assetModel);
         }

@@ -18,7 +18,7 @@ namespace Assets.Code.Model.Content.Reward
 		{
 		}
 
-		public PackElementContentModel(string id, string translationId, AssetBundleEntryModel smallIcon, AssetBundleEntryModel largeIcon, AssetBundleEntryModel model)
+		public PackElementContentModel(string id, string translationId, AssetBundleEntryModel smallIcon, AssetBundleEntryModel largeIcon, AssetBundleEntryModel model = null)
 			: base(id, translationId, smallIcon, largeIcon, model)
 		{
 		}

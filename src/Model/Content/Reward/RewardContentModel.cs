@@ -5,7 +5,6 @@ using Assets.Code.Managers;
 using Assets.Code.Model.Content.Item;
 using Assets.Code.Model.Content.Item.Gear;
 using Assets.Code.Model.Proto.Content;
-using Assets.Code.Model.Proto.Player;
 using Assets.Code.Utils;
 using UnityEngine;
 

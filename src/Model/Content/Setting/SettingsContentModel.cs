@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Model.Proto.Content;
-using KryoEngine;
 using Assets.Code.Utils;
 using UnityEngine;
 using System;

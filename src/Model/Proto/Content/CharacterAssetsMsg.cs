@@ -6,5 +6,6 @@ namespace Assets.Code.Model.Proto.Content
 	public class CharacterAssetsMsg
 	{
 		[ProtoMember(1)] public string id = "";
+		[ProtoMember(2)] public AssetBundleEntryMsg model;
 	}
 }

@@ -6,5 +6,6 @@ namespace Assets.Code.Model.Proto.Content
 	public class ClanAvatarMsg
 	{
 		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public AssetBundleEntryMsg icon;
 	}
 }

@@ -5,5 +5,6 @@ namespace Assets.Code.Model.Proto.Content
 	[ProtoContract]
 	public class ClanSettingsMsg
 	{
+		[ProtoMember(1)] public int maxMembers;
 	}
 }

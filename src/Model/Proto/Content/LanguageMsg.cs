@@ -6,5 +6,7 @@ namespace Assets.Code.Model.Proto.Content
 	public class LanguageMsg
 	{
 		[ProtoMember(1)] public int id;
+		[ProtoMember(2)] public string code = "";
+		[ProtoMember(3)] public string translationId = "";
 	}
 }

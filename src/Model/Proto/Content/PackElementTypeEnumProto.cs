@@ -10,5 +10,6 @@ namespace Assets.Code.Model.Proto.Content
 		TIMED_BOOSTER = 5,
 		PREMIUM_GEAR = 6,
 		ROD = 7,
+		RANDOM_LURES = 8,
 	}
 }

@@ -71,5 +71,6 @@ namespace Assets.Code.Model.Proto.Content
 		[ProtoMember(63)] public bool outcomeFishingDetailsEnabled;
 		[ProtoMember(64)] public int minRam;
 		[ProtoMember(65)] public string rateUsReward = "";
+		[ProtoMember(66)] public string rewardedAdsShopPackAdId = "";
 	}
 }

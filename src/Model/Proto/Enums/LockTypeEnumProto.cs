@@ -2,5 +2,7 @@ namespace Assets.Code.Model.Proto.Enums
 {
 	public enum LockTypeEnumProto
 	{
+		LEVEL = 1,
+		FISHERY = 2,
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using Assets.Code.Model.Content.Orders;
 using Assets.Code.Model.Proto.Content;
 using Assets.Code.Utils;
 

@@ -1,0 +1,25 @@
+namespace Assets.Code.Enums
+{
+	public enum ClanEventGoalType
+	{
+		PLAY_DUEL = 0,
+		DUEL_WIN_STREAK = 1,
+		CATCH_FISH = 2,
+		CATCH_FISH_SUMMARY = 3,
+		UPGRADE_LURE = 4,
+		BEST_CATCH_FISH = 5,
+		GET_LURE = 6,
+		GET_RESOURCES = 7,
+		GET_BUFF = 8,
+		OPEN_BOOSTER = 9,
+		DONATE_LURE = 10,
+		OPEN_CHEST = 11,
+		ADD_CHEST_HOOK = 12,
+		GET_PERK = 13,
+		GET_ROD = 14,
+		EVOLVE_ROD = 15,
+		REDRAW_ROD = 16,
+		FINISH_CHALLENGE = 17,
+		FINISH_CHAMPIONSHIPS = 18,
+	}
+}

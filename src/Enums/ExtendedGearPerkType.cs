@@ -1,0 +1,9 @@
+namespace Assets.Code.Enums
+{
+	public enum ExtendedGearPerkType
+	{
+		FISH,
+		IN_CHAMPIONSHIP,
+		IN_DUEL,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Code.Enums
+{
+	public enum FishBravery
+	{
+		SHY,
+		NORMAL,
+		BRAVE,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Assets.Code.Enums
+{
+	public enum LockFeatureType
+	{
+		SHORT_EVENTS,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Assets.Code.Enums
+{
+	public enum QuestType
+	{
+		STORY,
+		ACHIEVEMENT,
+	}
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Code.Controllers.Animations;
+using Assets.Code.Model.Player;
+using UnityEngine;
+
+namespace Assets.Code.Managers
+{
+	/// <summary>
+	/// The fisheries as the player knows them and the fishery scene. Once the player is initialized, the last
+	/// fishery the player's level unlocks is loaded; gear, line and lure are added to its scene.
+	/// </summary>
+	public class FisheryManager : AbstractGameManager
+	{
+		private const string FisheriesResourcePath = "Fisheries/";
+
+		public event Action<FisheryModel> lastUnlockedFisheryUpdatedEvent;
+
+		private Dictionary<string, FisheryModel> fisheries = new Dictionary<string, FisheryModel>();
+		private List<Action> onFisheryLoaded = new List<Action>();
+		private GameObject scene;
+
+		public FisheryModel LastUnlockedFishery { get; private set; }
+
+		public FisheryAnimationController FisheryAnimationController { get; private set; }
+
+		public bool IsFisheryLoaded
+		{
+			get { return FisheryAnimationController != null; }
+		}
+
+		private void Awake()
+		{
+			scene = new GameObject("FisheryScene");
+		}
+
+		public override void OnGameStarted()
+		{
+			base.OnGameStarted();
+			Game.PlayerManager.initialized += OnPlayerInitialized;
+		}
+
+		public override void OnGameModelAvailable()
+		{
+			base.OnGameModelAvailable();
+			fisheries = Content.Fisheries.OrderBy(f => f.Index).ToDictionary(f => f.Id, f => new FisheryModel(f));
+		}
+
+		public FisheryModel GetFishery(string id)
+		{
+			return fisheries[id];
+		}
+
+		/// <summary>
+		/// Puts the object into the fishery scene; it stays there when another fishery is loaded.
+		/// </summary>
+		public void AddToScene(GameObject gameObject)
+		{
+			gameObject.transform.SetParent(scene.transform, false);
+		}
+
+		/// <summary>
+		/// Runs the action once a fishery is loaded, at once when one is.
+		/// </summary>
+		public void RegisterForFisheryLoaded(Action onLoaded)
+		{
+			if (IsFisheryLoaded)
+			{
+				onLoaded();
+			}
+			else
+			{
+				onFisheryLoaded.Add(onLoaded);
+			}
+		}
+
+		/// <summary>
+		/// The fisheries go in order; the last whose minimal level the player has reached is unlocked, the first at
+		/// least.
+		/// </summary>
+		private void OnPlayerInitialized()
+		{
+			int level = Game.PlayerManager.Player.Profile.Level;
+			FisheryModel last = fisheries.Values.LastOrDefault(f => f.Content.MinimalLevel <= level) ?? fisheries.Values.First();
+			Game.PlayerManager.Player.Backpack.SetupLastFishery(last);
+			if (last != LastUnlockedFishery)
+			{
+				LastUnlockedFishery = last;
+				if (lastUnlockedFisheryUpdatedEvent != null)
+				{
+					lastUnlockedFisheryUpdatedEvent(last);
+				}
+			}
+
+			LoadFishery(last);
+		}
+
+		private void LoadFishery(FisheryModel fishery)
+		{
+			if (FisheryAnimationController != null)
+			{
+				Destroy(FisheryAnimationController.gameObject);
+			}
+
+			FisheryAnimationController = Instantiate(Resources.Load<FisheryAnimationController>(FisheriesResourcePath + fishery.Id), scene.transform);
+
+			List<Action> actions = onFisheryLoaded;
+			onFisheryLoaded = new List<Action>();
+			actions.ForEach(action => action());
+		}
+
+		protected override void OnDestroy()
+		{
+			if (scene != null)
+			{
+				Destroy(scene);
+			}
+			base.OnDestroy();
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Assets.Code.Model.Proto.Content;
+
+namespace Assets.Code.Model.Content
+{
+    public class ClanAvatarContentModel
+    {
+        public ClanAvatarContentModel(ClanAvatarMsg msg)
+        {
+            Id = msg.id;
+            Icon = AssetBundleEntryModel.Create(msg.icon);
+        }
+
+        public int Id { get; }
+
+        public AssetBundleEntryModel Icon { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.Code.Model.Content.Duels
+{
+	public enum DuelChatItemType
+	{
+		Text,
+		Icon,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Assets.Code.Model.Content.Events.ShortEvents
+{
+	public enum ShortEventIntGoalTarget
+	{
+		Level,
+		Streak,
+	}
+}

@@ -1,0 +1,14 @@
+namespace Assets.Code.Model.Content.Item.Booster
+{
+    /// <summary>
+    /// What boosters and timed boosters share: the pack settings they open with.
+    /// </summary>
+    public interface AbstractBoosterContentModel
+    {
+        string Id { get; }
+
+        BoosterParamsContentModel DefaultParams { get; }
+
+        BoosterParamsContentModel GetParamsForLeague(string leagueId);
+    }
+}

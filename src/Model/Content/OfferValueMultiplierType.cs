@@ -1,0 +1,9 @@
+namespace Assets.Code.Model.Content
+{
+	public enum OfferValueMultiplierType
+	{
+		None,
+		Percent,
+		MultiplyValue,
+	}
+}

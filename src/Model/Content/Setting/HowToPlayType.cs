@@ -1,0 +1,9 @@
+namespace Assets.Code.Model.Content.Setting
+{
+	public enum HowToPlayType
+	{
+		SmallHand,
+		BigHand,
+		None,
+	}
+}

@@ -1,0 +1,18 @@
+using Assets.Code.Model.Content.Item;
+using Assets.Code.Model.Proto.Content;
+
+namespace Assets.Code.Model.Content.Tutor
+{
+    /// <summary>
+    /// A character that tells the story quests, with the asset showing it.
+    /// </summary>
+    public class TutorAssetBundleContentModel : ItemContentModel
+    {
+        public TutorAssetBundleContentModel(CharacterAssetsMsg msg) : base(msg.id)
+        {
+            Model = AssetBundleEntryModel.Create(msg.model);
+        }
+
+        public AssetBundleEntryModel Model { get; }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Assets.Code.Model.Item
+{
+    /// <summary>
+    /// A named count shown on a badge, such as the number of new lures.
+    /// </summary>
+    public class GameObjectModel : BaseUpdatableModel
+    {
+        private int amount;
+
+        public GameObjectModel(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public int Amount
+        {
+            get { return amount; }
+        }
+
+        public void SetAmount(int value)
+        {
+            UpdateValue(ref amount, value);
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using Assets.Code.Model.Content.Item.Lure;
+using Assets.Code.Model.Proto;
+using Assets.Code.Utils;
+
+namespace Assets.Code.Model.Player
+{
+    /// <summary>
+    /// The time a time-limited lure stays available. Other lures are always visible. When the time
+    /// runs out the lure is hidden and a refresh of the player's data is asked for.
+    /// </summary>
+    public class LureLimitModel : BaseUpdatableModel
+    {
+        public event Action requestRefresh;
+
+        private bool visible;
+        private int timerTaskId = -1;
+
+        public LureLimitModel(LureContentModel lure)
+        {
+            visible = !lure.IsTimeLimited;
+        }
+
+        public bool Visible
+        {
+            get { return visible; }
+        }
+
+        public void Update(TimeLimitedLureInfo info)
+        {
+            if (timerTaskId != -1)
+            {
+                Timer.RemoveTask(timerTaskId);
+                timerTaskId = -1;
+            }
+
+            UpdateValue(ref visible, info.secondsLeft > 0);
+            if (visible)
+            {
+                timerTaskId = Timer.AddTask(OnTimeEnded, info.secondsLeft);
+            }
+        }
+
+        private void OnTimeEnded()
+        {
+            timerTaskId = -1;
+            UpdateValue(ref visible, false);
+            if (requestRefresh != null)
+            {
+                requestRefresh();
+            }
+        }
+
+        public override void Dispose()
+        {
+            if (timerTaskId != -1)
+            {
+                Timer.RemoveTask(timerTaskId);
+                timerTaskId = -1;
+            }
+            requestRefresh = null;
+            base.Dispose();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Assets.Code.Model.ClaimableRewards;
+
+namespace Assets.Code.Model.Reward
+{
+    /// <summary>
+    /// The reward of a bought in-app pack, shown under the pack's name.
+    /// </summary>
+    public class InAppPurchaseRewardModel
+    {
+        public InAppPurchaseRewardModel(string translationId, ClaimableRewardModel reward)
+        {
+            TranslationId = translationId;
+            Reward = reward;
+        }
+
+        public string TranslationId { get; }
+
+        public ClaimableRewardModel Reward { get; }
+    }
+}

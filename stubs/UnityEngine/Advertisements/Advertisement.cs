@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine (Unity Ads: Advertisement): an ad service that never has an ad. No placement is ever
+// ready, so no ad is shown and no reward is given for one.
+namespace UnityEngine.Advertisements
+{
+    public static class Advertisement
+    {
+        public static bool IsReady(string placementId) => false;
+    }
+}
