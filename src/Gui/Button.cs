@@ -1,0 +1,31 @@
+using System;
+using Dallato;
+using Dallato.Input.Events;
+using UnityEngine;
+
+namespace Assets.Code.Gui
+{
+	/// <summary>
+	/// A widget that reports taps on it as clicks.
+	/// </summary>
+	public class Button : MonoBehaviour
+	{
+		public event Action<Button> clicked;
+
+		protected virtual void Awake()
+		{
+			Util.GetGestureHandlers(gameObject).tap.Add(OnTap);
+		}
+
+		/// <summary>
+		/// The tap is handled here, so handlers added after this one do not see it.
+		/// </summary>
+		private bool OnTap(TapInfo tapInfo)
+		{
+			if (clicked != null)
+				clicked(this);
+
+			return true;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Code.Gui
+{
+	/// <summary>
+	/// A tab button that also shows a notification.
+	/// </summary>
+	public class TabButtonWithNotification : Button
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using Assets.Code.Gui;
+using Assets.Code.Gui.TemplatedInjectors;
+
+namespace Assets.Code.View.Injectors
+{
+	/// <summary>
+	/// Injector of a button: passes the button's clicks on as its own.
+	/// </summary>
+	public class TemplatedButtonInjector<T> : TemplatedInjector<T> where T : Button
+	{
+		public event Action clicked;
+
+		protected override void InitInstance()
+		{
+			base.InitInstance();
+			// InitInstance may run again (first use before waking, then waking), so the button is
+			// listened to once.
+			Component.clicked -= OnClicked;
+			Component.clicked += OnClicked;
+		}
+
+		private void OnClicked(Button button)
+		{
+			if (clicked != null)
+				clicked();
+		}
+	}
+}
