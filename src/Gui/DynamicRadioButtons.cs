@@ -1,0 +1,11 @@
+using Assets.Code.View.Injectors;
+
+namespace Assets.Code.Gui
+{
+	/// <summary>
+	/// Dynamic radio buttons made of plain buttons.
+	/// </summary>
+	public class DynamicRadioButtons : DynamicRadioButtons<Button, ButtonInjector>
+	{
+	}
+}
