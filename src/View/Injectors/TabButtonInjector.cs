@@ -1,0 +1,15 @@
+using Dallato.Interfaces;
+
+namespace Assets.Code.View.Injectors
+{
+	/// <summary>
+	/// Injector of a tab button; a subclass names the panel its tab turns on.
+	/// </summary>
+	public class TabButtonInjector : RadioButtonInjector
+	{
+		protected virtual IActivatable TabPanelInjector
+		{
+			get { return null; }
+		}
+	}
+}
