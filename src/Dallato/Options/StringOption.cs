@@ -1,0 +1,9 @@
+using System;
+
+namespace Dallato.Options
+{
+	[Serializable]
+	public class StringOption : Option<string>
+	{
+	}
+}

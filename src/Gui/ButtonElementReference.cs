@@ -1,0 +1,9 @@
+using System;
+
+namespace Assets.Code.Gui
+{
+	[Serializable]
+	public class ButtonElementReference : ElementReference<Button>
+	{
+	}
+}

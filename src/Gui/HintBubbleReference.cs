@@ -1,0 +1,10 @@
+using Assets.Code.View.Elements;
+using System;
+
+namespace Assets.Code.Gui
+{
+	[Serializable]
+	public class HintBubbleReference : ElementReference<HintBubbleElement>
+	{
+	}
+}
