@@ -1,0 +1,15 @@
+using System;
+
+using Assets.Code.Model.Events;
+using Assets.Code.Utils.StateSwitches;
+
+namespace Assets.Code.Gui.StateSwitches
+{
+	/// <summary>
+	/// Serializable so that the parameters per state can be edited in the inspector.
+	/// </summary>
+	[Serializable]
+	public class ShortEventStatusStateParameter : StateParameters<EventState>
+	{
+	}
+}
