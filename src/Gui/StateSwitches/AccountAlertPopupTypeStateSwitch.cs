@@ -8,7 +8,9 @@ namespace Assets.Code.Gui.StateSwitches
 		{
 			BASIC,
 			CONNECT_SOCIAL,
-			LOGIN
+			LOGIN,
+			GCAccount,
+			DeviceAccount
 		}
 
 		/// <summary>
