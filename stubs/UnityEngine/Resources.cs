@@ -52,7 +52,12 @@ namespace UnityEngine
                 var g = new GameObject(name, true);
                 return g.AddComponent(type);
             }
-            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract) return (Object)Activator.CreateInstance(type, true);
+            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                var asset = (Object)Activator.CreateInstance(type, true);
+                asset.name = name;
+                return asset;
+            }
             return null;
         }
 

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+namespace Dallato
+{
+	/// <summary>
+	/// A quad filling the widget, drawn with a sprite.
+	/// </summary>
+	[ExecuteInEditMode]
+	[AddComponentMenu("Dallato/Sprite Quad Content")]
+	public class SpriteQuadContent : QuadContent
+	{
+		public Sprite sprite;
+
+		public Sprite Sprite
+		{
+			get { return sprite; }
+			set { sprite = value; }
+		}
+	}
+}
