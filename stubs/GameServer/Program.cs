@@ -1,9 +1,12 @@
 // Stand-in for the game server: not the real server, a console program on 127.0.0.1 that answers the
 // client's requests from the requests and its data files (Data/), keeping what they change in memory.
 //   dotnet run --project stubs/GameServer [-- PORT HTTP_PORT]
+//   dotnet run --project stubs/GameServer -- --write-model PATH     writes the content (Data/content.json) as the
+//                                                                   client's bundled model, then exits
 // The ports default to the client's settings (Resources/config.json): 7450 for the game connection,
 // 7451 for HTTP.
 using System;
+using System.IO;
 using System.Threading;
 
 namespace GameServer
@@ -12,6 +15,12 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
+            if (args.Length == 2 && args[0] == "--write-model")
+            {
+                File.WriteAllBytes(args[1], new Content(Path.Combine(AppContext.BaseDirectory, "Data", "content.json")).Model);
+                Console.WriteLine("Content written to " + args[1]);
+                return 0;
+            }
             int port = args.Length > 0 ? int.Parse(args[0]) : 7450;
             int httpPort = args.Length > 1 ? int.Parse(args[1]) : 7451;
             var stopped = new ManualResetEventSlim();

@@ -31,8 +31,22 @@ namespace GameServer
         {
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
+            Content = new Content(this);
             new Clans(this);
-            new Payments(this);
+            new Payments(this, Content);
+            Player = new Player(this);
+        }
+
+        /// <summary>The game's content, which the login reply names by its hash.</summary>
+        public Content Content { get; }
+
+        /// <summary>The player's data, which the login reply carries.</summary>
+        public Player Player { get; }
+
+        /// <summary>Answers HTTP requests for the path (as "model/content") with what handler gives (null: 404).</summary>
+        public void Route(string path, Func<HttpListenerRequest, byte[]> handler)
+        {
+            routes[path] = handler;
         }
 
         /// <summary>Answers requests of type TRequest with what handler gives (null: no reply).</summary>

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using Assets.Code;
+using Assets.Code.Managers;
 using Assets.Code.Managers.Network;
 using Assets.Code.Model.Proto;
 using GameServer;
@@ -62,11 +63,11 @@ namespace Tests.Protocol
         public void AsynchronousRepliesGoToTheirHandlersInTheOrderSent()
         {
             var replies = new List<(string handler, InAppPurchaseInitReply reply)>();
-            game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "pack_small" }, reply => replies.Add(("first", reply)));
+            game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "gems_small" }, reply => replies.Add(("first", reply)));
             game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "no_such_pack" }, reply => replies.Add(("second", reply)));
             RunFramesUntil(() => replies.Count == 2);
 
-            Assert.Equal(new[] { ("first", "pack_small", true), ("second", "no_such_pack", false) }, replies.Select(r => (r.handler, r.reply.itemId, r.reply.result)));
+            Assert.Equal(new[] { ("first", "gems_small", true), ("second", "no_such_pack", false) }, replies.Select(r => (r.handler, r.reply.itemId, r.reply.result)));
         }
 
         [Fact]
@@ -79,14 +80,18 @@ namespace Tests.Protocol
             for (int i = 0; i < 2; i++)
             {
                 game.ConnectionManager.SendDataAndRegister<InAppPurchaseVerifyReceiptRequest, InAppPurchaseVerifyReceiptReply>(
-                    new InAppPurchaseVerifyReceiptRequest { itemId = "pack_small", transactionId = "store-tx-1", receipt = "receipt" }, reply => verified++);
+                    new InAppPurchaseVerifyReceiptRequest { itemId = "gems_small", transactionId = "store-tx-1", receipt = "receipt" }, reply => verified++);
             }
             RunFramesUntil(() => verified == 2);
             Assert.Empty(completed);
 
+            var login = new LoginReply();
+            server.Player.Fill(login);
+            game.ContentManager.SetupWithContentReply(null, ContentManager.GetCachedContentHash());
+            game.PlayerManager.OnLoginReply(login);
             game.PlayerManager.ApplyLoginReply();
             Assert.Equal(new[] { InAppPurchaseCompletedMessage.Result.SUCCESS, InAppPurchaseCompletedMessage.Result.DUPLICATED_RECEIPT }, completed.Select(m => m.result));
-            Assert.All(completed, m => Assert.Equal("pack_small", m.itemId));
+            Assert.All(completed, m => Assert.Equal("gems_small", m.itemId));
         }
     }
 }
