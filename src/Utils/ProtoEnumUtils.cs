@@ -7,7 +7,7 @@ using Assets.Code.Model.Proto.Content;
 namespace Assets.Code.Utils
 {
     /// <summary>
-    /// Turns the enums of the messages into the game's own, member by member name.
+    /// Turns the enums of the messages into the game's own, and back, member by member name.
     /// </summary>
     public static class ProtoEnumUtils
     {
@@ -39,6 +39,11 @@ namespace Assets.Code.Utils
         public static ResourceType ToContentModel(this ResourceTypeEnumProto value)
         {
             return ByName<ResourceType>(value);
+        }
+
+        public static ResourceTypeEnumProto ToProto(this ResourceType value)
+        {
+            return ByName<ResourceTypeEnumProto>(value);
         }
 
         public static RewardedAdType ToContentModel(this RewardedAdTypeEnumProto value)

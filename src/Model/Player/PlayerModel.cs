@@ -1,11 +1,12 @@
+using System.Collections.Generic;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Proto;
 
 namespace Assets.Code.Model.Player
 {
     /// <summary>
-    /// The player's own data: profile, backpack, equipment and timed boosters, set from the login
-    /// reply. Changes of the backpack and equipment are passed on through update.
+    /// The player's own data: profile, resources, backpack, equipment and timed boosters, set from the
+    /// login reply. Changes of the resources, backpack and equipment are passed on through update.
     /// </summary>
     public class PlayerModel : BaseUpdatableModel
     {
@@ -18,6 +19,8 @@ namespace Assets.Code.Model.Player
             Backpack.Setup(content);
             Equipment = new EquipmentModel();
             TimedBoosters = new TimedBoosterInfoModel();
+            Resources = new ResourcesModel();
+            Resources.update += SignalUpdate;
             Backpack.update += SignalUpdate;
             Equipment.update += SignalUpdate;
         }
@@ -37,13 +40,25 @@ namespace Assets.Code.Model.Player
                 Profile.Update(reply.profile);
             }
 
+            Resources.Update(reply.resources);
             Backpack.Update(reply.backpack, reply.extendedGears, reply.activationElements, content);
             Backpack.Update(reply.timeLimitedLures);
             Equipment.Update(Backpack, reply.equipment);
             TimedBoosters.Update(reply.timedBoosters, content, null);
         }
 
+        /// <summary>
+        /// What a server reply changed: the resources it names and the backpack items it carries.
+        /// </summary>
+        public void Update(PlayerUpdate update)
+        {
+            Resources.Update(update.resources);
+            Backpack.Update(update.backpack, null, new List<ActivationElementCollectionInfo>(), content);
+        }
+
         public PlayerProfileModel Profile { get; private set; }
+
+        public ResourcesModel Resources { get; }
 
         public BackpackModel Backpack { get; }
 

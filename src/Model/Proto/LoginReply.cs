@@ -21,5 +21,6 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(13)] public Equipment equipment;
 		[ProtoMember(14)] public TimedBoosterInfo timedBoosters;
 		[ProtoMember(15)] public List<TimeLimitedLureInfo> timeLimitedLures { get; } = new List<TimeLimitedLureInfo>();
+		[ProtoMember(16)] public List<Resource> resources { get; } = new List<Resource>();
 	}
 }

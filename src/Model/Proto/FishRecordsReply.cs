@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto
+{
+	[ProtoContract]
+	public class FishRecordsReply
+	{
+		[ProtoMember(1)] public List<FishRecordInfo> records { get; } = new List<FishRecordInfo>();
+	}
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto
+{
+	[ProtoContract]
+	public class UnequipBuffReply
+	{
+		[ProtoMember(1)] public bool success;
+		[ProtoMember(2)] public Equipment equipment;
+	}
+}
