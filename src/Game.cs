@@ -44,6 +44,26 @@ namespace Assets.Code
 
         public EquipmentManager EquipmentManager { get; private set; }
 
+        public AccountManager AccountManager { get; private set; }
+
+        public AchievementManager AchievementManager { get; private set; }
+
+        public BuffManager BuffManager { get; private set; }
+
+        public ChallengesManager ChallengesManager { get; private set; }
+
+        public ChampionshipManager ChampionshipManager { get; private set; }
+
+        public FishCollectionManager FishCollectionManager { get; private set; }
+
+        public FishRankingManager FishRankingManager { get; private set; }
+
+        public FreeRewardManager FreeRewardManager { get; private set; }
+
+        public QuestManager QuestManager { get; private set; }
+
+        public ShopManager ShopManager { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -75,6 +95,16 @@ namespace Assets.Code
             RewardedAdsManager = gameObject.AddComponent<RewardedAdsManager>();
             PaymentManager = gameObject.AddComponent<PaymentManager>();
             EquipmentManager = gameObject.AddComponent<EquipmentManager>();
+            AccountManager = gameObject.AddComponent<AccountManager>();
+            AchievementManager = gameObject.AddComponent<AchievementManager>();
+            BuffManager = gameObject.AddComponent<BuffManager>();
+            ChallengesManager = gameObject.AddComponent<ChallengesManager>();
+            ChampionshipManager = gameObject.AddComponent<ChampionshipManager>();
+            FishCollectionManager = gameObject.AddComponent<FishCollectionManager>();
+            FishRankingManager = gameObject.AddComponent<FishRankingManager>();
+            FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
+            QuestManager = gameObject.AddComponent<QuestManager>();
+            ShopManager = gameObject.AddComponent<ShopManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
