@@ -1,11 +1,12 @@
 // Stand-in for the game server: the player. Data/player.json holds the player's own data as the login reply gives it
-// (profile, backpack, gear, locks, equipment, timed boosters); MyProfileRequest answers the profile data the game
-// asks for once the player is logged in.
+// (profile, resources, backpack, gear, locks, equipment, timed boosters), kept as requests change it; MyProfileRequest
+// answers the profile data the game asks for once the player is logged in.
 using System;
 using System.IO;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto;
+using ProtoBuf;
 
 namespace GameServer
 {
@@ -18,7 +19,8 @@ namespace GameServer
             Converters = { new JsonStringEnumConverter() }
         };
 
-        private readonly string json;
+        /// <summary>The player's data, as the requests so far changed it.</summary>
+        public LoginReply Data { get; }
 
         public Player(Server server) : this(Path.Combine(AppContext.BaseDirectory, "Data", "player.json"))
         {
@@ -27,13 +29,13 @@ namespace GameServer
 
         public Player(string jsonPath)
         {
-            json = File.ReadAllText(jsonPath);
+            Data = JsonSerializer.Deserialize<LoginReply>(File.ReadAllText(jsonPath), options);
         }
 
         /// <summary>Puts the player's data into a login reply; each reply gets data of its own.</summary>
         public void Fill(LoginReply reply)
         {
-            var data = JsonSerializer.Deserialize<LoginReply>(json, options);
+            var data = Serializer.DeepClone(Data);
             reply.profile = data.profile;
             reply.backpack = data.backpack;
             reply.extendedGears = data.extendedGears;
@@ -41,6 +43,7 @@ namespace GameServer
             reply.equipment = data.equipment;
             reply.timedBoosters = data.timedBoosters;
             reply.timeLimitedLures.AddRange(data.timeLimitedLures);
+            reply.resources.AddRange(data.resources);
         }
     }
 }

@@ -35,6 +35,12 @@ namespace GameServer
             new Clans(this);
             new Payments(this, Content);
             Player = new Player(this);
+            var rewards = new Rewards(Content, Player);
+            new Shop(this, Content, rewards);
+            new Buffs(this, Content, Player);
+            new Claims(this, Content, rewards);
+            new Rankings(this);
+            new Account(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
