@@ -43,6 +43,12 @@ namespace Assets.Code.Managers
 			Timer.RemoveTask(taskId);
 		}
 
+		public override void OnGameStopped()
+		{
+			base.OnGameStopped();
+			Pause();
+		}
+
 		/// <summary>
 		/// Gives the status known, or the next one to arrive. With checkAutoLogin the status is asked for anew, and the
 		/// server enters the player in a running challenge not yet joined.
