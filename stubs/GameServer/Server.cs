@@ -76,6 +76,8 @@ namespace GameServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            // Stopped before this thread first waited for a connection.
+            catch (InvalidOperationException) { }
         }
 
         /// <summary>Runs the handler of a request, one request at a time over all connections, so handlers share the server's state safely.</summary>

@@ -1,0 +1,60 @@
+using System.Linq;
+using Assets.Code.Managers;
+using Assets.Code.Managers.InAppPurchase;
+using Dallato;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Content
+{
+    public class PaymentTests
+    {
+        private static GameSession LoggedIn()
+        {
+            var session = new GameSession();
+            new GameObject("Root").AddComponent<Root>();
+            session.LoadBundledContent();
+            session.Login(session.LoginReply());
+            return session;
+        }
+
+        [Fact]
+        public void TheStoreInitializesWithTheContentsPacksForItsStoreAndAnUnpaidPurchaseFails()
+        {
+            using (var session = LoggedIn())
+            {
+                PaymentManager payments = session.Game.PaymentManager;
+                session.RunFramesUntil(() => payments.IsInitialized);
+                Assert.Equal(new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" }, payments.InAppPurchasePacks.Select(p => p.Id).OrderBy(id => id));
+                // The store was given the packs but the one whose id says it is unused.
+                var store = session.Game.GetComponent<InAppPurchaseManager>();
+                Assert.Equal(new[] { true, true, true, false }, new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" }.Select(id => store.GetItem(id) != null));
+
+                bool initialized = false, ok = false, failed = false;
+                payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";
+                payments.BuyItem("gems_small", () => ok = true, () => failed = true);
+                Assert.True(Root.GetInstance().IsInputBlocked);
+
+                session.RunFramesUntil(() => failed || ok);
+
+                Assert.True(initialized, "the server answered the init request");
+                Assert.False(ok);
+                Assert.False(Root.GetInstance().IsInputBlocked);
+            }
+        }
+
+        [Fact]
+        public void BuyingBeforeTheStoreIsInitializedFailsAtOnce()
+        {
+            using (var session = LoggedIn())
+            {
+                bool failed = false;
+
+                session.Game.PaymentManager.BuyItem("gems_small", () => { }, () => failed = true);
+
+                Assert.True(failed);
+                Assert.False(Root.GetInstance().IsInputBlocked);
+            }
+        }
+    }
+}
