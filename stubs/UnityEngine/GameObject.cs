@@ -95,7 +95,6 @@ namespace UnityEngine
                     if (needed != null && GetComponent(needed) == null && !needed.IsAbstract) AddComponent(needed);
             if (type == typeof(Transform)) return transform;
             var c = (Component)Activator.CreateInstance(type, true);
-            SerializedData.CreateMissing(c);
             c.owner = this;
             Serializer.FillDefaults(c);
             components.Add(c);

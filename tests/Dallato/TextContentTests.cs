@@ -3,6 +3,7 @@ using System.Globalization;
 using Assets.Code.Utils;
 using Dallato;
 using Dallato.Options;
+using Tests.Gui;
 using UnityEngine;
 using Xunit;
 

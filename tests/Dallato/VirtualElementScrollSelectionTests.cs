@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Dallato;
 using Dallato.Scrolls;
+using Tests.Gui;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;

@@ -3,7 +3,7 @@ namespace Dallato.Input.Events
     /// <summary>
     /// A tap on an object.
     /// </summary>
-    public class TapInfo
+    public class TapInfo : EventInfo
     {
         /// <summary>
         /// The handlers of the object that was tapped.
