@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Assets.Code.Controllers.Animations;
 using Assets.Code.Managers;
 using Assets.Code.Model.Proto;
@@ -14,7 +15,7 @@ namespace Tests.Content
 
         public EquipmentTests()
         {
-            foreach (string name in new[] { "gear/rod_basic", "gear/line_basic", "gear/rod_lake_2", "gear/line_rod_2", "lures/lure_up_1" })
+            foreach (string name in new[] { "gear/rod_basic", "gear/line_basic", "gear/rod_lake_2", "gear/line_rod_2", "gear/rod_premium", "gear/line_premium", "lures/lure_up_1" })
             {
                 bundles.Add(name);
             }
@@ -55,6 +56,28 @@ namespace Tests.Content
                 // The lure hangs from the rod.
                 Assert.Same(equipment.RodAnimationController.LureBoneTransform, equipment.Lure.transform.parent);
                 Assert.NotNull(equipment.Lure.GetComponent<LureAnimationController>());
+            }
+        }
+
+        [Fact]
+        public void TheEquippedGearTurningPremiumReloadsGearAndLineButKeepsTheLure()
+        {
+            using (var session = Start())
+            {
+                EquipmentManager equipment = session.Game.EquipmentManager;
+                session.Login(session.LoginReply());
+                session.RunFramesUntil(() => equipment.IsEquipmentLoaded);
+                GameObject lure = equipment.Lure;
+
+                var gears = new ExtendedGearsInfo();
+                gears.extendedGears.Add(new ExtendedGear { id = "gear_basic", isPremium = true });
+                session.Game.PlayerManager.Player.Backpack.Update(null, gears, new List<ActivationElementCollectionInfo>(), session.Game.content);
+                Assert.False(equipment.IsExtendedGearLoaded);
+                session.RunFramesUntil(() => equipment.IsEquipmentLoaded);
+
+                Assert.Equal(("rod_premium", "line_premium"), (equipment.ExtendedGear.name, equipment.Line.name));
+                Assert.Same(lure, equipment.Lure);
+                Assert.Same(equipment.RodAnimationController.LureBoneTransform, lure.transform.parent);
             }
         }
 

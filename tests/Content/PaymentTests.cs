@@ -1,8 +1,10 @@
 using System.Linq;
 using Assets.Code.Managers;
 using Assets.Code.Managers.InAppPurchase;
+using Assets.Code.Model.Reward;
 using Dallato;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace Tests.Content
@@ -39,6 +41,27 @@ namespace Tests.Content
 
                 Assert.True(initialized, "the server answered the init request");
                 Assert.False(ok);
+                Assert.False(Root.GetInstance().IsInputBlocked);
+            }
+        }
+
+        [Fact]
+        public void APaidPurchaseIsVerifiedAndItsRewardHandedOnBeforeTheOkCallback()
+        {
+            using (var session = LoggedIn())
+            {
+                PaymentManager payments = session.Game.PaymentManager;
+                session.RunFramesUntil(() => payments.IsInitialized);
+                InAppPurchaseRewardModel reward = null;
+                bool ok = false, failed = false;
+                payments.inAppPurchaseRewardReceived.Add(r => reward = r);
+
+                UnityPurchasing.PayNextPurchaseForTest();
+                payments.BuyItem("gems_small", () => ok = true, () => failed = true);
+                session.RunFramesUntil(() => failed || ok);
+
+                Assert.True(ok);
+                Assert.Equal(("gems_small", "reward_gems"), (reward.TranslationId, reward.Reward.Reward.Id));
                 Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }

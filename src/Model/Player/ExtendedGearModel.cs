@@ -45,11 +45,6 @@ namespace Assets.Code.Model.Player
             get { return contentItem.Id; }
         }
 
-        public ExtendedGearContentModel ContentItem
-        {
-            get { return contentItem; }
-        }
-
         public bool IsPremium
         {
             get { return isPremium; }
