@@ -16,7 +16,7 @@ namespace Tests.Content
 {
     public class ContentManagerTests
     {
-        private static byte[] BundledModel => File.ReadAllBytes(Path.Combine(Resources.Root, "model.bytes"));
+        private static byte[] BundledModel => File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "model.bytes"));
 
         [Fact]
         public void TheBundledModelBuildsEveryTableAndReachesTheManagersWaitingForContent()

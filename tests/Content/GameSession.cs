@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Assets.Code;
 using Assets.Code.Managers;
@@ -12,13 +14,15 @@ using Xunit;
 namespace Tests.Content
 {
     /// <summary>
-    /// The game started as the engine starts it, with the game server stand-in on the configured ports and the player
-    /// preferences in a folder of the test's own. Dispose ends both.
+    /// The game started as the engine starts it, with the game server stand-in, and the player preferences in a folder
+    /// of the test's own. The game's resources are the bundled ones but for the settings, which point it at the
+    /// server on free loopback ports. Dispose ends both.
     /// </summary>
     internal sealed class GameSession : IDisposable
     {
         private readonly string preferencesFolder;
         private readonly bool ownsPreferences;
+        private readonly string resourcesFolder = Path.Combine(Path.GetTempPath(), "resources-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>
         /// beforeStart runs once the game object exists and before its first frame (where the managers start).
@@ -29,6 +33,7 @@ namespace Tests.Content
             this.preferencesFolder = preferencesFolder ?? NewPreferencesFolder();
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", this.preferencesFolder);
             PlayerPrefs.Reload();
+            UseResourcesWithFreePorts();
 
             Game = new GameObject("Game").AddComponent<Game>();
             Server = new Server(Game.ConfigManager.ServerPort, new Uri(Game.ConfigManager.HttpAddress).Port);
@@ -40,6 +45,29 @@ namespace Tests.Content
         public Game Game { get; }
 
         public Server Server { get; }
+
+        private void UseResourcesWithFreePorts()
+        {
+            Directory.CreateDirectory(resourcesFolder);
+            foreach (string file in Directory.GetFiles(Resources.Root))
+            {
+                File.Copy(file, Path.Combine(resourcesFolder, Path.GetFileName(file)));
+            }
+            int port = FreePort(), httpPort = FreePort();
+            File.WriteAllText(Path.Combine(resourcesFolder, "config.json"),
+                "{ \"serverHost\": \"127.0.0.1\", \"serverPort\": " + port + ", \"httpAddress\": \"http://127.0.0.1:" + httpPort + "/\", " +
+                "\"assetBundlesUrl\": \"http://127.0.0.1:" + httpPort + "/bundles/\", \"forcedAuth\": \"\" }");
+            Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", resourcesFolder);
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint) probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         public static string NewPreferencesFolder()
         {
@@ -88,7 +116,9 @@ namespace Tests.Content
             Engine.Shutdown();
             Server.Dispose();
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+            Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", null);
             PlayerPrefs.Reload();
+            Directory.Delete(resourcesFolder, true);
             if (ownsPreferences)
             {
                 Directory.Delete(preferencesFolder, true);
