@@ -1,0 +1,10 @@
+namespace Assets.Code
+{
+    /// <summary>
+    /// Which colour a tween changes: the colour of the target's Dallato widget.
+    /// </summary>
+    public enum TweenColorMode
+    {
+        DallatoWidget
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Code
+{
+    public enum TweenEventType
+    {
+        TweenFinished
+    }
+}
