@@ -47,5 +47,36 @@ namespace Assets.Code.Utils
             }
             return sentence;
         }
+
+        /// <summary>
+        /// Values written with their sign or unit, e.g. "+5", "x3", "12.5%", "3.20kg", "40 pts".
+        /// </summary>
+        public static class Values
+        {
+            public static string GetAddText(object value)
+            {
+                return "+" + value;
+            }
+
+            public static string GetMultiplyText(object value)
+            {
+                return "x" + value;
+            }
+
+            public static string GetPercentText(string value)
+            {
+                return value + "%";
+            }
+
+            public static string GetWeightText(string value)
+            {
+                return value + GetLockit("kg");
+            }
+
+            public static string GetPoinsText(string value)
+            {
+                return value + " " + GetLockit("pts");
+            }
+        }
     }
 }
