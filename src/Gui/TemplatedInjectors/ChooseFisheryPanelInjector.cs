@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Dallato = global::Dallato;
 using Assets.Code.Controllers;
 using Assets.Code.Model.Content.Item;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Code.View.Elements.Mainscreen
+{
+	/// <summary>
+	/// The free booster on the main screen; its looks come from its prefab.
+	/// </summary>
+	public class FreeBoosterElement : MonoBehaviour
+	{
+	}
+}

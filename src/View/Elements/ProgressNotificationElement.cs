@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Code.View.Elements
+{
+	/// <summary>
+	/// A notification of progress; its looks come from its prefab.
+	/// </summary>
+	public class ProgressNotificationElement : MonoBehaviour
+	{
+	}
+}
