@@ -15,5 +15,19 @@ namespace Assets.Code.Utils
                 action(item);
             }
         }
+
+        /// <summary>
+        /// Takes the first item off the list; default when the list is empty.
+        /// </summary>
+        public static T Pop<T>(this LinkedList<T> list)
+        {
+            if (list.Count == 0)
+            {
+                return default(T);
+            }
+            T first = list.First.Value;
+            list.RemoveFirst();
+            return first;
+        }
     }
 }

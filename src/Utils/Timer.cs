@@ -7,6 +7,7 @@ namespace Assets.Code.Utils
     public static class Timer
     {
         private static readonly Dictionary<int, KeyValuePair<float, Action>> tasks = new Dictionary<int, KeyValuePair<float, Action>>();
+        private static readonly HashSet<int> scaledTasks = new HashSet<int>();
         private static int lastTaskId;
         private static TaskRunner runner;
 
@@ -20,9 +21,10 @@ namespace Assets.Code.Utils
 
         /// <summary>
         /// Runs the action once, on the first frame at least the given seconds from now. Returns the
-        /// task's id for RemoveTask.
+        /// task's id for RemoveTask. With useUnscaledDeltaTime false the seconds are game time, which
+        /// runs at Time.timeScale.
         /// </summary>
-        public static int AddTask(Action action, float seconds)
+        public static int AddTask(Action action, float seconds, bool useUnscaledDeltaTime = true)
         {
             if (runner == null)
             {
@@ -30,7 +32,15 @@ namespace Assets.Code.Utils
             }
 
             int id = ++lastTaskId;
-            tasks[id] = new KeyValuePair<float, Action>(TimeFromStart + seconds, action);
+            if (useUnscaledDeltaTime)
+            {
+                tasks[id] = new KeyValuePair<float, Action>(TimeFromStart + seconds, action);
+            }
+            else
+            {
+                tasks[id] = new KeyValuePair<float, Action>(Time.time + seconds, action);
+                scaledTasks.Add(id);
+            }
             return id;
         }
 
@@ -40,6 +50,7 @@ namespace Assets.Code.Utils
         public static void RemoveTask(int id)
         {
             tasks.Remove(id);
+            scaledTasks.Remove(id);
         }
 
         private class TaskRunner : MonoBehaviour
@@ -49,7 +60,7 @@ namespace Assets.Code.Utils
                 var due = new List<int>();
                 foreach (var task in tasks)
                 {
-                    if (task.Value.Key <= TimeFromStart)
+                    if (task.Value.Key <= (scaledTasks.Contains(task.Key) ? Time.time : TimeFromStart))
                     {
                         due.Add(task.Key);
                     }
@@ -63,6 +74,7 @@ namespace Assets.Code.Utils
                     if (tasks.TryGetValue(id, out task))
                     {
                         tasks.Remove(id);
+                        scaledTasks.Remove(id);
                         task.Value();
                     }
                 }

@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Code.Enums;
-using Assets.Code.Model.Backpack;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Duels;
 using Dallato;
 using Assets.Code.Model.Player;
 using Assets.Code.Sockets;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Lockit;
-using Assets.Code.View.Popups.Duels;
 using Assets.Code.Model.Proto;
 
 namespace Assets.Code.Model.Duels

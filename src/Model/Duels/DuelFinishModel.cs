@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Assets.Code.Enums;
-using Assets.Code.Model.Backpack;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item;
 using Assets.Code.Model.Content.Duels;
@@ -10,8 +9,6 @@ using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Player;
 using Assets.Code.Sockets;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Lockit;
-using Assets.Code.View.Popups.Duels;
 using Assets.Code.Model.Proto;
 
 

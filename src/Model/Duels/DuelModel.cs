@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Enums;
-using Assets.Code.Model.Backpack;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Content.Duels;
 using Assets.Code.Model.Content.Fish;
 using Assets.Code.Model.Content.Item.Booster;
 using Assets.Code.Model.Equipement;
@@ -11,7 +11,6 @@ using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.Sockets;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Lockit;
 
 namespace Assets.Code.Model.Duels
 {
@@ -191,7 +190,7 @@ namespace Assets.Code.Model.Duels
 				opponentProfile,
 				msg.fishIds, msg.opponentFishScores,
 				BasePerkModel.CreateFromSimpleExtendedGearInfo(msg.opponentExtendedGearInfo, content),
-				RodModel.CreateFromRodInfo(msg.opponentExtendedGearInfo.rod, content, isDefaultPerks: true, level: opponentProfile.Level)
+				RodModel.CreateFromRodInfo(msg.opponentExtendedGearInfo.rod, content, checkIfUnlocked: true, playerLevel: opponentProfile.Level)
 			);
 
 			Player.Opponent = Opponent;

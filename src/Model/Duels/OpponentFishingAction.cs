@@ -3,7 +3,6 @@ using UnityEngine;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Lockit;
 using System.Collections.Generic;
 using Assets.Code.Model.Content.Item.Buff;
 using Assets.Code.Model.Content.Fish;

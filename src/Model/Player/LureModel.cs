@@ -58,6 +58,14 @@ namespace Assets.Code.Model.Player
             get { return level; }
         }
 
+        /// <summary>
+        /// The level as the player sees it, counting from 1.
+        /// </summary>
+        public int ShowLevel
+        {
+            get { return level + 1; }
+        }
+
         public LureUpgradeContentModel CurrentUpgrade
         {
             get { return contentItem.Upgrades.GetUpgrade(level); }

@@ -6,5 +6,6 @@ namespace Assets.Code.Model.Proto
 	public class DuelFishScore
 	{
 		[ProtoMember(1)] public string fishId = "";
+		[ProtoMember(2)] public int points;
 	}
 }

@@ -1,0 +1,10 @@
+namespace Assets.Code.Model.Duels
+{
+	public class DuelShowLureLevelABOptionsModel : DuelABModelPart
+	{
+		protected override string GetFieldName()
+		{
+			return "duelShowLureLevel";
+		}
+	}
+}
