@@ -1,12 +1,88 @@
-// Stand-in for the game server: the clan requests. Keeps the invitations sent.
+// Stand-in for the game server: the clan requests. Keeps the clans (at the start those of Data/clans.json) with
+// their members, applications, board messages and chest, and the invitations sent. A player is known by the
+// login of the connection (Session.PlayerId). Ranks: a leader may do everything, a co-leader may accept
+// applications and discard members (not the leader), a member may write on the board.
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using Assets.Code.Enums;
+using Assets.Code.Model.Clans;
 using Assets.Code.Model.Proto;
 
 namespace GameServer
 {
     public class Clans
     {
+        private class Data
+        {
+            public int maxMembers { get; set; }
+            public Chest chest { get; set; }
+            public List<Profile> players { get; set; } = new List<Profile>();
+            public List<Clan> clans { get; set; } = new List<Clan>();
+        }
+
+        private class Chest
+        {
+            public string id { get; set; }
+            public int points { get; set; }
+            public string rewardId { get; set; }
+        }
+
+        private class Profile
+        {
+            public int playerId { get; set; }
+            public string name { get; set; }
+            public string country { get; set; } = "";
+            public int level { get; set; }
+        }
+
+        private class Member
+        {
+            public int playerId { get; set; }
+            public RoleInClan role { get; set; }
+        }
+
+        private class Clan
+        {
+            public int id { get; set; }
+            public string name { get; set; }
+            public string description { get; set; } = "";
+            public int avatarId { get; set; }
+            public int countryId { get; set; }
+            public TypeOfClan type { get; set; }
+            public int requiredTrophies { get; set; }
+            public int prestigePoints { get; set; }
+            public List<Member> members { get; set; } = new List<Member>();
+            public int chestPoints { get; set; }
+            public HashSet<int> chestOpenedBy { get; } = new HashSet<int>();
+            public List<Application> applications { get; } = new List<Application>();
+            public List<BoardMessage> board { get; } = new List<BoardMessage>();
+        }
+
+        private class Application
+        {
+            public int id;
+            public int playerId;
+            public DateTime sent;
+        }
+
+        private class BoardMessage
+        {
+            public int id;
+            public int authorId;
+            public string message;
+            public DateTime written;
+        }
+
+        private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Converters = { new JsonStringEnumConverter() } };
+
+        private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "clans.json")), jsonOptions);
         private readonly HashSet<int> invitedPlayerIds = new HashSet<int>();
+        private int lastApplicationId;
+        private int lastBoardMessageId;
 
         public Clans(Server server)
         {
@@ -19,6 +95,322 @@ namespace GameServer
                 invitedPlayerIds.Add(request.invitedPlayerId);
                 return new InviteToClanReply { status = InviteToClanReply.Status.OK };
             });
+            server.Handle<MyClanRequest>((session, request) => MyClan(session.PlayerId));
+            server.Handle<CreateClanRequest>((session, request) => new CreateClanReply { status = Create(session.PlayerId, request) });
+            server.Handle<EditClanRequest>((session, request) => Edit(session.PlayerId, request));
+            server.Handle<SearchClanRequest>((session, request) => Search(request));
+            server.Handle<ClanInfoRequest>((session, request) =>
+            {
+                Clan clan = data.clans.FirstOrDefault(c => c.id == request.clanId);
+                return new ClanInfoReply { clan = clan == null ? null : Info(clan, true) };
+            });
+            server.Handle<ClanRankingRequest>((session, request) =>
+            {
+                var reply = new ClanRankingReply();
+                reply.clans.AddRange(data.clans.OrderByDescending(c => c.prestigePoints).ThenBy(c => c.id).Select(c => Info(c, false)));
+                return reply;
+            });
+            server.Handle<ApplyToClanRequest>((session, request) => new ApplyToClanReply { result = Apply(session.PlayerId, request.clanId) });
+            server.Handle<ClanApplicationDecisionRequest>((session, request) => Decide(session.PlayerId, request));
+            server.Handle<ChangeRoleInClanRequest>((session, request) => ChangeRole(session.PlayerId, request));
+            server.Handle<DiscardFromClanRequest>((session, request) => Discard(session.PlayerId, request.playerId));
+            server.Handle<LeaveClanRequest>((session, request) =>
+            {
+                Leave(session.PlayerId);
+                return MyClan(session.PlayerId);
+            });
+            server.Handle<OpenClanChestRequest>((session, request) => new OpenClanChestReply { reward = OpenChest(session.PlayerId) });
+            server.Handle<WriteClanBoardMessageRequest>((session, request) => new WriteClanBoardMessageReply { message = Write(session.PlayerId, request.message) });
+            server.Handle<DeleteClanBoardMessageRequest>((session, request) => new DeleteClanBoardMessageReply { deleted = Delete(session.PlayerId, request.id) });
+        }
+
+        /// <summary>The clan the player is in, or null.</summary>
+        public int? ClanOf(int playerId)
+        {
+            return Find(playerId)?.id;
+        }
+
+        /// <summary>The ids of the members of a clan.</summary>
+        public IEnumerable<int> MembersOf(int clanId)
+        {
+            return data.clans.First(c => c.id == clanId).members.Select(m => m.playerId);
+        }
+
+        /// <summary>Adds points to the chest of the player's clan (as a duel won or an event goal gives them).</summary>
+        public void AddChestPoints(int playerId, int points)
+        {
+            Find(playerId).chestPoints += points;
+        }
+
+        public PlayerProfile ProfileOf(int playerId)
+        {
+            Profile profile = data.players.FirstOrDefault(p => p.playerId == playerId);
+            return new PlayerProfile
+            {
+                playerId = playerId,
+                name = profile != null ? profile.name : "Player " + playerId,
+                country = profile != null ? profile.country : "",
+                level = profile != null ? profile.level : 1
+            };
+        }
+
+        private Clan Find(int playerId)
+        {
+            return data.clans.FirstOrDefault(c => c.members.Any(m => m.playerId == playerId));
+        }
+
+        private static Member MemberOf(Clan clan, int playerId)
+        {
+            return clan?.members.FirstOrDefault(m => m.playerId == playerId);
+        }
+
+        private MyClanReply MyClan(int playerId)
+        {
+            var reply = new MyClanReply();
+            Clan clan = Find(playerId);
+            if (clan == null)
+            {
+                return reply;
+            }
+            reply.clan = Info(clan, true);
+            reply.chestOpened = clan.chestOpenedBy.Contains(playerId);
+            if (MemberOf(clan, playerId).role != RoleInClan.Member)
+            {
+                reply.applications.AddRange(clan.applications.Select(a => new ClanApplicationInfo
+                {
+                    id = a.id,
+                    playerInfo = ProfileOf(a.playerId),
+                    lifeTime = (int)(DateTime.UtcNow - a.sent).TotalSeconds
+                }));
+            }
+            reply.board.AddRange(clan.board.Select(m => new ClanBoardMsg
+            {
+                id = m.id,
+                author = ProfileOf(m.authorId),
+                secondsSinceCreation = (int)(DateTime.UtcNow - m.written).TotalSeconds,
+                message = m.message,
+                authorRole = MemberOf(clan, m.authorId)?.role ?? RoleInClan.Member
+            }));
+            return reply;
+        }
+
+        private ClanInfo Info(Clan clan, bool withMembers)
+        {
+            var info = new ClanInfo
+            {
+                id = clan.id,
+                name = clan.name,
+                description = clan.description,
+                avatarId = clan.avatarId,
+                countryId = clan.countryId,
+                type = clan.type,
+                requiredTrophies = clan.requiredTrophies,
+                prestigePoints = clan.prestigePoints,
+                membersCount = clan.members.Count,
+                chestId = data.chest.id,
+                chestPoints = clan.chestPoints,
+                chestPointsRequired = data.chest.points
+            };
+            if (withMembers)
+            {
+                info.members.AddRange(clan.members.Select(m => new ClanMemberInfo { profile = ProfileOf(m.playerId), role = m.role }));
+            }
+            return info;
+        }
+
+        private CreateClanReply.Status Create(int playerId, CreateClanRequest request)
+        {
+            if (Find(playerId) != null)
+            {
+                return CreateClanReply.Status.ALREADY_IN_CLAN;
+            }
+            if (data.clans.Any(c => string.Equals(c.name, request.name, StringComparison.OrdinalIgnoreCase)))
+            {
+                return CreateClanReply.Status.NAME_TAKEN;
+            }
+            data.clans.Add(new Clan
+            {
+                id = data.clans.Select(c => c.id).DefaultIfEmpty(0).Max() + 1,
+                name = request.name,
+                description = request.description,
+                avatarId = request.avatarId,
+                countryId = request.countryId,
+                type = request.type,
+                requiredTrophies = request.requiredTrophies,
+                members = { new Member { playerId = playerId, role = RoleInClan.Leader } }
+            });
+            WithdrawApplications(playerId);
+            return CreateClanReply.Status.OK;
+        }
+
+        private MyClanReply Edit(int playerId, EditClanRequest request)
+        {
+            Clan clan = Find(playerId);
+            if (clan != null && MemberOf(clan, playerId).role != RoleInClan.Member)
+            {
+                clan.description = request.description;
+                clan.avatarId = request.avatarId;
+                clan.countryId = request.countryId;
+                clan.type = request.type;
+                clan.requiredTrophies = request.requiredTrophies;
+            }
+            return MyClan(playerId);
+        }
+
+        private SearchClanReply Search(SearchClanRequest request)
+        {
+            var reply = new SearchClanReply();
+            reply.clans.AddRange(data.clans
+                .Where(c => c.name.IndexOf(request.name ?? "", StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(c => request.countryId == 0 || c.countryId == request.countryId)
+                .Where(c => c.members.Count >= request.minMembers && (request.maxMembers == 0 || c.members.Count <= request.maxMembers))
+                .OrderByDescending(c => c.prestigePoints)
+                .Select(c => Info(c, false)));
+            return reply;
+        }
+
+        private ApplyToClanResult Apply(int playerId, long clanId)
+        {
+            Clan clan = data.clans.FirstOrDefault(c => c.id == clanId);
+            if (clan == null)
+            {
+                return ApplyToClanResult.ErrorClanDoesntExist;
+            }
+            if (Find(playerId) != null)
+            {
+                return ApplyToClanResult.ErrorAlreadyInClan;
+            }
+            if (clan.type == TypeOfClan.Closed)
+            {
+                return ApplyToClanResult.ErrorClanClosed;
+            }
+            if (clan.members.Count >= data.maxMembers)
+            {
+                return ApplyToClanResult.ErrorClanFull;
+            }
+            if (clan.type == TypeOfClan.Open)
+            {
+                clan.members.Add(new Member { playerId = playerId, role = RoleInClan.Member });
+                WithdrawApplications(playerId);
+                return ApplyToClanResult.Joined;
+            }
+            if (clan.applications.Any(a => a.playerId == playerId))
+            {
+                return ApplyToClanResult.ErrorAlreadyApplied;
+            }
+            clan.applications.Add(new Application { id = ++lastApplicationId, playerId = playerId, sent = DateTime.UtcNow });
+            return ApplyToClanResult.Ok;
+        }
+
+        private void WithdrawApplications(int playerId)
+        {
+            data.clans.ForEach(c => c.applications.RemoveAll(a => a.playerId == playerId));
+        }
+
+        /// <summary>An accepted applicant joins unless they have joined another clan since or the clan is full; the application goes either way.</summary>
+        private MyClanReply Decide(int playerId, ClanApplicationDecisionRequest request)
+        {
+            Clan clan = Find(playerId);
+            Application application = clan?.applications.FirstOrDefault(a => a.id == request.applicationId);
+            if (application != null && MemberOf(clan, playerId).role != RoleInClan.Member)
+            {
+                clan.applications.Remove(application);
+                if (request.accept && Find(application.playerId) == null && clan.members.Count < data.maxMembers)
+                {
+                    clan.members.Add(new Member { playerId = application.playerId, role = RoleInClan.Member });
+                    WithdrawApplications(application.playerId);
+                }
+            }
+            return MyClan(playerId);
+        }
+
+        /// <summary>Only the leader changes ranks; making another member leader makes the leader a co-leader.</summary>
+        private MyClanReply ChangeRole(int playerId, ChangeRoleInClanRequest request)
+        {
+            Clan clan = Find(playerId);
+            Member me = MemberOf(clan, playerId);
+            Member member = MemberOf(clan, request.playerId);
+            if (me != null && me.role == RoleInClan.Leader && member != null && member != me)
+            {
+                member.role = request.role;
+                if (request.role == RoleInClan.Leader)
+                {
+                    me.role = RoleInClan.CoLeader;
+                }
+            }
+            return MyClan(playerId);
+        }
+
+        /// <summary>A member may be discarded by someone of a higher rank than theirs, from co-leader up.</summary>
+        private MyClanReply Discard(int playerId, int discardedId)
+        {
+            Clan clan = Find(playerId);
+            Member me = MemberOf(clan, playerId);
+            Member member = MemberOf(clan, discardedId);
+            if (me != null && member != null && me.role != RoleInClan.Member && me.role > member.role)
+            {
+                clan.members.Remove(member);
+            }
+            return MyClan(playerId);
+        }
+
+        /// <summary>A leader who leaves hands the clan to the first co-leader, else to the first member; the last one to leave ends the clan.</summary>
+        private void Leave(int playerId)
+        {
+            Clan clan = Find(playerId);
+            if (clan == null)
+            {
+                return;
+            }
+            Member me = MemberOf(clan, playerId);
+            clan.members.Remove(me);
+            if (clan.members.Count == 0)
+            {
+                data.clans.Remove(clan);
+            }
+            else if (me.role == RoleInClan.Leader)
+            {
+                (clan.members.FirstOrDefault(m => m.role == RoleInClan.CoLeader) ?? clan.members[0]).role = RoleInClan.Leader;
+            }
+        }
+
+        /// <summary>A full chest gives each member its reward once.</summary>
+        private RewardInfo OpenChest(int playerId)
+        {
+            Clan clan = Find(playerId);
+            if (clan == null)
+            {
+                return null;
+            }
+            if (clan.chestPoints < data.chest.points || !clan.chestOpenedBy.Add(playerId))
+            {
+                return null;
+            }
+            return new RewardInfo { rewardId = data.chest.rewardId };
+        }
+
+        private ClanBoardMsg Write(int playerId, string message)
+        {
+            Clan clan = Find(playerId);
+            if (clan == null)
+            {
+                return null;
+            }
+            var written = new BoardMessage { id = ++lastBoardMessageId, authorId = playerId, message = message, written = DateTime.UtcNow };
+            clan.board.Add(written);
+            return new ClanBoardMsg { id = written.id, author = ProfileOf(playerId), message = message, authorRole = MemberOf(clan, playerId).role };
+        }
+
+        /// <summary>The author or the clan's leader or a co-leader may delete a message.</summary>
+        private bool Delete(int playerId, int messageId)
+        {
+            Clan clan = Find(playerId);
+            BoardMessage message = clan?.board.FirstOrDefault(m => m.id == messageId);
+            if (message == null || (message.authorId != playerId && MemberOf(clan, playerId).role == RoleInClan.Member))
+            {
+                return false;
+            }
+            return clan.board.Remove(message);
         }
     }
 }
