@@ -2,6 +2,8 @@ using System;
 using Assets.Code.Enums;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Setting;
+using Assets.Code.Model.Events;
+using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 
 namespace Assets.Code.Utils
@@ -14,6 +16,19 @@ namespace Assets.Code.Utils
         public static ClanEventGoalType Convert(ClanEventGoalTypeEnumProto value)
         {
             return ByName<ClanEventGoalType>(value);
+        }
+
+        public static EventState Convert(EventStatusEnumProto value)
+        {
+            switch (value)
+            {
+                case EventStatusEnumProto.APPROACHING:
+                    return EventState.Approaching;
+                case EventStatusEnumProto.ACTIVE:
+                    return EventState.Active;
+                default:
+                    return EventState.Finished;
+            }
         }
 
         public static ReelTensionPanelType Convert(ReelTypeEnumProto value)

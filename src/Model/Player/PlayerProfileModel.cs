@@ -4,10 +4,11 @@ using Assets.Code.Model.Proto;
 namespace Assets.Code.Model.Player
 {
     /// <summary>
-    /// What others see of a player: name, country, level and duel league.
+    /// What others see of a player: id, name, country, level and duel league.
     /// </summary>
     public class PlayerProfileModel : BaseUpdatableModel
     {
+        private int playerId;
         private string name;
         private string country;
         private int level;
@@ -21,11 +22,25 @@ namespace Assets.Code.Model.Player
         public void Update(PlayerProfile proto)
         {
             Lock();
+            UpdateValue(ref playerId, proto.playerId);
             UpdateValue(ref name, proto.name);
             UpdateValue(ref country, proto.country);
             UpdateValue(ref level, proto.level);
             UpdateValue(ref leagueId, proto.leagueId);
             Unlock();
+        }
+
+        public int PlayerId
+        {
+            get { return playerId; }
+        }
+
+        /// <summary>
+        /// The same as PlayerId.
+        /// </summary>
+        public int Id
+        {
+            get { return playerId; }
         }
 
         public string Name

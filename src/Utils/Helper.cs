@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Assets.Code.Utils
+{
+    public static class Helper
+    {
+        /// <summary>
+        /// Updates each model that a proto matches with that proto. With create, the list follows the
+        /// protos: a proto that matches no model adds the model created from it, and models no
+        /// proto matches are removed. Without create (null), only the matched models change.
+        /// </summary>
+        public static void UpdateModelsWithProtos<TModel, TProto>(List<TModel> models, IEnumerable<TProto> protos,
+            Func<TModel, TProto, bool> match, Func<TProto, TModel> create, Action<TModel, TProto> update)
+        {
+            var matched = new HashSet<TModel>();
+            foreach (TProto proto in protos)
+            {
+                TModel model = models.FirstOrDefault(m => match(m, proto));
+                if (model != null)
+                {
+                    update(model, proto);
+                    matched.Add(model);
+                }
+                else if (create != null)
+                {
+                    model = create(proto);
+                    models.Add(model);
+                    matched.Add(model);
+                }
+            }
+            if (create != null)
+            {
+                models.RemoveAll(m => !matched.Contains(m));
+            }
+        }
+
+        /// <summary>
+        /// Fills ranking with a model per proto, highest score first. Equal scores share a place:
+        /// scores 9, 9, 5 take places 1, 1, 3.
+        /// </summary>
+        public static void CreateSortedRanking<TProto, TModel>(IEnumerable<TProto> protos, List<TModel> ranking,
+            Func<TProto, int> score, Func<TProto, int, TModel> create)
+        {
+            List<TProto> sorted = protos.OrderByDescending(score).ToList();
+            ranking.Clear();
+            int place = 0;
+            for (int i = 0; i < sorted.Count; i++)
+            {
+                if (i == 0 || score(sorted[i]) != score(sorted[i - 1]))
+                {
+                    place = i + 1;
+                }
+                ranking.Add(create(sorted[i], place));
+            }
+        }
+    }
+}
