@@ -262,7 +262,7 @@ namespace GameServer
             var reply = new SearchClanReply();
             reply.clans.AddRange(data.clans
                 .Where(c => c.name.IndexOf(request.name ?? "", StringComparison.OrdinalIgnoreCase) >= 0)
-                .Where(c => request.countryId == 0 || c.countryId == request.countryId)
+                .Where(c => request.countryId == -1 || c.countryId == request.countryId)
                 .Where(c => c.members.Count >= request.minMembers && (request.maxMembers == 0 || c.members.Count <= request.maxMembers))
                 .OrderByDescending(c => c.prestigePoints)
                 .Select(c => Info(c, false)));

@@ -2,8 +2,14 @@ using ProtoBuf;
 
 namespace Assets.Code.Model.Proto
 {
+	/// <summary>
+	/// Pushed when a member of the player's clan contributes to a goal of a clan event.
+	/// </summary>
 	[ProtoContract]
 	public class ClanEventContributionInfo
 	{
+		[ProtoMember(1)] public string eventId = "";
+		[ProtoMember(2)] public string goalId = "";
+		[ProtoMember(3)] public int playerId;
 	}
 }

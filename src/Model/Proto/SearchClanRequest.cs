@@ -7,7 +7,7 @@ namespace Assets.Code.Model.Proto
 	{
 		/// <summary>Part of the name, in any case; empty matches every clan.</summary>
 		[ProtoMember(1)] public string name = "";
-		/// <summary>0 for any country.</summary>
+		/// <summary>-1 (the id of CountryContentModel.AnyCountry) for any country.</summary>
 		[ProtoMember(2)] public int countryId;
 		[ProtoMember(3)] public int minMembers;
 		/// <summary>0 for no upper bound.</summary>
