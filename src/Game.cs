@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.DuelsManager;
 using Assets.Code.Managers.RewardManager;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
@@ -50,6 +51,10 @@ namespace Assets.Code
 
         public ShortEventManager ShortEventManager { get; private set; }
 
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -84,6 +89,8 @@ namespace Assets.Code
             ClanManager = gameObject.AddComponent<ClanManager>();
             ClanEventManager = gameObject.AddComponent<ClanEventManager>();
             ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }

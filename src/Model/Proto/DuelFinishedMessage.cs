@@ -26,5 +26,9 @@ namespace Assets.Code.Model.Proto
 		private bool? _againstBot;
 		[ProtoMember(18)] public bool againstBot { get { return _againstBot ?? default(bool); } set { _againstBot = value; } }
 		public bool againstBotSpecified { get { return _againstBot != null; } set { if (!value) _againstBot = null; } }
+		[ProtoMember(19)] public RewardInfo reward;
+		[ProtoMember(20)] public RewardInfo duelReward;
+		[ProtoMember(21)] public TimedBoosterInfo timedBoosters;
+		[ProtoMember(22)] public DuelBoosterInfo duelBoosterInfo;
 	}
 }

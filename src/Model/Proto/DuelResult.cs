@@ -4,5 +4,6 @@ namespace Assets.Code.Model.Proto
 	{
 		PLAYER_WINNING = 0,
 		OPPONENT_WINNING = 1,
+		DRAW = 2,
 	}
 }
