@@ -35,6 +35,7 @@ namespace GameServer
             new Clans(this);
             new Payments(this, Content);
             Player = new Player(this);
+            Duels = new Duels(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
@@ -42,6 +43,9 @@ namespace GameServer
 
         /// <summary>The player's data, which the login reply carries.</summary>
         public Player Player { get; }
+
+        /// <summary>The duels, the duel rankings and the boosters duels give.</summary>
+        public Duels Duels { get; }
 
         /// <summary>Answers HTTP requests for the path (as "model/content") with what handler gives (null: 404).</summary>
         public void Route(string path, Func<HttpListenerRequest, byte[]> handler)
