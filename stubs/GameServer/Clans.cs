@@ -1,5 +1,6 @@
 // Stand-in for the game server: the clan requests. Keeps the clans (at the start those of Data/clans.json) with
-// their members, applications, board messages and chest, and the invitations sent. A player is known by the
+// their members, applications, board messages and chest, and the invitations sent. The largest clan and the chest
+// (its reward) are the content's clan settings; Data/clans.json gives the points that fill the chest. A player is known by the
 // login of the connection (Session.PlayerId). Ranks: a leader may do everything, a co-leader may accept
 // applications and discard members (not the leader), a member may write on the board.
 using System;
@@ -11,6 +12,7 @@ using System.Text.Json.Serialization;
 using Assets.Code.Enums;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Proto;
+using Assets.Code.Model.Proto.Content;
 
 namespace GameServer
 {
@@ -18,17 +20,9 @@ namespace GameServer
     {
         private class Data
         {
-            public int maxMembers { get; set; }
-            public Chest chest { get; set; }
+            public int chestPoints { get; set; }
             public List<Profile> players { get; set; } = new List<Profile>();
             public List<Clan> clans { get; set; } = new List<Clan>();
-        }
-
-        private class Chest
-        {
-            public string id { get; set; }
-            public int points { get; set; }
-            public string rewardId { get; set; }
         }
 
         private class Profile
@@ -81,11 +75,16 @@ namespace GameServer
 
         private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "clans.json")), jsonOptions);
         private readonly HashSet<int> invitedPlayerIds = new HashSet<int>();
+        private readonly int maxMembers;
+        private readonly ClanChestMsg chest;
         private int lastApplicationId;
         private int lastBoardMessageId;
 
-        public Clans(Server server)
+        public Clans(Server server, Content content)
         {
+            GameModelCoreMsg model = content.Decode();
+            maxMembers = model.clanSettingsTable[0].maxMembers;
+            chest = model.clanChestTable[0];
             server.Handle<CanInvitePlayerRequest>((session, request) => new CanInvitePlayerReply
             {
                 status = invitedPlayerIds.Contains(request.invitedPlayerId) ? CanInvitePlayerReply.Status.ALREADY_INVITED : CanInvitePlayerReply.Status.OK
@@ -128,6 +127,17 @@ namespace GameServer
         public int? ClanOf(int playerId)
         {
             return Find(playerId)?.id;
+        }
+
+        /// <summary>A clan as lists show it (no members).</summary>
+        public ClanInfo InfoOf(int clanId)
+        {
+            return Info(data.clans.First(c => c.id == clanId), false);
+        }
+
+        public IEnumerable<ClanInfo> AllClans()
+        {
+            return data.clans.Select(c => Info(c, false)).ToList();
         }
 
         /// <summary>The ids of the members of a clan.</summary>
@@ -207,9 +217,9 @@ namespace GameServer
                 requiredTrophies = clan.requiredTrophies,
                 prestigePoints = clan.prestigePoints,
                 membersCount = clan.members.Count,
-                chestId = data.chest.id,
+                chestId = chest.id,
                 chestPoints = clan.chestPoints,
-                chestPointsRequired = data.chest.points
+                chestPointsRequired = data.chestPoints
             };
             if (withMembers)
             {
@@ -284,7 +294,7 @@ namespace GameServer
             {
                 return ApplyToClanResult.ErrorClanClosed;
             }
-            if (clan.members.Count >= data.maxMembers)
+            if (clan.members.Count >= maxMembers)
             {
                 return ApplyToClanResult.ErrorClanFull;
             }
@@ -315,7 +325,7 @@ namespace GameServer
             if (application != null && MemberOf(clan, playerId).role != RoleInClan.Member)
             {
                 clan.applications.Remove(application);
-                if (request.accept && Find(application.playerId) == null && clan.members.Count < data.maxMembers)
+                if (request.accept && Find(application.playerId) == null && clan.members.Count < maxMembers)
                 {
                     clan.members.Add(new Member { playerId = application.playerId, role = RoleInClan.Member });
                     WithdrawApplications(application.playerId);
@@ -382,11 +392,11 @@ namespace GameServer
             {
                 return null;
             }
-            if (clan.chestPoints < data.chest.points || !clan.chestOpenedBy.Add(playerId))
+            if (clan.chestPoints < data.chestPoints || !clan.chestOpenedBy.Add(playerId))
             {
                 return null;
             }
-            return new RewardInfo { rewardId = data.chest.rewardId };
+            return new RewardInfo { rewardId = chest.rewardId };
         }
 
         private ClanBoardMsg Write(int playerId, string message)

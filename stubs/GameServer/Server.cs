@@ -32,13 +32,20 @@ namespace GameServer
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             Content = new Content(this);
-            new Clans(this);
+            Clans = new Clans(this, Content);
+            Events = new Events(this, Content, Clans);
             new Payments(this, Content);
             Player = new Player(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
         public Content Content { get; }
+
+        /// <summary>The clans and their members.</summary>
+        public Clans Clans { get; }
+
+        /// <summary>The clan events and short events running, and the contributions to them.</summary>
+        public Events Events { get; }
 
         /// <summary>The player's data, which the login reply carries.</summary>
         public Player Player { get; }
