@@ -30,11 +30,12 @@ namespace GameServer
             json = File.ReadAllText(jsonPath);
         }
 
-        /// <summary>Puts the player's data into a login reply; each reply gets data of its own.</summary>
+        /// <summary>Puts the player's data into a login reply; each reply gets data of its own. The profile takes the reply's playerId, so set it first.</summary>
         public void Fill(LoginReply reply)
         {
             var data = JsonSerializer.Deserialize<LoginReply>(json, options);
             reply.profile = data.profile;
+            reply.profile.playerId = reply.playerId;
             reply.backpack = data.backpack;
             reply.extendedGears = data.extendedGears;
             reply.activationElements.AddRange(data.activationElements);

@@ -1,0 +1,38 @@
+using Assets.Code.Model.Proto;
+using Assets.Code.Sockets;
+using Tests.Content;
+
+namespace Tests.Clans
+{
+    /// <summary>
+    /// The game with its content and a logged-in player, its connection known to the server as that player.
+    /// </summary>
+    internal static class ClanGame
+    {
+        public static GameSession Start()
+        {
+            var session = new GameSession();
+            session.LoadBundledContent();
+            LoginReply reply = session.LoginReply();
+            session.Login(reply);
+            LogIn(session, session.Game.ConnectionManager, reply.playerId);
+            return session;
+        }
+
+        /// <summary>
+        /// Logs a connection in as a player: the server then takes its requests as that player's (Session.PlayerId), as
+        /// the server's login does.
+        /// </summary>
+        public static void LogIn(GameSession session, ConnectionManager connection, int playerId)
+        {
+            session.Server.Handle<LoginRequest>((client, request) =>
+            {
+                client.PlayerId = int.Parse(request.authId);
+                return new LoginReply { playerId = client.PlayerId };
+            });
+            LoginReply reply = null;
+            connection.SendDataAndRegister<LoginRequest, LoginReply>(new LoginRequest { authId = playerId.ToString() }, r => reply = r);
+            session.RunFramesUntil(() => reply != null);
+        }
+    }
+}
