@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Enums;
 using Assets.Code.Managers;
+using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Proto;
@@ -125,6 +126,57 @@ namespace Tests.Clans
                 clans.GetClanRanking(r => ranking = r);
                 session.RunFramesUntil(() => ranking != null);
                 Assert.Equal(("Open Waters", 2), (ranking.MyClan.Name, ranking.MyClanPlace));
+            }
+        }
+
+        [Fact]
+        public void BoardMessagesAreKeptAndDeletedOnlyByTheirAuthorOrAHigherRankAndAFullChestOpensOncePerMember()
+        {
+            using (GameSession session = ClanGame.Start())
+            {
+                ClanManager clans = session.Game.ClanManager;
+                ApplyToClanResult? joined = null;
+                clans.ApplyToClan(1, r => joined = r);
+                session.RunFramesUntil(() => joined != null);
+                Run(session, clans.Refresh);
+
+                ClanBoardMessageModel draft = clans.CreateBoardMessage();
+                draft.Update("Pike at dawn?");
+                bool? sent = null;
+                clans.SendBoardMessage(draft, ok => sent = ok);
+                session.RunFramesUntil(() => sent != null);
+                Assert.Equal((true, false), (sent.Value, draft.IsDuringWritting));
+                Assert.Contains(draft, clans.MyClanModel.Board);
+
+                // The clan's leader writes too; a member may not delete the leader's message, only their own.
+                var leader = new GameObject("Leader").AddComponent<ConnectionManager>();
+                ClanGame.LogIn(session, leader, 2001);
+                WriteClanBoardMessageReply written = null;
+                leader.SendDataAndRegister<WriteClanBoardMessageRequest, WriteClanBoardMessageReply>(new WriteClanBoardMessageRequest { message = "Dawn it is" }, r => written = r);
+                session.RunFramesUntil(() => written != null);
+                Run(session, clans.Refresh);
+                Assert.Equal(new[] { ("Player 1", "Pike at dawn?", RoleInClan.Member), ("Marta", "Dawn it is", RoleInClan.Leader) },
+                    clans.MyClanModel.Board.Select(m => (m.Author.Name, m.Message, m.AuthorRole)));
+                var deleted = new List<bool>();
+                foreach (ClanBoardMessageModel message in clans.MyClanModel.Board.ToList())
+                {
+                    int before = deleted.Count;
+                    clans.DeleteBoardMessage(message, deleted.Add);
+                    session.RunFramesUntil(() => deleted.Count == before + 1);
+                }
+                Assert.Equal(new[] { true, false }, deleted);
+                Assert.Equal("Dawn it is", Assert.Single(clans.MyClanModel.Board).Message);
+
+                Assert.True(clans.MyClanModel.CanOpenChest);
+                ClaimableRewardModel reward = null;
+                clans.OpenChest(r => reward = r);
+                session.RunFramesUntil(() => reward != null);
+                Assert.Same(session.Game.content.GetReward("reward_booster"), reward.Reward);
+                Assert.False(clans.MyClanModel.CanOpenChest);
+                int rewards = 0;
+                clans.OpenChest(r => rewards++);
+                Run(session, clans.Refresh);
+                Assert.Equal(0, rewards);
             }
         }
 
