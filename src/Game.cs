@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.DuelsManager;
 using Assets.Code.Managers.RewardManager;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
@@ -63,6 +64,15 @@ namespace Assets.Code
         public QuestManager QuestManager { get; private set; }
 
         public ShopManager ShopManager { get; private set; }
+        public ClanManager ClanManager { get; private set; }
+
+        public ClanEventManager ClanEventManager { get; private set; }
+
+        public ShortEventManager ShortEventManager { get; private set; }
+
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
 
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
@@ -105,6 +115,11 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
+            ClanManager = gameObject.AddComponent<ClanManager>();
+            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
+            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }

@@ -9,5 +9,6 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(2)] public string country = "";
 		[ProtoMember(3)] public int level;
 		[ProtoMember(4)] public string leagueId = "";
+		[ProtoMember(5)] public int playerId;
 	}
 }
