@@ -1,5 +1,7 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.GameTime;
 using Assets.Code.Managers.RewardManager;
+using Assets.Code.Managers.Tutorial;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
@@ -64,6 +66,24 @@ namespace Assets.Code
 
         public ShopManager ShopManager { get; private set; }
 
+        public LocalShopOffersManager LocalShopOffersManager { get; private set; }
+
+        public OfferPackManager OfferPackManager { get; private set; }
+
+        public MessagesManager MessagesManager { get; private set; }
+
+        public TutorialManager TutorialManager { get; private set; }
+
+        public TimerManager TimerManager { get; private set; }
+
+        public KeyboardManager KeyboardManager { get; private set; }
+
+        public SoundManager SoundManager { get; private set; }
+
+        public VibrationManager VibrationManager { get; private set; }
+
+        public ZendeskManager ZendeskManager { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -105,6 +125,15 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
+            LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
+            OfferPackManager = gameObject.AddComponent<OfferPackManager>();
+            MessagesManager = gameObject.AddComponent<MessagesManager>();
+            TutorialManager = gameObject.AddComponent<TutorialManager>();
+            TimerManager = gameObject.AddComponent<TimerManager>();
+            KeyboardManager = gameObject.AddComponent<KeyboardManager>();
+            SoundManager = gameObject.AddComponent<SoundManager>();
+            VibrationManager = gameObject.AddComponent<VibrationManager>();
+            ZendeskManager = gameObject.AddComponent<ZendeskManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }

@@ -28,6 +28,12 @@ namespace Assets.Code.Model
 		[SerializeField]
 		private bool fbQualityHD;
 
+		[SerializeField]
+		private bool soundEnabled = true;
+
+		[SerializeField]
+		private bool vibrationsEnabled = true;
+
 		/// <summary>
 		/// A QualityLevel name; NONE until a level has been chosen.
 		/// </summary>
@@ -68,6 +74,21 @@ namespace Assets.Code.Model
 		{
 			get { return fbQualityHD; }
 			set { UpdateValue(ref fbQualityHD, value); }
+		}
+
+		/// <summary>
+		/// Whether sound effects play.
+		/// </summary>
+		public bool SoundEnabled
+		{
+			get { return soundEnabled; }
+			set { UpdateValue(ref soundEnabled, value); }
+		}
+
+		public bool VibrationsEnabled
+		{
+			get { return vibrationsEnabled; }
+			set { UpdateValue(ref vibrationsEnabled, value); }
 		}
 
 		/// <summary>

@@ -36,11 +36,13 @@ namespace GameServer
             new Payments(this, Content);
             Player = new Player(this);
             var rewards = new Rewards(Content, Player);
-            new Shop(this, Content, rewards);
+            var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
             new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
+            new Offers(this, shop);
+            new Tutorial(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>

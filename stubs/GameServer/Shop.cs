@@ -1,6 +1,7 @@
 // Stand-in for the game server: the shop. Sells the content's shop items, booster shop items, and the shop bundles and
 // offer packs with an in-game price, for the price in the resource the client chose; the player pays from the kept
 // resources and gets the item's reward.
+using System;
 using System.Linq;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
@@ -12,14 +13,17 @@ namespace GameServer
         private readonly GameModelCoreMsg content;
         private readonly Rewards rewards;
 
+        /// <summary>The session and the item, for each item bought.</summary>
+        public event Action<Session, string> bought;
+
         public Shop(Server server, Content content, Rewards rewards)
         {
             this.content = content.Decode();
             this.rewards = rewards;
-            server.Handle<BuyShopItemRequest>((session, request) => Buy(request));
+            server.Handle<BuyShopItemRequest>((session, request) => Buy(session, request));
         }
 
-        private BuyShopItemReply Buy(BuyShopItemRequest request)
+        private BuyShopItemReply Buy(Session session, BuyShopItemRequest request)
         {
             string rewardId;
             PriceModelMsg price;
@@ -38,7 +42,9 @@ namespace GameServer
                 update.resources.Add(new Resource { type = single.resource, amount = rewards.GetResource(single.resource) });
                 return new BuyShopItemReply { status = BuyShopItemReply.Status.NOT_ENOUGH_RESOURCES, player = update };
             }
-            return new BuyShopItemReply { status = BuyShopItemReply.Status.OK, reward = rewards.Give(rewardId, update), player = update };
+            var reply = new BuyShopItemReply { status = BuyShopItemReply.Status.OK, reward = rewards.Give(rewardId, update), player = update };
+            bought?.Invoke(session, request.itemId);
+            return reply;
         }
 
         private bool Find(string id, out string rewardId, out PriceModelMsg price)

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Assets.Code.Enums;
+using UnityEngine;
+
+namespace Assets.Code.Managers
+{
+	/// <summary>
+	/// Plays the sound effects, each from its clip in the resources (Sounds/NAME) on an audio source of its own, while
+	/// the player has sound on. An effect played again starts over.
+	/// </summary>
+	public class SoundManager : AbstractGameManager
+	{
+		private const string SoundsPath = "Sounds/";
+
+		private readonly Dictionary<SoundName, AudioSource> effects = new Dictionary<SoundName, AudioSource>();
+
+		public void PlaySoundEffect(SoundName name, bool loop = false)
+		{
+			if (!Game.PlayerPreferencesManager.Preferences.SoundEnabled)
+			{
+				return;
+			}
+			AudioSource source;
+			if (!effects.TryGetValue(name, out source))
+			{
+				source = gameObject.AddComponent<AudioSource>();
+				source.clip = Resources.Load<AudioClip>(SoundsPath + name);
+				effects[name] = source;
+			}
+			source.loop = loop;
+			source.Play();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto
+{
+	[ProtoContract]
+	public class OfferPacksRequest
+	{
+	}
+}

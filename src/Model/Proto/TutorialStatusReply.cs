@@ -1,0 +1,13 @@
+using ProtoBuf;
+
+namespace Assets.Code.Model.Proto
+{
+	[ProtoContract]
+	public class TutorialStatusReply
+	{
+		[ProtoMember(1)] public string tutorialId = "";
+		[ProtoMember(2)] public string step = "";
+		[ProtoMember(3)] public bool firstPartFinished;
+		[ProtoMember(4)] public string lureToUpgradeId = "";
+	}
+}
