@@ -1,6 +1,8 @@
 using Assets.Code.Managers;
 using Assets.Code.Managers.DuelsManager;
+using Assets.Code.Managers.GameTime;
 using Assets.Code.Managers.RewardManager;
+using Assets.Code.Managers.Tutorial;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
@@ -64,6 +66,7 @@ namespace Assets.Code
         public QuestManager QuestManager { get; private set; }
 
         public ShopManager ShopManager { get; private set; }
+
         public ClanManager ClanManager { get; private set; }
 
         public ClanEventManager ClanEventManager { get; private set; }
@@ -73,6 +76,24 @@ namespace Assets.Code
         public DuelsManager DuelsManager { get; private set; }
 
         public DuelBoosterManager DuelBoosterManager { get; private set; }
+
+        public LocalShopOffersManager LocalShopOffersManager { get; private set; }
+
+        public OfferPackManager OfferPackManager { get; private set; }
+
+        public MessagesManager MessagesManager { get; private set; }
+
+        public TutorialManager TutorialManager { get; private set; }
+
+        public TimerManager TimerManager { get; private set; }
+
+        public KeyboardManager KeyboardManager { get; private set; }
+
+        public SoundManager SoundManager { get; private set; }
+
+        public VibrationManager VibrationManager { get; private set; }
+
+        public ZendeskManager ZendeskManager { get; private set; }
 
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
@@ -120,6 +141,15 @@ namespace Assets.Code
             ShortEventManager = gameObject.AddComponent<ShortEventManager>();
             DuelsManager = gameObject.AddComponent<DuelsManager>();
             DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
+            LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
+            OfferPackManager = gameObject.AddComponent<OfferPackManager>();
+            MessagesManager = gameObject.AddComponent<MessagesManager>();
+            TutorialManager = gameObject.AddComponent<TutorialManager>();
+            TimerManager = gameObject.AddComponent<TimerManager>();
+            KeyboardManager = gameObject.AddComponent<KeyboardManager>();
+            SoundManager = gameObject.AddComponent<SoundManager>();
+            VibrationManager = gameObject.AddComponent<VibrationManager>();
+            ZendeskManager = gameObject.AddComponent<ZendeskManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
