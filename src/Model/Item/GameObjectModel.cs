@@ -1,9 +1,11 @@
+using Assets.Code.Utils;
+
 namespace Assets.Code.Model.Item
 {
     /// <summary>
     /// A named count shown on a badge, such as the number of new lures.
     /// </summary>
-    public class GameObjectModel : BaseUpdatableModel
+    public class GameObjectModel : AmountNotification
     {
         private int amount;
 
@@ -14,7 +16,7 @@ namespace Assets.Code.Model.Item
 
         public string Name { get; }
 
-        public int Amount
+        public override int Amount
         {
             get { return amount; }
         }
