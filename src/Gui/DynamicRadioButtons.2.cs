@@ -27,6 +27,17 @@ namespace Assets.Code.Gui
 		public OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>> OnSetup = new OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>>();
 
 		/// <summary>
+		/// Raised for each button made, with its button and data, after the definition's onSetup.
+		/// </summary>
+		public OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>, TButton, object> OnButtonSetup = new OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>, TButton, object>();
+
+		/// <summary>
+		/// Raised with the data when the button of an external link definition is clicked; the
+		/// selection stays as it was.
+		/// </summary>
+		public OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>, object> OnExternalLinkClicked = new OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>, object>();
+
+		/// <summary>
 		/// Raised when the selection is set by code (Select), before OnSelectionChanged.
 		/// </summary>
 		public OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>, object> OnImmediateSelection = new OrderedDelegate<DynamicRadioButtons<TButton, TButtonInjector>, object>();
@@ -59,8 +70,15 @@ namespace Assets.Code.Gui
 			foreach (DynamicRadioButtonDefinition<T> definition in definitions.ToList())
 			{
 				T data = definition.data;
+				bool externalLink = definition.externalLink;
 				TButtonInjector injector = Instantiate(buttonPrefab, parent).GetComponent<TButtonInjector>();
-				injector.Component.clicked += b => OnButtonClicked(data);
+				injector.Component.clicked += b =>
+				{
+					if (externalLink)
+						OnExternalLinkClicked.Invoke(this, data);
+					else
+						OnButtonClicked(data);
+				};
 				if (definition.text != null)
 				{
 					TextContent label = injector.Component.GetComponentInChildren<TextContent>(true);
@@ -69,6 +87,7 @@ namespace Assets.Code.Gui
 				}
 				if (definition.onSetup != null)
 					definition.onSetup(injector.Component.gameObject, data);
+				OnButtonSetup.Invoke(this, injector.Component, data);
 
 				buttons.Add(injector);
 				datas.Add(data);
