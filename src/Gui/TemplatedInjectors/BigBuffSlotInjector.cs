@@ -9,7 +9,7 @@ namespace Assets.Code.Gui.TemplatedInjectors
     /// <summary>
     /// Forwards a buff together with equipment to the slot.
     /// </summary>
-    public class BigBuffSlotInjector : TemplatedInjector<BigBuffSlot>, Dallato.ISetupable<BuffModel, EquipmentModel>
+    public class BigBuffSlotInjector : TemplatedInjector<BigBuffSlot>, Dallato::ISetupable<BuffModel, EquipmentModel>
     {
         public void Setup(BuffModel buffModel, EquipmentModel equipement)
         {
