@@ -1,0 +1,96 @@
+using Assets.Code;
+using Assets.Code.Enums;
+using Assets.Code.Gui.AssetBundleObjects;
+using Assets.Code.Gui.StateSwitches;
+using Assets.Code.Gui.TemplatedInjectors;
+using Assets.Code.Model.Content.Item.Booster;
+using Assets.Code.Model.Proto.Content;
+using Assets.Code.View.Elements;
+using Dallato;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Gui
+{
+    /// <summary>
+    /// Elements put in place by their templated injectors and set up from a model.
+    /// </summary>
+    public class InjectedElementTests
+    {
+        private static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            if (typeof(T) != typeof(Widget))
+                go.AddComponent<Widget>();
+            return go.AddComponent<T>();
+        }
+
+        private static TInjector Injector<TInjector>(GameObject prefab, string field = null, object value = null) where TInjector : Component
+        {
+            var holder = new GameObject("injector");
+            holder.SetActive(false);
+            var injector = holder.AddComponent<TInjector>();
+            Inspector.Set(injector, "prefab", prefab);
+            if (field != null)
+                Inspector.Set(injector, field, value);
+            holder.SetActive(true);
+            return injector;
+        }
+
+        [Fact]
+        public void ABoostersInsideCardShowsTheCardsOfItsRarityTheBoosterHoldsAtLeastAndHidesWithoutThem()
+        {
+            new GameObject("Game").AddComponent<Game>();
+            var prefab = new GameObject("inside card");
+            var element = prefab.AddComponent<BoosterCardInsideElement>();
+            Inspector.Set(element, "icon", Child<AssetBundleSpriteQuadContent>(prefab, "icon"));
+            Inspector.Set(element, "amountText", Child<TextContent>(prefab, "amount"));
+            var rare = Injector<BoosterCardInsideElementInjector>(prefab, "rarity", RarityEnum.RARE);
+            var epic = Injector<BoosterCardInsideElementInjector>(prefab, "rarity", RarityEnum.EPIC);
+
+            var group = new LureGroupMsg { fishery = new FisheryConditionMsg() };
+            group.guaranteedRanks.Add(new GuaranteedRankMsg { rank = RarityEnumProto.RARE, amount = 2 });
+            group.guaranteedRanks.Add(new GuaranteedRankMsg { rank = RarityEnumProto.COMMON, amount = 5 });
+            var second = new LureGroupMsg { fishery = new FisheryConditionMsg() };
+            second.guaranteedRanks.Add(new GuaranteedRankMsg { rank = RarityEnumProto.RARE, amount = 1 });
+            var msg = new BoosterParamsMsg { id = "booster" };
+            msg.lureGroups.Add(group);
+            msg.lureGroups.Add(second);
+            var booster = new BoosterParamsContentModel(msg, new Dictionary<string, Assets.Code.Model.Content.Item.Lure.LureContentModel>(),
+                new Dictionary<string, Assets.Code.Model.Content.FisheryContentModel>(), new Dictionary<string, Assets.Code.Model.Content.Item.Gear.PredefinedRodContentModel>());
+
+            rare.Setup(booster);
+            epic.Setup(booster);
+
+            Assert.True(rare.gameObject.activeSelf);
+            Assert.Equal("3", rare.Component.GetComponentsInChildren<TextContent>(true).Single().Text);
+            Assert.Equal("rareCardReward", rare.Component.GetComponentInChildren<AssetBundleSpriteQuadContent>(true).AssetBundleEntryModel.AssetName);
+            Assert.False(epic.gameObject.activeSelf);
+
+            Engine.Shutdown();
+        }
+
+        [Fact]
+        public void AStarsPanelLightsAsManyOfItsStarsAsItIsGiven()
+        {
+            var starPrefab = new GameObject("star");
+            var star = starPrefab.AddComponent<LevelStarElement>();
+            Inspector.Set(star, "activeStateSwitch", starPrefab.AddComponent<ToggleStateSwitch>());
+            var stars = Enumerable.Range(0, 3).Select(i => Injector<LevelStarElementInjector>(starPrefab)).ToArray();
+            var panel = new GameObject("stars").AddComponent<LureStarsPanel>();
+            Inspector.Set(panel, "stars", stars);
+
+            panel.Setup(2);
+            Assert.Equal(new[] { ToggleStateSwitch.State.ON, ToggleStateSwitch.State.ON, ToggleStateSwitch.State.OFF },
+                stars.Select(s => s.Component.GetComponent<ToggleStateSwitch>().Current));
+
+            panel.Setup(0);
+            Assert.All(stars, s => Assert.Equal(ToggleStateSwitch.State.OFF, s.Component.GetComponent<ToggleStateSwitch>().Current));
+
+            Engine.Shutdown();
+        }
+    }
+}
