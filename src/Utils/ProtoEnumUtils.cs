@@ -2,18 +2,33 @@ using System;
 using Assets.Code.Enums;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Setting;
+using Assets.Code.Model.Events;
+using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 
 namespace Assets.Code.Utils
 {
     /// <summary>
-    /// Turns the enums of the messages into the game's own, member by member name.
+    /// Turns the enums of the messages into the game's own, and back, member by member name.
     /// </summary>
     public static class ProtoEnumUtils
     {
         public static ClanEventGoalType Convert(ClanEventGoalTypeEnumProto value)
         {
             return ByName<ClanEventGoalType>(value);
+        }
+
+        public static EventState Convert(EventStatusEnumProto value)
+        {
+            switch (value)
+            {
+                case EventStatusEnumProto.APPROACHING:
+                    return EventState.Approaching;
+                case EventStatusEnumProto.ACTIVE:
+                    return EventState.Active;
+                default:
+                    return EventState.Finished;
+            }
         }
 
         public static ReelTensionPanelType Convert(ReelTypeEnumProto value)
@@ -39,6 +54,11 @@ namespace Assets.Code.Utils
         public static ResourceType ToContentModel(this ResourceTypeEnumProto value)
         {
             return ByName<ResourceType>(value);
+        }
+
+        public static ResourceTypeEnumProto ToProto(this ResourceType value)
+        {
+            return ByName<ResourceTypeEnumProto>(value);
         }
 
         public static RewardedAdType ToContentModel(this RewardedAdTypeEnumProto value)

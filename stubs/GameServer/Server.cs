@@ -32,13 +32,26 @@ namespace GameServer
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             Content = new Content(this);
-            new Clans(this);
+            Clans = new Clans(this, Content);
+            Events = new Events(this, Content, Clans);
             new Payments(this, Content);
             Player = new Player(this);
+            var rewards = new Rewards(Content, Player);
+            new Shop(this, Content, rewards);
+            new Buffs(this, Content, Player);
+            new Claims(this, Content, rewards);
+            new Rankings(this);
+            new Account(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
         public Content Content { get; }
+
+        /// <summary>The clans and their members.</summary>
+        public Clans Clans { get; }
+
+        /// <summary>The clan events and short events running, and the contributions to them.</summary>
+        public Events Events { get; }
 
         /// <summary>The player's data, which the login reply carries.</summary>
         public Player Player { get; }
@@ -76,6 +89,8 @@ namespace GameServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            // Stopped before this thread first waited for a connection.
+            catch (InvalidOperationException) { }
         }
 
         /// <summary>Runs the handler of a request, one request at a time over all connections, so handlers share the server's state safely.</summary>

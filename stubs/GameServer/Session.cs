@@ -23,6 +23,9 @@ namespace GameServer
             stream = client.GetStream();
         }
 
+        /// <summary>The player logged in on this connection; 0 before the login.</summary>
+        public int PlayerId { get; set; }
+
         internal void Start()
         {
             new Thread(Read) { IsBackground = true }.Start();
