@@ -6,5 +6,5 @@ namespace Assets.Code.Gui.TemplatedInjectors
     /// <summary>
     /// Injects a duel booster element.
     /// </summary>
-    public class DuelBoosterElementInjector : TemplatedInjector<Assets.Code.View.Elements.Mainscreen.DuelBoosterElement> { }
+    public class DuelBoosterElementInjector : TemplatedInjector<Assets.Code.View.Elements.Duel.DuelBoosterElement> { }
 }

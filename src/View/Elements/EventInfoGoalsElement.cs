@@ -1,18 +1,13 @@
 using System;
-using Assets.Code.Exceptions;
 using Assets.Code.Model.Events;
 using Assets.Code.Model.Content.Events;
 using Assets.Code.Gui;
 using UnityEngine;
-using UnityEngine.UI;
 using Dallato;
-using Assets.Code.View.Elements.Events.Interface;
 using System.Linq;
 using Assets.Code.View.Elements.Events;
-using Assets.Code.View.Windows.Interface;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.AssetBundleObjects;
-using Assets.Code.Gui.Interface;
 
 namespace Assets.Code.View.Elements
 {

@@ -3,12 +3,8 @@ using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.ClaimableRewards;
-using Assets.Code.Model.ClaimableRewards.LureProducts;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Extensions;
 using Dallato;
-using Dallato.GestureEvents;
-using Dallato.GestureEvents.Normalizers.Default;
 using System;
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Clans;
 using Assets.Code.View.Elements.Clans;
 using Dallato;
-using Dallato.GestureEvents;
-using Dallato.GestureEvents.Normalizers.Default;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,8 +4,6 @@ using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Model;
 using Assets.Code.Model.Proto.Content;
 using Dallato;
-using Dallato.GestureEvents;
-using Dallato.GestureEvents.Normalizers.Default;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -7,7 +7,7 @@ namespace Assets.Code.View.Elements
 	{
 		protected T Model
 		{
-			get { return (T)model; }
+			get { return GetModel<T>(); }
 		}
 	}
 }

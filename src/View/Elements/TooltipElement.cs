@@ -9,6 +9,10 @@ namespace Assets.Code.View.Elements
 	{
 		protected object model;
 
+		protected virtual void Awake()
+		{
+		}
+
 		public void Setup(object model)
 		{
 			this.model = model;
@@ -19,14 +23,37 @@ namespace Assets.Code.View.Elements
 		{
 		}
 
+		/// <summary>
+		/// The model as a T, or default when the model is not one.
+		/// </summary>
+		protected T GetModel<T>()
+		{
+			return GetModelWithDefaultValue(default(T));
+		}
+
+		protected T GetModelWithDefaultValue<T>(T defaultValue)
+		{
+			return model is T ? (T)model : defaultValue;
+		}
+
 		public void Show()
 		{
 			gameObject.SetActive(true);
+			OnShowStarted();
 		}
 
 		public void Hide()
 		{
 			gameObject.SetActive(false);
+			OnHideFinished();
+		}
+
+		protected virtual void OnShowStarted()
+		{
+		}
+
+		protected virtual void OnHideFinished()
+		{
 		}
 	}
 }

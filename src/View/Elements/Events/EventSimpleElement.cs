@@ -1,9 +1,6 @@
-using Assets.Code.Exceptions;
 using Assets.Code.Gui;
 using Assets.Code.Model.Events;
-using Assets.Code.Model.Events.Interface;
 using Assets.Code.Model.Events.ShortEvents;
-using Assets.Code.View.Elements.Events.Interface;
 using UnityEngine;
 using Dallato;
 using Assets.Code.Utils;

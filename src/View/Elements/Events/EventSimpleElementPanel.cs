@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using Assets.Code.Exceptions;
 using Assets.Code.Gui;
 using Assets.Code.Model.Events;
-using Assets.Code.Model.Events.Interface;
 using Assets.Code.Utils;
-using Assets.Code.View.Elements.Events.Interface;
 using UnityEngine;
 using Dallato;
 using Assets.Code.Gui.StateSwitches;

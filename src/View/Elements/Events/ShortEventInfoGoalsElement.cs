@@ -1,8 +1,5 @@
-using Assets.Code.Exceptions;
 using Assets.Code.Model.Events.ShortEvents;
-using Assets.Code.View.Elements.Map.Shortcuts;
 using UnityEngine;
-using UnityEngine.UI;
 using Dallato;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.View.Elements.Events.ShortEvents;

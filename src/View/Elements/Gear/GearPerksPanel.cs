@@ -7,12 +7,10 @@ using Assets.Code.Model.Content.Item.ExtendedGear;
 using Assets.Code.Model.Equipement;
 using Assets.Code.Model.Player;
 using Assets.Code.Utils;
-using Assets.Code.View.Elements.Animated;
 using Assets.Code.View.Panels;
 using Assets.Code.View.TabbedPanels;
 using Assets.Code.View.Windows;
 using Dallato;
-using Dallato.Grig;
 using UnityEngine;
 
 namespace Assets.Code.View.Elements.Gear

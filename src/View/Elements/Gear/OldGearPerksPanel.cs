@@ -1,20 +1,13 @@
 using Assets.Code.Controllers;
 using Assets.Code.Enums;
-using Assets.Code.GameResources;
-using Assets.Code.Models;
 using Assets.Code.Utils;
-using Assets.Code.View.Common;
 using UnityEngine;
 using Dallato.Input.Events;
 using Assets.Code.Gui;
 using Assets.Code.Model.Content;
 using System;
-using Assets.Code.Model.Content.Item.ExtendedGear.LevelModels;
 using Dallato;
-using Assets.Code.View.Components;
 using Assets.Code.Model.Player;
-using Assets.Code.Models.Refs;
-using Assets.Code.Utils.Managers;
 using Assets.Code.View.TabbedPanels;
 using Assets.Code.Model.Content.Item;
 

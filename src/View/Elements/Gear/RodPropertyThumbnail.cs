@@ -2,7 +2,6 @@ using Assets.Code.Gui;
 using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Model.Player;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Image;
 using Dallato;
 using UnityEngine;
 

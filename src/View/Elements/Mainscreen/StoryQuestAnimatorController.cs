@@ -1,6 +1,5 @@
 namespace Assets.Code.View.Elements.Mainscreen {
     using UnityEngine;
-    using UnityEngine.Animations;
 
     /// <summary>
     /// Drives the story quest panel from animator state entries: reaching the hidden state swaps in

@@ -8,9 +8,7 @@ using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Utils;
 using Assets.Code.Model.Content.Item.ExtendedGear;
-using Assets.Code.Model.Content.Common;
 using Assets.Code.Model.Content;
-using Assets.Code.View.TabbedPanels.Elements.Uses;
 using Assets.Code.Model.Player;
 
 namespace Assets.Code.View.Elements.Perk {
