@@ -29,7 +29,7 @@ namespace Dallato
         /// <summary>
         /// The object's gesture handlers, added on first use.
         /// </summary>
-        public static GestureHandlers GetGestureHandlers(GameObject gameObject)
+        public static GestureHandlers GetGestureHandlers(this GameObject gameObject)
         {
             return GetOrAdd<GestureHandlers>(gameObject);
         }

@@ -7,5 +7,9 @@ namespace Assets.Code.View.Elements
 	/// </summary>
 	public class RewardAmountTextContent : TextContent
 	{
+		public void SetAmount(int amount)
+		{
+			Text = amount.ToString();
+		}
 	}
 }
