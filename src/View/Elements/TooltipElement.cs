@@ -1,13 +1,18 @@
+using Dallato;
 using UnityEngine;
 
 namespace Assets.Code.View.Elements
 {
 	/// <summary>
-	/// A tooltip: shown and hidden on demand, showing the model last given to it.
+	/// A tooltip: shown and hidden on demand, showing the model last given to it. BeforeShow is
+	/// raised just before it shows, AfterHide just after it hides.
 	/// </summary>
 	public class TooltipElement : MonoBehaviour
 	{
 		protected object model;
+
+		public OrderedDelegate<TooltipElement> BeforeShow = new OrderedDelegate<TooltipElement>();
+		public OrderedDelegate<TooltipElement> AfterHide = new OrderedDelegate<TooltipElement>();
 
 		protected virtual void Awake()
 		{
@@ -21,6 +26,11 @@ namespace Assets.Code.View.Elements
 
 		protected virtual void OnModelChanged()
 		{
+		}
+
+		protected bool HasModel<T>()
+		{
+			return model is T;
 		}
 
 		/// <summary>
@@ -38,6 +48,7 @@ namespace Assets.Code.View.Elements
 
 		public void Show()
 		{
+			BeforeShow.Invoke(this);
 			gameObject.SetActive(true);
 			OnShowStarted();
 		}
@@ -46,6 +57,7 @@ namespace Assets.Code.View.Elements
 		{
 			gameObject.SetActive(false);
 			OnHideFinished();
+			AfterHide.Invoke(this);
 		}
 
 		protected virtual void OnShowStarted()
