@@ -4,6 +4,7 @@ using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Content.Item.Booster;
+using Assets.Code.Model.Notifications;
 using Assets.Code.Model.Proto.Content;
 using Assets.Code.View.Elements;
 using Dallato;
@@ -89,6 +90,37 @@ namespace Tests.Gui
 
             panel.Setup(0);
             Assert.All(stars, s => Assert.Equal(ToggleStateSwitch.State.OFF, s.Component.GetComponent<ToggleStateSwitch>().Current));
+
+            Engine.Shutdown();
+        }
+
+        [Fact]
+        public void ABadgeShowsTheSumOfItsNotificationsUpToItsMaximumAndHidesAtZero()
+        {
+            var prefab = new GameObject("badge");
+            var element = prefab.AddComponent<NotificationElement>();
+            Inspector.Set(element, "amountText", Child<TextContent>(prefab, "amount"));
+            Inspector.Set(element, "badgeVisibility", prefab.AddComponent<ElementVisibilityStateSwitch>());
+            var badge = Injector<NotificationElementInjector>(prefab, "maxValue", 9).Component;
+            var text = badge.GetComponentInChildren<TextContent>(true);
+            var visibility = badge.GetComponent<ElementVisibilityStateSwitch>();
+            var messages = new SimpleAmountNotification(3);
+            var gifts = new SimpleAmountNotification(0);
+
+            badge.SetNotifications(new AmountNotification[] { messages, gifts });
+            Assert.True(visibility.Visible);
+            Assert.Equal("3", text.Text);
+
+            gifts.SetAmount(8);
+            Assert.Equal("9", text.Text);
+
+            messages.SetAmount(0);
+            gifts.SetAmount(0);
+            Assert.False(visibility.Visible);
+
+            badge.Setup(new SimpleAmountNotification(1));
+            messages.SetAmount(5);
+            Assert.Equal("1", text.Text);
 
             Engine.Shutdown();
         }

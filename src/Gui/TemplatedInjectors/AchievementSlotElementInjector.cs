@@ -8,7 +8,7 @@ namespace Assets.Code.Gui.TemplatedInjectors
     /// <summary>
     /// Forwards the achievement model to the injected slot element.
     /// </summary>
-    public class AchievementSlotElementInjector : TemplatedInjector<Assets.Code.View.Elements.AchievementSlotElement>, Dallato.ISetupable<Model.Quest.AchievementModel>
+    public class AchievementSlotElementInjector : TemplatedInjector<Assets.Code.View.Elements.AchievementSlotElement>, Dallato::ISetupable<Model.Quest.AchievementModel>
     {
         public void Setup(Model.Quest.AchievementModel achievementModel)
         {
