@@ -5,9 +5,12 @@ using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Content.Item.Booster;
 using Assets.Code.Model.Notifications;
+using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto.Content;
 using Assets.Code.View.Elements;
+using Assets.Code.View.Elements.Buffs;
 using Dallato;
+using Dallato.Input.Events;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -121,6 +124,45 @@ namespace Tests.Gui
             badge.Setup(new SimpleAmountNotification(1));
             messages.SetAmount(5);
             Assert.Equal("1", text.Text);
+
+            Engine.Shutdown();
+        }
+
+        [Fact]
+        public void ATapOnADuelBuffSlotOpensTheMinimenuAtItsPositionWhoseButtonsReportTheBuff()
+        {
+            var prefab = new GameObject("buff slot");
+            var element = prefab.AddComponent<DuelBuffSlotElement>();
+            Inspector.Set(element, "icon", Child<AssetBundleSpriteQuadContent>(prefab, "icon"));
+            Inspector.Set(element, "amountText", Child<TextContent>(prefab, "amount"));
+            Inspector.Set(element, "equippedStateSwitch", prefab.AddComponent<ToggleStateSwitch>());
+            Inspector.Set(element, "slotButton", Child<Assets.Code.Gui.Button>(prefab, "slot"));
+            Inspector.Set(element, "buyButton", Child<Assets.Code.Gui.Button>(prefab, "buy"));
+            Inspector.Set(element, "equipButton", Child<Assets.Code.Gui.Button>(prefab, "equip"));
+            Inspector.Set(element, "minimenus", new[] { Child<Widget>(prefab, "left").gameObject, Child<Widget>(prefab, "center").gameObject, Child<Widget>(prefab, "right").gameObject });
+            var slot = Injector<DuelBuffSlotElementInjector>(prefab, "minimenuPosition", DuelBuffSlotElement.MinimenuPosition.LEFT).Component;
+            var buff = BuffModel.CreateFromContentModel(new Assets.Code.Model.Content.Item.Buff.BuffContentModel(new BuffMsg { id = "bait" }), 4);
+            var equipped = new List<BuffModel>();
+            var bought = new List<BuffModel>();
+            slot.buffEquiped += b => equipped.Add(b);
+            slot.buffBought += b => bought.Add(b);
+            System.Func<string, GameObject> part = name => slot.GetComponentsInChildren<Widget>(true).Single(w => w.name == name).gameObject;
+            System.Action<string> press = name => Util.GetGestureHandlers(part(name)).tap.Invoke(new TapInfo());
+
+            slot.Setup(buff, new EquipmentModel());
+            Assert.Equal("4", slot.GetComponentsInChildren<TextContent>(true).Single().Text);
+            Assert.False(part("left").activeSelf);
+
+            press("slot");
+            Assert.True(part("left").activeSelf);
+            Assert.False(part("center").activeSelf);
+
+            press("equip");
+            Assert.Equal(new[] { buff }, equipped);
+            Assert.False(part("left").activeSelf);
+
+            press("buy");
+            Assert.Equal(new[] { buff }, bought);
 
             Engine.Shutdown();
         }
