@@ -37,6 +37,12 @@ namespace GameServer
             new Payments(this, Content);
             Player = new Player(this);
             Duels = new Duels(this);
+            var rewards = new Rewards(Content, Player);
+            new Shop(this, Content, rewards);
+            new Buffs(this, Content, Player);
+            new Claims(this, Content, rewards);
+            new Rankings(this);
+            new Account(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
