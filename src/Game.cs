@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.DuelsManager;
 using Assets.Code.Managers.RewardManager;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
@@ -44,6 +45,16 @@ namespace Assets.Code
 
         public EquipmentManager EquipmentManager { get; private set; }
 
+        public ClanManager ClanManager { get; private set; }
+
+        public ClanEventManager ClanEventManager { get; private set; }
+
+        public ShortEventManager ShortEventManager { get; private set; }
+
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
+
         public AccountManager AccountManager { get; private set; }
 
         public AchievementManager AchievementManager { get; private set; }
@@ -63,12 +74,6 @@ namespace Assets.Code
         public QuestManager QuestManager { get; private set; }
 
         public ShopManager ShopManager { get; private set; }
-
-        public ClanManager ClanManager { get; private set; }
-
-        public ClanEventManager ClanEventManager { get; private set; }
-
-        public ShortEventManager ShortEventManager { get; private set; }
 
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
@@ -101,6 +106,11 @@ namespace Assets.Code
             RewardedAdsManager = gameObject.AddComponent<RewardedAdsManager>();
             PaymentManager = gameObject.AddComponent<PaymentManager>();
             EquipmentManager = gameObject.AddComponent<EquipmentManager>();
+            ClanManager = gameObject.AddComponent<ClanManager>();
+            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
+            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
             AccountManager = gameObject.AddComponent<AccountManager>();
             AchievementManager = gameObject.AddComponent<AchievementManager>();
             BuffManager = gameObject.AddComponent<BuffManager>();
@@ -111,9 +121,6 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
-            ClanManager = gameObject.AddComponent<ClanManager>();
-            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
-            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
