@@ -36,6 +36,7 @@ namespace GameServer
             Events = new Events(this, Content, Clans);
             new Payments(this, Content);
             Player = new Player(this);
+            Duels = new Duels(this);
             var rewards = new Rewards(Content, Player);
             new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
@@ -55,6 +56,9 @@ namespace GameServer
 
         /// <summary>The player's data, which the login reply carries.</summary>
         public Player Player { get; }
+
+        /// <summary>The duels, the duel rankings and the boosters duels give.</summary>
+        public Duels Duels { get; }
 
         /// <summary>Answers HTTP requests for the path (as "model/content") with what handler gives (null: 404).</summary>
         public void Route(string path, Func<HttpListenerRequest, byte[]> handler)
