@@ -4,6 +4,7 @@ using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Content.Item.Booster;
+using Assets.Code.Model.Duels;
 using Assets.Code.Model.Notifications;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto.Content;
@@ -165,6 +166,37 @@ namespace Tests.Gui
             Assert.Equal(new[] { buff }, bought);
 
             Engine.Shutdown();
+        }
+
+        [Fact]
+        public void TheOpponentActionPanelShowsEachArrivingActionUntilItIsReset()
+        {
+            using (var session = new Tests.Content.GameSession())
+            {
+                session.LoadBundledContent();
+                var prefab = new GameObject("opponent action");
+                var element = prefab.AddComponent<OpponentActionPanel>();
+                Inspector.Set(element, "actionVisibility", prefab.AddComponent<ElementVisibilityStateSwitch>());
+                Inspector.Set(element, "successStateSwitch", prefab.AddComponent<ToggleStateSwitch>());
+                Inspector.Set(element, "fishName", Child<LockitTextContent>(prefab, "fish"));
+                Inspector.Set(element, "pointsText", Child<TextContent>(prefab, "points"));
+                var panel = Injector<OpponentActionPanelInjector>(prefab).Component;
+                var visibility = panel.GetComponent<ElementVisibilityStateSwitch>();
+                var success = panel.GetComponent<ToggleStateSwitch>();
+                var duel = new DuelModel(session.Game.content);
+
+                panel.Setup(duel);
+                Assert.False(visibility.Visible);
+
+                duel.OpponentAction.NotifyOpponentAction(new OpponentFishingAction());
+                Assert.True(visibility.Visible);
+                Assert.Equal(ToggleStateSwitch.State.OFF, success.Current);
+
+                panel.Reset();
+                Assert.False(visibility.Visible);
+                duel.OpponentAction.NotifyOpponentAction(new OpponentFishingAction());
+                Assert.False(visibility.Visible);
+            }
         }
     }
 }
