@@ -29,6 +29,9 @@ namespace UnityEngine
 
         /// <summary>The behaviours on the states of the controller: none, as no controller is loaded.</summary>
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour => Array.Empty<T>();
+
+        /// <summary>The first behaviour of type T on the controller's states: none, as no controller is loaded.</summary>
+        public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
     }
 
     public struct AnimatorStateInfo
@@ -42,6 +45,8 @@ namespace UnityEngine
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 }
