@@ -53,6 +53,14 @@ namespace Dallato
             set { Depth = value - Z; }
         }
 
+        /// <summary>
+        /// Width, height and depth.
+        /// </summary>
+        public Vector3 Size
+        {
+            get { return new Vector3(Width, Height, Depth); }
+        }
+
         public void Set(Volume other)
         {
             this = other;

@@ -114,6 +114,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// Lays this widget and the widgets below it out again against the parent it has now, as after
+        /// a reparenting.
+        /// </summary>
+        public void ForceRevalidate()
+        {
+            RevalidateHierarchy();
+        }
+
+        /// <summary>
         /// Revalidates this widget and then every widget below it, parents before children.
         /// </summary>
         public void RevalidateHierarchy()

@@ -5,9 +5,9 @@ using Assets.Code.Enums;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Content;
-using Assets.Code.Model.Notifications;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
+using Assets.Code.Utils;
 
 namespace Assets.Code.Managers
 {

@@ -23,9 +23,13 @@ namespace UnityEngine
             return (int)~crc;
         }
 
-        public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
+        public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
 
-        public void SetTrigger(string name) => triggers.Add(StringToHash(name));
+        public void SetBool(int id, bool value) => bools[id] = value;
+
+        public void SetTrigger(string name) => SetTrigger(StringToHash(name));
+
+        public void SetTrigger(int id) => triggers.Add(id);
 
         /// <summary>The behaviours on the states of the controller: none, as no controller is loaded.</summary>
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour => Array.Empty<T>();

@@ -4,10 +4,10 @@ using Assets.Code.Enums.Duels;
 using Assets.Code.Managers.Network;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Duels;
-using Assets.Code.Model.Notifications;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Ranking;
+using Assets.Code.Utils;
 
 namespace Assets.Code.Managers.DuelsManager
 {

@@ -50,6 +50,16 @@ namespace Assets.Code.Model.Player
             get { return contentItem.Rarity; }
         }
 
+        public AssetBundleEntryModel FishIcon
+        {
+            get { return contentItem.FishIcon; }
+        }
+
+        public string NameText
+        {
+            get { return contentItem.NameText; }
+        }
+
         /// <summary>
         /// Upgrade levels count from 0, as the content's upgrade list does.
         /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Assets.Code.Gui.StateSwitches;
-using Assets.Code.Model.Notifications;
+using Assets.Code.Utils;
 using Dallato;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using Assets.Code.Model;
 using Dallato;
 
 namespace Assets.Code.View.Elements
@@ -10,6 +11,16 @@ namespace Assets.Code.View.Elements
 		public void SetAmount(int amount)
 		{
 			Text = amount.ToString();
+		}
+
+		/// <summary>
+		/// A range shows as "min-max", or as one number when both ends are the same.
+		/// </summary>
+		public void SetAmount(MinMaxModel amount)
+		{
+			int min = (int)amount.Min;
+			int max = (int)amount.Max;
+			Text = min == max ? min.ToString() : min + "-" + max;
 		}
 	}
 }
