@@ -1,0 +1,116 @@
+using System.Linq;
+using Assets.Code.Gui;
+using Assets.Code.Gui.AssetBundleObjects;
+using Assets.Code.Gui.StateSwitches;
+using Assets.Code.Gui.TemplatedInjectors;
+using Assets.Code.Model.Content.Item.Lure;
+using Assets.Code.Model.Player;
+using Assets.Code.Utils;
+using Assets.Code.View.Elements;
+using Assets.Code.View.Elements.Gear;
+using Dallato;
+using Tests.Content;
+using Tests.Gui;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Views
+{
+    /// <summary>
+    /// Elements set up from the player's and the content's models (the bundled content and the server stand-in's
+    /// player), put in place by their injectors from prefabs whose references are set as the editor sets them.
+    /// </summary>
+    public class ModelElementTests
+    {
+        private static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            if (typeof(T) != typeof(Widget))
+                go.AddComponent<Widget>();
+            return go.AddComponent<T>();
+        }
+
+        private static TInjector Injector<TInjector>(GameObject prefab) where TInjector : Component
+        {
+            var injector = new GameObject("injector").AddComponent<TInjector>();
+            Inspector.Set(injector, "prefab", prefab);
+            return injector;
+        }
+
+        private static PlayerModel LoggedInPlayer(GameSession session)
+        {
+            session.LoadBundledContent();
+            session.Game.PlayerManager.OnLoginReply(session.LoginReply());
+            return session.Game.PlayerManager.Player;
+        }
+
+        [Fact]
+        public void ARodsPropertyShowsInItsSlotAndItsLevelsBasicValuesInTheirPanel()
+        {
+            using (var session = new GameSession())
+            {
+                RodModel rod = LoggedInPlayer(session).Backpack.GetRod(7);
+
+                var slotPrefab = new GameObject("property slot");
+                var slotElement = slotPrefab.AddComponent<RodPropertySlotElement>();
+                Inspector.Set(slotElement, "isPropertyStateSwitch", slotPrefab.AddComponent<ToggleStateSwitch>());
+                Inspector.Set(slotElement, "icon", Child<AssetBundleSpriteQuadContent>(slotPrefab, "icon"));
+                Inspector.Set(slotElement, "description", Child<TextContent>(slotPrefab, "description"));
+                Inspector.Set(slotElement, "valueText", Child<TextContent>(slotPrefab, "value"));
+                var slot = Injector<RodPropertySlotElementInjector>(slotPrefab).Component;
+
+                slot.Setup(rod.GetProperty("prop_dps"));
+
+                var texts = slot.GetComponentsInChildren<TextContent>(true);
+                Assert.Equal(ToggleStateSwitch.State.ON, slot.GetComponent<ToggleStateSwitch>().Current);
+                Assert.Equal("prop_dps_value", texts[0].Text);
+                Assert.Equal("12%", texts[1].Text);
+                Assert.Equal("dps", slot.GetComponentInChildren<AssetBundleSpriteQuadContent>(true).AssetBundleEntryModel.AssetName);
+
+                var valuePrefab = new GameObject("basic property");
+                var valueElement = valuePrefab.AddComponent<BasicRodPropertyElement>();
+                Inspector.Set(valueElement, "propertyValue", Child<TextContent>(valuePrefab, "value"));
+                Inspector.Set(valueElement, "button", valuePrefab.AddComponent<Button>());
+                Inspector.Set(valueElement, "icon", Child<SpriteQuadContent>(valuePrefab, "icon"));
+                var panel = new GameObject("basic properties").AddComponent<BasicRodProperties>();
+                foreach (string field in new[] { "dps", "criticalStrikeChance", "lineStrength", "strikeDamage" })
+                {
+                    var injector = Injector<BasicRodPropertyElementInjector>(valuePrefab);
+                    injector.transform.SetParent(panel.transform, false);
+                    Inspector.Set(panel, field, injector);
+                }
+
+                panel.Setup(rod.CurrentLevel);
+
+                // Level 2 of the lake rod: 20 damage a second, a 10% critical chance, 40 seconds of line, 10 a strike.
+                Assert.Equal(new[] { "20", "10.0%", "40seconds_shortcut", "10" },
+                    panel.GetComponentsInChildren<BasicRodPropertyElement>(true).Select(p => p.GetComponentInChildren<TextContent>(true).Text));
+            }
+        }
+
+        [Fact]
+        public void ABoostersGuaranteedLureShowsItsIconNameAndRarityFrame()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                LureAmountContentModel pike = session.Game.content.GetBooster("booster_wood").DefaultParams.GuaranteedLuresContentModel.Lures.Single();
+
+                var prefab = new GameObject("booster lure");
+                var element = prefab.AddComponent<BoosterLureElement>();
+                Inspector.Set(element, "icon", Child<AssetBundleSpriteQuadContent>(prefab, "icon"));
+                Inspector.Set(element, "nameText", Child<TextContent>(prefab, "name"));
+                Inspector.Set(element, "frame", Child<SpriteQuadContent>(prefab, "frame"));
+                Inspector.Set(element, "prefix", "guaranteed");
+                var lure = Injector<BoosterLureElementInjector>(prefab).Component;
+
+                lure.Setup(pike);
+
+                Assert.Equal("lure_up_1", lure.GetComponentInChildren<AssetBundleSpriteQuadContent>(true).AssetBundleEntryModel.AssetName);
+                Assert.Equal("guaranteed:\npike_lure", lure.GetComponentsInChildren<TextContent>(true).Single().Text);
+                Assert.Equal(Static.GetLureRarityColor(Assets.Code.Enums.LureRarity.COMMON), lure.GetComponentsInChildren<SpriteQuadContent>(true).Single(q => !(q is AssetBundleSpriteQuadContent)).Color);
+            }
+        }
+    }
+}
