@@ -63,6 +63,12 @@ namespace GameServer
             handlers[typeof(TRequest).Name] = (session, payload) => handler(session, Serializer.Deserialize<TRequest>(new MemoryStream(payload)));
         }
 
+        /// <summary>Sends a message, on the server's own, to every client connected.</summary>
+        public void Push(object message)
+        {
+            lock (sessions) sessions.ForEach(s => s.Push(message));
+        }
+
         public void Start()
         {
             listener.Start();
