@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine (WWWForm): the fields of a form, sent url-encoded as the engine does for text fields.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value)
+        {
+            fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
+        }
+    }
+}
