@@ -1,5 +1,6 @@
 using Assets.Code.Managers;
 using Assets.Code.Sockets;
+using Assets.Code.StateMachines.GameStateMachine;
 using UnityEngine;
 
 namespace Assets.Code
@@ -21,6 +22,16 @@ namespace Assets.Code
 
         public AssetBundleManager AssetBundleManager { get; private set; }
 
+        public AnalyticsManager AnalyticsManager { get; private set; }
+
+        public FacebookManager FacebookManager { get; private set; }
+
+        public LockitManager LockitManager { get; private set; }
+
+        public NativeManager NativeManager { get; private set; }
+
+        public GameStateMachine GameStateMachine { get; private set; }
+
         /// <summary>
         /// Seconds since the game was created.
         /// </summary>
@@ -37,6 +48,11 @@ namespace Assets.Code
             AssetBundleManager = gameObject.AddComponent<AssetBundleManager>();
             ConnectionManager = gameObject.AddComponent<ConnectionManager>();
             PlayerManager = gameObject.AddComponent<PlayerManager>();
+            AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
+            FacebookManager = gameObject.AddComponent<FacebookManager>();
+            LockitManager = gameObject.AddComponent<LockitManager>();
+            NativeManager = gameObject.AddComponent<NativeManager>();
+            GameStateMachine = gameObject.AddComponent<GameStateMachine>();
         }
 
         private void OnDestroy()
