@@ -3,6 +3,8 @@
 //   dotnet run --project stubs/GameServer [-- PORT HTTP_PORT]
 // The ports default to the client's settings (Resources/config.json): 7450 for the game connection,
 // 7451 for HTTP.
+//   dotnet run --project stubs/GameServer -- --write-lockit LANGUAGE FILE
+// writes the texts it has for a language as the lockit data the game ships (Resources/lockit_LANGUAGE.bytes).
 using System;
 using System.Threading;
 
@@ -12,6 +14,14 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
+            if (args.Length == 3 && args[0] == "--write-lockit")
+            {
+                using (var writer = new Server(0, 0))
+                {
+                    System.IO.File.WriteAllBytes(args[2], writer.Login.GetLockitData(args[1]));
+                }
+                return 0;
+            }
             int port = args.Length > 0 ? int.Parse(args[0]) : 7450;
             int httpPort = args.Length > 1 ? int.Parse(args[1]) : 7451;
             var stopped = new ManualResetEventSlim();

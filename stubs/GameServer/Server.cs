@@ -33,12 +33,21 @@ namespace GameServer
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             new Clans(this);
             new Payments(this);
+            Login = new Login(this, patches => new byte[0]);
         }
+
+        public Login Login { get; }
 
         /// <summary>Answers requests of type TRequest with what handler gives (null: no reply).</summary>
         public void Handle<TRequest>(Func<Session, TRequest, object> handler)
         {
             handlers[typeof(TRequest).Name] = (session, payload) => handler(session, Serializer.Deserialize<TRequest>(new MemoryStream(payload)));
+        }
+
+        /// <summary>Answers HTTP requests for a path (as "model/content") with what route gives (null: 404).</summary>
+        public void Route(string path, Func<HttpListenerRequest, byte[]> route)
+        {
+            routes[path] = route;
         }
 
         public void Start()
