@@ -65,6 +65,7 @@ namespace Assets.Code.StateMachines.CoreStateMachine
             T state = gameObject.AddComponent<T>();
             state.StateMachine = this;
             history.Add(state);
+            Debug.Log("[" + GetType().Name + "] " + typeof(T).Name);
             state.Resume();
             return state;
         }

@@ -2,8 +2,6 @@ using Assets.Code.Managers;
 using Assets.Code.Managers.Analytics;
 using Assets.Code.Model;
 using Assets.Code.Model.Proto;
-using Assets.Code.State;
-using Assets.Code.StateMachines.ProgressState.Implementation;
 using Assets.Code.StaticDebug;
 using Assets.Code.Utils;
 using Dallato;
