@@ -1,6 +1,6 @@
 // Stand-in for the game server: the login, and the texts (lockits) and content the game loads with it.
-// The login answers with the player (Data/players.json; an auth id it does not know gets a new player, kept in
-// memory), the hash of the content the player gets (the content with the player's patches), and the texts of the
+// The login answers with the player (Data/players.json: auth id, player id and content patches; an auth id it does
+// not know gets a new player, kept in memory; the player's data, a LoginReply in JSON, starts as Data/player.json), the hash of the content the player gets (the content with the player's patches), and the texts of the
 // player's language (Data/lockits/LANGUAGE.json; a language it has no texts for gets English): inline in the reply
 // when lockits over HTTP are off, else only their hash.
 // HTTP (POST, url-encoded form), each answered with a VCDIFF delta from the bytes the client says it has (known by
@@ -31,9 +31,15 @@ namespace GameServer
             public string authId { get; set; }
             public int playerId { get; set; }
             public List<string> absinthePatches { get; set; } = new List<string>();
+            [System.Text.Json.Serialization.JsonIgnore]
+            public LoginReply data;
         }
 
-        private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { IncludeFields = true };
+        private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions
+        {
+            IncludeFields = true,
+            PreferredObjectCreationHandling = System.Text.Json.Serialization.JsonObjectCreationHandling.Populate
+        };
 
         private readonly List<Player> players;
         private readonly Dictionary<string, byte[]> lockits = new Dictionary<string, byte[]>();
@@ -88,16 +94,18 @@ namespace GameServer
                 player = new Player { authId = request.authId, playerId = players.Select(p => p.playerId).DefaultIfEmpty(1000).Max() + 1 };
                 players.Add(player);
             }
-            string language = lockits.ContainsKey(request.language) ? request.language : DefaultLanguage;
-            var reply = new LoginReply
+            if (player.data == null)
             {
-                playerId = player.playerId,
-                modelMD5 = Hash(Remember(knownContents, content(player.absinthePatches))),
-                isHttpLockitSupported = HttpLockitSupported,
-                isClientLockitSupported = knownLockits.ContainsKey(request.defaultLockitHash),
-                supportedLanguage = language,
-                lockitHash = Hash(lockits[language])
-            };
+                player.data = JsonSerializer.Deserialize<LoginReply>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "player.json")), jsonOptions);
+            }
+            string language = lockits.ContainsKey(request.language) ? request.language : DefaultLanguage;
+            var reply = Decode<LoginReply>(Encode(player.data));
+            reply.playerId = player.playerId;
+            reply.modelMD5 = Hash(Remember(knownContents, content(player.absinthePatches)));
+            reply.isHttpLockitSupported = HttpLockitSupported;
+            reply.isClientLockitSupported = knownLockits.ContainsKey(request.defaultLockitHash);
+            reply.supportedLanguage = language;
+            reply.lockitHash = Hash(lockits[language]);
             reply.absinthePatches.AddRange(player.absinthePatches);
             if (!HttpLockitSupported || request.requestLockits)
             {
