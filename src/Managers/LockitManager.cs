@@ -18,10 +18,15 @@ namespace Assets.Code.Managers
 		public const string DefaultLanguage = "en";
 
 		/// <summary>
-		/// The language code (ISO 639-1) of the device's language, or the default language when it has none.
+		/// The language code (ISO 639-1) the player chose; without a choice the device's language, else the default one.
 		/// </summary>
 		public string GetLanguage()
 		{
+			string chosen = Game.PlayerPreferencesManager.Language;
+			if (!string.IsNullOrEmpty(chosen))
+			{
+				return chosen;
+			}
 			CultureInfo culture = CultureInfo.GetCultures(CultureTypes.NeutralCultures)
 				.FirstOrDefault(c => c.EnglishName == Application.systemLanguage);
 			return culture != null && culture.TwoLetterISOLanguageName.Length == 2 ? culture.TwoLetterISOLanguageName : DefaultLanguage;

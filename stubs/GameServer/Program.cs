@@ -1,11 +1,14 @@
 // Stand-in for the game server: not the real server, a console program on 127.0.0.1 that answers the
 // client's requests from the requests and its data files (Data/), keeping what they change in memory.
 //   dotnet run --project stubs/GameServer [-- PORT HTTP_PORT]
+//   dotnet run --project stubs/GameServer -- --write-model PATH     writes the content (Data/content.json) as the
+//                                                                   client's bundled model, then exits
 // The ports default to the client's settings (Resources/config.json): 7450 for the game connection,
 // 7451 for HTTP.
 //   dotnet run --project stubs/GameServer -- --write-lockit LANGUAGE FILE
 // writes the texts it has for a language as the lockit data the game ships (Resources/lockit_LANGUAGE.bytes).
 using System;
+using System.IO;
 using System.Threading;
 
 namespace GameServer
@@ -14,11 +17,17 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
+            if (args.Length == 2 && args[0] == "--write-model")
+            {
+                File.WriteAllBytes(args[1], new Content(Path.Combine(AppContext.BaseDirectory, "Data", "content.json")).Model);
+                Console.WriteLine("Content written to " + args[1]);
+                return 0;
+            }
             if (args.Length == 3 && args[0] == "--write-lockit")
             {
                 using (var writer = new Server(0, 0))
                 {
-                    System.IO.File.WriteAllBytes(args[2], writer.Login.GetLockitData(args[1]));
+                    File.WriteAllBytes(args[2], writer.Login.GetLockitData(args[1]));
                 }
                 return 0;
             }

@@ -31,23 +31,32 @@ namespace GameServer
         {
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
+            Content = new Content(this);
             new Clans(this);
-            new Payments(this);
-            Login = new Login(this, patches => new byte[0]);
+            new Payments(this, Content);
+            Player = new Player(this);
+            Login = new Login(this, Content, Player);
         }
 
+        /// <summary>The game's content, which the login reply names by its hash.</summary>
+        public Content Content { get; }
+
+        /// <summary>The player's data, which the login reply carries.</summary>
+        public Player Player { get; }
+
+        /// <summary>Answers HTTP requests for the path (as "model/content") with what handler gives (null: 404).</summary>
+        public void Route(string path, Func<HttpListenerRequest, byte[]> handler)
+        {
+            routes[path] = handler;
+        }
+
+        /// <summary>The login, and the texts the game loads with it.</summary>
         public Login Login { get; }
 
         /// <summary>Answers requests of type TRequest with what handler gives (null: no reply).</summary>
         public void Handle<TRequest>(Func<Session, TRequest, object> handler)
         {
             handlers[typeof(TRequest).Name] = (session, payload) => handler(session, Serializer.Deserialize<TRequest>(new MemoryStream(payload)));
-        }
-
-        /// <summary>Answers HTTP requests for a path (as "model/content") with what route gives (null: 404).</summary>
-        public void Route(string path, Func<HttpListenerRequest, byte[]> route)
-        {
-            routes[path] = route;
         }
 
         public void Start()
@@ -71,6 +80,8 @@ namespace GameServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            // Stopped before this thread first waited for a connection.
+            catch (InvalidOperationException) { }
         }
 
         /// <summary>Runs the handler of a request, one request at a time over all connections, so handlers share the server's state safely.</summary>
@@ -98,23 +109,33 @@ namespace GameServer
                 try { context = http.GetContext(); }
                 catch (HttpListenerException) { return; }
                 catch (ObjectDisposedException) { return; }
-                Func<HttpListenerRequest, byte[]> route;
-                byte[] body = null;
-                if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+                try
                 {
-                    lock (handlers) body = route(context.Request);
+                    Answer(context);
                 }
-                if (body == null)
-                {
-                    context.Response.StatusCode = 404;
-                }
-                else
-                {
-                    context.Response.ContentLength64 = body.Length;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                }
-                context.Response.Close();
+                catch (HttpListenerException) { }
+                catch (ObjectDisposedException) { }
             }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            Func<HttpListenerRequest, byte[]> route;
+            byte[] body = null;
+            if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+            {
+                lock (handlers) body = route(context.Request);
+            }
+            if (body == null)
+            {
+                context.Response.StatusCode = 404;
+            }
+            else
+            {
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+            }
+            context.Response.Close();
         }
 
         public void Dispose()
