@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Assets.Code;
 using Assets.Code.Model.Content.Setting;
@@ -14,21 +16,40 @@ using Xunit;
 namespace Tests.Login
 {
     /// <summary>
-    /// The start, from Game to WaitForAssetsState, against the game server stand-in over loopback on the configured
-    /// ports, with the player preferences (and so the texts' cache) in a folder of the test's own.
+    /// The start, from Game to WaitForAssetsState, against the game server stand-in over loopback, with the player
+    /// preferences (and so the texts' cache) in a folder of the test's own. The game's resources are the bundled ones
+    /// but for the settings, which point it at the server on free loopback ports.
     /// </summary>
     public class LoginTests : IDisposable
     {
         private readonly string preferencesFolder = Directory.CreateTempSubdirectory("login-preferences").FullName;
         private readonly string resourcesFolder = Directory.CreateTempSubdirectory("login-resources").FullName;
-        private readonly Server server = new Server(7450, 7451);
+        private readonly Server server;
+        private readonly int port = FreePort();
+        private readonly int httpPort = FreePort();
         private Game game;
 
         public LoginTests()
         {
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", preferencesFolder);
             PlayerPrefs.Reload();
+            foreach (string file in Directory.GetFiles(Resources.Root))
+            {
+                File.Copy(file, Path.Combine(resourcesFolder, Path.GetFileName(file)));
+            }
+            LogInAs("");
+            Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", resourcesFolder);
+            server = new Server(port, httpPort);
             server.Start();
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int free = ((IPEndPoint) probe.LocalEndpoint).Port;
+            probe.Stop();
+            return free;
         }
 
         public void Dispose()
@@ -43,17 +64,13 @@ namespace Tests.Login
         }
 
         /// <summary>
-        /// Has the game log in with an auth id of its settings (forcedAuth) instead of the device's.
+        /// Has the game log in with an auth id of its settings (forcedAuth); empty: the device's.
         /// </summary>
         private void LogInAs(string authId)
         {
-            foreach (string file in Directory.GetFiles(Resources.Root))
-            {
-                File.Copy(file, Path.Combine(resourcesFolder, Path.GetFileName(file)));
-            }
-            string config = Path.Combine(resourcesFolder, "config.json");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("\"forcedAuth\": \"\"", "\"forcedAuth\": \"" + authId + "\""));
-            Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", resourcesFolder);
+            File.WriteAllText(Path.Combine(resourcesFolder, "config.json"),
+                "{ \"serverHost\": \"127.0.0.1\", \"serverPort\": " + port + ", \"httpAddress\": \"http://127.0.0.1:" + httpPort + "/\", " +
+                "\"assetBundlesUrl\": \"http://127.0.0.1:" + httpPort + "/bundles/\", \"forcedAuth\": \"" + authId + "\" }");
         }
 
         private void RunFramesUntil(Func<bool> done)
