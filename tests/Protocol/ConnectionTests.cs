@@ -24,6 +24,8 @@ namespace Tests.Protocol
             game = new GameObject("Game").AddComponent<Game>();
             server = new Server(game.ConfigManager.ServerPort, new Uri(game.ConfigManager.HttpAddress).Port);
             server.Start();
+            // The tests do the login's part themselves: the login the game starts with gets no reply.
+            server.Handle<LoginRequest>((session, request) => null);
         }
 
         public void Dispose()
