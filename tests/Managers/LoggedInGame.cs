@@ -21,6 +21,8 @@ namespace Tests.Managers
             game = new GameObject("Game").AddComponent<Game>();
             server = new Server(game.ConfigManager.ServerPort, new Uri(game.ConfigManager.HttpAddress).Port);
             server.Start();
+            // The test logs in itself: the login the game starts with gets no reply.
+            server.Handle<LoginRequest>((session, request) => null);
             Engine.Frame(0.02f);
             var login = new LoginReply();
             server.Player.Fill(login);
