@@ -13,17 +13,14 @@ namespace Tests.Managers
     /// <summary>The game and the game server stand-in, the player logged in with the server's player data.</summary>
     public abstract class LoggedInGame : IDisposable
     {
+        private readonly Tests.Content.GameSession session = new Tests.Content.GameSession();
         protected readonly Game game;
         protected readonly Server server;
 
         protected LoggedInGame()
         {
-            game = new GameObject("Game").AddComponent<Game>();
-            server = new Server(game.ConfigManager.ServerPort, new Uri(game.ConfigManager.HttpAddress).Port);
-            server.Start();
-            // The test does the login's part itself: the login the game starts with gets no reply.
-            server.Handle<LoginRequest>((session, request) => null);
-            Engine.Frame(0.02f);
+            game = session.Game;
+            server = session.Server;
             var login = new LoginReply();
             server.Player.Fill(login);
             game.ContentManager.SetupWithContentReply(null, ContentManager.GetCachedContentHash());
@@ -33,8 +30,7 @@ namespace Tests.Managers
 
         public void Dispose()
         {
-            Engine.Shutdown();
-            server.Dispose();
+            session.Dispose();
         }
 
         protected static void RunFramesUntil(Func<bool> done, double seconds = 10)

@@ -13,25 +13,22 @@ using Xunit;
 
 namespace Tests.Protocol
 {
-    /// <summary>The game's connection talking to the game server stand-in over loopback, on the configured ports.</summary>
+    /// <summary>The game's connection talking to the game server stand-in over loopback, on free loopback ports.</summary>
     public class ConnectionTests : IDisposable
     {
+        private readonly Tests.Content.GameSession session = new Tests.Content.GameSession();
         private readonly Game game;
         private readonly Server server;
 
         public ConnectionTests()
         {
-            game = new GameObject("Game").AddComponent<Game>();
-            server = new Server(game.ConfigManager.ServerPort, new Uri(game.ConfigManager.HttpAddress).Port);
-            server.Start();
-            // The tests do the login's part themselves: the login the game starts with gets no reply.
-            server.Handle<LoginRequest>((session, request) => null);
+            game = session.Game;
+            server = session.Server;
         }
 
         public void Dispose()
         {
-            Engine.Shutdown();
-            server.Dispose();
+            session.Dispose();
         }
 
         private static void RunFramesUntil(Func<bool> done)
