@@ -53,7 +53,7 @@ namespace GameServer
             }
             knownLockits[Content.ComputeHash(new byte[0])] = new byte[0];
 
-            server.Handle<LoginRequest>((session, request) => OnLogin(request));
+            server.Handle<LoginRequest>(OnLogin);
             server.Handle<RequestAppsflyerEvents>((session, request) => new AppsflyerEvents());
             server.Route("model/lockit", OnLockitRequest);
         }
@@ -74,7 +74,7 @@ namespace GameServer
             return lockits[language];
         }
 
-        private LoginReply OnLogin(LoginRequest request)
+        private LoginReply OnLogin(Session session, LoginRequest request)
         {
             PlayerEntry entry = players.FirstOrDefault(p => p.authId == request.authId);
             if (entry == null)
@@ -98,6 +98,7 @@ namespace GameServer
                 reply.lockits.AddRange(Serializer.Deserialize<LockitLanguage>(new MemoryStream(lockits[language])).sentences);
             }
             player.Fill(reply);
+            session.PlayerId = entry.playerId;
             return reply;
         }
 

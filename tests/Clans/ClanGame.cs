@@ -27,7 +27,13 @@ namespace Tests.Clans
         {
             session.Server.Handle<LoginRequest>((client, request) =>
             {
-                client.PlayerId = int.Parse(request.authId);
+                int id;
+                if (!int.TryParse(request.authId, out id))
+                {
+                    // The login the game starts with: the test logs in by player id.
+                    return null;
+                }
+                client.PlayerId = id;
                 return new LoginReply { playerId = client.PlayerId };
             });
             LoginReply reply = null;
