@@ -44,6 +44,7 @@ namespace GameServer
             new Rankings(this);
             new Account(this);
             Login = new Login(this, Content, Player);
+            new Bundles(this, Content);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
@@ -139,7 +140,9 @@ namespace GameServer
         {
             Func<HttpListenerRequest, byte[]> route;
             byte[] body = null;
-            if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+            string path = context.Request.Url.AbsolutePath.Trim('/');
+            // A route ending in '/' answers every path under it.
+            if (routes.TryGetValue(path, out route) || routes.TryGetValue(path.Substring(0, path.IndexOf('/') + 1), out route))
             {
                 lock (handlers) body = route(context.Request);
             }
