@@ -1,13 +1,13 @@
 // Stand-in for the game server: the duels, the duel rankings and the boosters that duels give.
-// Data/duels.json holds the timing (seconds), the trophies, anchors and rewards of a duel, the player's trophies and
-// duel booster at the start, the opponents (bots: profile, trophies, lure level for each fish of the duel, gear, and
-// the actions they take one a status tick, in turn: a catch of the duel's fish at an index, a chat, or a miss when
-// neither), and the other players of the rankings. The fisheries, fish, leagues, timed boosters and the duel booster's
-// reward come from the content.
+// The player's profile and timed booster slots are the player's data (server.Player.Data). Data/duels.json holds the
+// timing (seconds), the trophies, anchors and rewards of a duel, the player's trophies and duel booster at the start,
+// the opponents (bots: profile, trophies, lure level for each fish of the duel, gear, and the actions they take, one a
+// status tick, in turn: a catch of the duel's fish at an index, a chat, or a miss when neither), and the other players
+// of the rankings. The fisheries, fish, leagues, timed boosters and the duel booster's reward come from the content.
 // A duel: StartMatchingRequest is answered at once (LOCKED for a fishery the player's level does not open); after
-// MatchingTime the opponent with trophies nearest the player's is found (SelectDuelFishMessage: the fishery's fish), after
-// TimeForChoose the duel starts with those fish (DuelStartMessage), then every StatusInterval the opponent acts and
-// DuelStatusMessage tells the scores, until DuelTime ends it: the higher score wins, the same is a draw
+// MatchingTime the opponent with trophies nearest the player's is found (SelectDuelFishMessage: the fishery's fish),
+// after TimeForChoose the duel starts with those fish (DuelStartMessage), then every StatusInterval the opponent acts
+// and DuelStatusMessage tells the scores, until DuelTime ends it: the higher score wins, the same is a draw
 // (DuelFinishedMessage with trophies, league, anchors, rewards and the boosters). Only the opponent scores here; the
 // player's points come from the fishing, which is not part of this stand-in yet.
 using System;
@@ -96,10 +96,13 @@ namespace GameServer
             duelBooster = data.duelBooster;
             nextDuelBooster = DateTime.UtcNow.AddSeconds(duelBooster.timeToNextOne);
 
-            var login = new LoginReply();
-            server.Player.Fill(login);
-            player = login.profile;
-            timedBoosters = login.timedBoosters ?? new TimedBoosterInfo();
+            // The player's data, which the next login carries: the slots that duels fill and claims empty.
+            player = server.Player.Data.profile;
+            if (server.Player.Data.timedBoosters == null)
+            {
+                server.Player.Data.timedBoosters = new TimedBoosterInfo();
+            }
+            timedBoosters = server.Player.Data.timedBoosters;
 
             server.Handle<StartMatchingRequest>((session, request) => StartMatching(session, request));
             server.Handle<DuelRankingRequest>((session, request) => Ranking(request));
