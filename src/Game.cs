@@ -4,6 +4,7 @@ using Assets.Code.Managers.RewardManager;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
+using Assets.Code.StateMachines.GameStateMachine;
 using UnityEngine;
 
 namespace Assets.Code
@@ -75,6 +76,16 @@ namespace Assets.Code
 
         public ShopManager ShopManager { get; private set; }
 
+        public AnalyticsManager AnalyticsManager { get; private set; }
+
+        public FacebookManager FacebookManager { get; private set; }
+
+        public LockitManager LockitManager { get; private set; }
+
+        public NativeManager NativeManager { get; private set; }
+
+        public GameStateMachine GameStateMachine { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -121,6 +132,11 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
+            AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
+            FacebookManager = gameObject.AddComponent<FacebookManager>();
+            LockitManager = gameObject.AddComponent<LockitManager>();
+            NativeManager = gameObject.AddComponent<NativeManager>();
+            GameStateMachine = gameObject.AddComponent<GameStateMachine>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
@@ -134,6 +150,7 @@ namespace Assets.Code
             {
                 manager.OnGameStarted();
             }
+            GameStateMachine.AddState<LoginState>();
         }
 
         private void OnContentModelAvailable(ContentModel contentModel)

@@ -43,6 +43,7 @@ namespace GameServer
             new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
+            Login = new Login(this, Content, Player);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
@@ -65,6 +66,9 @@ namespace GameServer
         {
             routes[path] = handler;
         }
+
+        /// <summary>The login, and the texts the game loads with it.</summary>
+        public Login Login { get; }
 
         /// <summary>Answers requests of type TRequest with what handler gives (null: no reply).</summary>
         public void Handle<TRequest>(Func<Session, TRequest, object> handler)
