@@ -31,9 +31,8 @@ namespace Tests.Duels
                 bool started = false, locked = false;
                 duels.matchStarted += () => started = true;
                 duels.StartMatching(() => locked = true);
-                session.RunFramesUntil(() => duels.Model != null);
+                session.RunFramesUntil(() => started && duels.Model != null);
 
-                Assert.True(started);
                 Assert.False(locked);
                 // The opponent with trophies nearest the player's, in the last fishery the player's level opens.
                 Assert.Equal(("Marlin Joe", "lake"), (duels.InitModel.Opponent.Name, duels.InitModel.FisheryModel.Id));
