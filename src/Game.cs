@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.DuelsManager;
 using Assets.Code.Managers.GameTime;
 using Assets.Code.Managers.RewardManager;
 using Assets.Code.Managers.Tutorial;
@@ -48,6 +49,16 @@ namespace Assets.Code
         public PaymentManager PaymentManager { get; private set; }
 
         public EquipmentManager EquipmentManager { get; private set; }
+
+        public ClanManager ClanManager { get; private set; }
+
+        public ClanEventManager ClanEventManager { get; private set; }
+
+        public ShortEventManager ShortEventManager { get; private set; }
+
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
 
         public AccountManager AccountManager { get; private set; }
 
@@ -128,6 +139,11 @@ namespace Assets.Code
             RewardedAdsManager = gameObject.AddComponent<RewardedAdsManager>();
             PaymentManager = gameObject.AddComponent<PaymentManager>();
             EquipmentManager = gameObject.AddComponent<EquipmentManager>();
+            ClanManager = gameObject.AddComponent<ClanManager>();
+            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
+            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
             AccountManager = gameObject.AddComponent<AccountManager>();
             AchievementManager = gameObject.AddComponent<AchievementManager>();
             BuffManager = gameObject.AddComponent<BuffManager>();

@@ -32,25 +32,37 @@ namespace GameServer
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             Content = new Content(this);
-            new Clans(this);
+            Clans = new Clans(this, Content);
+            Events = new Events(this, Content, Clans);
             new Payments(this, Content);
             Player = new Player(this);
+            Duels = new Duels(this);
             var rewards = new Rewards(Content, Player);
             var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
             new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
+            Login = new Login(this, Content, Player);
+            new Bundles(this, Content);
             new Offers(this, shop);
             new Tutorial(this);
-            Login = new Login(this, Content, Player);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
         public Content Content { get; }
 
+        /// <summary>The clans and their members.</summary>
+        public Clans Clans { get; }
+
+        /// <summary>The clan events and short events running, and the contributions to them.</summary>
+        public Events Events { get; }
+
         /// <summary>The player's data, which the login reply carries.</summary>
         public Player Player { get; }
+
+        /// <summary>The duels, the duel rankings and the boosters duels give.</summary>
+        public Duels Duels { get; }
 
         /// <summary>Answers HTTP requests for the path (as "model/content") with what handler gives (null: 404).</summary>
         public void Route(string path, Func<HttpListenerRequest, byte[]> handler)
@@ -136,7 +148,9 @@ namespace GameServer
         {
             Func<HttpListenerRequest, byte[]> route;
             byte[] body = null;
-            if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+            string path = context.Request.Url.AbsolutePath.Trim('/');
+            // A route ending in '/' answers every path under it.
+            if (routes.TryGetValue(path, out route) || routes.TryGetValue(path.Substring(0, path.IndexOf('/') + 1), out route))
             {
                 lock (handlers) body = route(context.Request);
             }
