@@ -1,4 +1,6 @@
-namespace Assets.Code.Model.Notifications
+using Assets.Code.Model;
+
+namespace Assets.Code.Utils
 {
     /// <summary>
     /// A count shown on a badge (new items, unread messages); update tells when it changes.

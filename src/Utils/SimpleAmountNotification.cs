@@ -1,4 +1,4 @@
-namespace Assets.Code.Model.Notifications
+namespace Assets.Code.Utils
 {
     /// <summary>
     /// A count that its owner sets.
