@@ -5,7 +5,7 @@ using Assets.Code.Enums;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Content;
-using Assets.Code.Model.Notifications;
+using Assets.Code.Utils;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 

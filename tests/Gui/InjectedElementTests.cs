@@ -1,3 +1,4 @@
+using Assets.Code.Utils;
 using Assets.Code;
 using Assets.Code.Enums;
 using Assets.Code.Gui.AssetBundleObjects;
@@ -5,7 +6,6 @@ using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Content.Item.Booster;
 using Assets.Code.Model.Duels;
-using Assets.Code.Model.Notifications;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto.Content;
 using Assets.Code.View.Elements;
