@@ -141,6 +141,8 @@ namespace GameServer
                 }
                 catch (HttpListenerException) { }
                 catch (ObjectDisposedException) { }
+                // The listener closed while the answer was being written.
+                catch (InvalidOperationException) { }
             }
         }
 
