@@ -6,6 +6,7 @@ using Assets.Code.Managers.Tutorial;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
+using Assets.Code.StateMachines.GameStateMachine;
 using UnityEngine;
 
 namespace Assets.Code
@@ -24,6 +25,8 @@ namespace Assets.Code
         public PlayerManager PlayerManager { get; private set; }
 
         private float creationTime;
+
+        private bool restarting;
 
         public AssetBundleManager AssetBundleManager { get; private set; }
 
@@ -95,6 +98,16 @@ namespace Assets.Code
 
         public ZendeskManager ZendeskManager { get; private set; }
 
+        public AnalyticsManager AnalyticsManager { get; private set; }
+
+        public FacebookManager FacebookManager { get; private set; }
+
+        public LockitManager LockitManager { get; private set; }
+
+        public NativeManager NativeManager { get; private set; }
+
+        public GameStateMachine GameStateMachine { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -150,6 +163,11 @@ namespace Assets.Code
             SoundManager = gameObject.AddComponent<SoundManager>();
             VibrationManager = gameObject.AddComponent<VibrationManager>();
             ZendeskManager = gameObject.AddComponent<ZendeskManager>();
+            AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
+            FacebookManager = gameObject.AddComponent<FacebookManager>();
+            LockitManager = gameObject.AddComponent<LockitManager>();
+            NativeManager = gameObject.AddComponent<NativeManager>();
+            GameStateMachine = gameObject.AddComponent<GameStateMachine>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
@@ -163,6 +181,7 @@ namespace Assets.Code
             {
                 manager.OnGameStarted();
             }
+            GameStateMachine.AddState<LoginState>();
         }
 
         private void OnContentModelAvailable(ContentModel contentModel)
@@ -172,6 +191,17 @@ namespace Assets.Code
             {
                 manager.OnGameModelAvailable();
             }
+        }
+
+        /// <summary>
+        /// Starts the game over from the login: this game object goes, with its managers and states, and once it has
+        /// gone a new one starts as the engine starts the game.
+        /// </summary>
+        public void Restart(string reason)
+        {
+            Debug.Log("[Game] restart: " + reason);
+            restarting = true;
+            Destroy(gameObject);
         }
 
         private void OnDestroy()
@@ -184,6 +214,11 @@ namespace Assets.Code
             if (Instance == this)
             {
                 Instance = null;
+            }
+
+            if (restarting)
+            {
+                new GameObject(gameObject.name).AddComponent<Game>();
             }
         }
     }

@@ -1,7 +1,9 @@
 // Stand-in for the game server: the game's content. Data/content.json is the content, readable; the server turns it
 // into the protobuf GameModelCoreMsg the client reads, and tells its MD5 (lowercase hex) in the login reply. The client
 // ships the bytes of an earlier content as its "model" resource; HTTP "model/content" answers a client that has that
-// model with a VCDIFF delta from it to the current content.
+// model with a VCDIFF delta from it to the current content with the client's patches (form fields client_hash and
+// absinthe_patches: the patch names, each Base64 encoded, joined by ';'); a client with a model the server does not
+// know gets a delta from nothing. A patch, Data/patches/NAME.json, is a JSON merge patch (RFC 7396) on the content.
 //   dotnet run --project stubs/GameServer -- --write-model Resources/model.bytes
 // writes the current content as the client's bundled model.
 using System;
@@ -10,7 +12,9 @@ using System.IO;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto.Content;
 using ProtoBuf;
@@ -31,6 +35,8 @@ namespace GameServer
 
         public string Hash { get; }
 
+        private readonly string json;
+
         /// <summary>The content the client ships (its "model" resource), beside the server's program; null when there is none.</summary>
         private readonly byte[] bundledModel;
 
@@ -41,7 +47,8 @@ namespace GameServer
 
         public Content(string jsonPath)
         {
-            Model = Encode(File.ReadAllText(jsonPath));
+            json = File.ReadAllText(jsonPath);
+            Model = Encode(json);
             Hash = ComputeHash(Model);
             string bundled = Path.Combine(AppContext.BaseDirectory, "Resources", "model.bytes");
             bundledModel = File.Exists(bundled) ? File.ReadAllBytes(bundled) : null;
@@ -53,6 +60,28 @@ namespace GameServer
             var stream = new MemoryStream();
             Serializer.Serialize(stream, model);
             return stream.ToArray();
+        }
+
+        /// <summary>The content with the patches applied in order; the current content when there are none.</summary>
+        public byte[] ModelWith(IEnumerable<string> patches)
+        {
+            if (!patches.Any()) return Model;
+            JsonObject content = JsonNode.Parse(json).AsObject();
+            foreach (string patch in patches)
+            {
+                Merge(content, JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "patches", patch + ".json"))).AsObject());
+            }
+            return Encode(content.ToJsonString());
+        }
+
+        private static void Merge(JsonObject target, JsonObject patch)
+        {
+            foreach (KeyValuePair<string, JsonNode> member in patch.ToList())
+            {
+                if (member.Value == null) target.Remove(member.Key);
+                else if (member.Value is JsonObject patchObject && target[member.Key] is JsonObject targetObject) Merge(targetObject, patchObject);
+                else target[member.Key] = member.Value.DeepClone();
+            }
         }
 
         public GameModelCoreMsg Decode()
@@ -68,14 +97,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The delta from the model the client has (told by its form field client_hash) to the current content; 404
-        /// for a model the server does not know.
+        /// The delta from the model the client has (told by its form field client_hash; nothing when the server does
+        /// not know it) to the current content with the client's patches.
         /// </summary>
         private byte[] DeltaFor(HttpListenerRequest request)
         {
-            string clientHash = ReadForm(request).GetValueOrDefault("client_hash");
-            if (bundledModel == null || clientHash != ComputeHash(bundledModel)) return null;
-            return VCDiffEncoder.Encode(bundledModel, Model);
+            Dictionary<string, string> form = ReadForm(request);
+            string clientHash = form.GetValueOrDefault("client_hash");
+            string patches = form.GetValueOrDefault("absinthe_patches", "");
+            byte[] target = ModelWith(patches.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(p => Encoding.UTF8.GetString(Convert.FromBase64String(p))));
+            bool known = bundledModel != null && clientHash == ComputeHash(bundledModel);
+            return VCDiffEncoder.Encode(known ? bundledModel : new byte[0], target);
         }
 
         private static Dictionary<string, string> ReadForm(HttpListenerRequest request)

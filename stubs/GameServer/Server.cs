@@ -36,13 +36,15 @@ namespace GameServer
             Events = new Events(this, Content, Clans);
             new Payments(this, Content);
             Player = new Player(this);
+            Duels = new Duels(this);
             var rewards = new Rewards(Content, Player);
             var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
             new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
-            Duels = new Duels(this);
+            Login = new Login(this, Content, Player);
+            new Bundles(this, Content);
             new Offers(this, shop);
             new Tutorial(this);
         }
@@ -68,10 +70,19 @@ namespace GameServer
             routes[path] = handler;
         }
 
+        /// <summary>The login, and the texts the game loads with it.</summary>
+        public Login Login { get; }
+
         /// <summary>Answers requests of type TRequest with what handler gives (null: no reply).</summary>
         public void Handle<TRequest>(Func<Session, TRequest, object> handler)
         {
             handlers[typeof(TRequest).Name] = (session, payload) => handler(session, Serializer.Deserialize<TRequest>(new MemoryStream(payload)));
+        }
+
+        /// <summary>Sends a message, on the server's own, to every client connected.</summary>
+        public void Push(object message)
+        {
+            lock (sessions) sessions.ForEach(s => s.Push(message));
         }
 
         public void Start()
@@ -130,6 +141,8 @@ namespace GameServer
                 }
                 catch (HttpListenerException) { }
                 catch (ObjectDisposedException) { }
+                // The listener closed while the answer was being written.
+                catch (InvalidOperationException) { }
             }
         }
 
@@ -137,7 +150,9 @@ namespace GameServer
         {
             Func<HttpListenerRequest, byte[]> route;
             byte[] body = null;
-            if (routes.TryGetValue(context.Request.Url.AbsolutePath.Trim('/'), out route))
+            string path = context.Request.Url.AbsolutePath.Trim('/');
+            // A route ending in '/' answers every path under it.
+            if (routes.TryGetValue(path, out route) || routes.TryGetValue(path.Substring(0, path.IndexOf('/') + 1), out route))
             {
                 lock (handlers) body = route(context.Request);
             }

@@ -1,3 +1,4 @@
+using Assets.Code.Utils;
 using Assets.Code;
 using Assets.Code.Enums;
 using Assets.Code.Gui.AssetBundleObjects;
