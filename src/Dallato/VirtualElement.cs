@@ -24,6 +24,25 @@ namespace Dallato
         public object Data { get; set; }
 
         /// <summary>
+        /// The object showing the entry while it is in view; null otherwise.
+        /// </summary>
+        public GameObject gameObject
+        {
+            get { return Group.GetGameObject(this); }
+        }
+
+        /// <summary>
+        /// An entry made from an object already in the scene rather than a prefab: that object is shown
+        /// and hidden in place, never copied or destroyed.
+        /// </summary>
+        internal bool IsOriginal { get; set; }
+
+        /// <summary>
+        /// How the entry's size is measured; by default the prefab's widget.
+        /// </summary>
+        public Func<VirtualElement, Vector2> GetSizeAlgorithm { get; set; }
+
+        /// <summary>
         /// Tags and values that the group's listeners attach to the entry.
         /// </summary>
         public Dictionary<string, object> CustomData { get; private set; }
@@ -34,10 +53,14 @@ namespace Dallato
         internal Action<GameObject> setup;
 
         /// <summary>
-        /// The size of the prefab's widget.
+        /// The size of the prefab's widget, unless GetSizeAlgorithm measures it otherwise.
         /// </summary>
         internal Vector2 GetSize()
         {
+            if (GetSizeAlgorithm != null)
+            {
+                return GetSizeAlgorithm(this);
+            }
             Widget widget = Prefab.GetComponent<Widget>();
             return new Vector2(widget.Width, widget.Height);
         }

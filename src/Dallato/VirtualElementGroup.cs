@@ -78,6 +78,59 @@ namespace Dallato
         }
 
         /// <summary>
+        /// Adds an entry for each data item, shown by the prefab's Setup; init runs on each object
+        /// made for an entry before its Setup.
+        /// </summary>
+        public void AddWithSetupableAndInit<ElementType, DataType>(ElementType prefab, IEnumerable<DataType> data, Action<ElementType> init)
+            where ElementType : Component, ISetupable<DataType>
+        {
+            foreach (DataType item in data)
+            {
+                VirtualElement element = new VirtualElement(this, prefab.gameObject);
+                element.Data = item;
+                element.setup = go =>
+                {
+                    ElementType component = go.GetComponent<ElementType>();
+                    init(component);
+                    component.Setup(item);
+                };
+                elements.Add(element);
+            }
+        }
+
+        /// <summary>
+        /// Adds an entry for each of the objects, which are laid out in place: shown while in view and
+        /// hidden otherwise, never copied or destroyed. initializeElement gets each object, its entry and
+        /// its index.
+        /// </summary>
+        public void AddOriginalObjects(IEnumerable<GameObject> objects, Action<GameObject, VirtualElement, int> initializeElement = null)
+        {
+            int index = 0;
+            foreach (GameObject original in objects)
+            {
+                VirtualElement element = new VirtualElement(this, original);
+                element.IsOriginal = true;
+                original.SetActive(false);
+                if (initializeElement != null)
+                {
+                    initializeElement(original, element, index);
+                }
+                elements.Add(element);
+                index++;
+            }
+        }
+
+        /// <summary>
+        /// The size of the entry's object as it is now, for entries whose size is their object's own.
+        /// </summary>
+        public Vector2 GetSizeFromInstance(VirtualElement element)
+        {
+            GameObject gameObject = GetGameObject(element) ?? element.Prefab;
+            Widget widget = gameObject.GetComponent<Widget>();
+            return new Vector2(widget.Width, widget.Height);
+        }
+
+        /// <summary>
         /// Lays the entries out again after the list changed. With goToInitialPosition the scroll
         /// this group is in goes back to its start.
         /// </summary>
@@ -198,7 +251,7 @@ namespace Dallato
         /// </summary>
         private void CreateObject(VirtualElement element, Volume box)
         {
-            GameObject gameObject = Instantiate(element.Prefab, transform);
+            GameObject gameObject = element.IsOriginal ? element.Prefab : Instantiate(element.Prefab, transform);
             gameObject.SetActive(true);
             created[element] = gameObject;
             OnElementCreated.Invoke(this, element, gameObject);
@@ -220,7 +273,14 @@ namespace Dallato
 
         private void RemoveObject(VirtualElement element)
         {
-            Destroy(created[element]);
+            if (element.IsOriginal)
+            {
+                created[element].SetActive(false);
+            }
+            else
+            {
+                Destroy(created[element]);
+            }
             created.Remove(element);
         }
     }

@@ -12,11 +12,26 @@ namespace Assets.Code.Gui
 	{
 		public event Action<Button> clicked;
 
+		/// <summary>
+		/// Raised instead of clicked when a disabled button is tapped.
+		/// </summary>
+		public event Action<Button> disabledClicked;
+
 		private bool isEnabled = true;
 
 		public void SetEnabled(bool enabled)
 		{
 			isEnabled = enabled;
+		}
+
+		public void Enable()
+		{
+			SetEnabled(true);
+		}
+
+		public void Disable()
+		{
+			SetEnabled(false);
 		}
 
 		protected virtual void Awake()
@@ -26,12 +41,17 @@ namespace Assets.Code.Gui
 
 		/// <summary>
 		/// The tap is handled here, so handlers added after this one do not see it; a disabled
-		/// button takes the tap without a click.
+		/// button takes the tap without a click and tells disabledClicked.
 		/// </summary>
 		private bool OnTap(TapInfo tapInfo)
 		{
-			if (isEnabled && clicked != null)
-				clicked(this);
+			if (isEnabled)
+			{
+				if (clicked != null)
+					clicked(this);
+			}
+			else if (disabledClicked != null)
+				disabledClicked(this);
 
 			return true;
 		}
