@@ -1,5 +1,6 @@
 using Assets.Code.Gui;
 using Assets.Code.Gui.AssetBundleObjects;
+using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Player;
 using Assets.Code.Utils;
 using Dallato;
