@@ -32,6 +32,18 @@ namespace Dallato
         }
 
         /// <summary>
+        /// The widget of the object showing the entry; null while it has none.
+        /// </summary>
+        public Widget widget
+        {
+            get
+            {
+                GameObject shown = gameObject;
+                return shown != null ? shown.GetComponent<Widget>() : null;
+            }
+        }
+
+        /// <summary>
         /// An entry made from an object already in the scene rather than a prefab: that object is shown
         /// and hidden in place, never copied or destroyed.
         /// </summary>

@@ -114,6 +114,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// The widget's box in world space, as seen along z.
+        /// </summary>
+        public Rect GetWorldRect()
+        {
+            Bounds bounds = volume.GetWorldBounds(transform);
+            return new Rect(bounds.min.x, bounds.min.y, bounds.size.x, bounds.size.y);
+        }
+
+        /// <summary>
         /// Lays this widget and the widgets below it out again against the parent it has now, as after
         /// a reparenting.
         /// </summary>
