@@ -24,6 +24,11 @@ namespace Dallato
         public object Data { get; set; }
 
         /// <summary>
+        /// Told each time the group makes an object for this entry.
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnCreated = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        /// <summary>
         /// The object showing the entry while it is in view; null otherwise.
         /// </summary>
         public GameObject gameObject

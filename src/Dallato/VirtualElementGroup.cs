@@ -156,6 +156,14 @@ namespace Dallato
             }
         }
 
+        /// <summary>
+        /// Takes the entry out of the list; its object goes at the next NotifyElementListChanged.
+        /// </summary>
+        public void RemoveVirtualElement(VirtualElement element)
+        {
+            elements.Remove(element);
+        }
+
         public void Clear()
         {
             foreach (VirtualElement element in new List<VirtualElement>(created.Keys))
@@ -255,6 +263,7 @@ namespace Dallato
             gameObject.SetActive(true);
             created[element] = gameObject;
             OnElementCreated.Invoke(this, element, gameObject);
+            element.OnCreated.Invoke(this, element, gameObject);
 
             if (element.setup != null)
             {
