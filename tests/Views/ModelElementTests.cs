@@ -4,11 +4,15 @@ using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Content.Item.Lure;
+using Assets.Code.Model.Events.ShortEvents;
 using Assets.Code.Model.Player;
 using Assets.Code.Utils;
 using Assets.Code.View.Elements;
+using Assets.Code.View.Elements.Event;
 using Assets.Code.View.Elements.Gear;
 using Dallato;
+using Dallato.Input.Events;
+using Tests.Clans;
 using Tests.Content;
 using Tests.Gui;
 using UnityEngine;
@@ -110,6 +114,44 @@ namespace Tests.Views
                 Assert.Equal("lure_up_1", lure.GetComponentInChildren<AssetBundleSpriteQuadContent>(true).AssetBundleEntryModel.AssetName);
                 Assert.Equal("guaranteed:\npike_lure", lure.GetComponentsInChildren<TextContent>(true).Single().Text);
                 Assert.Equal(Static.GetLureRarityColor(Assets.Code.Enums.LureRarity.COMMON), lure.GetComponentsInChildren<SpriteQuadContent>(true).Single(q => !(q is AssetBundleSpriteQuadContent)).Color);
+            }
+        }
+
+        [Fact]
+        public void AnEventDaysTabShowsItsStatusAndTitleCountsDownToItsEndOrALockedOneToItsStartAndAnOpenOneTakesPresses()
+        {
+            using (GameSession session = ClanGame.Start())
+            {
+                bool refreshed = false;
+                session.Game.ShortEventManager.Refresh(() => refreshed = true);
+                session.RunFramesUntil(() => refreshed);
+                ShortEventIntervalModel today = session.Game.ShortEventManager.AllEvents.Single().Intervals[0];
+                ShortEventIntervalModel tomorrow = session.Game.ShortEventManager.AllEvents.Single().Intervals[1];
+
+                EventTargetGroupTab Tab(ShortEventIntervalModel day)
+                {
+                    var go = new GameObject("tab");
+                    go.AddComponent<Widget>();
+                    var tab = go.AddComponent<EventTargetGroupTab>();
+                    Inspector.Set(tab, "statusSwitch", go.AddComponent<LongEventTabStateSwitch>());
+                    Inspector.Set(tab, "timerText", Child<TimerTextContent>(go, "timer"));
+                    Inspector.Set(tab, "title", Child<TextContent>(go, "title"));
+                    tab.Setup(day);
+                    return tab;
+                }
+                int presses = 0;
+                EventTargetGroupTab open = Tab(today), locked = Tab(tomorrow);
+                open.clicked += b => presses++;
+                locked.clicked += b => presses++;
+
+                Assert.Equal(LongEventTabStateSwitch.State.ACTIVE, open.GetComponent<LongEventTabStateSwitch>().Current);
+                Assert.Equal(today.TimeToEnd.Timestamp, open.GetComponentInChildren<TimerTextContent>(true).Timestamp);
+                Assert.Equal(Lockit.GetLockit(today.TranslationId, today.TranslationParameter), open.GetComponentsInChildren<TextContent>(true).Single(t => !(t is TimerTextContent)).Text);
+                Assert.Equal(LongEventTabStateSwitch.State.START_IN, locked.GetComponent<LongEventTabStateSwitch>().Current);
+                Assert.Equal(tomorrow.TimeToStart.Timestamp, locked.GetComponentInChildren<TimerTextContent>(true).Timestamp);
+
+                Util.GetGestureHandlers(open.gameObject).tap.Invoke(new TapInfo());
+                Assert.Equal(1, presses);
             }
         }
     }
