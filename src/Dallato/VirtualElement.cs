@@ -29,6 +29,12 @@ namespace Dallato
         public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnCreated = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
 
         /// <summary>
+        /// Told each time an object made for this entry has been set up with its data, in the order
+        /// of their priorities (SetupOrder).
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnSetup = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        /// <summary>
         /// The object showing the entry while it is in view; null otherwise.
         /// </summary>
         public GameObject gameObject

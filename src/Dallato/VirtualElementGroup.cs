@@ -131,6 +131,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// A size measure for entries whose size is what the given function reads from their object
+        /// (or from the prefab while the entry has none).
+        /// </summary>
+        public Func<VirtualElement, Vector2> GetSizeFromInstance(Func<GameObject, Vector3> measure)
+        {
+            return element => measure(GetGameObject(element) ?? element.Prefab);
+        }
+
+        /// <summary>
         /// Lays the entries out again after the list changed. With goToInitialPosition the scroll
         /// this group is in goes back to its start.
         /// </summary>
@@ -269,6 +278,7 @@ namespace Dallato
             {
                 element.setup(gameObject);
             }
+            element.OnSetup.Invoke(this, element, gameObject);
             OnElementSetup.Invoke(this, element, gameObject);
 
             Widget widget = gameObject.GetComponent<Widget>();

@@ -8,6 +8,7 @@ using Assets.Code.Model.Content;
 using Assets.Code.Model.Player;
 using Assets.Code.Utils;
 using Assets.Code.View.TabbedPanels;
+using Dallato;
 using Dallato.Scrolls;
 using UnityEngine;
 
