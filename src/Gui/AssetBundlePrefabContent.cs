@@ -2,7 +2,7 @@ using System;
 using Assets.Code.Model;
 using UnityEngine;
 
-namespace Assets.Code.Gui.AssetBundleObjects
+namespace Assets.Code.Gui
 {
 	/// <summary>
 	/// Holds, as its child, a copy of a prefab from an asset bundle (or from the bundled resources).
