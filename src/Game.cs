@@ -1,4 +1,5 @@
 using Assets.Code.Managers;
+using Assets.Code.Managers.DuelsManager;
 using Assets.Code.Managers.RewardManager;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
@@ -64,6 +65,16 @@ namespace Assets.Code
 
         public ShopManager ShopManager { get; private set; }
 
+        public ClanManager ClanManager { get; private set; }
+
+        public ClanEventManager ClanEventManager { get; private set; }
+
+        public ShortEventManager ShortEventManager { get; private set; }
+
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -105,6 +116,11 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
+            ClanManager = gameObject.AddComponent<ClanManager>();
+            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
+            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
