@@ -42,7 +42,6 @@ namespace GameServer
             new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
-
             Duels = new Duels(this);
         }
 
