@@ -1,5 +1,3 @@
-using Assets.Code.View.Injectors;
-
 namespace Assets.Code.Gui
 {
 	/// <summary>

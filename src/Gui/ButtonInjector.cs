@@ -1,6 +1,6 @@
-using Assets.Code.Gui;
+using Assets.Code.View.Injectors;
 
-namespace Assets.Code.View.Injectors
+namespace Assets.Code.Gui
 {
 	/// <summary>
 	/// Injector class. Provides Button component by TemplatedInjector.
