@@ -18,5 +18,15 @@ namespace Assets.Code.Model.Player
         {
             get { return Content.Id; }
         }
+
+        public string TranslationId
+        {
+            get { return Content.TranslationId; }
+        }
+
+        public AssetBundleEntryModel SmallIcon
+        {
+            get { return Content.SmallIcon; }
+        }
     }
 }

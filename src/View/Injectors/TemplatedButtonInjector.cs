@@ -1,15 +1,16 @@
-using System;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
+using Dallato;
 
 namespace Assets.Code.View.Injectors
 {
 	/// <summary>
-	/// Injector of a button: passes the button's clicks on as its own.
+	/// Injector of a button: passes the button's clicks on as its own. The users chain methods, lambdas and their own
+	/// ordered delegates to clicked.
 	/// </summary>
 	public class TemplatedButtonInjector<T> : TemplatedInjector<T> where T : Button
 	{
-		public event Action clicked;
+		public OrderedDelegate clicked = new OrderedDelegate();
 
 		protected override void InitInstance()
 		{
@@ -22,8 +23,7 @@ namespace Assets.Code.View.Injectors
 
 		private void OnClicked(Button button)
 		{
-			if (clicked != null)
-				clicked();
+			clicked.Invoke();
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using Assets.Code.Extensions;
 using Assets.Code.Gui;
 using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Model.Player;
