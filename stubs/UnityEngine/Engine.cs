@@ -88,8 +88,9 @@ namespace UnityEngine
                         if (mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) Safe(() => mb.CallMessage("OnDisable"));
                     foreach (var mb in mbs)
                         if (mb.awoken) Safe(() => mb.CallMessage("OnDestroy"));
+                    var transforms = g.transform.GetComponentsInChildren<Transform>(true);
                     foreach (var c in g.GetComponentsInChildren<Component>(true)) c.destroyed = true;
-                    foreach (Transform t in g.transform.GetComponentsInChildren<Transform>(true)) t.gameObject.destroyed = true;
+                    foreach (Transform t in transforms) t.gameObject.destroyed = true;
                     g.transform.SetParentSilently(null);
                     GameObject.all.RemoveAll(o => o.destroyed);
                     break;
