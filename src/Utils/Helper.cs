@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dallato;
+using UnityEngine;
 
 namespace Assets.Code.Utils
 {
@@ -53,6 +55,23 @@ namespace Assets.Code.Utils
                     place = i + 1;
                 }
                 ranking.Add(create(sorted[i], place));
+            }
+        }
+
+        /// <summary>
+        /// Shows the models on the elements in order, one each, and hides the elements left without a model.
+        /// </summary>
+        public static void SetupElementsListWithModels<TElement, TModel>(List<TElement> elements, List<TModel> models,
+            Func<TElement, ISetupable<TModel>> setupable) where TElement : Component
+        {
+            for (int i = 0; i < elements.Count; i++)
+            {
+                bool hasModel = i < models.Count;
+                elements[i].gameObject.SetActive(hasModel);
+                if (hasModel)
+                {
+                    setupable(elements[i]).Setup(models[i]);
+                }
             }
         }
     }

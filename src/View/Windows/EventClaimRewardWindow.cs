@@ -43,7 +43,7 @@ namespace Assets.Code.View.Windows
 
 		private void Setup()
 		{
-			visibleRewards = 0;
+			visibleRewards = Math.Min(modelsCopy.Count, Elements.Count);
 			Helper.SetupElementsListWithModels(Elements, modelsCopy, t => t.Component as ISetupable<TRewardModel>);
 			elementsLayout.Revalidate();
 		}
