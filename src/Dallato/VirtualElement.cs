@@ -29,6 +29,16 @@ namespace Dallato
         public Dictionary<string, object> CustomData { get; private set; }
 
         /// <summary>
+        /// Told when the group makes the entry's object, before the data is shown on it.
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnCreated = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        /// <summary>
+        /// Told when the data has been shown on the entry's object.
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnSetup = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        /// <summary>
         /// Shows the data on an object made from the prefab.
         /// </summary>
         internal Action<GameObject> setup;

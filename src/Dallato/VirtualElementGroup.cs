@@ -78,6 +78,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// Adds one entry for the data item, shown by the prefab's Setup.
+        /// </summary>
+        public void AddWithSetupable<ElementType, DataType>(ElementType prefab, DataType data, Action<DataType, VirtualElement> initializeElement)
+            where ElementType : Component, ISetupable<DataType>
+        {
+            AddWithSetupable(prefab, new[] { data }, initializeElement);
+        }
+
+        /// <summary>
         /// Lays the entries out again after the list changed. With goToInitialPosition the scroll
         /// this group is in goes back to its start.
         /// </summary>
@@ -202,12 +211,14 @@ namespace Dallato
             gameObject.SetActive(true);
             created[element] = gameObject;
             OnElementCreated.Invoke(this, element, gameObject);
+            element.OnCreated.Invoke(this, element, gameObject);
 
             if (element.setup != null)
             {
                 element.setup(gameObject);
             }
             OnElementSetup.Invoke(this, element, gameObject);
+            element.OnSetup.Invoke(this, element, gameObject);
 
             Widget widget = gameObject.GetComponent<Widget>();
             widget.Revalidate();
