@@ -12,6 +12,11 @@ namespace Dallato
 
 		public event Action textChanged;
 
+		/// <summary>
+		/// Raised when the player confirms the text with the keyboard's confirm key.
+		/// </summary>
+		public event Action<KeyboardInput> onSubmit;
+
 		private string text = "";
 
 		/// <summary>
@@ -29,6 +34,14 @@ namespace Dallato
 				if (textChanged != null)
 					textChanged();
 			}
+		}
+
+		/// <summary>
+		/// Typing into the field ends. Text holds every character typed, as the device keyboard
+		/// gives them, so nothing is left to take over.
+		/// </summary>
+		public void Defocus()
+		{
 		}
 	}
 }

@@ -12,9 +12,19 @@ namespace Assets.Code.Gui
 	{
 		public event Action<Button> clicked;
 
+		private bool buttonEnabled = true;
+
 		protected virtual void Awake()
 		{
 			Util.GetGestureHandlers(gameObject).tap.Add(OnTap);
+		}
+
+		/// <summary>
+		/// A disabled button takes taps but does not report them.
+		/// </summary>
+		public void SetEnabled(bool enabled)
+		{
+			buttonEnabled = enabled;
 		}
 
 		/// <summary>
@@ -22,7 +32,7 @@ namespace Assets.Code.Gui
 		/// </summary>
 		private bool OnTap(TapInfo tapInfo)
 		{
-			if (clicked != null)
+			if (buttonEnabled && clicked != null)
 				clicked(this);
 
 			return true;

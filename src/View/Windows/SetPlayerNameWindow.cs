@@ -4,7 +4,6 @@ using Assets.Code.Model.Messages;
 using Assets.Code.Utils;
 using Dallato;
 using UnityEngine;
-using Logger = Code.Logger;
 
 namespace Assets.Code.View.Windows
 {
