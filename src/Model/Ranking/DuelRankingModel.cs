@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Code.Enums.Duels;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Duels;
 using Assets.Code.Model.Proto;
 using Assets.Code.Utils;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Duels;
 using Assets.Code.Model.Proto;
 
 namespace Assets.Code.Model.Ranking

@@ -2,7 +2,7 @@ using Assets.Code.Model.Content;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 
-namespace Assets.Code.Model.Ranking
+namespace Assets.Code.Model.Duels
 {
 	/// <summary>
 	/// One row of a duel ranking: place, player and trophies.
