@@ -1,6 +1,8 @@
 using Assets.Code.Managers;
 using Assets.Code.Managers.DuelsManager;
+using Assets.Code.Managers.GameTime;
 using Assets.Code.Managers.RewardManager;
+using Assets.Code.Managers.Tutorial;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
@@ -86,6 +88,24 @@ namespace Assets.Code
 
         public GameStateMachine GameStateMachine { get; private set; }
 
+        public LocalShopOffersManager LocalShopOffersManager { get; private set; }
+
+        public OfferPackManager OfferPackManager { get; private set; }
+
+        public MessagesManager MessagesManager { get; private set; }
+
+        public TutorialManager TutorialManager { get; private set; }
+
+        public TimerManager TimerManager { get; private set; }
+
+        public KeyboardManager KeyboardManager { get; private set; }
+
+        public SoundManager SoundManager { get; private set; }
+
+        public VibrationManager VibrationManager { get; private set; }
+
+        public ZendeskManager ZendeskManager { get; private set; }
+
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
         /// </summary>
@@ -137,6 +157,15 @@ namespace Assets.Code
             LockitManager = gameObject.AddComponent<LockitManager>();
             NativeManager = gameObject.AddComponent<NativeManager>();
             GameStateMachine = gameObject.AddComponent<GameStateMachine>();
+            LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
+            OfferPackManager = gameObject.AddComponent<OfferPackManager>();
+            MessagesManager = gameObject.AddComponent<MessagesManager>();
+            TutorialManager = gameObject.AddComponent<TutorialManager>();
+            TimerManager = gameObject.AddComponent<TimerManager>();
+            KeyboardManager = gameObject.AddComponent<KeyboardManager>();
+            SoundManager = gameObject.AddComponent<SoundManager>();
+            VibrationManager = gameObject.AddComponent<VibrationManager>();
+            ZendeskManager = gameObject.AddComponent<ZendeskManager>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }

@@ -38,13 +38,15 @@ namespace GameServer
             Player = new Player(this);
             Duels = new Duels(this);
             var rewards = new Rewards(Content, Player);
-            new Shop(this, Content, rewards);
+            var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
             new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
             Login = new Login(this, Content, Player);
             new Bundles(this, Content);
+            new Offers(this, shop);
+            new Tutorial(this);
         }
 
         /// <summary>The game's content, which the login reply names by its hash.</summary>
