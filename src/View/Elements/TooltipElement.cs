@@ -14,6 +14,10 @@ namespace Assets.Code.View.Elements
 		public OrderedDelegate<TooltipElement> BeforeShow = new OrderedDelegate<TooltipElement>();
 		public OrderedDelegate<TooltipElement> AfterHide = new OrderedDelegate<TooltipElement>();
 
+		protected virtual void Awake()
+		{
+		}
+
 		public void Setup(object model)
 		{
 			this.model = model;
@@ -29,21 +33,39 @@ namespace Assets.Code.View.Elements
 			return model is T;
 		}
 
+		/// <summary>
+		/// The model as a T, or default when the model is not one.
+		/// </summary>
 		protected T GetModel<T>()
 		{
-			return (T)model;
+			return GetModelWithDefaultValue(default(T));
+		}
+
+		protected T GetModelWithDefaultValue<T>(T defaultValue)
+		{
+			return model is T ? (T)model : defaultValue;
 		}
 
 		public void Show()
 		{
 			BeforeShow.Invoke(this);
 			gameObject.SetActive(true);
+			OnShowStarted();
 		}
 
 		public void Hide()
 		{
 			gameObject.SetActive(false);
+			OnHideFinished();
 			AfterHide.Invoke(this);
+		}
+
+		protected virtual void OnShowStarted()
+		{
+		}
+
+		protected virtual void OnHideFinished()
+		{
 		}
 	}
 }
