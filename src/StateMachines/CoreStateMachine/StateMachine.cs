@@ -66,6 +66,7 @@ namespace Assets.Code.StateMachines.CoreStateMachine
             state.StateMachine = this;
             history.Add(state);
             Debug.Log("[" + GetType().Name + "] " + typeof(T).Name);
+            state.Create();
             state.Resume();
             return state;
         }

@@ -1,3 +1,4 @@
+using Assets.Code.Model.Content;
 using Assets.Code.StateMachines.CoreStateMachine;
 
 namespace Assets.Code.StateMachines.GameStateMachine
@@ -10,6 +11,14 @@ namespace Assets.Code.StateMachines.GameStateMachine
         protected Game Game
         {
             get { return Game.Instance; }
+        }
+
+        /// <summary>
+        /// The game's content; null until the content model is available.
+        /// </summary>
+        protected ContentModel Content
+        {
+            get { return Game.content; }
         }
     }
 }

@@ -1,0 +1,10 @@
+namespace Dallato
+{
+    /// <summary>
+    /// Something set up with four models that returns itself, so that further calls can be chained.
+    /// </summary>
+    public interface ISetupableBuilderAlike<TBuilder, T1, T2, T3, T4>
+    {
+        TBuilder Setup(T1 model1, T2 model2, T3 model3, T4 model4);
+    }
+}
