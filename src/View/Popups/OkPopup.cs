@@ -1,0 +1,34 @@
+using Assets.Code.Gui;
+using Assets.Code.Utils;
+using Dallato;
+using UnityEngine;
+
+namespace Assets.Code.View.Popups
+{
+	/// <summary>
+	/// A message with one button: a title and a description, given as lockit keys, and ok.
+	/// </summary>
+	public class OkPopup : Window, ISetupable<string, string>
+	{
+		public OrderedDelegate ok = new OrderedDelegate();
+
+		[SerializeField]
+		private ButtonInjector okButton;
+
+		public string Title { get; private set; }
+
+		public string Description { get; private set; }
+
+		protected override void Awake()
+		{
+			base.Awake();
+			okButton.clicked += ok.Invoke;
+		}
+
+		public void Setup(string titleKey, string descriptionKey)
+		{
+			Title = Lockit.GetLockit(titleKey);
+			Description = Lockit.GetLockit(descriptionKey);
+		}
+	}
+}

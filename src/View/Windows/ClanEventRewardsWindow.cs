@@ -1,0 +1,19 @@
+using Assets.Code.Model.Events.ClanEvents;
+using Assets.Code.Gui;
+using Dallato;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// Shows the rewards of a clan event's current interval.
+	/// </summary>
+	public class ClanEventRewardsWindow : Window, ISetupable<ClanEventModel>
+	{
+		public ClanEventModel Event { get; private set; }
+
+		public void Setup(ClanEventModel clanEvent)
+		{
+			Event = clanEvent;
+		}
+	}
+}
