@@ -1,8 +1,6 @@
 using System;
 using Assets.Code.Model.Content;
-using Assets.Code.Utilities;
 using Assets.Code.View.Windows;
-using UnityEngine.Assertions;
 
 namespace Assets.Code.StateMachines.GameStateMachine
 {

@@ -2,10 +2,7 @@ using System;
 using Assets.Code.Gui.Events;
 using Assets.Code.Gui.Events.Dispatcher.Priorities;
 using Assets.Code.Managers;
-using Assets.Code.Model.Common;
 using Assets.Code.Model.Content.Setting;
-using Assets.Code.Model.Matching;
-using Assets.Code.Model.Notifications;
 using Assets.Code.View.Windows;
 
 namespace Assets.Code.StateMachines.GameStateMachine

@@ -4,7 +4,6 @@ using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.StateMachines.Animations;
-using Assets.Code.StateMachines.Transitions;
 using Assets.Code.Utils;
 using Assets.Code.Utils.Logging;
 using Assets.Code.View.Windows.PlayerProfileTabs.Fisheries;

@@ -3,7 +3,6 @@ using Assets.Code.Utils;
 using Assets.Code.Utils.Logging;
 using Assets.Code.View.Popups;
 using Assets.Code.View.Windows;
-using DG.Tweening;
 using UnityEngine;
 
 namespace Assets.Code.StateMachines.GameStateMachine

@@ -1,16 +1,10 @@
 using Assets.Code.Enums;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Ranking;
-using Assets.Code.Model.Series.SeriesBoard;
 using Assets.Code.StateMachines.Animations;
-using Assets.Code.StateMachines.Transitions;
 using Assets.Code.Utils;
 using Assets.Code.View;
-using Assets.Code.View.Elements.DuelElements;
-using Assets.Code.View.Elements.FishingRod;
-using Assets.Code.View.Elements.RankingList;
 using Assets.Code.View.Windows;
-using Assets.Code.View.Windows.Ranking;
 using System;
 using UnityEngine;
 

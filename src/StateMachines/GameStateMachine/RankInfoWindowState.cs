@@ -1,8 +1,6 @@
 using Assets.Code.Model;
 using Assets.Code.Utils;
 using Assets.Code.View;
-using Assets.Code.View.Elements.RankElement;
-using Assets.Code.View.Elements.TransitionAnimations;
 using Assets.Code.View.Windows;
 using System.Collections.Generic;
 using UnityEngine;
