@@ -1,6 +1,8 @@
 using Assets.Code.Managers;
 using Assets.Code.Managers.DuelsManager;
+using Assets.Code.Managers.GameTime;
 using Assets.Code.Managers.RewardManager;
+using Assets.Code.Managers.Tutorial;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
@@ -23,6 +25,8 @@ namespace Assets.Code
         public PlayerManager PlayerManager { get; private set; }
 
         private float creationTime;
+
+        private bool restarting;
 
         public AssetBundleManager AssetBundleManager { get; private set; }
 
@@ -75,6 +79,24 @@ namespace Assets.Code
         public QuestManager QuestManager { get; private set; }
 
         public ShopManager ShopManager { get; private set; }
+
+        public LocalShopOffersManager LocalShopOffersManager { get; private set; }
+
+        public OfferPackManager OfferPackManager { get; private set; }
+
+        public MessagesManager MessagesManager { get; private set; }
+
+        public TutorialManager TutorialManager { get; private set; }
+
+        public TimerManager TimerManager { get; private set; }
+
+        public KeyboardManager KeyboardManager { get; private set; }
+
+        public SoundManager SoundManager { get; private set; }
+
+        public VibrationManager VibrationManager { get; private set; }
+
+        public ZendeskManager ZendeskManager { get; private set; }
 
         public AnalyticsManager AnalyticsManager { get; private set; }
 
@@ -132,6 +154,15 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
+            LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
+            OfferPackManager = gameObject.AddComponent<OfferPackManager>();
+            MessagesManager = gameObject.AddComponent<MessagesManager>();
+            TutorialManager = gameObject.AddComponent<TutorialManager>();
+            TimerManager = gameObject.AddComponent<TimerManager>();
+            KeyboardManager = gameObject.AddComponent<KeyboardManager>();
+            SoundManager = gameObject.AddComponent<SoundManager>();
+            VibrationManager = gameObject.AddComponent<VibrationManager>();
+            ZendeskManager = gameObject.AddComponent<ZendeskManager>();
             AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
             FacebookManager = gameObject.AddComponent<FacebookManager>();
             LockitManager = gameObject.AddComponent<LockitManager>();
@@ -162,6 +193,17 @@ namespace Assets.Code
             }
         }
 
+        /// <summary>
+        /// Starts the game over from the login: this game object goes, with its managers and states, and once it has
+        /// gone a new one starts as the engine starts the game.
+        /// </summary>
+        public void Restart(string reason)
+        {
+            Debug.Log("[Game] restart: " + reason);
+            restarting = true;
+            Destroy(gameObject);
+        }
+
         private void OnDestroy()
         {
             foreach (AbstractGameManager manager in GetComponents<AbstractGameManager>())
@@ -172,6 +214,11 @@ namespace Assets.Code
             if (Instance == this)
             {
                 Instance = null;
+            }
+
+            if (restarting)
+            {
+                new GameObject(gameObject.name).AddComponent<Game>();
             }
         }
     }
