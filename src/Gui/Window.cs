@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Code.Components.StatusBar;
 using Assets.Code.Enums;
+using Assets.Code.Model;
 using Assets.Code.Model.Content.Duels;
 using Assets.Code.Model.Content.Fish;
 using Assets.Code.Model.Equipement;
@@ -48,8 +49,20 @@ namespace Assets.Code.Gui
         public event Action<LureModel> lureUpgrade;
         public event Action<long> openClanInfo;
         public event Action inbox;
+        public event Action<BoosterPopupModel> boosterTapped;
 
         public OrderedDelegate prestigePointsClicked = new OrderedDelegate();
+
+        /// <summary>
+        /// An element of the window asks for a booster's popup; the window's state opens it.
+        /// </summary>
+        public void OnBoosterTapped(BoosterPopupModel model)
+        {
+            if (boosterTapped != null)
+            {
+                boosterTapped(model);
+            }
+        }
 
         public bool HasTag(WindowTag tag)
         {

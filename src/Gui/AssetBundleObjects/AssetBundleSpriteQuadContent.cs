@@ -13,6 +13,8 @@ namespace Assets.Code.Gui.AssetBundleObjects
 	{
 		private AssetBundleEntryModel assetBundleEntryModel;
 
+		public AssetBundleObjectContext Context { get; } = new AssetBundleObjectContext();
+
 		public AssetBundleEntryModel AssetBundleEntryModel
 		{
 			get { return assetBundleEntryModel; }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Assets.Code.Enums;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Reward;
 using Assets.Code.Model.Proto;
@@ -16,6 +18,30 @@ namespace Assets.Code.Model.ClaimableRewards
             SC = info.sc;
             // The timed booster the reward gives, if any.
             TimedBooster = string.IsNullOrEmpty(info.timedBoosterId) ? null : content.GetTimedBooster(info.timedBoosterId);
+            Summary = new ClaimableRewardPartModel(CreateItems(content));
+        }
+
+        /// <summary>
+        /// The elements of the reward's current pack (each at the top of its amount range), then the soft currency
+        /// and the timed booster it gives.
+        /// </summary>
+        private List<ClaimableRewardItemModel> CreateItems(ContentModel content)
+        {
+            var items = new List<ClaimableRewardItemModel>();
+            PackContentModel pack = Reward.CurrentPack;
+            if (pack != null)
+            {
+                pack.PackElementModels.ForEach(e => items.Add(new ClaimableRewardItemModel(e.Pack, (int)e.Amount.Max)));
+            }
+            if (SC > 0)
+            {
+                items.Add(new ClaimableRewardItemModel(content.GetResourcePackElement(ResourceType.SOFT_CURRENCY), SC));
+            }
+            if (TimedBooster != null)
+            {
+                items.Add(new ClaimableRewardItemModel(content.GetPackElement(PackElementType.TIMED_BOOSTER, TimedBooster.Id), 1, TimedBooster));
+            }
+            return items;
         }
 
         public RewardContentModel Reward { get; }
@@ -26,5 +52,10 @@ namespace Assets.Code.Model.ClaimableRewards
         public int SC { get; }
 
         public TimedBoosterContentModel TimedBooster { get; }
+
+        /// <summary>
+        /// Everything the reward gives, as shown to the player.
+        /// </summary>
+        public ClaimableRewardPartModel Summary { get; }
     }
 }

@@ -30,6 +30,11 @@ namespace Assets.Code.Model.Content
 
         public BoosterParamsContentModel DefaultParams => paramsPack.DefaultParams;
 
+        public BoosterParamsContentModel GetParamsForFishery(string fisheryId)
+        {
+            return paramsPack.GetParamsForFishery(fisheryId);
+        }
+
         public BoosterParamsContentModel GetParamsForLeague(string leagueId)
         {
             return paramsPack.GetParamsForLeague(leagueId);

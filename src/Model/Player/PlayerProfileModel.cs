@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Proto;
 
@@ -8,6 +9,7 @@ namespace Assets.Code.Model.Player
     /// </summary>
     public class PlayerProfileModel : BaseUpdatableModel
     {
+        private readonly ContentModel content;
         private int playerId;
         private string name;
         private string country;
@@ -16,6 +18,7 @@ namespace Assets.Code.Model.Player
 
         public PlayerProfileModel(PlayerProfile proto, ContentModel content)
         {
+            this.content = content;
             Update(proto);
         }
 
@@ -67,6 +70,19 @@ namespace Assets.Code.Model.Player
         public string LeagueId
         {
             get { return leagueId; }
+        }
+
+        /// <summary>
+        /// The fisheries go in order; the last whose minimal level the player's level reaches is unlocked, the first
+        /// at least.
+        /// </summary>
+        public FisheryContentModel LastUnlockedFishery
+        {
+            get
+            {
+                var fisheries = content.Fisheries.OrderBy(f => f.Index).ToList();
+                return fisheries.LastOrDefault(f => f.MinimalLevel <= level) ?? fisheries.First();
+            }
         }
     }
 }

@@ -7,7 +7,13 @@ namespace Assets.Code.Model.Content.Item.Booster
     {
         string Id { get; }
 
+        string TranslationId { get; }
+
+        AssetBundleEntryModel LargeIcon { get; }
+
         BoosterParamsContentModel DefaultParams { get; }
+
+        BoosterParamsContentModel GetParamsForFishery(string fisheryId);
 
         BoosterParamsContentModel GetParamsForLeague(string leagueId);
     }
