@@ -3,6 +3,7 @@ using Assets.Code.Enums;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Equipement;
+using Assets.Code.View.Elements;
 using UnityEngine;
 
 using Dallato;
