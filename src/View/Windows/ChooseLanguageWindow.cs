@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using Assets.Code.Gui;
+using Assets.Code.Model.Content;
+using Dallato;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// Lists the languages with the current one selected; choosing one tells languageSelected.
+	/// </summary>
+	public class ChooseLanguageWindow : Window, ISetupable<ChooseLanguageWindow.Model>
+	{
+		public class Model
+		{
+			public IEnumerable<LanguageContentModel> allLanguages;
+			public LanguageContentModel currentLanguage;
+		}
+
+		public event Action<LanguageContentModel> languageSelected;
+
+		public IEnumerable<LanguageContentModel> Languages { get; private set; }
+
+		public LanguageContentModel SelectedLanguage { get; private set; }
+
+		public void Setup(Model model)
+		{
+			Languages = model.allLanguages;
+			SelectedLanguage = model.currentLanguage;
+		}
+
+		/// <summary>
+		/// A tap on a language's entry.
+		/// </summary>
+		public void SelectLanguage(LanguageContentModel language)
+		{
+			SelectedLanguage = language;
+			if (languageSelected != null)
+			{
+				languageSelected(language);
+			}
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using Assets.Code.Gui;
+using Assets.Code.Model.Messages;
+using Dallato;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// The summary of the clan's finished donations.
+	/// </summary>
+	public class ClanDonationSummaryWindow : Window, ISetupable<ClanDonationsFinishedMessage>
+	{
+		public ClanDonationsFinishedMessage Message { get; private set; }
+
+		public void Setup(ClanDonationsFinishedMessage message)
+		{
+			Message = message;
+		}
+	}
+}
