@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,6 +27,40 @@ namespace Assets.Code.StateMachines.CoreStateMachine
                 CurrentState.Pause();
             }
             return Push<T>();
+        }
+
+        /// <summary>
+        /// Adds a new state in place of the current one, which leaves the history: going back from the new state
+        /// goes to the one that was under the current one.
+        /// </summary>
+        public T PopAndAddState<T>() where T : State, new()
+        {
+            return CurrentState != null ? ReplaceState<T>(CurrentState) : AddState<T>();
+        }
+
+        /// <summary>
+        /// Leaves the states from the top down to the first that the predicate accepts, which becomes the current
+        /// state again; with none accepted the history is left empty.
+        /// </summary>
+        public void PopManyStates(Predicate<State> stopAt)
+        {
+            if (CurrentState == null || stopAt(CurrentState))
+            {
+                return;
+            }
+            while (CurrentState != null && !stopAt(CurrentState))
+            {
+                Remove(CurrentState);
+            }
+            if (CurrentState != null)
+            {
+                CurrentState.Resume();
+            }
+        }
+
+        public bool HasState<T>() where T : State
+        {
+            return history.Exists(state => state is T);
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using Assets.Code.Gui;
-using Assets.Code.Model.Messages;
+using Assets.Code.Model;
 using Dallato;
 using UnityEngine;
 
