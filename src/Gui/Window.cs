@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Assets.Code.Components.StatusBar;
 using Assets.Code.Enums;
 using Assets.Code.Model;
+using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Duels;
 using Assets.Code.Model.Content.Fish;
 using Assets.Code.Model.Equipement;
@@ -149,6 +150,41 @@ namespace Assets.Code.Gui
         public void NotifyPaused(bool paused)
         {
             IsPaused = paused;
+        }
+
+        /// <summary>
+        /// The state animation of the name (one of the names the window gives for its state changes) among the
+        /// window's children; null if it has none.
+        /// </summary>
+        public BaseStateAnimation GetAnimation(string animationName)
+        {
+            foreach (BaseStateAnimation animation in GetComponentsInChildren<BaseStateAnimation>(true))
+            {
+                if (animation.animationName == animationName)
+                {
+                    return animation;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Switches off the window's elements that the content disables, named by their game objects.
+        /// </summary>
+        public void RefreshDisableElements()
+        {
+            ContentModel content = Game.Instance.content;
+            if (content == null)
+            {
+                return;
+            }
+            foreach (Transform element in GetComponentsInChildren<Transform>(true))
+            {
+                if (content.GetDisableElement(element.name) != null)
+                {
+                    element.gameObject.SetActive(false);
+                }
+            }
         }
 
         /// <summary>
