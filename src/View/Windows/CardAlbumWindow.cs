@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Assets.Code.Gui;
+using Assets.Code.Model.Content.Fish;
+using Assets.Code.Model.Player;
+using Dallato;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// The card album: the player's lures among the fish the player can see, opened on one lure.
+	/// </summary>
+	public class CardAlbumWindow : Window, ISetupable<CardAlbumWindow.Model>
+	{
+		public class Model
+		{
+			public ICollection<LureModel> lures;
+			public List<FishContentModel> visibleFish;
+			public LureModel selectedLure;
+		}
+
+		public ICollection<LureModel> Lures { get; private set; }
+
+		public List<FishContentModel> VisibleFish { get; private set; }
+
+		public LureModel SelectedLure { get; private set; }
+
+		public void Setup(Model model)
+		{
+			Lures = model.lures;
+			VisibleFish = model.visibleFish;
+			SelectedLure = model.selectedLure;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Assets.Code.Enums;
+using Assets.Code.Gui;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// The shop, opened on a category of items.
+	/// </summary>
+	public class ShopWindow : Window
+	{
+		public ShopItemType Category { get; private set; }
+
+		public void ShowCategory(ShopItemType category)
+		{
+			Category = category;
+		}
+	}
+}
