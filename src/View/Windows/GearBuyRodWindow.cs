@@ -1,0 +1,19 @@
+using Assets.Code.Model;
+using Assets.Code.Gui;
+using Dallato;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// A booster that holds a given rod card, offered as buying the rod.
+	/// </summary>
+	public class GearBuyRodWindow : Window, ISetupable<BoosterPopupModel>
+	{
+		public BoosterPopupModel Booster { get; private set; }
+
+		public void Setup(BoosterPopupModel model)
+		{
+			Booster = model;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Assets.Code.Model.Events;
+using Assets.Code.Gui;
+using Dallato;
+
+namespace Assets.Code.View.Windows
+{
+	/// <summary>
+	/// The events the player can take part in.
+	/// </summary>
+	public class ShortEventHubWindow : Window, ISetupable<List<EventModel>>
+	{
+		public List<EventModel> Events { get; private set; }
+
+		public void Setup(List<EventModel> model)
+		{
+			Events = model;
+		}
+	}
+}
