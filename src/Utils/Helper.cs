@@ -9,6 +9,20 @@ namespace Assets.Code.Utils
     public static class Helper
     {
         /// <summary>
+        /// The list kept under the key, made and added to the dictionary when the key has none yet.
+        /// </summary>
+        public static List<TValue> GetListFromDictionary<TKey, TValue>(IDictionary<TKey, List<TValue>> dictionary, TKey key)
+        {
+            List<TValue> list;
+            if (!dictionary.TryGetValue(key, out list))
+            {
+                list = new List<TValue>();
+                dictionary.Add(key, list);
+            }
+            return list;
+        }
+
+        /// <summary>
         /// Updates each model that a proto matches with that proto. With create, the list follows the
         /// protos: a proto that matches no model adds the model created from it, and models no
         /// proto matches are removed. Without create (null), only the matched models change.

@@ -134,8 +134,8 @@ namespace Assets.Code.StateMachines.CoreStateMachine
         internal void Resume()
         {
             StateStatus = Status.ACTIVE;
-            OnResumeState();
             Dispatcher.AttachToSource();
+            OnResumeState();
         }
 
         internal void Pause()

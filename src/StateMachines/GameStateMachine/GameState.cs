@@ -14,6 +14,14 @@ namespace Assets.Code.StateMachines.GameStateMachine
         }
 
         /// <summary>
+        /// The tag the state's log lines carry: its class name.
+        /// </summary>
+        protected string TAG
+        {
+            get { return GetType().Name; }
+        }
+
+        /// <summary>
         /// The game's content; null until the content model is available.
         /// </summary>
         protected ContentModel Content
