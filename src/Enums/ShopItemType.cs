@@ -5,5 +5,6 @@ namespace Assets.Code.Enums
 		SOFT_CURRENCY,
 		BOOSTER,
 		IN_APP_PURCHASE,
+		BUFF,
 	}
 }
