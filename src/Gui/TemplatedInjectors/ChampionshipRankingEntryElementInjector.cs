@@ -10,7 +10,7 @@ namespace Assets.Code.Gui.TemplatedInjectors
     /// Applies tapping and self-highlight options when the entry is created, and forwards the
     /// ranking model.
     /// </summary>
-    public class ChampionshipRankingEntryElementInjector : TemplatedInjector<Assets.Code.View.Elements.ChampionshipRankingEntryElement>, Dallato.ISetupable<ChampionshipRankingEntryModel>
+    public class ChampionshipRankingEntryElementInjector : TemplatedInjector<Assets.Code.View.Elements.ChampionshipRankingEntryElement>, Dallato::ISetupable<ChampionshipRankingEntryModel>
     {
         [SerializeField]
         private bool allowTapPlayer = true;

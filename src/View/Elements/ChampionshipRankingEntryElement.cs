@@ -1,0 +1,24 @@
+using Assets.Code.Model.Championship;
+
+namespace Assets.Code.View.Elements
+{
+    /// <summary>
+    /// A championship ranking entry; whether a tap on its player opens the player and whether the player's own entry
+    /// is highlighted are the injector's settings.
+    /// </summary>
+    public class ChampionshipRankingEntryElement : SetupableElement<ChampionshipRankingEntryModel>
+    {
+        private bool allowTapPlayer = true;
+        private bool showGreenHighlightOnMe;
+
+        public void AllowTapPlayer(bool allow)
+        {
+            allowTapPlayer = allow;
+        }
+
+        public void SetShowGreenHighlightOnMe(bool show)
+        {
+            showGreenHighlightOnMe = show;
+        }
+    }
+}
