@@ -33,6 +33,11 @@ namespace Dallato
 
         public bool isInitialized;
 
+        /// <summary>
+        /// While set, the widget does not lay itself out, so tweens can drive its transform.
+        /// </summary>
+        public bool suppressRevalidate;
+
         public Vector3 Pivot
         {
             get { return pivot; }
@@ -158,6 +163,10 @@ namespace Dallato
 
         private void Layout()
         {
+            if (suppressRevalidate)
+            {
+                return;
+            }
             UpdateVolume();
             LastPivot = pivot;
             foreach (ColorableContent content in GetComponents<ColorableContent>())

@@ -77,7 +77,7 @@ namespace Assets.Code.Gui.Tweens
         {
 			// Stops widget revalidation from resetting the scale and position the tweens are
 			// driving.
-			objToMove.GetComponent<Dallato.Widget>().suppressRevalidate = true;
+			objToMove.GetComponent<Dallato::Widget>().suppressRevalidate = true;
 
             var objScale = objToMove.transform.localScale;
 
