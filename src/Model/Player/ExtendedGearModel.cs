@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item.ExtendedGear;
 using Assets.Code.Model.Equipement;
@@ -15,11 +17,13 @@ namespace Assets.Code.Model.Player
         private readonly ExtendedGearContentModel contentItem;
         private bool isPremium;
         private bool rodsFullyUnlocked;
+        private int profficencyPoints;
 
         public ExtendedGearModel(ExtendedGearContentModel contentItem, ContentModel content)
         {
             this.contentItem = contentItem;
             Perks = new List<BasePerkModel>();
+            PerkSlots = CreatePerkSlots();
         }
 
         /// <summary>
@@ -30,12 +34,14 @@ namespace Assets.Code.Model.Player
             Lock();
             UpdateValue(ref isPremium, gear.isPremium);
             UpdateValue(ref rodsFullyUnlocked, gear.rodsFullyUnlocked);
+            UpdateValue(ref profficencyPoints, gear.profficiencyPoints);
             Perks = gear.perks.ConvertAll(proto =>
             {
                 var perk = new BasePerkModel();
                 perk.Update(content, proto);
                 return perk;
             });
+            PerkSlots = CreatePerkSlots();
             SignalUpdate();
             Unlock();
         }
@@ -57,6 +63,47 @@ namespace Assets.Code.Model.Player
 
         public List<BasePerkModel> Perks { get; private set; }
 
+        /// <summary>
+        /// The gear's perk slots in the content's order, the perks in them in the order the server lists them.
+        /// </summary>
+        public List<ExtendedGearPerkSlotModel> PerkSlots { get; private set; }
+
+        public int ProfficencyPoints
+        {
+            get { return profficencyPoints; }
+        }
+
+        /// <summary>
+        /// The last upgrade whose proficiency the gear's points reach, the first at least.
+        /// </summary>
+        public int CurrentUpgradeIndex
+        {
+            get { return Math.Max(0, contentItem.Upgrades.Count(u => u.ProficiencyNeeded <= profficencyPoints) - 1); }
+        }
+
+        /// <summary>
+        /// The upgrade after the current one; at the last upgrade, the last one.
+        /// </summary>
+        public int NextUpgradeIndex
+        {
+            get { return Math.Min(CurrentUpgradeIndex + 1, contentItem.Upgrades.Count - 1); }
+        }
+
+        public ExtendedGearUpgradeContentModel CurrentUpgrade
+        {
+            get { return contentItem.Upgrades[CurrentUpgradeIndex]; }
+        }
+
+        public ExtendedGearUpgradeContentModel NextUpgrade
+        {
+            get { return contentItem.Upgrades[NextUpgradeIndex]; }
+        }
+
+        public int PremiumProfficiencyMultiplier
+        {
+            get { return contentItem.PremiumProficiencyMultiplier; }
+        }
+
         public AssetBundleEntryModel AssetModel
         {
             get { return isPremium ? contentItem.PremiumAssetModel : contentItem.BasicAssetModel; }
@@ -65,6 +112,13 @@ namespace Assets.Code.Model.Player
         public AssetBundleEntryModel LineModelAssetBundleEntry
         {
             get { return isPremium ? contentItem.PremiumLine : contentItem.BaseLine; }
+        }
+
+        private List<ExtendedGearPerkSlotModel> CreatePerkSlots()
+        {
+            return contentItem.PerkSlots
+                .Select((slot, i) => new ExtendedGearPerkSlotModel(slot, i < Perks.Count ? Perks[i] : null, CurrentUpgradeIndex, isPremium))
+                .ToList();
         }
     }
 }

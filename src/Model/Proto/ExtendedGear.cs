@@ -10,5 +10,6 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(2)] public bool isPremium;
 		[ProtoMember(3)] public bool rodsFullyUnlocked;
 		[ProtoMember(4)] public List<PerkInSlot> perks { get; } = new List<PerkInSlot>();
+		[ProtoMember(5)] public int profficiencyPoints;
 	}
 }
