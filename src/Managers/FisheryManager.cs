@@ -77,13 +77,20 @@ namespace Assets.Code.Managers
 
 		/// <summary>
 		/// The fisheries go in order; the last whose minimal level the player has reached is unlocked, the first at
-		/// least.
+		/// least, with those before it.
 		/// </summary>
 		private void OnPlayerInitialized()
 		{
 			int level = Game.PlayerManager.Player.Profile.Level;
 			FisheryModel last = fisheries.Values.LastOrDefault(f => f.Content.MinimalLevel <= level) ?? fisheries.Values.First();
 			Game.PlayerManager.Player.Backpack.SetupLastFishery(last);
+			// The fisheries up to the last unlocked one are unlocked.
+			bool unlocked = true;
+			foreach (FisheryModel fishery in fisheries.Values)
+			{
+				fishery.SetUnlocked(unlocked);
+				unlocked &= fishery != last;
+			}
 			if (last != LastUnlockedFishery)
 			{
 				LastUnlockedFishery = last;

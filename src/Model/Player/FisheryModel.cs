@@ -7,6 +7,8 @@ namespace Assets.Code.Model.Player
     /// </summary>
     public class FisheryModel : BaseUpdatableModel
     {
+        private bool isUnlocked;
+
         public FisheryModel(FisheryContentModel content)
         {
             Content = content;
@@ -27,6 +29,24 @@ namespace Assets.Code.Model.Player
         public AssetBundleEntryModel SmallIcon
         {
             get { return Content.SmallIcon; }
+        }
+
+        /// <summary>
+        /// The player's level that unlocks the fishery.
+        /// </summary>
+        public int MinimalLevel
+        {
+            get { return Content.MinimalLevel; }
+        }
+
+        public bool IsUnlocked
+        {
+            get { return isUnlocked; }
+        }
+
+        public void SetUnlocked(bool unlocked)
+        {
+            UpdateValue(ref isUnlocked, unlocked);
         }
     }
 }
