@@ -8,6 +8,7 @@ using Assets.Code.Model.Content.Item.Booster;
 using Assets.Code.Model.Duels;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto.Content;
+using Assets.Code.Utils;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Elements.Buffs;
 using Dallato;
