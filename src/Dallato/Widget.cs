@@ -33,6 +33,11 @@ namespace Dallato
 
         public bool isInitialized;
 
+        /// <summary>
+        /// While set, the widget does not lay itself out, so tweens can drive its transform.
+        /// </summary>
+        public bool suppressRevalidate;
+
         public Vector3 Pivot
         {
             get { return pivot; }
@@ -114,6 +119,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// Lays this widget and the widgets below it out again against the parent it has now, as after
+        /// a reparenting.
+        /// </summary>
+        public void ForceRevalidate()
+        {
+            RevalidateHierarchy();
+        }
+
+        /// <summary>
         /// Revalidates this widget and then every widget below it, parents before children.
         /// </summary>
         public void RevalidateHierarchy()
@@ -158,6 +172,10 @@ namespace Dallato
 
         private void Layout()
         {
+            if (suppressRevalidate)
+            {
+                return;
+            }
             UpdateVolume();
             LastPivot = pivot;
             foreach (ColorableContent content in GetComponents<ColorableContent>())
