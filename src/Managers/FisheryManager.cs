@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Controllers.Animations;
+using Assets.Code.Model.Item;
 using Assets.Code.Model.Player;
 using UnityEngine;
 
@@ -17,11 +18,42 @@ namespace Assets.Code.Managers
 
 		public event Action<FisheryModel> lastUnlockedFisheryUpdatedEvent;
 
+		/// <summary>
+		/// Another fishery has been loaded; CurrentFisheryModel is it.
+		/// </summary>
+		public event Action currentFisheryChangedEvent;
+
 		private Dictionary<string, FisheryModel> fisheries = new Dictionary<string, FisheryModel>();
 		private List<Action> onFisheryLoaded = new List<Action>();
 		private GameObject scene;
 
 		public FisheryModel LastUnlockedFishery { get; private set; }
+
+		/// <summary>
+		/// The fishery loaded; null until one is.
+		/// </summary>
+		public FisheryModel CurrentFisheryModel { get; private set; }
+
+		/// <summary>
+		/// The fisheries in their order.
+		/// </summary>
+		public IEnumerable<FisheryModel> AllFisheries
+		{
+			get { return fisheries.Values; }
+		}
+
+		/// <summary>
+		/// Which fish the player can see, of all fisheries.
+		/// </summary>
+		public VisibleFishModel VisibleFish
+		{
+			get { return Game.PlayerManager.Player.VisibleFish; }
+		}
+
+		/// <summary>
+		/// The number of fish collections of all fisheries whose reward the player can claim.
+		/// </summary>
+		public GameObjectModel AllClaimableCollectionsCountModel { get; } = new GameObjectModel("claimableCollections");
 
 		public FisheryAnimationController FisheryAnimationController { get; private set; }
 
@@ -111,6 +143,14 @@ namespace Assets.Code.Managers
 			}
 
 			FisheryAnimationController = Instantiate(Resources.Load<FisheryAnimationController>(FisheriesResourcePath + fishery.Id), scene.transform);
+			if (fishery != CurrentFisheryModel)
+			{
+				CurrentFisheryModel = fishery;
+				if (currentFisheryChangedEvent != null)
+				{
+					currentFisheryChangedEvent();
+				}
+			}
 
 			List<Action> actions = onFisheryLoaded;
 			onFisheryLoaded = new List<Action>();

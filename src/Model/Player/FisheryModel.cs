@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Content.Item.Lure;
 
 namespace Assets.Code.Model.Player
 {
@@ -37,6 +39,14 @@ namespace Assets.Code.Model.Player
         public int MinimalLevel
         {
             get { return Content.MinimalLevel; }
+        }
+
+        /// <summary>
+        /// The lures of the fishery's fish.
+        /// </summary>
+        public IEnumerable<LureContentModel> Lures
+        {
+            get { return Content.Lures; }
         }
 
         public bool IsUnlocked

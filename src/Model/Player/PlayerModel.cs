@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Proto;
 
@@ -45,6 +46,20 @@ namespace Assets.Code.Model.Player
             Backpack.Update(reply.timeLimitedLures);
             Equipment.Update(Backpack, reply.equipment);
             TimedBoosters.Update(reply.timedBoosters, content, null);
+            UpdateVisibleFish(reply.activationElements);
+        }
+
+        /// <summary>
+        /// The fish locks come with the FISH collection; a fish it does not list, or all without one, is open.
+        /// </summary>
+        private void UpdateVisibleFish(List<ActivationElementCollectionInfo> activationElements)
+        {
+            if (VisibleFish == null)
+            {
+                VisibleFish = new VisibleFishModel(Backpack);
+            }
+            VisibleFish.Update(activationElements.FirstOrDefault(a => a.type == ActivationElementCollectionInfo.Type.FISH)
+                ?? new ActivationElementCollectionInfo { type = ActivationElementCollectionInfo.Type.FISH });
         }
 
         /// <summary>
@@ -65,6 +80,11 @@ namespace Assets.Code.Model.Player
         public EquipmentModel Equipment { get; }
 
         public TimedBoosterInfoModel TimedBoosters { get; }
+
+        /// <summary>
+        /// Which fish the player can see; set from the login reply.
+        /// </summary>
+        public VisibleFishModel VisibleFish { get; private set; }
 
         public override void Dispose()
         {

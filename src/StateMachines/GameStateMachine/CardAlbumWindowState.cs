@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Code.Model.Content.Fish;
 using Assets.Code.Model.Player;
 using Assets.Code.View.Windows;
 
@@ -13,7 +12,7 @@ namespace Assets.Code.StateMachines.GameStateMachine
         public class Model
         {
             public ICollection<LureModel> Lures;
-            public List<FishContentModel> VisibleFish;
+            public VisibleFishModel VisibleFish;
             public LureModel InitialLure;
         }
 

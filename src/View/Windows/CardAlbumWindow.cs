@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Code.Gui;
-using Assets.Code.Model.Content.Fish;
 using Assets.Code.Model.Player;
 using Dallato;
 
@@ -14,13 +13,13 @@ namespace Assets.Code.View.Windows
 		public class Model
 		{
 			public ICollection<LureModel> lures;
-			public List<FishContentModel> visibleFish;
+			public VisibleFishModel visibleFish;
 			public LureModel selectedLure;
 		}
 
 		public ICollection<LureModel> Lures { get; private set; }
 
-		public List<FishContentModel> VisibleFish { get; private set; }
+		public VisibleFishModel VisibleFish { get; private set; }
 
 		public LureModel SelectedLure { get; private set; }
 
