@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Assets.Code.Utils
 {
@@ -28,6 +29,14 @@ namespace Assets.Code.Utils
             T first = list.First.Value;
             list.RemoveFirst();
             return first;
+        }
+
+        /// <summary>
+        /// A sorted copy of the list; the list itself keeps its order. Items that compare equal keep theirs.
+        /// </summary>
+        public static List<T> Sorted<T>(List<T> list, Comparison<T> comparison)
+        {
+            return list.OrderBy(item => item, Comparer<T>.Create(comparison)).ToList();
         }
     }
 }
