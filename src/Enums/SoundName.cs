@@ -13,5 +13,9 @@ namespace Assets.Code.Enums
 		PVP_WIN_DONG = 5,
 		PVP_WIN_SPLASH = 6,
 		SWOOSH_1 = 7,
+		/// <summary>
+		/// The reel turning during the fishing minigame, played in a loop.
+		/// </summary>
+		REEL_MINIGAME = 8,
 	}
 }

@@ -34,6 +34,9 @@ namespace Assets.Code.Model
 		[SerializeField]
 		private bool vibrationsEnabled = true;
 
+		[SerializeField]
+		private bool musicEnabled = true;
+
 		/// <summary>
 		/// A QualityLevel name; NONE until a level has been chosen.
 		/// </summary>
@@ -89,6 +92,15 @@ namespace Assets.Code.Model
 		{
 			get { return vibrationsEnabled; }
 			set { UpdateValue(ref vibrationsEnabled, value); }
+		}
+
+		/// <summary>
+		/// Whether music plays.
+		/// </summary>
+		public bool MusicEnabled
+		{
+			get { return musicEnabled; }
+			set { UpdateValue(ref musicEnabled, value); }
 		}
 
 		/// <summary>
