@@ -7,10 +7,13 @@ namespace Assets.Code.Model.Player
 {
     /// <summary>
     /// The time a time-limited lure stays available. Other lures are always visible. When the time
-    /// runs out the lure is hidden and a refresh of the player's data is asked for.
+    /// runs out the lure is hidden, can no longer be fished with, and a refresh of the player's data
+    /// is asked for.
     /// </summary>
     public class LureLimitModel : BaseUpdatableModel
     {
+        private const string TimeEndedTextId = "lureTimeEnded";
+
         public event Action requestRefresh;
 
         private bool visible;
@@ -24,6 +27,22 @@ namespace Assets.Code.Model.Player
         public bool Visible
         {
             get { return visible; }
+        }
+
+        /// <summary>
+        /// Whether the player can fish with the lure: while its time lasts.
+        /// </summary>
+        public bool Usable
+        {
+            get { return visible; }
+        }
+
+        /// <summary>
+        /// The text telling why the lure cannot be fished with; null while it can.
+        /// </summary>
+        public string UsabilityDisableReasonTextId
+        {
+            get { return Usable ? null : TimeEndedTextId; }
         }
 
         public void Update(TimeLimitedLureInfo info)

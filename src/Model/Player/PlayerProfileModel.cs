@@ -15,6 +15,7 @@ namespace Assets.Code.Model.Player
         private string country;
         private int level;
         private string leagueId;
+        private int fishingCount;
 
         public PlayerProfileModel(PlayerProfile proto, ContentModel content)
         {
@@ -30,6 +31,7 @@ namespace Assets.Code.Model.Player
             UpdateValue(ref country, proto.country);
             UpdateValue(ref level, proto.level);
             UpdateValue(ref leagueId, proto.leagueId);
+            UpdateValue(ref fishingCount, proto.fishingCount);
             Unlock();
         }
 
@@ -70,6 +72,14 @@ namespace Assets.Code.Model.Player
         public string LeagueId
         {
             get { return leagueId; }
+        }
+
+        /// <summary>
+        /// Whether the player is still in the first fishings, which the settings count as the tutorial's.
+        /// </summary>
+        public bool IsInTutorialFishing
+        {
+            get { return fishingCount < content.Settings.TutorialFishingCount; }
         }
 
         /// <summary>

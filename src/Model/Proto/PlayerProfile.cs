@@ -10,5 +10,6 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(3)] public int level;
 		[ProtoMember(4)] public string leagueId = "";
 		[ProtoMember(5)] public int playerId;
+		[ProtoMember(6)] public int fishingCount;
 	}
 }
