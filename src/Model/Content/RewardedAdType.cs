@@ -7,5 +7,9 @@ namespace Assets.Code.Model.Content
 		REWARD = 2,
 		TIMED_BOOSTER = 3,
 		TIMED_BOOSTER_SPEEDUP = 4,
+		/// <summary>
+		/// The ads that open a timed booster: TIMED_BOOSTER.
+		/// </summary>
+		OpenTimedBooster = TIMED_BOOSTER,
 	}
 }

@@ -5,5 +5,16 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static bool IsReady(string placementId) => false;
+
+        /// <summary>
+        /// No ad is ever ready, so showing one fails at once.
+        /// </summary>
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            if (showOptions != null && showOptions.resultCallback != null)
+            {
+                showOptions.resultCallback(ShowResult.Failed);
+            }
+        }
     }
 }

@@ -10,8 +10,14 @@ namespace Assets.Code.Model.Content.Setting
         public RewardedAdsIdGroup(SettingsMsg msg)
         {
             RewardedAdsShopPackAdId = msg.rewardedAdsShopPackAdId;
+            RewardedAdsMainscreenAdId = msg.rewardedAdsMainscreenAdId;
+            RewardedAdsTimedBoosterSpeedUpAdId = msg.rewardedAdsTimedBoosterSpeedUpAdId;
         }
 
         public string RewardedAdsShopPackAdId { get; }
+
+        public string RewardedAdsMainscreenAdId { get; }
+
+        public string RewardedAdsTimedBoosterSpeedUpAdId { get; }
     }
 }

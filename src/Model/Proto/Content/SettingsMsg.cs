@@ -72,5 +72,7 @@ namespace Assets.Code.Model.Proto.Content
 		[ProtoMember(64)] public int minRam;
 		[ProtoMember(65)] public string rateUsReward = "";
 		[ProtoMember(66)] public string rewardedAdsShopPackAdId = "";
+		[ProtoMember(67)] public string rewardedAdsMainscreenAdId = "";
+		[ProtoMember(68)] public string rewardedAdsTimedBoosterSpeedUpAdId = "";
 	}
 }
