@@ -109,7 +109,7 @@ namespace Assets.Code.Managers
 
 		/// <summary>
 		/// The fisheries go in order; the last whose minimal level the player has reached is unlocked, the first at
-		/// least, with those before it.
+		/// least, with those before it. Each fishery gets the player's gear for it.
 		/// </summary>
 		private void OnPlayerInitialized()
 		{
@@ -120,6 +120,7 @@ namespace Assets.Code.Managers
 			bool unlocked = true;
 			foreach (FisheryModel fishery in fisheries.Values)
 			{
+				fishery.SetExtendedGearModel(Game.PlayerManager.Player.Backpack.GetExtendedGear(fishery.Content.ExtendedGear.Id));
 				fishery.SetUnlocked(unlocked);
 				unlocked &= fishery != last;
 			}

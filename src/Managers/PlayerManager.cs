@@ -1,6 +1,7 @@
 using System;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
+using Assets.Code.Utils;
 
 namespace Assets.Code.Managers
 {
@@ -23,6 +24,16 @@ namespace Assets.Code.Managers
 		public PlayerModel Player { get; private set; }
 
 		public int PlayerId { get; private set; }
+
+		/// <summary>
+		/// The inbox messages the player has not read yet.
+		/// </summary>
+		public SimpleAmountNotification UnreadInboxMessagesNotification { get; } = new SimpleAmountNotification(0);
+
+		/// <summary>
+		/// The clan invites the player has not seen yet.
+		/// </summary>
+		public SimpleAmountNotification NewClanInvitesNotification { get; } = new SimpleAmountNotification(0);
 
 		/// <summary>
 		/// Needs the content: the player's items are the content's items.

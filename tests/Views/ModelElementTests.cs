@@ -81,6 +81,8 @@ namespace Tests.Views
                     Inspector.Set(panel, field, injector);
                 }
 
+                // Texts other tests loaded are dropped: the ids show as they are.
+                Lockit.Setup("", new System.Collections.Generic.Dictionary<string, string>());
                 panel.Setup(rod.CurrentLevel);
 
                 // Level 2 of the lake rod: 20 damage a second, a 10% critical chance, 40 seconds of line, 10 a strike.

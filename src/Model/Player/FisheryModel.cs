@@ -54,6 +54,16 @@ namespace Assets.Code.Model.Player
             get { return isUnlocked; }
         }
 
+        /// <summary>
+        /// The player's gear for the fishery; null until the player is known.
+        /// </summary>
+        public ExtendedGearModel ExtendedGearModel { get; private set; }
+
+        public void SetExtendedGearModel(ExtendedGearModel extendedGearModel)
+        {
+            ExtendedGearModel = extendedGearModel;
+        }
+
         public void SetUnlocked(bool unlocked)
         {
             UpdateValue(ref isUnlocked, unlocked);
