@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Code.Enums;
+using Assets.Code.Model.Events;
+using Assets.Code.Utils;
+using Tests.Content;
+using Xunit;
+
+namespace Tests.Clans
+{
+    public class EventOrderTests
+    {
+        [Fact]
+        public void RunningEventsAreListedByTheirShowPriorityInASortedCopy()
+        {
+            using (GameSession session = ClanGame.Start())
+            {
+                var game = session.Game;
+                ApplyToClanResult? joined = null;
+                game.ClanManager.ApplyToClan(1, r => joined = r);
+                session.RunFramesUntil(() => joined != null);
+                Refresh(session, game.ClanEventManager.Refresh);
+                Refresh(session, game.ShortEventManager.Refresh);
+                // The clan cup shows with priority 1, the weekly cup with 2; both are running.
+                var events = new List<EventModel>(game.ClanEventManager.AllEvents);
+                events.AddRange(game.ShortEventManager.AllEvents);
+
+                List<EventModel> sorted = ListHelper.Sorted(events, EventHelper.Compare);
+
+                Assert.Equal(new[] { "weekly_cup", "clan_cup" }, sorted.Select(e => e.Id.EventId));
+                Assert.Equal(new[] { "clan_cup", "weekly_cup" }, events.Select(e => e.Id.EventId));
+            }
+        }
+
+        private static void Refresh(GameSession session, System.Action<System.Action> refresh)
+        {
+            bool done = false;
+            refresh(() => done = true);
+            session.RunFramesUntil(() => done);
+        }
+    }
+}
