@@ -6,6 +6,7 @@ using Assets.Code.Managers.Tutorial;
 using Assets.Code.Managers.Windows;
 using Assets.Code.Model.Content;
 using Assets.Code.Sockets;
+using Assets.Code.StateMachines.GameStateMachine;
 using UnityEngine;
 
 namespace Assets.Code
@@ -47,6 +48,16 @@ namespace Assets.Code
 
         public EquipmentManager EquipmentManager { get; private set; }
 
+        public ClanManager ClanManager { get; private set; }
+
+        public ClanEventManager ClanEventManager { get; private set; }
+
+        public ShortEventManager ShortEventManager { get; private set; }
+
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
+
         public AccountManager AccountManager { get; private set; }
 
         public AchievementManager AchievementManager { get; private set; }
@@ -67,15 +78,15 @@ namespace Assets.Code
 
         public ShopManager ShopManager { get; private set; }
 
-        public ClanManager ClanManager { get; private set; }
+        public AnalyticsManager AnalyticsManager { get; private set; }
 
-        public ClanEventManager ClanEventManager { get; private set; }
+        public FacebookManager FacebookManager { get; private set; }
 
-        public ShortEventManager ShortEventManager { get; private set; }
+        public LockitManager LockitManager { get; private set; }
 
-        public DuelsManager DuelsManager { get; private set; }
+        public NativeManager NativeManager { get; private set; }
 
-        public DuelBoosterManager DuelBoosterManager { get; private set; }
+        public GameStateMachine GameStateMachine { get; private set; }
 
         public LocalShopOffersManager LocalShopOffersManager { get; private set; }
 
@@ -126,6 +137,11 @@ namespace Assets.Code
             RewardedAdsManager = gameObject.AddComponent<RewardedAdsManager>();
             PaymentManager = gameObject.AddComponent<PaymentManager>();
             EquipmentManager = gameObject.AddComponent<EquipmentManager>();
+            ClanManager = gameObject.AddComponent<ClanManager>();
+            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
+            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
             AccountManager = gameObject.AddComponent<AccountManager>();
             AchievementManager = gameObject.AddComponent<AchievementManager>();
             BuffManager = gameObject.AddComponent<BuffManager>();
@@ -136,11 +152,11 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
-            ClanManager = gameObject.AddComponent<ClanManager>();
-            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
-            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
-            DuelsManager = gameObject.AddComponent<DuelsManager>();
-            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
+            AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
+            FacebookManager = gameObject.AddComponent<FacebookManager>();
+            LockitManager = gameObject.AddComponent<LockitManager>();
+            NativeManager = gameObject.AddComponent<NativeManager>();
+            GameStateMachine = gameObject.AddComponent<GameStateMachine>();
             LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
             OfferPackManager = gameObject.AddComponent<OfferPackManager>();
             MessagesManager = gameObject.AddComponent<MessagesManager>();
@@ -163,6 +179,7 @@ namespace Assets.Code
             {
                 manager.OnGameStarted();
             }
+            GameStateMachine.AddState<LoginState>();
         }
 
         private void OnContentModelAvailable(ContentModel contentModel)

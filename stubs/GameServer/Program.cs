@@ -5,6 +5,8 @@
 //                                                                   client's bundled model, then exits
 // The ports default to the client's settings (Resources/config.json): 7450 for the game connection,
 // 7451 for HTTP.
+//   dotnet run --project stubs/GameServer -- --write-lockit LANGUAGE FILE
+// writes the texts it has for a language as the lockit data the game ships (Resources/lockit_LANGUAGE.bytes).
 using System;
 using System.IO;
 using System.Threading;
@@ -19,6 +21,14 @@ namespace GameServer
             {
                 File.WriteAllBytes(args[1], new Content(Path.Combine(AppContext.BaseDirectory, "Data", "content.json")).Model);
                 Console.WriteLine("Content written to " + args[1]);
+                return 0;
+            }
+            if (args.Length == 3 && args[0] == "--write-lockit")
+            {
+                using (var writer = new Server(0, 0))
+                {
+                    File.WriteAllBytes(args[2], writer.Login.GetLockitData(args[1]));
+                }
                 return 0;
             }
             int port = args.Length > 0 ? int.Parse(args[0]) : 7450;

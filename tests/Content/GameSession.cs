@@ -38,6 +38,8 @@ namespace Tests.Content
             Game = new GameObject("Game").AddComponent<Game>();
             Server = new Server(Game.ConfigManager.ServerPort, new Uri(Game.ConfigManager.HttpAddress).Port);
             Server.Start();
+            // The tests do the login's part themselves: the login the game starts with gets no reply.
+            Server.Handle<LoginRequest>((session, request) => null);
             beforeStart?.Invoke(Game);
             Engine.Frame(0.02f);
         }
