@@ -26,6 +26,8 @@ namespace Assets.Code
 
         private float creationTime;
 
+        private bool restarting;
+
         public AssetBundleManager AssetBundleManager { get; private set; }
 
         public ContentManager ContentManager { get; private set; }
@@ -78,16 +80,6 @@ namespace Assets.Code
 
         public ShopManager ShopManager { get; private set; }
 
-        public AnalyticsManager AnalyticsManager { get; private set; }
-
-        public FacebookManager FacebookManager { get; private set; }
-
-        public LockitManager LockitManager { get; private set; }
-
-        public NativeManager NativeManager { get; private set; }
-
-        public GameStateMachine GameStateMachine { get; private set; }
-
         public LocalShopOffersManager LocalShopOffersManager { get; private set; }
 
         public OfferPackManager OfferPackManager { get; private set; }
@@ -105,6 +97,16 @@ namespace Assets.Code
         public VibrationManager VibrationManager { get; private set; }
 
         public ZendeskManager ZendeskManager { get; private set; }
+
+        public AnalyticsManager AnalyticsManager { get; private set; }
+
+        public FacebookManager FacebookManager { get; private set; }
+
+        public LockitManager LockitManager { get; private set; }
+
+        public NativeManager NativeManager { get; private set; }
+
+        public GameStateMachine GameStateMachine { get; private set; }
 
         /// <summary>
         /// The game's content, from the moment ContentManager has built it; null before.
@@ -152,11 +154,6 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
-            AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
-            FacebookManager = gameObject.AddComponent<FacebookManager>();
-            LockitManager = gameObject.AddComponent<LockitManager>();
-            NativeManager = gameObject.AddComponent<NativeManager>();
-            GameStateMachine = gameObject.AddComponent<GameStateMachine>();
             LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
             OfferPackManager = gameObject.AddComponent<OfferPackManager>();
             MessagesManager = gameObject.AddComponent<MessagesManager>();
@@ -166,6 +163,11 @@ namespace Assets.Code
             SoundManager = gameObject.AddComponent<SoundManager>();
             VibrationManager = gameObject.AddComponent<VibrationManager>();
             ZendeskManager = gameObject.AddComponent<ZendeskManager>();
+            AnalyticsManager = gameObject.AddComponent<AnalyticsManager>();
+            FacebookManager = gameObject.AddComponent<FacebookManager>();
+            LockitManager = gameObject.AddComponent<LockitManager>();
+            NativeManager = gameObject.AddComponent<NativeManager>();
+            GameStateMachine = gameObject.AddComponent<GameStateMachine>();
 
             ContentManager.contentModelAvailable += OnContentModelAvailable;
         }
@@ -191,6 +193,17 @@ namespace Assets.Code
             }
         }
 
+        /// <summary>
+        /// Starts the game over from the login: this game object goes, with its managers and states, and once it has
+        /// gone a new one starts as the engine starts the game.
+        /// </summary>
+        public void Restart(string reason)
+        {
+            Debug.Log("[Game] restart: " + reason);
+            restarting = true;
+            Destroy(gameObject);
+        }
+
         private void OnDestroy()
         {
             foreach (AbstractGameManager manager in GetComponents<AbstractGameManager>())
@@ -201,6 +214,11 @@ namespace Assets.Code
             if (Instance == this)
             {
                 Instance = null;
+            }
+
+            if (restarting)
+            {
+                new GameObject(gameObject.name).AddComponent<Game>();
             }
         }
     }
