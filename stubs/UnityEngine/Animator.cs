@@ -25,6 +25,8 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
 
+        public void SetBool(int id, bool value) => bools[id] = value;
+
         public void SetTrigger(string name) => triggers.Add(StringToHash(name));
 
         /// <summary>The behaviours on the states of the controller: none, as no controller is loaded.</summary>

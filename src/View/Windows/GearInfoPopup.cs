@@ -1,5 +1,3 @@
-using Assets.Code.Extensions;
-using Assets.Code.Gui.ContentRefreshers;
 using Dallato;
 using Dallato.Scrolls;
 using System;

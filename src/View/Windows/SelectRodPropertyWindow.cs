@@ -1,5 +1,4 @@
 using System;
-using Assets.Code.Game.Rod;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Player;
