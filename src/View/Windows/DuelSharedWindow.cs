@@ -110,7 +110,7 @@ namespace Assets.Code.View.Windows
 		/// </summary>
 		private void UpdateTimer()
 		{
-			if (duelModel.State == DuelModel.DuelState.Ongoing)
+			if (duelModel.State == DuelState.IN_PROGRESS)
 			{
 				timer.Setup(duelModel.EndTimestamp);
 			}
