@@ -34,7 +34,7 @@ namespace Assets.Code.Model.Content.Item.Booster
 
         public BoosterParamsContentModel GetParamsForFishery(string fisheryId)
         {
-            return !FisheryParams.ContainsKey(fisheryId) ? DefaultParams : FisheryParams[fisheryId];
+            return !FisheryParams.ContainsKey(fisheryId) ? null : FisheryParams[fisheryId];
         }
 
         /// <summary>
