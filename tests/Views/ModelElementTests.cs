@@ -84,7 +84,7 @@ namespace Tests.Views
                 panel.Setup(rod.CurrentLevel);
 
                 // Level 2 of the lake rod: 20 damage a second, a 10% critical chance, 40 seconds of line, 10 a strike.
-                Assert.Equal(new[] { "20", "10.0%", "40seconds_shortcut", "10" },
+                Assert.Equal(new[] { "20", "10.0%", "40" + Lockit.GetLockit("seconds_shortcut"), "10" },
                     panel.GetComponentsInChildren<BasicRodPropertyElement>(true).Select(p => p.GetComponentInChildren<TextContent>(true).Text));
             }
         }
