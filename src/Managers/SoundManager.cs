@@ -30,5 +30,17 @@ namespace Assets.Code.Managers
 			source.loop = loop;
 			source.Play();
 		}
+
+		/// <summary>
+		/// Stops the effect if it plays.
+		/// </summary>
+		public void StopSoundEffect(SoundName name)
+		{
+			AudioSource source;
+			if (effects.TryGetValue(name, out source))
+			{
+				source.Stop();
+			}
+		}
 	}
 }
