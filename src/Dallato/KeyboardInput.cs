@@ -17,6 +17,18 @@ namespace Dallato
 		/// </summary>
 		public event Action<KeyboardInput> onSubmit;
 
+		/// <summary>
+		/// Raised when the field starts taking the keyboard's typing.
+		/// </summary>
+		public event Action<KeyboardInput> onFocus;
+
+		/// <summary>
+		/// Raised when the field stops taking the keyboard's typing.
+		/// </summary>
+		public event Action<KeyboardInput> onDefocus;
+
+		private bool focused;
+
 		private string text = "";
 
 		/// <summary>
@@ -37,11 +49,38 @@ namespace Dallato
 		}
 
 		/// <summary>
-		/// Typing into the field ends. Text holds every character typed, as the device keyboard
-		/// gives them, so nothing is left to take over.
+		/// From now on a tap on the field opens the keyboard, so the field takes the typing.
+		/// </summary>
+		public void enableOpenOnTap()
+		{
+			gameObject.GetGestureHandlers().tap.Add(info =>
+			{
+				Focus();
+				return true;
+			});
+		}
+
+		private void Focus()
+		{
+			if (focused)
+				return;
+
+			focused = true;
+			if (onFocus != null)
+				onFocus(this);
+		}
+
+		/// <summary>
+		/// The keyboard closes: the field stops taking the typing.
 		/// </summary>
 		public void Defocus()
 		{
+			if (!focused)
+				return;
+
+			focused = false;
+			if (onDefocus != null)
+				onDefocus(this);
 		}
 	}
 }
