@@ -74,5 +74,13 @@ namespace Assets.Code.Utils
                 }
             }
         }
+
+        /// <summary>
+        /// Every value of the enum, in the order declared.
+        /// </summary>
+        public static IEnumerable<T> GetAllEnumValues<T>() where T : Enum
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>();
+        }
     }
 }

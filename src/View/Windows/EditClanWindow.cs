@@ -70,7 +70,7 @@ namespace Assets.Code.View.Windows
 					));
 			trophiesRequiredComboBox.Select(clanModel.RequiredTrophies);
 			// Every TypeOfClan value is offered, labelled with its translation.
-			clanTypeComboBox.Setup(Helper.GetAllEnumValues<TypeOfClan>().Select(c =>
+			clanTypeComboBox.Setup(Utils.Helper.GetAllEnumValues<TypeOfClan>().Select(c =>
 				new ComboBoxItem(c, ClanModelHelper.GetTranslation(c))));
 			clanTypeComboBox.Select(clanModel.Type);
 			// Apply button state is not recomputed here; it updates only on text, country or
