@@ -1,12 +1,9 @@
 namespace Assets.Code.View.Windows
 {
 	using UnityEngine;
-	using UnityEngine.UI;
 	using Dallato;
 	using Code.Gui;
 	using Code.Components.StatusBar;
-	using Code.Controllers.Providers.Messages;
-	using Code.Analytics;
 	using Code.Model.Events;
 	using Code.Utils;
 	using Code.View.Elements;
