@@ -5,8 +5,6 @@ namespace Assets.Code.View.Windows
 	using Dallato;
 	using Code.Gui;
 	using Code.Components.StatusBar;
-	using Code.Controllers.Providers.Messages;
-	using Code.Analytics;
 	using Code.Model.Player;
 	using Code.Utils;
 	using Code.View.Elements;
