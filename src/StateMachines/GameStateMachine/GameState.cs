@@ -1,3 +1,4 @@
+using Assets.Code.Model.Content;
 using Assets.Code.StateMachines.CoreStateMachine;
 
 namespace Assets.Code.StateMachines.GameStateMachine
@@ -10,6 +11,22 @@ namespace Assets.Code.StateMachines.GameStateMachine
         protected Game Game
         {
             get { return Game.Instance; }
+        }
+
+        /// <summary>
+        /// The tag the state's log lines carry: its class name.
+        /// </summary>
+        protected string TAG
+        {
+            get { return GetType().Name; }
+        }
+
+        /// <summary>
+        /// The game's content; null until the content model is available.
+        /// </summary>
+        protected ContentModel Content
+        {
+            get { return Game.content; }
         }
     }
 }
