@@ -8,9 +8,7 @@ using Assets.Code.View.Elements;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item.Gear;
-using Assets.Code.Extensions;
 using Assets.Code.Utils;
-using Assets.Code.Utils.Lockit;
 using Assets.Code.Gui.StateSwitches;
 
 namespace Assets.Code.View.Windows
