@@ -50,6 +50,16 @@ namespace Assets.Code
 
         public EquipmentManager EquipmentManager { get; private set; }
 
+        public ClanManager ClanManager { get; private set; }
+
+        public ClanEventManager ClanEventManager { get; private set; }
+
+        public ShortEventManager ShortEventManager { get; private set; }
+
+        public DuelsManager DuelsManager { get; private set; }
+
+        public DuelBoosterManager DuelBoosterManager { get; private set; }
+
         public AccountManager AccountManager { get; private set; }
 
         public AchievementManager AchievementManager { get; private set; }
@@ -69,16 +79,6 @@ namespace Assets.Code
         public QuestManager QuestManager { get; private set; }
 
         public ShopManager ShopManager { get; private set; }
-
-        public ClanManager ClanManager { get; private set; }
-
-        public ClanEventManager ClanEventManager { get; private set; }
-
-        public ShortEventManager ShortEventManager { get; private set; }
-
-        public DuelsManager DuelsManager { get; private set; }
-
-        public DuelBoosterManager DuelBoosterManager { get; private set; }
 
         public LocalShopOffersManager LocalShopOffersManager { get; private set; }
 
@@ -139,6 +139,11 @@ namespace Assets.Code
             RewardedAdsManager = gameObject.AddComponent<RewardedAdsManager>();
             PaymentManager = gameObject.AddComponent<PaymentManager>();
             EquipmentManager = gameObject.AddComponent<EquipmentManager>();
+            ClanManager = gameObject.AddComponent<ClanManager>();
+            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
+            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            DuelsManager = gameObject.AddComponent<DuelsManager>();
+            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
             AccountManager = gameObject.AddComponent<AccountManager>();
             AchievementManager = gameObject.AddComponent<AchievementManager>();
             BuffManager = gameObject.AddComponent<BuffManager>();
@@ -149,11 +154,6 @@ namespace Assets.Code
             FreeRewardManager = gameObject.AddComponent<FreeRewardManager>();
             QuestManager = gameObject.AddComponent<QuestManager>();
             ShopManager = gameObject.AddComponent<ShopManager>();
-            ClanManager = gameObject.AddComponent<ClanManager>();
-            ClanEventManager = gameObject.AddComponent<ClanEventManager>();
-            ShortEventManager = gameObject.AddComponent<ShortEventManager>();
-            DuelsManager = gameObject.AddComponent<DuelsManager>();
-            DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
             LocalShopOffersManager = gameObject.AddComponent<LocalShopOffersManager>();
             OfferPackManager = gameObject.AddComponent<OfferPackManager>();
             MessagesManager = gameObject.AddComponent<MessagesManager>();

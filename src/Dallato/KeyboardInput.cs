@@ -12,6 +12,23 @@ namespace Dallato
 
 		public event Action textChanged;
 
+		/// <summary>
+		/// Raised when the player confirms the text with the keyboard's confirm key.
+		/// </summary>
+		public event Action<KeyboardInput> onSubmit;
+
+		/// <summary>
+		/// Raised when the field starts taking the keyboard's typing.
+		/// </summary>
+		public event Action<KeyboardInput> onFocus;
+
+		/// <summary>
+		/// Raised when the field stops taking the keyboard's typing.
+		/// </summary>
+		public event Action<KeyboardInput> onDefocus;
+
+		private bool focused;
+
 		private string text = "";
 
 		/// <summary>
@@ -29,6 +46,41 @@ namespace Dallato
 				if (textChanged != null)
 					textChanged();
 			}
+		}
+
+		/// <summary>
+		/// From now on a tap on the field opens the keyboard, so the field takes the typing.
+		/// </summary>
+		public void enableOpenOnTap()
+		{
+			gameObject.GetGestureHandlers().tap.Add(info =>
+			{
+				Focus();
+				return true;
+			});
+		}
+
+		private void Focus()
+		{
+			if (focused)
+				return;
+
+			focused = true;
+			if (onFocus != null)
+				onFocus(this);
+		}
+
+		/// <summary>
+		/// The keyboard closes: the field stops taking the typing.
+		/// </summary>
+		public void Defocus()
+		{
+			if (!focused)
+				return;
+
+			focused = false;
+			if (onDefocus != null)
+				onDefocus(this);
 		}
 	}
 }

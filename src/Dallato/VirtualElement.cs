@@ -24,17 +24,6 @@ namespace Dallato
         public object Data { get; set; }
 
         /// <summary>
-        /// Told each time the group makes an object for this entry.
-        /// </summary>
-        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnCreated = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
-
-        /// <summary>
-        /// Told each time an object made for this entry has been set up with its data, in the order
-        /// of their priorities (SetupOrder).
-        /// </summary>
-        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnSetup = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
-
-        /// <summary>
         /// The object showing the entry while it is in view; null otherwise.
         /// </summary>
         public GameObject gameObject
@@ -69,6 +58,16 @@ namespace Dallato
         /// Tags and values that the group's listeners attach to the entry.
         /// </summary>
         public Dictionary<string, object> CustomData { get; private set; }
+
+        /// <summary>
+        /// Told when the group makes the entry's object, before the data is shown on it.
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnCreated = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
+
+        /// <summary>
+        /// Told when the data has been shown on the entry's object.
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnSetup = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
 
         /// <summary>
         /// Shows the data on an object made from the prefab.

@@ -78,6 +78,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// Adds one entry for the data item, shown by the prefab's Setup.
+        /// </summary>
+        public void AddWithSetupable<ElementType, DataType>(ElementType prefab, DataType data, Action<DataType, VirtualElement> initializeElement)
+            where ElementType : Component, ISetupable<DataType>
+        {
+            AddWithSetupable(prefab, new[] { data }, initializeElement);
+        }
+
+        /// <summary>
         /// Adds an entry for each data item, shown by the prefab's Setup; init runs on each object
         /// made for an entry before its Setup.
         /// </summary>
@@ -278,8 +287,8 @@ namespace Dallato
             {
                 element.setup(gameObject);
             }
-            element.OnSetup.Invoke(this, element, gameObject);
             OnElementSetup.Invoke(this, element, gameObject);
+            element.OnSetup.Invoke(this, element, gameObject);
 
             Widget widget = gameObject.GetComponent<Widget>();
             widget.Revalidate();

@@ -1,11 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dallato;
+using UnityEngine;
 
 namespace Assets.Code.Utils
 {
     public static class Helper
     {
+        /// <summary>
+        /// The list kept under the key, made and added to the dictionary when the key has none yet.
+        /// </summary>
+        public static List<TValue> GetListFromDictionary<TKey, TValue>(IDictionary<TKey, List<TValue>> dictionary, TKey key)
+        {
+            List<TValue> list;
+            if (!dictionary.TryGetValue(key, out list))
+            {
+                list = new List<TValue>();
+                dictionary.Add(key, list);
+            }
+            return list;
+        }
+
         /// <summary>
         /// Updates each model that a proto matches with that proto. With create, the list follows the
         /// protos: a proto that matches no model adds the model created from it, and models no
@@ -54,6 +70,31 @@ namespace Assets.Code.Utils
                 }
                 ranking.Add(create(sorted[i], place));
             }
+        }
+
+        /// <summary>
+        /// Shows the models on the elements in order, one each, and hides the elements left without a model.
+        /// </summary>
+        public static void SetupElementsListWithModels<TElement, TModel>(List<TElement> elements, List<TModel> models,
+            Func<TElement, ISetupable<TModel>> setupable) where TElement : Component
+        {
+            for (int i = 0; i < elements.Count; i++)
+            {
+                bool hasModel = i < models.Count;
+                elements[i].gameObject.SetActive(hasModel);
+                if (hasModel)
+                {
+                    setupable(elements[i]).Setup(models[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Every value of the enum, in the order declared.
+        /// </summary>
+        public static IEnumerable<T> GetAllEnumValues<T>() where T : Enum
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>();
         }
     }
 }

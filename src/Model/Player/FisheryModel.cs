@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Content.Item.Lure;
 
 namespace Assets.Code.Model.Player
 {
@@ -7,6 +9,8 @@ namespace Assets.Code.Model.Player
     /// </summary>
     public class FisheryModel : BaseUpdatableModel
     {
+        private bool isUnlocked;
+
         public FisheryModel(FisheryContentModel content)
         {
             Content = content;
@@ -17,6 +21,52 @@ namespace Assets.Code.Model.Player
         public string Id
         {
             get { return Content.Id; }
+        }
+
+        public string TranslationId
+        {
+            get { return Content.TranslationId; }
+        }
+
+        public AssetBundleEntryModel SmallIcon
+        {
+            get { return Content.SmallIcon; }
+        }
+
+        /// <summary>
+        /// The player's level that unlocks the fishery.
+        /// </summary>
+        public int MinimalLevel
+        {
+            get { return Content.MinimalLevel; }
+        }
+
+        /// <summary>
+        /// The lures of the fishery's fish.
+        /// </summary>
+        public IEnumerable<LureContentModel> Lures
+        {
+            get { return Content.Lures; }
+        }
+
+        public bool IsUnlocked
+        {
+            get { return isUnlocked; }
+        }
+
+        /// <summary>
+        /// The player's gear for the fishery; null until the player is known.
+        /// </summary>
+        public ExtendedGearModel ExtendedGearModel { get; private set; }
+
+        public void SetExtendedGearModel(ExtendedGearModel extendedGearModel)
+        {
+            ExtendedGearModel = extendedGearModel;
+        }
+
+        public void SetUnlocked(bool unlocked)
+        {
+            UpdateValue(ref isUnlocked, unlocked);
         }
     }
 }

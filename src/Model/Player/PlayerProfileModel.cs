@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Proto;
 
@@ -8,14 +9,17 @@ namespace Assets.Code.Model.Player
     /// </summary>
     public class PlayerProfileModel : BaseUpdatableModel
     {
+        private readonly ContentModel content;
         private int playerId;
         private string name;
         private string country;
         private int level;
         private string leagueId;
+        private int fishingCount;
 
         public PlayerProfileModel(PlayerProfile proto, ContentModel content)
         {
+            this.content = content;
             Update(proto);
         }
 
@@ -27,6 +31,7 @@ namespace Assets.Code.Model.Player
             UpdateValue(ref country, proto.country);
             UpdateValue(ref level, proto.level);
             UpdateValue(ref leagueId, proto.leagueId);
+            UpdateValue(ref fishingCount, proto.fishingCount);
             Unlock();
         }
 
@@ -67,6 +72,27 @@ namespace Assets.Code.Model.Player
         public string LeagueId
         {
             get { return leagueId; }
+        }
+
+        /// <summary>
+        /// Whether the player is still in the first fishings, which the settings count as the tutorial's.
+        /// </summary>
+        public bool IsInTutorialFishing
+        {
+            get { return fishingCount < content.Settings.TutorialFishingCount; }
+        }
+
+        /// <summary>
+        /// The fisheries go in order; the last whose minimal level the player's level reaches is unlocked, the first
+        /// at least.
+        /// </summary>
+        public FisheryContentModel LastUnlockedFishery
+        {
+            get
+            {
+                var fisheries = content.Fisheries.OrderBy(f => f.Index).ToList();
+                return fisheries.LastOrDefault(f => f.MinimalLevel <= level) ?? fisheries.First();
+            }
         }
     }
 }
