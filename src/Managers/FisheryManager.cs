@@ -109,7 +109,7 @@ namespace Assets.Code.Managers
 
 		/// <summary>
 		/// The fisheries go in order; the last whose minimal level the player has reached is unlocked, the first at
-		/// least, with those before it. Each fishery gets the player's gear for it.
+		/// least, with those before it. Each fishery gets the player and the player's gear for it.
 		/// </summary>
 		private void OnPlayerInitialized()
 		{
@@ -121,6 +121,7 @@ namespace Assets.Code.Managers
 			foreach (FisheryModel fishery in fisheries.Values)
 			{
 				fishery.SetExtendedGearModel(Game.PlayerManager.Player.Backpack.GetExtendedGear(fishery.Content.ExtendedGear.Id));
+				fishery.SetPlayer(Game.PlayerManager.Player);
 				fishery.SetUnlocked(unlocked);
 				unlocked &= fishery != last;
 			}

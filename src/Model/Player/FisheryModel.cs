@@ -28,6 +28,14 @@ namespace Assets.Code.Model.Player
             get { return Content.TranslationId; }
         }
 
+        /// <summary>
+        /// The fishery's place in the content's order, from 0.
+        /// </summary>
+        public int Index
+        {
+            get { return Content.Index; }
+        }
+
         public AssetBundleEntryModel SmallIcon
         {
             get { return Content.SmallIcon; }
@@ -62,6 +70,16 @@ namespace Assets.Code.Model.Player
         public void SetExtendedGearModel(ExtendedGearModel extendedGearModel)
         {
             ExtendedGearModel = extendedGearModel;
+        }
+
+        /// <summary>
+        /// The player who fishes here; null until the player is known.
+        /// </summary>
+        public PlayerModel Player { get; private set; }
+
+        public void SetPlayer(PlayerModel player)
+        {
+            Player = player;
         }
 
         public void SetUnlocked(bool unlocked)
