@@ -17,11 +17,31 @@ namespace Assets.Code.Gui
 		/// </summary>
 		public event Action<Button> disabledClicked;
 
+		/// <summary>
+		/// Raised with the new state each time a press turns the button's toggle over.
+		/// </summary>
+		public event Action<bool> toggled;
+
+		private bool isToggled;
+
 		private bool isEnabled = true;
 
 		public void SetEnabled(bool enabled)
 		{
 			isEnabled = enabled;
+		}
+
+		public bool IsToggled
+		{
+			get { return isToggled; }
+		}
+
+		/// <summary>
+		/// Sets the toggle without telling toggled.
+		/// </summary>
+		public void SetToggle(bool isToggled)
+		{
+			this.isToggled = isToggled;
 		}
 
 		public void Enable()
@@ -49,6 +69,9 @@ namespace Assets.Code.Gui
 			{
 				if (clicked != null)
 					clicked(this);
+				isToggled = !isToggled;
+				if (toggled != null)
+					toggled(isToggled);
 			}
 			else if (disabledClicked != null)
 				disabledClicked(this);

@@ -37,6 +37,9 @@ namespace Assets.Code.Model
 		[SerializeField]
 		private bool musicEnabled = true;
 
+		[SerializeField]
+		private string measurementSystem = MeasurementSystem.METRIC;
+
 		/// <summary>
 		/// A QualityLevel name; NONE until a level has been chosen.
 		/// </summary>
@@ -101,6 +104,15 @@ namespace Assets.Code.Model
 		{
 			get { return musicEnabled; }
 			set { UpdateValue(ref musicEnabled, value); }
+		}
+
+		/// <summary>
+		/// A MeasurementSystem value; metric until the player chooses.
+		/// </summary>
+		public string MeasuremementSystem
+		{
+			get { return measurementSystem; }
+			set { UpdateValue(ref measurementSystem, value); }
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using System;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
 using Dallato;
@@ -5,12 +6,14 @@ using Dallato;
 namespace Assets.Code.View.Injectors
 {
 	/// <summary>
-	/// Injector of a button: passes the button's clicks on as its own. The users chain methods, lambdas and their own
+	/// Injector of a button: passes the button's clicks and toggles on as its own. The users chain methods, lambdas and their own
 	/// ordered delegates to clicked.
 	/// </summary>
 	public class TemplatedButtonInjector<T> : TemplatedInjector<T> where T : Button
 	{
 		public OrderedDelegate clicked = new OrderedDelegate();
+
+		public event Action<bool> toggled;
 
 		protected override void InitInstance()
 		{
@@ -19,6 +22,14 @@ namespace Assets.Code.View.Injectors
 			// listened to once.
 			Component.clicked -= OnClicked;
 			Component.clicked += OnClicked;
+			Component.toggled -= OnToggled;
+			Component.toggled += OnToggled;
+		}
+
+		private void OnToggled(bool isToggled)
+		{
+			if (toggled != null)
+				toggled(isToggled);
 		}
 
 		private void OnClicked(Button button)
