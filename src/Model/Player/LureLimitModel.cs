@@ -16,13 +16,42 @@ namespace Assets.Code.Model.Player
 
         public event Action requestRefresh;
 
+        private readonly LureContentModel lure;
         private bool visible;
+        private int useAmount;
         private int timerTaskId = -1;
 
         public LureLimitModel(LureContentModel lure)
         {
+            this.lure = lure;
             visible = !lure.IsTimeLimited;
         }
+
+        public bool HasTimeLimit
+        {
+            get { return lure.IsTimeLimited; }
+        }
+
+        /// <summary>
+        /// A consumable lure: each of its cards is one use.
+        /// </summary>
+        public bool HasUseAmountLimit
+        {
+            get { return lure.IsUseAmountLimited; }
+        }
+
+        /// <summary>
+        /// The uses left of a consumable lure.
+        /// </summary>
+        public int UseAmount
+        {
+            get { return useAmount; }
+        }
+
+        /// <summary>
+        /// When a time-limited lure stops being available; null until the server has told.
+        /// </summary>
+        public TimeModel TimeToChangeUsability { get; private set; }
 
         public bool Visible
         {
@@ -53,11 +82,17 @@ namespace Assets.Code.Model.Player
                 timerTaskId = -1;
             }
 
+            TimeToChangeUsability = TimeModel.FromSecondsFromNow(info.secondsLeft);
             UpdateValue(ref visible, info.secondsLeft > 0);
             if (visible)
             {
                 timerTaskId = Timer.AddTask(OnTimeEnded, info.secondsLeft);
             }
+        }
+
+        public void UpdateUseAmount(int amount)
+        {
+            UpdateValue(ref useAmount, amount);
         }
 
         private void OnTimeEnded()

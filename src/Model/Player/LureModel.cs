@@ -28,6 +28,7 @@ namespace Assets.Code.Model.Player
         {
             Lock();
             Amount = lure.amount;
+            Limit.UpdateUseAmount(lure.amount);
             UpdateValue(ref level, lure.level);
             UpdateValue(ref isNew, lure.isNew);
             Unlock();
