@@ -156,5 +156,41 @@ namespace Tests.Views
                 Assert.Equal(1, presses);
             }
         }
+    
+        [Fact]
+        public void AFisheryCardShowsItsPlayerAndTheFisheryWithItsNumberAndPremiumState()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                session.Login(session.LoginReply());
+                FisheryModel lake = session.Game.FisheryManager.GetFishery("lake");
+
+                var go = new GameObject("fishery card");
+                var card = go.AddComponent<FisheryCardElement>();
+                Inspector.Set(card, "isFisherySideStateSwitch", go.AddComponent<ToggleStateSwitch>());
+                var premium = Child<ToggleStateSwitch>(go, "premium");
+                Inspector.Set(card, "isPremiumStateSwitch", premium);
+                Inspector.Set(card, "playerName", Child<TextContent>(go, "player name"));
+                Inspector.Set(card, "fisheryName", new[] { Child<TextContent>(go, "fishery name"), Child<TextContent>(go, "fishery name back") });
+                Inspector.Set(card, "fisheryNumber", Child<TextContent>(go, "fishery number"));
+                var player = Child<PlayerElement>(go, "player");
+                Inspector.Set(player, "nameText", Child<TextContent>(player.gameObject, "name"));
+                Inspector.Set(player, "levelText", Child<TextContent>(player.gameObject, "level"));
+                Inspector.Set(card, "playerElement", player);
+
+                card.Setup(lake);
+
+                PlayerProfileModel profile = session.Game.PlayerManager.Player.Profile;
+                string Text(string name) => go.GetComponentsInChildren<TextContent>(true).Single(t => t.name == name).Text;
+                Assert.Equal((profile.Name, "lake", "lake", (lake.Content.Index + 1).ToString()),
+                    (Text("player name"), Text("fishery name"), Text("fishery name back"), Text("fishery number")));
+                Assert.Equal((profile.Name, profile.Level.ToString()), (Text("name"), Text("level")));
+                Assert.Equal(lake.ExtendedGearModel.IsPremium ? ToggleStateSwitch.State.ON : ToggleStateSwitch.State.OFF, premium.Current);
+
+                card.ForcePremium(true);
+                Assert.Equal(ToggleStateSwitch.State.ON, premium.Current);
+            }
+        }
     }
 }
