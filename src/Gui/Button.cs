@@ -12,12 +12,7 @@ namespace Assets.Code.Gui
 	{
 		public event Action<Button> clicked;
 
-		private bool isEnabled = true;
-
-		public void SetEnabled(bool enabled)
-		{
-			isEnabled = enabled;
-		}
+		private bool buttonEnabled = true;
 
 		protected virtual void Awake()
 		{
@@ -25,12 +20,19 @@ namespace Assets.Code.Gui
 		}
 
 		/// <summary>
-		/// The tap is handled here, so handlers added after this one do not see it; a disabled
-		/// button takes the tap without a click.
+		/// A disabled button takes taps but does not report them.
+		/// </summary>
+		public void SetEnabled(bool enabled)
+		{
+			buttonEnabled = enabled;
+		}
+
+		/// <summary>
+		/// The tap is handled here, so handlers added after this one do not see it.
 		/// </summary>
 		private bool OnTap(TapInfo tapInfo)
 		{
-			if (isEnabled && clicked != null)
+			if (buttonEnabled && clicked != null)
 				clicked(this);
 
 			return true;

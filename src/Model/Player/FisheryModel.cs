@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Content.Item.Lure;
 
 namespace Assets.Code.Model.Player
 {
@@ -39,9 +41,27 @@ namespace Assets.Code.Model.Player
             get { return Content.MinimalLevel; }
         }
 
+        /// <summary>
+        /// The lures of the fishery's fish.
+        /// </summary>
+        public IEnumerable<LureContentModel> Lures
+        {
+            get { return Content.Lures; }
+        }
+
         public bool IsUnlocked
         {
             get { return isUnlocked; }
+        }
+
+        /// <summary>
+        /// The player's gear for the fishery; null until the player is known.
+        /// </summary>
+        public ExtendedGearModel ExtendedGearModel { get; private set; }
+
+        public void SetExtendedGearModel(ExtendedGearModel extendedGearModel)
+        {
+            ExtendedGearModel = extendedGearModel;
         }
 
         public void SetUnlocked(bool unlocked)
