@@ -140,6 +140,15 @@ namespace Dallato
         }
 
         /// <summary>
+        /// A size measure for entries whose size is what the given function reads from their object
+        /// (or from the prefab while the entry has none).
+        /// </summary>
+        public Func<VirtualElement, Vector2> GetSizeFromInstance(Func<GameObject, Vector3> measure)
+        {
+            return element => measure(GetGameObject(element) ?? element.Prefab);
+        }
+
+        /// <summary>
         /// Lays the entries out again after the list changed. With goToInitialPosition the scroll
         /// this group is in goes back to its start.
         /// </summary>
@@ -163,6 +172,14 @@ namespace Dallato
                 scroll.Revalidate();
                 scroll.MoveToPosition(scroll.MinPosition, true, false);
             }
+        }
+
+        /// <summary>
+        /// Takes the entry out of the list; its object goes at the next NotifyElementListChanged.
+        /// </summary>
+        public void RemoveVirtualElement(VirtualElement element)
+        {
+            elements.Remove(element);
         }
 
         public void Clear()
