@@ -77,6 +77,7 @@ namespace Assets.Code.Managers
 				texts[sentence.id] = sentence.text;
 			}
 			Lockit.Setup(GetLanguage(), texts);
+			Dallato.LockitTextContent.NotifyLockitChange();
 			Debug.Log("[Lockit] " + texts.Count + " sentences set up");
 		}
 	}
