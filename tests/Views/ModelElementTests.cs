@@ -192,5 +192,47 @@ namespace Tests.Views
                 Assert.Equal(ToggleStateSwitch.State.ON, premium.Current);
             }
         }
+    
+        [Fact]
+        public void ALureCardToAssignShowsItsThumbnailFishLevelAndRarityAndReportsTheLureWhenPressed()
+        {
+            using (var session = new GameSession())
+            {
+                LureModel pike = LoggedInPlayer(session).Backpack.GetLure("pike_lure");
+
+                var thumbnailPrefab = new GameObject("thumbnail");
+                Inspector.Set(thumbnailPrefab.AddComponent<LureCardThumbnailElement>(), "icon", Child<AssetBundleSpriteQuadContent>(thumbnailPrefab, "icon"));
+                var go = new GameObject("lure card");
+                go.SetActive(false);
+                var card = go.AddComponent<LureCardAssignElement>();
+                var thumbnail = Injector<LureCardThumbnailElementInjector>(thumbnailPrefab);
+                Inspector.Set(card, "thumbnail", thumbnail);
+                Inspector.Set(card, "button", go.AddComponent<Button>());
+                Inspector.Set(card, "isSelectedStateSwitch", go.AddComponent<ToggleStateSwitch>());
+                Inspector.Set(card, "fishName", Child<LockitTextContent>(go, "fish"));
+                var level = Child<LevelPanel>(go, "level");
+                Inspector.Set(level, "levelText", Child<TextContent>(level.gameObject, "level text"));
+                var maxLevel = Child<ToggleStateSwitch>(level.gameObject, "max level");
+                Inspector.Set(level, "isMaxLevelStateSwitch", maxLevel);
+                var frame = Child<SpriteQuadContent>(level.gameObject, "frame");
+                Inspector.Set(level, "frame", frame);
+                Inspector.Set(card, "level", level);
+                go.SetActive(true);
+                LureModel reported = null;
+                card.selected = lure => reported = lure;
+
+                card.Setup(pike);
+
+                // The pike card is at its first of three levels, a common lure of the pike.
+                Assert.Same(pike.Content.SmallIcon, thumbnail.Component.GetComponentInChildren<AssetBundleSpriteQuadContent>(true).AssetBundleEntryModel);
+                Assert.Equal("pike", go.transform.Find("fish").GetComponent<LockitTextContent>().L);
+                Assert.Equal("1", level.GetComponentsInChildren<TextContent>(true).Single(t => t.name == "level text").Text);
+                Assert.Equal(ToggleStateSwitch.State.OFF, maxLevel.Current);
+                Assert.Equal(Static.GetLureRarityColor(Assets.Code.Enums.LureRarity.COMMON), frame.Color);
+
+                Util.GetGestureHandlers(go).tap.Invoke(new TapInfo());
+                Assert.Same(pike, reported);
+            }
+        }
     }
 }

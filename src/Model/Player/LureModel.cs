@@ -41,6 +41,11 @@ namespace Assets.Code.Model.Player
 
         public LureLimitModel Limit { get; }
 
+        public LureContentModel Content
+        {
+            get { return contentItem; }
+        }
+
         public FishContentModel Fish
         {
             get { return contentItem.Fish; }
@@ -75,6 +80,14 @@ namespace Assets.Code.Model.Player
         public int ShowLevel
         {
             get { return level + 1; }
+        }
+
+        /// <summary>
+        /// The number of levels, which is the last level as the player sees it (ShowLevel).
+        /// </summary>
+        public int MaxLevel
+        {
+            get { return contentItem.Upgrades.MaxLevel + 1; }
         }
 
         public LureUpgradeContentModel CurrentUpgrade
