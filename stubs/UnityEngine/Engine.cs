@@ -120,6 +120,7 @@ namespace UnityEngine
             foreach (var g in GameObject.all.Where(g => g.transform.parent == null).ToArray()) DestroyNow(g);
             behaviours.Clear();
             pendingDestroys.Clear();
+            lock (mainThreadActions) mainThreadActions.Clear();
         }
     }
 }
