@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Dallato
@@ -37,6 +38,8 @@ namespace Dallato
         /// While set, the widget does not lay itself out, so tweens can drive its transform.
         /// </summary>
         public bool suppressRevalidate;
+
+        private readonly Dictionary<string, KeyValuePair<Volume, Vector3>> savedVolumes = new Dictionary<string, KeyValuePair<Volume, Vector3>>();
 
         public Vector3 Pivot
         {
@@ -239,6 +242,30 @@ namespace Dallato
         public void SetWorldPosition(Vector3 position)
         {
             SetLocalPosition(transform.parent != null ? transform.parent.InverseTransformPoint(position) : position);
+        }
+
+        /// <summary>
+        /// Keeps the widget's box and position under the name, for LoadVolume.
+        /// </summary>
+        public void SaveVolume(string name)
+        {
+            savedVolumes[name] = new KeyValuePair<Volume, Vector3>(volume, GetLocalPosition());
+        }
+
+        /// <summary>
+        /// Puts the widget back to the box and position saved under the name.
+        /// </summary>
+        public void LoadVolume(string name)
+        {
+            KeyValuePair<Volume, Vector3> saved = savedVolumes[name];
+            volume = saved.Key;
+            SetLocalPosition(saved.Value);
+            Revalidate();
+        }
+
+        public Vector3 GetSavedLocalPosition(string name)
+        {
+            return savedVolumes[name].Value;
         }
     }
 }

@@ -19,6 +19,14 @@ namespace Assets.Code.Model
         public string TranslationId { get; }
 
         /// <summary>
+        /// False when there is no translation id, so no text to show.
+        /// </summary>
+        public bool IsSet
+        {
+            get { return !string.IsNullOrEmpty(TranslationId); }
+        }
+
+        /// <summary>
         /// The value replaces the placeholder as given, untranslated.
         /// </summary>
         public void AddRawParameter(string placeholder, string value)

@@ -10,7 +10,7 @@ namespace Assets.Code.Managers.RewardManager
 	{
 		public ClaimableRewardModel Create(RewardInfo reward)
 		{
-			return new ClaimableRewardModel(reward, Content);
+			return new ClaimableRewardModel(reward, Content, Game.PlayerManager.Player.Backpack);
 		}
 	}
 }

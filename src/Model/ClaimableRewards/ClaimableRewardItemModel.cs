@@ -44,9 +44,20 @@ namespace Assets.Code.Model.ClaimableRewards
         }
 
         /// <summary>
-        /// The player's rod the item gives; the rewards the server reports give none.
+        /// The player's rod the item gives, or null; the rewards the server reports give none.
         /// </summary>
-        public RodModel Rod { get; }
+        public RodModel Rod
+        {
+            get { return (this as ClaimableRewardItemModel<RodModel>)?.Item; }
+        }
+
+        /// <summary>
+        /// The player's lure the item gives cards of, or null.
+        /// </summary>
+        public LureModel Lure
+        {
+            get { return (this as ClaimableRewardItemModel<LureModel>)?.Item; }
+        }
 
         public bool IsPremiumExtendedGear
         {

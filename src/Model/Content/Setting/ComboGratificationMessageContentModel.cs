@@ -1,0 +1,25 @@
+using Assets.Code.Model.Proto.Content;
+using Assets.Code.Utils;
+using UnityEngine;
+
+namespace Assets.Code.Model.Content.Setting
+{
+    /// <summary>
+    /// The praise shown when the minigame's combo multiplier reaches a step: its text and colour.
+    /// </summary>
+    public class ComboGratificationMessageContentModel
+    {
+        public ComboGratificationMessageContentModel(ComboGratificationMessageMsg msg)
+        {
+            Multiplier = msg.multiplier;
+            MessageTranslationId = msg.translationId;
+            Color = ColorHelper.FromHex(msg.color);
+        }
+
+        public int Multiplier { get; }
+
+        public string MessageTranslationId { get; }
+
+        public Color Color { get; }
+    }
+}

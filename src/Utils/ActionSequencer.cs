@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+
+namespace Assets.Code.Utils
+{
+    /// <summary>
+    /// Runs actions one after another, in the order added: each starts when the one before tells
+    /// moveToNext, so they may overlap. The sequence ends when every action has finished.
+    /// </summary>
+    public class ActionSequencer
+    {
+        private readonly List<ActionSequence> actions = new List<ActionSequence>();
+        private int finishedCount;
+        private Action onFinished;
+
+        public void Add(IEnumerable<ActionSequence> sequence)
+        {
+            actions.AddRange(sequence);
+        }
+
+        public void Run(Action onFinished)
+        {
+            this.onFinished = onFinished;
+            if (actions.Count == 0)
+            {
+                onFinished();
+                return;
+            }
+            RunAt(0);
+        }
+
+        private void RunAt(int index)
+        {
+            ActionSequence action = actions[index];
+            if (index + 1 < actions.Count)
+            {
+                action.moveToNext += () => RunAt(index + 1);
+            }
+            action.finished += OnActionFinished;
+            action.Run();
+        }
+
+        private void OnActionFinished()
+        {
+            finishedCount++;
+            if (finishedCount == actions.Count)
+            {
+                onFinished();
+            }
+        }
+    }
+}
