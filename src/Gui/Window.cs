@@ -238,7 +238,10 @@ namespace Assets.Code.Gui
             SharedWindowManager.Instance.Destroy<T>();
         }
 
-        protected void OnLureInfo(LureModel lureModel)
+        /// <summary>
+        /// An element of the window asks for a lure's detail; the window's state opens it.
+        /// </summary>
+        public void OnLureInfo(LureModel lureModel)
         {
             if (lureInfo != null)
             {

@@ -96,11 +96,55 @@ namespace Assets.Code.Model.Player
         }
 
         /// <summary>
-        /// The lure can be fused into the next level: one exists and the cards for it are held.
+        /// The upgrade before the current one; there is none at level 0.
         /// </summary>
+        public LureUpgradeContentModel PreviousUpgrade
+        {
+            get { return contentItem.Upgrades.GetUpgrade(level - 1); }
+        }
+
+        /// <summary>
+        /// The upgrade the next fusion gives; there is none at the last level.
+        /// </summary>
+        public LureUpgradeContentModel NextUpgrade
+        {
+            get { return contentItem.Upgrades.GetUpgrade(level + 1); }
+        }
+
+        /// <summary>
+        /// The lure can be fused into the next level when one exists and the cards for it are held.
+        /// </summary>
+        public UpgradeableStatus UpgradeableStatus
+        {
+            get
+            {
+                if (level >= contentItem.Upgrades.MaxLevel)
+                {
+                    return UpgradeableStatus.MAX_LEVEL;
+                }
+                return Amount >= NextUpgrade.FusionQuantity ? UpgradeableStatus.UPGRADEABLE : UpgradeableStatus.NOT_ENOUGH_CARDS;
+            }
+        }
+
         public bool IsUpgradeable
         {
-            get { return level < contentItem.Upgrades.MaxLevel && Amount >= contentItem.Upgrades.GetUpgrade(level + 1).FusionQuantity; }
+            get { return UpgradeableStatus == UpgradeableStatus.UPGRADEABLE; }
+        }
+
+        /// <summary>
+        /// Upgrade weights are in kg for a lure of one fish, otherwise in percent.
+        /// </summary>
+        public bool IsWeightValueAvailable
+        {
+            get { return contentItem.IsWeightValueAvailable; }
+        }
+
+        /// <summary>
+        /// The player can fish with the lure: its cards are held, no lock keeps it and its time lasts.
+        /// </summary>
+        public bool IsAvailable
+        {
+            get { return Amount > 0 && !lureLock.Locked && Limit.Usable; }
         }
 
         public bool IsNew

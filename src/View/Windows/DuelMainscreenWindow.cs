@@ -246,7 +246,7 @@ namespace Assets.Code.View.Windows
 		{
 			// Reads model.EquippedLure, which must be non-null whenever a subscribed lure raises
 			// update.
-			if (model.EquippedLure.UpgradeableStatus == UpgradableStatus.AVAILABLE)
+			if (model.EquippedLure.UpgradeableStatus == UpgradeableStatus.UPGRADEABLE)
 			{
 				fuseStateSwitch.Switch(ContestMainscreenFuseButtonStateSwitch.State.ON);
 				fuseButton.Setup(model.EquippedLure.NextUpgrade.UpgradePrice.DefaultPrice);
