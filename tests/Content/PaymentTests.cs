@@ -61,7 +61,7 @@ namespace Tests.Content
                 session.RunFramesUntil(() => failed || ok);
 
                 Assert.True(ok);
-                Assert.Equal(("gems_small", "reward_gems"), (reward.TranslationId, reward.Reward.Reward.Id));
+                Assert.Equal(("gems_small", "reward_gems"), (reward.ItemTranslationId, reward.Reward.Reward.Id));
                 Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }

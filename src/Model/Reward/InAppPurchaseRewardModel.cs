@@ -9,11 +9,11 @@ namespace Assets.Code.Model.Reward
     {
         public InAppPurchaseRewardModel(string translationId, ClaimableRewardModel reward)
         {
-            TranslationId = translationId;
+            ItemTranslationId = translationId;
             Reward = reward;
         }
 
-        public string TranslationId { get; }
+        public string ItemTranslationId { get; }
 
         public ClaimableRewardModel Reward { get; }
     }

@@ -101,7 +101,7 @@ namespace Assets.Code.View.Elements
 		{
 			// The button only shows for a lure whose status is OK; rods and generic rewards always
 			// hide it.
-			if (lure != null && lure.Item.UpgradeableStatus == FishInfoUpgradableStatus.OK)
+			if (lure != null && lure.Item.UpgradeableStatus == Enums.UpgradeableStatus.UPGRADEABLE)
 			{
 				upgradeButton.gameObject.SetActive(true);
 				upgradeButton.Component.Setup(lure.Item.NextUpgrade.UpgradePrice.DefaultPrice);
