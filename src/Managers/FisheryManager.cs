@@ -4,6 +4,7 @@ using System.Linq;
 using Assets.Code.Controllers.Animations;
 using Assets.Code.Model.Item;
 using Assets.Code.Model.Player;
+using Assets.Code.Model.Proto;
 using UnityEngine;
 
 namespace Assets.Code.Managers
@@ -85,6 +86,17 @@ namespace Assets.Code.Managers
 		}
 
 		/// <summary>
+		/// Sets how far the player is in the stories of the fisheries named.
+		/// </summary>
+		public void UpdateStoryQuests(IEnumerable<StoryQuestInfo> storyQuests)
+		{
+			foreach (StoryQuestInfo info in storyQuests)
+			{
+				fisheries[info.fisheryId].StoryQuestsModel.Update(info);
+			}
+		}
+
+		/// <summary>
 		/// Puts the object into the fishery scene; it stays there when another fishery is loaded.
 		/// </summary>
 		public void AddToScene(GameObject gameObject)
@@ -125,6 +137,7 @@ namespace Assets.Code.Managers
 				fishery.SetUnlocked(unlocked);
 				unlocked &= fishery != last;
 			}
+			UpdateStoryQuests(Game.PlayerManager.Player.StoryQuests);
 			if (last != LastUnlockedFishery)
 			{
 				LastUnlockedFishery = last;

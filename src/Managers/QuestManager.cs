@@ -39,6 +39,7 @@ namespace Assets.Code.Managers
 					return;
 				}
 				Game.PlayerManager.Player.Update(reply.player);
+				Game.FisheryManager.UpdateStoryQuests(reply.player.storyQuests);
 				onClaimed(Game.RewardManager.Create(reply.reward));
 			});
 		}

@@ -3,7 +3,8 @@
 //   achievements     levels claimed and progress (a level is claimable once the progress reaches its quest's goal)
 //   fishCollections  levels of a fishery's collection completed and claimed (levels in the order of their fish size)
 //   storyQuests      the current quest of each fishery's story (quests in their order) and the progress in it; the
-//                    story claimed is that of the player's last unlocked fishery
+//                    story claimed is that of the player's last unlocked fishery; the login reply and a claim's
+//                    player update carry it
 //   freeReward       the free reward the player gets and how many are left to open
 using System;
 using System.Collections.Generic;
@@ -72,6 +73,17 @@ namespace GameServer
             server.Handle<ClaimFreeRewardRequest>((session, request) => ClaimFreeReward());
         }
 
+        /// <summary>How far the player is in each fishery's story: the quests claimed and the progress in the current one.</summary>
+        public void FillStoryQuests(List<StoryQuestInfo> storyQuests)
+        {
+            storyQuests.AddRange(progress.storyQuests.Select(ToInfo));
+        }
+
+        private static StoryQuestInfo ToInfo(StoryProgress story)
+        {
+            return new StoryQuestInfo { fisheryId = story.fisheryId, completedQuests = story.questIndex, progress = story.progress };
+        }
+
         private ClaimAchievementReply ClaimAchievement(string achievementId)
         {
             AchievementInfo info = progress.achievements.FirstOrDefault(a => a.id == achievementId);
@@ -129,6 +141,7 @@ namespace GameServer
             story.questIndex++;
             story.progress = 0;
             var update = new PlayerUpdate { backpack = new Backpack() };
+            update.storyQuests.Add(ToInfo(story));
             return new ClaimStoryQuestReply { success = true, reward = rewards.Give(quest.reward, update), player = update };
         }
 

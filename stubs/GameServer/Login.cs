@@ -1,9 +1,9 @@
 // Stand-in for the game server: the login, and the texts (lockits) the game loads with it.
 // The login answers with the player (Data/players.json: auth id, player id and content patches; an auth id it does
-// not know gets a new player, kept in memory; the player's data comes from Player), the hash of the content the player
-// gets (the content with the player's patches, served by Content), and the texts of the player's language
-// (Data/lockits/LANGUAGE.json; a language it has no texts for gets English): inline in the reply when lockits over
-// HTTP are off, else only their hash.
+// not know gets a new player, kept in memory; the player's data comes from Player, the story quests from Claims), the
+// hash of the content the player gets (the content with the player's patches, served by Content), and the texts of the
+// player's language (Data/lockits/LANGUAGE.json; a language it has no texts for gets English): inline in the reply when
+// lockits over HTTP are off, else only their hash.
 // HTTP model/lockit (POST, url-encoded form: languageId, clientHash) answers with a VCDIFF delta from the texts the
 // client says it has (known by their hash; texts it does not know count as empty) to the language's LockitLanguage
 // message.
@@ -31,6 +31,7 @@ namespace GameServer
             public List<string> absinthePatches { get; set; } = new List<string>();
         }
 
+        private readonly Server server;
         private readonly Content content;
         private readonly Player player;
         private readonly List<PlayerEntry> players;
@@ -42,6 +43,7 @@ namespace GameServer
 
         public Login(Server server, Content content, Player player)
         {
+            this.server = server;
             this.content = content;
             this.player = player;
             players = JsonSerializer.Deserialize<List<PlayerEntry>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "players.json")));
@@ -98,6 +100,7 @@ namespace GameServer
                 reply.lockits.AddRange(Serializer.Deserialize<LockitLanguage>(new MemoryStream(lockits[language])).sentences);
             }
             player.Fill(reply);
+            server.Claims.FillStoryQuests(reply.storyQuests);
             session.PlayerId = entry.playerId;
             return reply;
         }

@@ -40,7 +40,7 @@ namespace GameServer
             var rewards = new Rewards(Content, Player);
             var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
-            new Claims(this, Content, rewards);
+            Claims = new Claims(this, Content, rewards);
             new Rankings(this);
             new Account(this);
             Login = new Login(this, Content, Player);
@@ -69,6 +69,9 @@ namespace GameServer
         {
             routes[path] = handler;
         }
+
+        /// <summary>The rewards the player claims for progress, and the player's story quests.</summary>
+        public Claims Claims { get; }
 
         /// <summary>The login, and the texts the game loads with it.</summary>
         public Login Login { get; }

@@ -16,6 +16,11 @@ namespace Dallato.Input
             handlers.Add(handler);
         }
 
+        public void Remove(Func<T, bool> handler)
+        {
+            handlers.Remove(handler);
+        }
+
         /// <summary>
         /// Calls the handlers in the order they were added; true when one handled the gesture.
         /// </summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item.Lure;
+using Assets.Code.Model.Quest;
 
 namespace Assets.Code.Model.Player
 {
@@ -14,6 +15,8 @@ namespace Assets.Code.Model.Player
         public FisheryModel(FisheryContentModel content)
         {
             Content = content;
+            StoryQuestsModel = new StoryQuestsModel(content.StoryQuests);
+            StoryQuestsModel.update += SignalUpdate;
         }
 
         public FisheryContentModel Content { get; }
@@ -80,6 +83,29 @@ namespace Assets.Code.Model.Player
         public void SetPlayer(PlayerModel player)
         {
             Player = player;
+        }
+
+        /// <summary>
+        /// The fishery's story and how far the player is in it.
+        /// </summary>
+        public StoryQuestsModel StoryQuestsModel { get; }
+
+        /// <summary>
+        /// The story quest the player is on; null once the story is done.
+        /// </summary>
+        public StoryQuestModel CurrentStoryQuest
+        {
+            get { return StoryQuestsModel.Current; }
+        }
+
+        public int CompletedStoryQuestCount
+        {
+            get { return StoryQuestsModel.CompletedCount; }
+        }
+
+        public int StoryQuestCount
+        {
+            get { return StoryQuestsModel.Count; }
         }
 
         public void SetUnlocked(bool unlocked)

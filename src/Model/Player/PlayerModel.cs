@@ -47,6 +47,7 @@ namespace Assets.Code.Model.Player
             Equipment.Update(Backpack, reply.equipment);
             TimedBoosters.Update(reply.timedBoosters, content, null);
             UpdateVisibleFish(reply.activationElements);
+            StoryQuests = reply.storyQuests;
         }
 
         /// <summary>
@@ -80,6 +81,11 @@ namespace Assets.Code.Model.Player
         public EquipmentModel Equipment { get; }
 
         public TimedBoosterInfoModel TimedBoosters { get; }
+
+        /// <summary>
+        /// How far the player is in each fishery's story, as the login reply gives it.
+        /// </summary>
+        public List<StoryQuestInfo> StoryQuests { get; private set; }
 
         /// <summary>
         /// Which fish the player can see; set from the login reply.

@@ -22,5 +22,6 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(14)] public TimedBoosterInfo timedBoosters;
 		[ProtoMember(15)] public List<TimeLimitedLureInfo> timeLimitedLures { get; } = new List<TimeLimitedLureInfo>();
 		[ProtoMember(16)] public List<Resource> resources { get; } = new List<Resource>();
+		[ProtoMember(17)] public List<StoryQuestInfo> storyQuests { get; } = new List<StoryQuestInfo>();
 	}
 }

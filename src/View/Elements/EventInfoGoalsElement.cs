@@ -68,13 +68,13 @@ namespace Assets.Code.View.Elements
 
             // OnModelUpdated adds the same handler again; whether duplicates fire twice depends on
             // OrderedDelegate.Add.
-            navigationBar.OnSelectionChanged.Add(SetupGoal);
+            navigationBar.OnSelectionChanged.Add<DynamicRadioButtons, TIntervalModel>(SetupGoal);
             OnModelUpdated();
         }
 
         private void OnModelUpdated()
         {
-            navigationBar.OnSelectionChanged.Add(SetupGoal);
+            navigationBar.OnSelectionChanged.Add<DynamicRadioButtons, TIntervalModel>(SetupGoal);
             wasSetup = true;
             navigationBar.SetupAutomatic(model.Intervals.Select(t => new DynamicRadioButtonDefinition<TIntervalModel>()
             {

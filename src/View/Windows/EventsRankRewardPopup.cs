@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using Assets.Code.StateMachines.Animations;
 using Assets.Code.View.Elements.Events.ShortEvents;
 using Dallato;
-using Code.Gui;
-using Code.Model.Events.ShortEvents;
+using Assets.Code.Gui;
+using Assets.Code.Model.Events.ShortEvents;
 using UnityEngine;
 
 namespace Assets.Code.View.Windows
