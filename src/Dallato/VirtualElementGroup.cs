@@ -37,6 +37,11 @@ namespace Dallato
 
         public OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject> OnElementSetup = new OrderedDelegate<VirtualElementGroup, VirtualElement, GameObject>();
 
+        /// <summary>
+        /// Told when the group has given objects to entries or taken them away.
+        /// </summary>
+        public OrderedDelegate<VirtualElementGroup> OnElementsManaged = new OrderedDelegate<VirtualElementGroup>();
+
         private readonly Dictionary<VirtualElement, GameObject> created = new Dictionary<VirtualElement, GameObject>();
 
         /// <summary>
@@ -202,6 +207,7 @@ namespace Dallato
                 return;
             }
 
+            bool managed = false;
             foreach (VirtualElement element in elements)
             {
                 VirtualLayout.ElementData data;
@@ -215,11 +221,17 @@ namespace Dallato
                 if (inView && gameObject == null)
                 {
                     CreateObject(element, data.localVolume);
+                    managed = true;
                 }
                 else if (!inView && gameObject != null)
                 {
                     RemoveObject(element);
+                    managed = true;
                 }
+            }
+            if (managed)
+            {
+                OnElementsManaged.Invoke(this);
             }
         }
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Assets.Code.Controllers.Decorators;
-using Assets.Code.Extensions;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Ranking;
 using Assets.Code.View.Elements;
-using Assets.Code.View.Services;
 using Dallato;
 using Dallato.Input.Events;
 using UnityEngine;
