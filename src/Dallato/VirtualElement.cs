@@ -55,6 +55,11 @@ namespace Dallato
         public Func<VirtualElement, Vector2> GetSizeAlgorithm { get; set; }
 
         /// <summary>
+        /// Space kept free around the entry by the layouts that keep it; null for none.
+        /// </summary>
+        public VirtualPadding Padding { get; set; }
+
+        /// <summary>
         /// Tags and values that the group's listeners attach to the entry.
         /// </summary>
         public Dictionary<string, object> CustomData { get; private set; }

@@ -29,6 +29,12 @@ namespace Dallato
         [SerializeField]
         private Widget viewport;
 
+        /// <summary>
+        /// Lays the entries out in its own way; without one they go one after another in the direction.
+        /// </summary>
+        [SerializeField]
+        private VirtualElementLayout customLayout;
+
         public readonly List<VirtualElement> elements = new List<VirtualElement>();
 
         public OrderedDelegate<VirtualElementGroup> OnLayoutChanged = new OrderedDelegate<VirtualElementGroup>();
@@ -85,7 +91,7 @@ namespace Dallato
         /// <summary>
         /// Adds one entry for the data item, shown by the prefab's Setup.
         /// </summary>
-        public void AddWithSetupable<ElementType, DataType>(ElementType prefab, DataType data, Action<DataType, VirtualElement> initializeElement)
+        public void AddWithSetupable<ElementType, DataType>(ElementType prefab, DataType data, Action<DataType, VirtualElement> initializeElement = null)
             where ElementType : Component, ISetupable<DataType>
         {
             AddWithSetupable(prefab, new[] { data }, initializeElement);
@@ -151,6 +157,24 @@ namespace Dallato
         public Func<VirtualElement, Vector2> GetSizeFromInstance(Func<GameObject, Vector3> measure)
         {
             return element => measure(GetGameObject(element) ?? element.Prefab);
+        }
+
+        /// <summary>
+        /// A size measure for entries as wide as the group's widget (less their side padding) and as
+        /// high as their object is now (or the prefab while the entry has none).
+        /// </summary>
+        public Vector2 GetSizeFromInstanceWidthFromParent(VirtualElement element)
+        {
+            float padding = element.Padding != null ? element.Padding[Padding.LEFT] + element.Padding[Padding.RIGHT] : 0;
+            return new Vector2(GetComponent<Widget>().Width - padding, GetSizeFromInstance(element).y);
+        }
+
+        /// <summary>
+        /// The first entry that matches; null when none does.
+        /// </summary>
+        public VirtualElement FindVirtualElement(Func<VirtualElement, bool> match)
+        {
+            return elements.Find(e => match(e));
         }
 
         /// <summary>
@@ -237,6 +261,10 @@ namespace Dallato
 
         private VirtualLayout CalculateLayout()
         {
+            if (customLayout != null)
+            {
+                return customLayout.CalculateLayout(elements);
+            }
             VirtualLayout layout = new VirtualLayout();
             float cursor = 0;
             foreach (VirtualElement element in elements)

@@ -1,0 +1,13 @@
+namespace Dallato
+{
+    /// <summary>
+    /// A side of a box.
+    /// </summary>
+    public enum Padding
+    {
+        TOP,
+        BOTTOM,
+        LEFT,
+        RIGHT
+    }
+}
