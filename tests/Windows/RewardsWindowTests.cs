@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.Code.Enums;
+using Assets.Code.Gui;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Championship;
@@ -14,6 +16,7 @@ using Assets.Code.Utils.SerializableDictionaries;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Windows;
 using Dallato;
+using Dallato.Input.Events;
 using Tests.Content;
 using Tests.Gui;
 using UnityEngine;
@@ -59,6 +62,18 @@ namespace Tests.Windows
                 .Select(slot => slot.Component.Model.TranslationId + " x" + slot.Component.Model.Amount));
         }
 
+        private static bool Claiming(RewardWindowItemSlotInjector slot)
+        {
+            var animator = Inspector.Get<Animator>(slot.Component, "animator");
+            return Inspector.Get<HashSet<int>>(animator, "triggers").Contains(Animator.StringToHash("claim"));
+        }
+
+        /// <summary>What the claim animation's events call on the slot.</summary>
+        private static void AnimationEvent(RewardWindowItemSlotInjector slot, string method)
+        {
+            typeof(RewardsWindowItemSlotElement).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slot.Component, null);
+        }
+
         [Fact]
         public void EachRewardIsTitledForWhatGaveItAndItsItemsFillTheSlotsInOrder()
         {
@@ -99,6 +114,38 @@ namespace Tests.Windows
 
                 window.Setup(new CompletedQuestInfo(QuestType.STORY, "Catch a pike", gems));
                 Assert.Equal(("Catch a pike: done", null), Titles(window));
+                Object.DestroyImmediate(window.gameObject);
+            }
+        }
+
+        [Fact]
+        public void TheClaimButtonAsksOnceAndTheClaimPlaysTheShownItemsOneAfterAnotherAndFinishesWhenAllHave()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                session.Login(session.LoginReply());
+                var window = Window(3);
+                window.Setup(session.Game.RewardManager.Create(new RewardInfo { rewardId = "reward_gems" }));
+                int clicked = 0, finished = 0;
+                window.claimClicked += () => clicked++;
+                window.claimFinished += () => finished++;
+
+                var button = Inspector.Get<ButtonInjector>(window, "claimButtonInjector").Component;
+                Util.GetGestureHandlers(button.gameObject).tap.Invoke(new TapInfo());
+                Util.GetGestureHandlers(button.gameObject).tap.Invoke(new TapInfo());
+                Assert.Equal(1, clicked);
+
+                var slots = Inspector.Get<List<RewardWindowItemSlotInjector>>(window, "rewardElements");
+                window.Claim();
+                Assert.Equal(new[] { true, false, false }, slots.Select(Claiming));
+                // The next item starts part way through the one before; the hidden slot never plays.
+                AnimationEvent(slots[0], "OnClaimAnimationPartFinished");
+                Assert.Equal(new[] { true, true, false }, slots.Select(Claiming));
+                AnimationEvent(slots[0], "OnClaimAnimationFinished");
+                Assert.Equal(0, finished);
+                AnimationEvent(slots[1], "OnClaimAnimationFinished");
+                Assert.Equal(1, finished);
                 Object.DestroyImmediate(window.gameObject);
             }
         }
