@@ -66,7 +66,7 @@ namespace Assets.Code.View.Elements.Minigame {
             if(value > previousMultiplier) {
                 ComboGratificationMessageContentModel giveMessage = null;
                 while(previousMultiplier < value) {
-                    giveMessage = gratificationMessages.GetMessageForMultiplier(++previousMultiplier);
+                    giveMessage = gratificationMessages.GetMessageForMultiplier(++previousMultiplier) ?? giveMessage;
                 }
                 if(giveMessage != null) ShowMessage(giveMessage);
             }
