@@ -53,6 +53,22 @@ namespace Assets.Code.Gui
 		private object selected;
 
 		/// <summary>
+		/// The buttons made, in the order of their definitions.
+		/// </summary>
+		protected IList<TButtonInjector> Buttons
+		{
+			get { return buttons; }
+		}
+
+		/// <summary>
+		/// The data of each button, at the button's index.
+		/// </summary>
+		protected IList<object> Datas
+		{
+			get { return datas; }
+		}
+
+		/// <summary>
 		/// Makes the buttons anew from the definitions. With select set, the data selected before
 		/// stays selected when it is still there, else the first is selected.
 		/// </summary>

@@ -1,3 +1,7 @@
+using Assets.Code.Gui.TemplatedInjectors;
+using Assets.Code.View.Elements;
+using UnityEngine;
+
 namespace Assets.Code.Gui
 {
 	/// <summary>
@@ -5,5 +9,11 @@ namespace Assets.Code.Gui
 	/// </summary>
 	public class TabButtonWithNotification : Button
 	{
+		[SerializeField] private NotificationElementInjector notification;
+
+		public NotificationElement Notification
+		{
+			get { return notification.Component; }
+		}
 	}
 }

@@ -238,6 +238,17 @@ namespace Assets.Code.Gui
             SharedWindowManager.Instance.Destroy<T>();
         }
 
+        /// <summary>
+        /// An element of the window asks for a player's profile; the window's state opens it.
+        /// </summary>
+        protected void OpenPlayerProfile(string playerId)
+        {
+            if (openPlayerProfile != null)
+            {
+                openPlayerProfile(playerId);
+            }
+        }
+
         protected void OnLureInfo(LureModel lureModel)
         {
             if (lureInfo != null)

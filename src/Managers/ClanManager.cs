@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Enums;
 using Assets.Code.Model.ClaimableRewards;
+using Assets.Code.Managers.Network;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Messages;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.Utils;
@@ -13,8 +15,8 @@ namespace Assets.Code.Managers
 {
 	/// <summary>
 	/// The player's clan (MyClanModel, null while the player is in none) and the clan requests:
-	/// creating, editing, searching, applying, answering applications, ranks, leaving, the chest and
-	/// the board. A request that changes the player's clan answers with its new state, which
+	/// creating, editing, searching, applying, answering applications, ranks, leaving, the chest,
+	/// the board and the wall (chat, likes, card requests and donations). A request that changes the player's clan answers with its new state, which
 	/// MyClanModel takes at once.
 	/// </summary>
 	public class ClanManager : AbstractGameManager
@@ -36,6 +38,12 @@ namespace Assets.Code.Managers
 		private void Awake()
 		{
 			UnreadWallMessageCounter = new SimpleAmountNotification(0);
+		}
+
+		public override void OnGameStarted()
+		{
+			base.OnGameStarted();
+			ResponseListener<ClanDonationsFinishedMessage>.ResponseAfterPlayerInit(OnDonationsFinished, Game.PlayerManager, Game.ConnectionManager);
 		}
 
 		public void Refresh(Action onFinish)
@@ -203,6 +211,65 @@ namespace Assets.Code.Managers
 				}
 				onFinish(reply.deleted);
 			});
+		}
+
+		public void SendWallMessage(string text, Action onFinish)
+		{
+			SendForMyClan(new WriteClanWallMessageRequest { text = text }, onFinish);
+		}
+
+		/// <summary>
+		/// Likes the message, or takes the player's like back.
+		/// </summary>
+		public void LikeWallMessage(ClanWallMessage message, Action onFinish)
+		{
+			SendForMyClan(new LikeClanWallMessageRequest { id = message.Id }, onFinish);
+		}
+
+		/// <summary>
+		/// Asks the clan for cards of the lure (as many as the player's league allows for its rarity); the request
+		/// then stands on the wall. The server takes no second request while the player's last one is open.
+		/// </summary>
+		public void RequestCards(LureModel lure, Action onFinish)
+		{
+			SendForMyClan(new RequestClanCardsRequest { lureId = lure.Content.Id }, onFinish);
+		}
+
+		/// <summary>
+		/// Gives one of the player's cards to a member's request. On OK the card leaves the player's backpack and the
+		/// request shows it; onFinish hears the status.
+		/// </summary>
+		public void Donate(ClanCardRequestWallMessage request, Action<DonateCardReply.Status> onFinish)
+		{
+			Game.ConnectionManager.SendDataAndRegister<DonateCardRequest, DonateCardReply>(new DonateCardRequest { requestId = request.Id }, reply =>
+			{
+				if (reply.player != null)
+				{
+					Game.PlayerManager.Player.Update(reply.player);
+				}
+				if (reply.request != null)
+				{
+					request.Update(reply.request);
+				}
+				onFinish?.Invoke(reply.status);
+			});
+		}
+
+		/// <summary>
+		/// The player's request is filled: the cards received go to the backpack and the request on the wall shows
+		/// them. The summary itself is shown by whoever registered the message with MessagesManager.
+		/// </summary>
+		private void OnDonationsFinished(ClanDonationsFinishedMessage message)
+		{
+			if (message.player != null)
+			{
+				Game.PlayerManager.Player.Update(message.player);
+			}
+			ClanWallMessage request = MyClanModel == null ? null : MyClanModel.Wall.FirstOrDefault(m => m.Id == message.request.id);
+			if (request != null)
+			{
+				request.Update(message.request);
+			}
 		}
 
 		private void SendForMyClan<TRequest>(TRequest request, Action onFinish)

@@ -37,6 +37,11 @@ namespace Assets.Code.Model.Clans
 
 		public List<ClanApplicationModel> Applications { get; private set; }
 		public List<ClanBoardMessageModel> Board { get; private set; }
+
+		/// <summary>
+		/// The clan's wall, oldest first: chat lines and card requests.
+		/// </summary>
+		public List<ClanWallMessage> Wall { get; private set; }
 		public int ChestPoints { get; private set; }
 		public int ChestPointsRequired { get; private set; }
 		public bool ChestOpened { get; private set; }
@@ -59,6 +64,7 @@ namespace Assets.Code.Model.Clans
 			Members = new List<ClanMemberModel>();
 			Applications = new List<ClanApplicationModel>();
 			Board = new List<ClanBoardMessageModel>();
+			Wall = new List<ClanWallMessage>();
 			Lock();
 			Update(info, content);
 			if (details != null)
@@ -94,7 +100,7 @@ namespace Assets.Code.Model.Clans
 		}
 
 		/// <summary>
-		/// The player's own clan: its info, and the applications, board and chest state.
+		/// The player's own clan: its info, and the applications, board, wall and chest state.
 		/// </summary>
 		public void Update(MyClanReply details, ContentModel content)
 		{
@@ -107,6 +113,7 @@ namespace Assets.Code.Model.Clans
 				message.Update(m);
 				return message;
 			}).ToList();
+			Wall = details.wall.Select(m => ClanWallMessage.Create(m, content, me)).ToList();
 			ChestOpened = details.chestOpened;
 			SignalUpdate();
 			Unlock();

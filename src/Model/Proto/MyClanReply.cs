@@ -14,5 +14,7 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(4)] public int unreadWallMessages;
 		/// <summary>Whether the player has opened the clan's current chest.</summary>
 		[ProtoMember(5)] public bool chestOpened;
+		/// <summary>The clan's wall, oldest first: chat lines and card requests.</summary>
+		[ProtoMember(6)] public List<ClanWallMsg> wall { get; } = new List<ClanWallMsg>();
 	}
 }

@@ -25,6 +25,19 @@ namespace Assets.Code.View.Elements
 			SetNotifications(new[] { notification });
 		}
 
+		/// <summary>
+		/// Adds to the notifications shown.
+		/// </summary>
+		public void AddNotifications(params AmountNotification[] added)
+		{
+			SetNotifications(notifications.Concat(added).ToArray());
+		}
+
+		public void ClearNotifications()
+		{
+			SetNotifications(new AmountNotification[0]);
+		}
+
 		public void SetNotifications(AmountNotification[] notifications)
 		{
 			Unsubscribe();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
-using Assets.Code.Gui.Uids;
 using Assets.Code.Managers;
 using Assets.Code.Model;
 using Assets.Code.Model.Clans;
@@ -63,7 +62,7 @@ namespace Assets.Code.View.Windows
 		public OrderedDelegate<ClanAvatarContentModel> chooseAvatarClicked =
 			new OrderedDelegate<ClanAvatarContentModel>();
 
-		public OrderedDelegate<GameStateMachine.CreateClanModel> createClan = new OrderedDelegate<GameStateMachine.CreateClanModel>();
+		public OrderedDelegate<StateMachines.GameStateMachine.CreateClanModel> createClan = new OrderedDelegate<StateMachines.GameStateMachine.CreateClanModel>();
 		public OrderedDelegate<SearchClanRequestModel> search = new OrderedDelegate<SearchClanRequestModel>();
 		public OrderedDelegate<SearchClanRequestModel> advancedSearch = new OrderedDelegate<SearchClanRequestModel>();
 		public OrderedDelegate<ClanModel> detailsClicked = new OrderedDelegate<ClanModel>();

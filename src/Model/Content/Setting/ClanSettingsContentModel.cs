@@ -15,11 +15,23 @@ namespace Assets.Code.Model.Content.Setting
         public ClanSettingsContentModel(ClanSettingsMsg msg, List<ClanChestMsg> chests, IDictionary<string, RewardContentModel> rewards)
         {
             MaxMembers = msg.maxMembers;
+            ClanDescriptionLength = new MinMaxModel(msg.clanDescriptionLength);
+            RequiredTrophiesThreshold = msg.requiredTrophiesThreshold;
             // Every chest reward id must name a built reward.
             chestRewards = chests.ToDictionary(chest => chest.id, chest => rewards[chest.rewardId]);
         }
 
         public int MaxMembers { get; }
+
+        /// <summary>
+        /// The shortest and longest description a clan may have.
+        /// </summary>
+        public MinMaxModel ClanDescriptionLength { get; }
+
+        /// <summary>
+        /// The trophies a clan may ask of those who join, lowest first.
+        /// </summary>
+        public List<int> RequiredTrophiesThreshold { get; }
 
         public RewardContentModel GetChestReward(string chestId)
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace Assets.Code.Model.Proto.Content
@@ -6,5 +7,7 @@ namespace Assets.Code.Model.Proto.Content
 	public class ClanSettingsMsg
 	{
 		[ProtoMember(1)] public int maxMembers;
+		[ProtoMember(2)] public MinMaxMsg clanDescriptionLength;
+		[ProtoMember(3)] public List<int> requiredTrophiesThreshold { get; } = new List<int>();
 	}
 }
