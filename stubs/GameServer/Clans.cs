@@ -3,6 +3,12 @@
 // (its reward) are the content's clan settings; Data/clans.json gives the points that fill the chest. A player is known by the
 // login of the connection (Session.PlayerId). Ranks: a leader may do everything, a co-leader may accept
 // applications and discard members (not the leader), a member may write on the board.
+// The wall (at the start that of Data/clans.json): chat lines, likes, and card requests. A member may ask the clan for
+// cards of a lure, as many as the content's league of the member allows for the lure's rarity, one request open at a
+// time; another member gives one card at a time, keeping the last one. A card moves from the donor's lures to the
+// requester's: the players of Data/clans.json have lures of their own there ("lures"), any other player has those of
+// the player's data (Player). A filled request tells its requester (ClanDonationsFinishedMessage, pushed to the
+// requester's connections) who gave the cards, with the requester's lure as it now is.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +17,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using Assets.Code.Enums;
 using Assets.Code.Model.Clans;
+using Assets.Code.Model.Messages;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 
@@ -31,6 +38,8 @@ namespace GameServer
             public string name { get; set; }
             public string country { get; set; } = "";
             public int level { get; set; }
+            public string leagueId { get; set; } = "";
+            public Dictionary<string, int> lures { get; set; } = new Dictionary<string, int>();
         }
 
         private class Member
@@ -54,6 +63,7 @@ namespace GameServer
             public HashSet<int> chestOpenedBy { get; } = new HashSet<int>();
             public List<Application> applications { get; } = new List<Application>();
             public List<BoardMessage> board { get; } = new List<BoardMessage>();
+            public List<WallMessage> wall { get; set; } = new List<WallMessage>();
         }
 
         private class Application
@@ -61,6 +71,24 @@ namespace GameServer
             public int id;
             public int playerId;
             public DateTime sent;
+        }
+
+        private class WallMessage
+        {
+            public long id { get; set; }
+            public int authorId { get; set; }
+            public string text { get; set; } = "";
+            public string lureId { get; set; } = "";
+            public int requested { get; set; }
+            public int received { get; set; }
+            public List<int> donors { get; set; } = new List<int>();
+            public HashSet<int> likedBy { get; set; } = new HashSet<int>();
+            public DateTime written { get; set; } = DateTime.UtcNow;
+
+            public bool IsOpenRequest
+            {
+                get { return lureId != "" && received < requested; }
+            }
         }
 
         private class BoardMessage
@@ -77,12 +105,19 @@ namespace GameServer
         private readonly HashSet<int> invitedPlayerIds = new HashSet<int>();
         private readonly int maxMembers;
         private readonly ClanChestMsg chest;
+        private readonly GameModelCoreMsg model;
+        private readonly Server server;
+        private readonly Player player;
         private int lastApplicationId;
         private int lastBoardMessageId;
+        private long lastWallMessageId;
 
-        public Clans(Server server, Content content)
+        public Clans(Server server, Content content, Player player)
         {
-            GameModelCoreMsg model = content.Decode();
+            this.server = server;
+            this.player = player;
+            model = content.Decode();
+            lastWallMessageId = data.clans.SelectMany(c => c.wall).Select(m => m.id).DefaultIfEmpty(0).Max();
             maxMembers = model.clanSettingsTable[0].maxMembers;
             chest = model.clanChestTable[0];
             server.Handle<CanInvitePlayerRequest>((session, request) => new CanInvitePlayerReply
@@ -121,6 +156,10 @@ namespace GameServer
             server.Handle<OpenClanChestRequest>((session, request) => new OpenClanChestReply { reward = OpenChest(session.PlayerId) });
             server.Handle<WriteClanBoardMessageRequest>((session, request) => new WriteClanBoardMessageReply { message = Write(session.PlayerId, request.message) });
             server.Handle<DeleteClanBoardMessageRequest>((session, request) => new DeleteClanBoardMessageReply { deleted = Delete(session.PlayerId, request.id) });
+            server.Handle<WriteClanWallMessageRequest>((session, request) => WriteOnWall(session.PlayerId, request.text));
+            server.Handle<LikeClanWallMessageRequest>((session, request) => Like(session.PlayerId, request.id));
+            server.Handle<RequestClanCardsRequest>((session, request) => RequestCards(session.PlayerId, request.lureId));
+            server.Handle<DonateCardRequest>((session, request) => Donate(session.PlayerId, request.requestId));
         }
 
         /// <summary>The clan the player is in, or null.</summary>
@@ -160,7 +199,8 @@ namespace GameServer
                 playerId = playerId,
                 name = profile != null ? profile.name : "Player " + playerId,
                 country = profile != null ? profile.country : "",
-                level = profile != null ? profile.level : 1
+                level = profile != null ? profile.level : 1,
+                leagueId = profile != null ? profile.leagueId : player.Data.profile.leagueId
             };
         }
 
@@ -201,7 +241,24 @@ namespace GameServer
                 message = m.message,
                 authorRole = MemberOf(clan, m.authorId)?.role ?? RoleInClan.Member
             }));
+            reply.wall.AddRange(clan.wall.Select(Wall));
             return reply;
+        }
+
+        private ClanWallMsg Wall(WallMessage message)
+        {
+            var msg = new ClanWallMsg
+            {
+                id = message.id,
+                author = ProfileOf(message.authorId),
+                secondsSinceCreation = (int)(DateTime.UtcNow - message.written).TotalSeconds,
+                text = message.text,
+                lureId = message.lureId,
+                requested = message.requested,
+                received = message.received
+            };
+            msg.likedBy.AddRange(message.likedBy);
+            return msg;
         }
 
         private ClanInfo Info(Clan clan, bool withMembers)
@@ -421,6 +478,111 @@ namespace GameServer
                 return false;
             }
             return clan.board.Remove(message);
+        }
+
+        private MyClanReply WriteOnWall(int playerId, string text)
+        {
+            Clan clan = Find(playerId);
+            if (clan != null)
+            {
+                clan.wall.Add(new WallMessage { id = ++lastWallMessageId, authorId = playerId, text = text });
+            }
+            return MyClan(playerId);
+        }
+
+        /// <summary>A like the player gave is taken back.</summary>
+        private MyClanReply Like(int playerId, long messageId)
+        {
+            WallMessage message = Find(playerId)?.wall.FirstOrDefault(m => m.id == messageId);
+            if (message != null && !message.likedBy.Remove(playerId))
+            {
+                message.likedBy.Add(playerId);
+            }
+            return MyClan(playerId);
+        }
+
+        /// <summary>
+        /// The request stands on the wall if the player's league lets the player ask for the lure's rarity and no
+        /// request of the player's is open.
+        /// </summary>
+        private MyClanReply RequestCards(int playerId, string lureId)
+        {
+            Clan clan = Find(playerId);
+            LureMsg lure = model.lureTable.FirstOrDefault(l => l.id == lureId);
+            LeagueMsg league = model.leagueTable.FirstOrDefault(l => l.id == ProfileOf(playerId).leagueId);
+            ClanLureRequestLimitMsg limit = lure == null || league == null || league.clanLureRequests == null
+                ? null
+                : league.clanLureRequests.limitsPerRarity.FirstOrDefault(r => r.rarity == lure.rank);
+            if (clan != null && limit != null && limit.requestAmount > 0 && !clan.wall.Any(m => m.authorId == playerId && m.IsOpenRequest))
+            {
+                clan.wall.Add(new WallMessage { id = ++lastWallMessageId, authorId = playerId, lureId = lureId, requested = limit.requestAmount });
+            }
+            return MyClan(playerId);
+        }
+
+        private DonateCardReply Donate(int playerId, long requestId)
+        {
+            WallMessage request = Find(playerId)?.wall.FirstOrDefault(m => m.id == requestId && m.lureId != "");
+            if (request == null || request.authorId == playerId)
+            {
+                return new DonateCardReply { status = DonateCardReply.Status.NO_REQUEST };
+            }
+            var reply = new DonateCardReply { request = Wall(request) };
+            if (!request.IsOpenRequest)
+            {
+                reply.status = DonateCardReply.Status.REQUEST_FILLED;
+                return reply;
+            }
+            if (Cards(playerId, request.lureId) < 2)
+            {
+                reply.status = DonateCardReply.Status.NO_CARD_TO_SPARE;
+                return reply;
+            }
+            reply.player = GiveCards(playerId, request.lureId, -1);
+            PlayerUpdate received = GiveCards(request.authorId, request.lureId, 1);
+            request.received++;
+            request.donors.Add(playerId);
+            reply.request = Wall(request);
+            if (!request.IsOpenRequest)
+            {
+                var finished = new ClanDonationsFinishedMessage { request = reply.request, player = received };
+                finished.donors.AddRange(request.donors.Select(ProfileOf));
+                server.PushTo(request.authorId, finished);
+            }
+            return reply;
+        }
+
+        private int Cards(int playerId, string lureId)
+        {
+            Profile profile = data.players.FirstOrDefault(p => p.playerId == playerId);
+            if (profile != null)
+            {
+                int amount;
+                return profile.lures.TryGetValue(lureId, out amount) ? amount : 0;
+            }
+            Lure lure = player.Data.backpack.lures.FirstOrDefault(l => l.id == lureId);
+            return lure == null ? 0 : lure.amount;
+        }
+
+        /// <summary>Adds cards of the lure to the player's; for a player of the player's data, tells the lure as it now is.</summary>
+        private PlayerUpdate GiveCards(int playerId, string lureId, int amount)
+        {
+            Profile profile = data.players.FirstOrDefault(p => p.playerId == playerId);
+            if (profile != null)
+            {
+                profile.lures[lureId] = Cards(playerId, lureId) + amount;
+                return null;
+            }
+            Lure lure = player.Data.backpack.lures.FirstOrDefault(l => l.id == lureId);
+            if (lure == null)
+            {
+                lure = new Lure { id = lureId, isNew = true };
+                player.Data.backpack.lures.Add(lure);
+            }
+            lure.amount += amount;
+            var update = new PlayerUpdate { backpack = new Backpack() };
+            update.backpack.lures.Add(ProtoBuf.Serializer.DeepClone(lure));
+            return update;
         }
     }
 }

@@ -32,10 +32,10 @@ namespace GameServer
             listener = new TcpListener(IPAddress.Loopback, port);
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             Content = new Content(this);
-            Clans = new Clans(this, Content);
+            Player = new Player(this);
+            Clans = new Clans(this, Content, Player);
             Events = new Events(this, Content, Clans);
             new Payments(this, Content);
-            Player = new Player(this);
             Duels = new Duels(this);
             var rewards = new Rewards(Content, Player);
             var shop = new Shop(this, Content, rewards);
@@ -83,6 +83,12 @@ namespace GameServer
         public void Push(object message)
         {
             lock (sessions) sessions.ForEach(s => s.Push(message));
+        }
+
+        /// <summary>Sends a message, on the server's own, to the connections of the player.</summary>
+        public void PushTo(int playerId, object message)
+        {
+            lock (sessions) sessions.FindAll(s => s.PlayerId == playerId).ForEach(s => s.Push(message));
         }
 
         public void Start()

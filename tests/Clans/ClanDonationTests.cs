@@ -1,0 +1,143 @@
+using System.Linq;
+using Assets.Code.Enums;
+using Assets.Code.Managers;
+using Assets.Code.Model.Clans;
+using Assets.Code.Model.Messages;
+using Assets.Code.Model.Player;
+using Assets.Code.Model.Proto;
+using Assets.Code.Sockets;
+using Tests.Content;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Clans
+{
+    /// <summary>
+    /// Card requests on the clan's wall and the donations to them. The player joins Open Waters, whose wall
+    /// (Data/clans.json) has Marta's welcome and Jonas's request for pike cards (1 of 5 given); Jonas has pike and carp
+    /// cards of his own, the player those of the player's data; the player's league (bronze) allows 5 common and 2 rare
+    /// cards a request.
+    /// </summary>
+    public class ClanDonationTests
+    {
+        private const int OpenWaters = 1;
+        private const int Jonas = 2002;
+
+        [Fact]
+        public void ThePlayerGivesACardToAMembersRequestAndGetsTheCardsAskedForWithTheSummaryOnceTheRequestIsFilled()
+        {
+            using (GameSession session = ClanGame.Start())
+            {
+                ClanManager clans = session.Game.ClanManager;
+                BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
+                Join(session, clans);
+                Assert.Equal("Welcome to Open Waters!", clans.MyClanModel.Wall[0].Text);
+                var jonasRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall[1]);
+                Assert.Equal(("Jonas", "pike_lure", 1, 5), (jonasRequest.Author.Name, jonasRequest.Lure.Id, jonasRequest.Received, jonasRequest.Requested));
+
+                LureModel pike = backpack.GetLure("pike_lure");
+                int pikeCards = pike.Amount;
+                Assert.Equal(DonateCardReply.Status.OK, Donate(session, clans, jonasRequest));
+                Assert.Equal(pikeCards - 1, pike.Amount);
+                Assert.Equal(2, jonasRequest.Received);
+
+                LureModel carp = backpack.GetLure("carp_lure");
+                int carpCards = carp.Amount;
+                Run(session, done => clans.RequestCards(carp, done));
+                var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
+                Assert.Equal(("carp_lure", 0, 2, true), (myRequest.Lure.Id, myRequest.Received, myRequest.Requested, myRequest.IsMine));
+
+                ClanDonationsFinishedMessage summary = null;
+                session.Game.ConnectionManager.Register<ClanDonationsFinishedMessage>(message => summary = message);
+                ConnectionManager jonas = LogIn(session, Jonas);
+                DonateAs(session, jonas, myRequest.Id);
+                Assert.Null(summary);
+                DonateAs(session, jonas, myRequest.Id);
+                session.RunFramesUntil(() => summary != null);
+                Assert.Equal(new[] { "Jonas", "Jonas" }, summary.donors.Select(d => d.name));
+                Assert.Equal(carpCards + 2, carp.Amount);
+                Assert.True(myRequest.IsFilled);
+            }
+        }
+
+        [Fact]
+        public void NoCardGoesToTheDonorsOwnRequestToAFilledOneOrOutOfTheLastCardAndARequestWaitsForTheLastOneToBeFilled()
+        {
+            using (GameSession session = ClanGame.Start())
+            {
+                ClanManager clans = session.Game.ClanManager;
+                BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
+                Join(session, clans);
+                int wall = clans.MyClanModel.Wall.Count;
+
+                // The league gives no cards of the basic rarity.
+                Run(session, done => clans.RequestCards(backpack.GetLure("lake_basic"), done));
+                Assert.Equal(wall, clans.MyClanModel.Wall.Count);
+
+                Run(session, done => clans.RequestCards(backpack.GetLure("carp_lure"), done));
+                var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
+                Run(session, done => clans.RequestCards(backpack.GetLure("pike_lure"), done));
+                Assert.Equal(wall + 1, clans.MyClanModel.Wall.Count);
+                Assert.Equal(DonateCardReply.Status.NO_REQUEST, Donate(session, clans, myRequest));
+
+                var jonasRequest = (ClanCardRequestWallMessage)clans.MyClanModel.Wall[1];
+                LureModel pike = backpack.GetLure("pike_lure");
+                while (pike.Amount > 1)
+                {
+                    Assert.Equal(DonateCardReply.Status.OK, Donate(session, clans, jonasRequest));
+                }
+                int received = jonasRequest.Received;
+                Assert.Equal(DonateCardReply.Status.NO_CARD_TO_SPARE, Donate(session, clans, jonasRequest));
+                Assert.Equal((1, received), (pike.Amount, jonasRequest.Received));
+
+                ConnectionManager jonas = LogIn(session, Jonas);
+                DonateAs(session, jonas, myRequest.Id);
+                DonateAs(session, jonas, myRequest.Id);
+                Assert.Equal(DonateCardReply.Status.REQUEST_FILLED, DonateAs(session, jonas, myRequest.Id));
+
+                Run(session, done => clans.RequestCards(pike, done));
+                var next = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
+                Assert.Equal(("pike_lure", 5), (next.Lure.Id, next.Requested));
+            }
+        }
+
+        private static void Join(GameSession session, ClanManager clans)
+        {
+            ApplyToClanResult? joined = null;
+            clans.ApplyToClan(OpenWaters, result => joined = result);
+            session.RunFramesUntil(() => joined != null);
+            Assert.Equal(ApplyToClanResult.Joined, joined);
+            Run(session, clans.Refresh);
+        }
+
+        private static DonateCardReply.Status Donate(GameSession session, ClanManager clans, ClanCardRequestWallMessage request)
+        {
+            DonateCardReply.Status? status = null;
+            clans.Donate(request, s => status = s);
+            session.RunFramesUntil(() => status != null);
+            return status.Value;
+        }
+
+        private static ConnectionManager LogIn(GameSession session, int playerId)
+        {
+            var connection = new GameObject("Player " + playerId).AddComponent<ConnectionManager>();
+            ClanGame.LogIn(session, connection, playerId);
+            return connection;
+        }
+
+        private static DonateCardReply.Status DonateAs(GameSession session, ConnectionManager connection, long requestId)
+        {
+            DonateCardReply reply = null;
+            connection.SendDataAndRegister<DonateCardRequest, DonateCardReply>(new DonateCardRequest { requestId = requestId }, r => reply = r);
+            session.RunFramesUntil(() => reply != null);
+            return reply.status;
+        }
+
+        private static void Run(GameSession session, System.Action<System.Action> request)
+        {
+            bool done = false;
+            request(() => done = true);
+            session.RunFramesUntil(() => done);
+        }
+    }
+}
