@@ -212,8 +212,11 @@ namespace UnityEngine
 
         private static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
+            // A field of a type the engine does not serialize (a delegate, a plain class that is not [Serializable]) keeps the
+            // clone's own value, as its initializer made it.
             foreach (var f in Serializer.SerializedFields(from.GetType()))
-                f.SetValue(to, Serializer.Copy(f.GetValue(from), map, 0));
+                if (Serializer.IsSerializedType(f.FieldType))
+                    f.SetValue(to, Serializer.Copy(f.GetValue(from), map, 0));
         }
     }
 }

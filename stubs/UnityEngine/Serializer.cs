@@ -27,6 +27,10 @@ namespace UnityEngine
             t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t)
             && t != typeof(string) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 
+        /// <summary>Value types, objects of the engine, strings, arrays, lists and [Serializable] classes.</summary>
+        internal static bool IsSerializedType(Type t) =>
+            t.IsValueType || typeof(Object).IsAssignableFrom(t) || t == typeof(string) || t.IsArray || IsList(t) || IsSerializableClass(t);
+
         private static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 
         internal static void FillDefaults(object target) => FillDefaults(target, 0);
