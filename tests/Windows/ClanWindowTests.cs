@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Code.Enums;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Managers;

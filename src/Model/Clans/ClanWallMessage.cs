@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;

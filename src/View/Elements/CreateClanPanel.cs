@@ -5,7 +5,6 @@ using Assets.Code.Model.Clans;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Setting;
 using Assets.Code.StateMachines.GameStateMachine;
-using Assets.Code.View.Elements.Clans;
 using Dallato;
 using UnityEngine;
 
