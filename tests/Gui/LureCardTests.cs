@@ -54,7 +54,7 @@ namespace Tests.Gui
                 card.Setup(pike);
 
                 var level = Inspector.Get<LevelPanel>(card, "level");
-                Assert.Equal("pike", Inspector.Get<LockitTextContent>(card, "fishName").L);
+                Assert.Equal(pike.NameText, Text(card, "nameText"));
                 Assert.Same(pike.Content.SmallIcon, Inspector.Get<LureCardThumbnailElementInjector>(card, "thumbnail").Component.GetComponentInChildren<Assets.Code.Gui.AssetBundleObjects.AssetBundleSpriteQuadContent>(true).AssetBundleEntryModel);
                 Assert.Equal(("1", "3/3"), (Text(level, "levelText"), Text(card, "amountText")));
                 Assert.Equal(ToggleStateSwitch.State.ON, Mark(card, "upgradeableStateSwitch"));

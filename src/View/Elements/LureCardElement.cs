@@ -10,7 +10,7 @@ using UnityEngine;
 namespace Assets.Code.View.Elements
 {
 	/// <summary>
-	/// A lure card: the lure's thumbnail and fish, its level, the cards held towards the next fusion, and marks for a
+	/// A lure card: the lure's thumbnail and name, its level, the cards held towards the next fusion, and marks for a
 	/// lure that can be fused, a new lure and a lure the player can fish with. A tap on the card is reported.
 	/// </summary>
 	public class LureCardElement : UpdatableElement<LureModel>
@@ -25,7 +25,7 @@ namespace Assets.Code.View.Elements
 		public event Action<LureCardElement> onCardClickedEvent;
 
 		[SerializeField] private LureCardThumbnailElementInjector thumbnail;
-		[SerializeField] private LockitTextContent fishName;
+		[SerializeField] private TextContent nameText;
 		[SerializeField] private LevelPanel level;
 		[SerializeField] private TextContent amountText;
 		[SerializeField] private ToggleStateSwitch upgradeableStateSwitch;
@@ -102,7 +102,7 @@ namespace Assets.Code.View.Elements
 		protected override void OnModelUpdated()
 		{
 			thumbnail.Component.Setup(model.Content);
-			fishName.Text = model.Fish.TranslationId;
+			nameText.Text = model.NameText;
 			level.Setup(model.ShowLevel, model.MaxLevel, model.Rarity);
 			newStateSwitch.Switch(showNew && model.IsNew);
 			activeStateSwitch.Switch(forcedActive || model.IsAvailable);
