@@ -7,7 +7,6 @@ using Assets.Code.StateMachines.Animations;
 using Assets.Code.Utils;
 using Assets.Code.Utils.Logging;
 using Assets.Code.View.Windows.PlayerProfileTabs.Fisheries;
-using Assets.Code.View.Windows.PlayerProfileTabSettings.LanguageSelectionPopup;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

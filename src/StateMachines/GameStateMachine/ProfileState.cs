@@ -7,7 +7,7 @@ using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.Utils;
 using Assets.Code.View.Elements.Items;
-using Assets.Code.View.Elements.Profile.SettingsPanel;
+using Assets.Code.View.Elements.Profile;
 using Assets.Code.View.Windows;
 using System.Collections;
 using System.Collections.Generic;
