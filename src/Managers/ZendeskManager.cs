@@ -7,6 +7,18 @@ namespace Assets.Code.Managers
 	/// </summary>
 	public class ZendeskManager : AbstractGameManager
 	{
+		/// <summary>
+		/// The subjects a player writes to support about.
+		/// </summary>
+		public enum Category
+		{
+			ACCOUNT,
+			PAYMENT,
+			GAMEPLAY,
+			TECHNICAL,
+			OTHER
+		}
+
 		public void ShowHelpCenter()
 		{
 			Debug.Log("[Support] help center shown for player " + Game.PlayerManager.PlayerId);
