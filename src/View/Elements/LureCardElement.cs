@@ -41,6 +41,9 @@ namespace Assets.Code.View.Elements
 		private bool forcedAmountFixed;
 		private bool upgradeableFromForcedAmount;
 
+		/// <summary>
+		/// The window the card's prefab sits in, set by its injector; nothing in the project reads it yet.
+		/// </summary>
 		public EnclosingWindowType WindowType { get; set; }
 
 		void Awake()
