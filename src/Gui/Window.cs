@@ -249,7 +249,10 @@ namespace Assets.Code.Gui
             }
         }
 
-        protected void OnLureInfo(LureModel lureModel)
+        /// <summary>
+        /// An element of the window asks for a lure's detail; the window's state opens it.
+        /// </summary>
+        public void OnLureInfo(LureModel lureModel)
         {
             if (lureInfo != null)
             {
