@@ -103,6 +103,9 @@ namespace GameServer
 
         private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "clans.json")), jsonOptions);
         private readonly HashSet<int> invitedPlayerIds = new HashSet<int>();
+
+        /// <summary>Raised with the donor's id for each card given to a member's request.</summary>
+        public event Action<int> donated;
         private readonly int maxMembers;
         private readonly ClanChestMsg chest;
         private readonly GameModelCoreMsg model;
@@ -542,6 +545,7 @@ namespace GameServer
             PlayerUpdate received = GiveCards(request.authorId, request.lureId, 1);
             request.received++;
             request.donors.Add(playerId);
+            donated?.Invoke(playerId);
             reply.request = Wall(request);
             if (!request.IsOpenRequest)
             {

@@ -1,7 +1,8 @@
 // Stand-in for the game server: the clan events and short events. Which events run, their times (seconds from the
 // server's start) and the contributions made so far are in Data/events.json; the goals, their points and limits,
 // the thresholds and rewards are the game's content (Content). A contribution is one step towards a goal (a fish
-// caught, a duel won...); AddContribution records one as the game play would. Clan event score: a goal counts each
+// caught, a duel won...); AddContribution records one as the game play would; a card donated in the clan counts
+// towards the lure donation goals (DONATE_LURE) itself. Clan event score: a goal counts each
 // member's contributions up to its member limit ("member_limit") and the clan's up to its limit ("limit"), each
 // worth "score_per_contribution" (1 without it). Short event points: a goal counts the player's contributions up
 // to its limit (-1: none), each worth its points; a threshold's reward may be claimed once its goal is reached.
@@ -72,6 +73,7 @@ namespace GameServer
             server.Handle<ClanEventsRequest>((session, request) => ClanEvents(session.PlayerId));
             server.Handle<ShortEventsRequest>((session, request) => ShortEvents(session.PlayerId));
             server.Handle<ClaimShortEventRewardRequest>((session, request) => new ClaimShortEventRewardReply { reward = Claim(session.PlayerId, request) });
+            clans.donated += OnDonated;
         }
 
         /// <summary>Records contributions of a player to a goal of a running clan or short event.</summary>
@@ -79,6 +81,23 @@ namespace GameServer
         {
             RunningEvent running = data.clanEvents.Concat(data.shortEvents).First(e => e.eventId == eventId);
             running.contributions.Add(new Contribution { playerId = playerId, goalId = goalId, count = count });
+        }
+
+        /// <summary>A card given to a clan member counts towards the lure donation goals of the clan events running, in their active intervals.</summary>
+        private void OnDonated(int playerId)
+        {
+            string leagueId = LeagueOf(clans.InfoOf(clans.ClanOf(playerId).Value).prestigePoints);
+            foreach (RunningEvent running in data.clanEvents.Where(e => StatusOf(e.start, e.end) == EventStatusEnumProto.ACTIVE))
+            {
+                ClanEventLeagueMsg league = content.clanEvents.First(e => e.id == running.eventId).leagues.First(l => l.id == leagueId);
+                foreach (ClanEventIntervalMsg interval in league.intervals.Where(i => running.intervals.Any(r => r.id == i.id && Now >= r.start && Now < r.end)))
+                {
+                    foreach (ClanEventGoalMsg goal in interval.goals.Where(g => g.goalType == ClanEventGoalTypeEnumProto.DONATE_LURE))
+                    {
+                        AddContribution(playerId, running.eventId, goal.id, 1);
+                    }
+                }
+            }
         }
 
         private int Now

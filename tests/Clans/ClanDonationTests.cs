@@ -2,6 +2,7 @@ using System.Linq;
 using Assets.Code.Enums;
 using Assets.Code.Managers;
 using Assets.Code.Model.Clans;
+using Assets.Code.Model.Events.ClanEvents;
 using Assets.Code.Model.Messages;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
@@ -16,7 +17,7 @@ namespace Tests.Clans
     /// Card requests on the clan's wall and the donations to them. The player joins Open Waters, whose wall
     /// (Data/clans.json) has Marta's welcome and Jonas's request for pike cards (1 of 5 given); Jonas has pike and carp
     /// cards of his own, the player those of the player's data; the player's league (bronze) allows 5 common and 2 rare
-    /// cards a request.
+    /// cards a request. The clan cup runs, with a goal of lure donations.
     /// </summary>
     public class ClanDonationTests
     {
@@ -40,6 +41,10 @@ namespace Tests.Clans
                 Assert.Equal(DonateCardReply.Status.OK, Donate(session, clans, jonasRequest));
                 Assert.Equal(pikeCards - 1, pike.Amount);
                 Assert.Equal(2, jonasRequest.Received);
+                // The card given counts for the clan event's lure donation goal.
+                Run(session, session.Game.ClanEventManager.Refresh);
+                ClanEventGoalModel donations = session.Game.ClanEventManager.MainEvent.Intervals.Single().Goals.Single(g => g.Id == "goal_donate");
+                Assert.Equal(1, donations.PlayerContributions);
 
                 LureModel carp = backpack.GetLure("carp_lure");
                 int carpCards = carp.Amount;
