@@ -24,6 +24,14 @@ namespace Dallato
         public object Data { get; set; }
 
         /// <summary>
+        /// The entry's place in its group's list; -1 once it is out of it.
+        /// </summary>
+        public int Index
+        {
+            get { return Group.elements.IndexOf(this); }
+        }
+
+        /// <summary>
         /// The object showing the entry while it is in view; null otherwise.
         /// </summary>
         public GameObject gameObject

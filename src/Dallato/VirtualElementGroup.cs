@@ -182,6 +182,14 @@ namespace Dallato
             elements.Remove(element);
         }
 
+        /// <summary>
+        /// The first entry the predicate accepts; null when there is none.
+        /// </summary>
+        public VirtualElement FindVirtualElement(Predicate<VirtualElement> match)
+        {
+            return elements.Find(match);
+        }
+
         public void Clear()
         {
             foreach (VirtualElement element in new List<VirtualElement>(created.Keys))

@@ -1,3 +1,6 @@
+using Dallato;
+using UnityEngine;
+
 namespace Assets.Code.Gui
 {
 	/// <summary>
@@ -5,5 +8,14 @@ namespace Assets.Code.Gui
 	/// </summary>
 	public class LockitButton : Button
 	{
+		[SerializeField] private LockitTextContent label;
+
+		/// <summary>
+		/// Text shown after the translated label, as a count beside it.
+		/// </summary>
+		public void SetExtraText(string extraText)
+		{
+			label.ExtraText = extraText;
+		}
 	}
 }

@@ -10,5 +10,10 @@ namespace Assets.Code.Model
         string Id { get; }
 
         PriceContentModel Price { get; }
+
+        /// <summary>
+        /// Whether it can be bought: it has a price to show.
+        /// </summary>
+        bool IsBuyable { get; }
     }
 }

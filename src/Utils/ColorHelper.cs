@@ -18,6 +18,14 @@ namespace Assets.Code.Utils
             return new Color(r, g, b, a);
         }
 
+        /// <summary>
+        /// The same colour with another alpha.
+        /// </summary>
+        public static Color GetWithAlpha(this Color color, float alpha)
+        {
+            return new Color(color.r, color.g, color.b, alpha);
+        }
+
         private static float Channel(string hex, int index)
         {
             return int.Parse(hex.Substring(index, 2), NumberStyles.HexNumber) / 255f;

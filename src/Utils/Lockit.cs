@@ -63,6 +63,11 @@ namespace Assets.Code.Utils
                 return "x" + value;
             }
 
+            public static string GetAddPercentText(object value)
+            {
+                return "+" + value + "%";
+            }
+
             public static string GetPercentText(string value)
             {
                 return value + "%";

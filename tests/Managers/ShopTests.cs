@@ -27,6 +27,8 @@ namespace Tests.Managers
             public string Id => item.Id;
 
             public PriceContentModel Price => item.Price;
+
+            public bool IsBuyable => item.Price != null;
         }
 
         private IShopItem Item(string id)

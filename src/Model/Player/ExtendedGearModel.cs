@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Item.ExtendedGear;
+using Assets.Code.Model.Content.Price;
 using Assets.Code.Model.Equipement;
 using Assets.Code.Model.Proto;
 
@@ -61,12 +62,40 @@ namespace Assets.Code.Model.Player
             get { return rodsFullyUnlocked; }
         }
 
+        public string TranslationId
+        {
+            get { return isPremium ? contentItem.PremiumTranslationId : contentItem.BasicTranslationId; }
+        }
+
+        /// <summary>
+        /// The fishery whose gear this is; null until the fisheries are given their gear.
+        /// </summary>
+        public FisheryModel Fishery { get; private set; }
+
+        public void SetFishery(FisheryModel fishery)
+        {
+            Fishery = fishery;
+        }
+
         public List<BasePerkModel> Perks { get; private set; }
 
         /// <summary>
         /// The gear's perk slots in the content's order, the perks in them in the order the server lists them.
         /// </summary>
         public List<ExtendedGearPerkSlotModel> PerkSlots { get; private set; }
+
+        /// <summary>
+        /// The slots a perk can be put in now: neither locked by level nor by premium.
+        /// </summary>
+        public List<ExtendedGearPerkSlotModel> UnlockedPerkSlots
+        {
+            get { return PerkSlots.Where(slot => slot.State == ExtendedGearPerkSlotState.EMPTY || slot.State == ExtendedGearPerkSlotState.FULL).ToList(); }
+        }
+
+        public PerksShuffleContentModel PerksShuffle
+        {
+            get { return contentItem.PerksShuffle; }
+        }
 
         public int ProfficencyPoints
         {
@@ -87,6 +116,29 @@ namespace Assets.Code.Model.Player
         public int NextUpgradeIndex
         {
             get { return Math.Min(CurrentUpgradeIndex + 1, contentItem.Upgrades.Count - 1); }
+        }
+
+        /// <summary>
+        /// The upgrades the gear's proficiency climbs, the current one among them.
+        /// </summary>
+        public List<ExtendedGearUpgradeContentModel> Upgrades
+        {
+            get { return contentItem.Upgrades; }
+        }
+
+        public List<ExtendedGearUpgradeContentModel> RegularUpgrades
+        {
+            get { return contentItem.Upgrades; }
+        }
+
+        public List<ExtendedGearUpgradeContentModel> PremiumUpgrades
+        {
+            get { return contentItem.PremiumUpgrades; }
+        }
+
+        public PriceContentModel PremiumUpgradePrice
+        {
+            get { return contentItem.PremiumUpgradePrice; }
         }
 
         public ExtendedGearUpgradeContentModel CurrentUpgrade
@@ -117,7 +169,7 @@ namespace Assets.Code.Model.Player
         private List<ExtendedGearPerkSlotModel> CreatePerkSlots()
         {
             return contentItem.PerkSlots
-                .Select((slot, i) => new ExtendedGearPerkSlotModel(slot, i < Perks.Count ? Perks[i] : null, CurrentUpgradeIndex, isPremium))
+                .Select((slot, i) => new ExtendedGearPerkSlotModel(slot, i < Perks.Count ? Perks[i] : new BasePerkModel(), CurrentUpgradeIndex, isPremium))
                 .ToList();
         }
     }

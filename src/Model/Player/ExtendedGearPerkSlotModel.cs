@@ -11,7 +11,7 @@ namespace Assets.Code.Model.Player
     {
         public ExtendedGearPerkSlotModel(ExtendedGearPerkSlotContentModel content, BasePerkModel perk, int currentUpgradeIndex, bool isPremium)
         {
-            Content = content;
+            ContentItem = content;
             PerkModel = perk;
             bool levelLocked = currentUpgradeIndex < content.SlotIndex;
             bool premiumLocked = content.Premium && !isPremium;
@@ -29,14 +29,14 @@ namespace Assets.Code.Model.Player
             }
             else
             {
-                State = perk != null ? ExtendedGearPerkSlotState.FULL : ExtendedGearPerkSlotState.EMPTY;
+                State = perk.HasPerk ? ExtendedGearPerkSlotState.FULL : ExtendedGearPerkSlotState.EMPTY;
             }
         }
 
-        public ExtendedGearPerkSlotContentModel Content { get; }
+        public ExtendedGearPerkSlotContentModel ContentItem { get; }
 
         /// <summary>
-        /// The perk in the slot, or null.
+        /// The perk in the slot; one without a perk (HasPerk false) when the slot is empty.
         /// </summary>
         public BasePerkModel PerkModel { get; }
 

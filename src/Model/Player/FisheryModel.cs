@@ -70,6 +70,7 @@ namespace Assets.Code.Model.Player
         public void SetExtendedGearModel(ExtendedGearModel extendedGearModel)
         {
             ExtendedGearModel = extendedGearModel;
+            extendedGearModel.SetFishery(this);
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ namespace Assets.Code.View.Windows
 	using Code.Gui.StateSwitches;
 	using Assets.Code.Model.Content.Item.ExtendedGear;
 	using Assets.Code.View.Panels;
-	using Assets.Code.View.Elements.Animated;
 
 	/// <summary>
 	/// Perk draw popup: runs the lottery, flies the drawn perk into its slot, then lets the player

@@ -1,15 +1,12 @@
-using Assets.Code.Extensions;
 using Assets.Code.Model.Player;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
-using Assets.Code.View.Services;
 using System;
 using UnityEngine;
 using Dallato;
 using Assets.Code.Model.Content.Item.ExtendedGear;
-using Assets.Code.Utils.Lockit;
+using static Assets.Code.Utils.Lockit;
 using System.Linq;
-using Assets.Code.Model.Resource;
 using Assets.Code.View.Elements.Gear;
 
 namespace Assets.Code.View.Windows 

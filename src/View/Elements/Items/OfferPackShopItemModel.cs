@@ -24,5 +24,13 @@ namespace Assets.Code.View.Elements.Items
 		{
 			get { return offerPack.Price; }
 		}
+
+		/// <summary>
+		/// A pack that has a price, in money or in in-game resources.
+		/// </summary>
+		public bool IsBuyable
+		{
+			get { return offerPack.UseInAppPrice || offerPack.Price != null; }
+		}
 	}
 }
