@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Gui;
 using Assets.Code.Gui.TemplatedInjectors;
+using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Model.Equipement;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.View.Elements;
+using Assets.Code.View.Elements.Gear;
 using Assets.Code.View.Panels;
 using Assets.Code.View.Windows;
 using Dallato;
@@ -42,7 +44,11 @@ namespace Tests.Windows
         {
             var virtualGroup = Inspector.Get<VirtualElementGroup>(owner, group);
             Inspector.Set(virtualGroup, "viewport", null);
-            Inspector.Get<Component>(owner, prefab).gameObject.AddComponent<Widget>();
+            var prefabObject = Inspector.Get<Component>(owner, prefab).gameObject;
+            if (prefabObject.GetComponent<Widget>() == null)
+            {
+                prefabObject.AddComponent<Widget>();
+            }
             return virtualGroup;
         }
 
@@ -104,6 +110,107 @@ namespace Tests.Windows
                 Assert.False(cancelled);
                 Press(Inspector.Get<ButtonInjector>(popup, "oldPerkButton"));
                 Assert.True(cancelled);
+                LockitTextContent.NotifyLockitChange();
+            }
+        }
+
+        [Fact]
+        public void TheGearsPerksPanelPutsTheDrawnPerkInTheUnlockedSlotItIsDroppedOn()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                session.Login(session.LoginReply());
+                var gear = session.Game.PlayerManager.Player.Backpack.GetExtendedGear("gear_basic");
+                var panel = Prefab.Make<GearPerksPanel>();
+                var perks = LaidOutGroup(panel, "perksVirtualGroup", "elementPrefab");
+                var unlocked = LaidOutGroup(panel, "confirmPerkVirtualGroup", "elementPrefab");
+                LaidOutGroup(Inspector.Get<SelectMultiplePerkPanel>(panel, "multiplePerkPanel"), "perksVirtualGroup", "perkPrefab");
+                var draggable = Inspector.Get<GearWindowPerkSlotElementInjector>(panel, "newPerk").gameObject.AddComponent<GearWindowDraggableElement>();
+                panel.gameObject.SetActive(true);
+                (ShuffledPerkModel perk, int slot) chosen = (null, -1);
+                panel.onSlotChosen += (perk, slot) => chosen = (perk, slot);
+                panel.Setup(new GearPerksPanel.Model { ExtendedGear = gear });
+                var confirmView = Inspector.Get<GameObject>(panel, "confirmView");
+
+                var duel = Drawn(session, "s1", "perk_duel");
+                panel.StartLotteryAnimation();
+                panel.FinishLotteryAnimation(new List<ShuffledPerkModel> { duel });
+                Assert.True(confirmView.activeSelf);
+                Assert.False(perks.gameObject.activeSelf);
+
+                var slotObject = unlocked.GetGameObject(unlocked.elements.Single());
+                draggable.onElementChosen(slotObject.GetComponent<GearWindowPerkSlotElement>());
+                Assert.Equal((duel, 0), chosen);
+                // The view closes once the perk has moved onto the slot.
+                Assert.True(confirmView.activeSelf);
+                session.RunFramesUntil(() => !confirmView.activeSelf);
+                Assert.True(perks.gameObject.activeSelf);
+                LockitTextContent.NotifyLockitChange();
+            }
+        }
+    
+        [Fact]
+        public void EvolvingARodTakesExactlyTheRodsItsLevelRequiresAndOnlyAChosenRodIsReportedFromItsSlot()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                session.Login(session.LoginReply());
+                var backpack = session.Game.PlayerManager.Player.Backpack;
+                RodModel Rod(ulong id) => backpack.CreateRodModel(new Rod { instanceId = id, contentId = "rod_lake", level = 1 }, session.Game.content);
+                var window = Prefab.Make<GearEvolveWindow>();
+                LaidOutGroup(window, "rodsVirtualGroup", "rodsVirtualGroup");
+                // The rod panels lie deeper than the window's made children reach: they are made on their own.
+                foreach (var field in new[] { "currentLevelRodPanel", "nextLevelRodPanel" })
+                {
+                    var rodPanel = Prefab.Make<RodPanel>();
+                    foreach (var layout in rodPanel.GetComponentsInChildren<PackLayout>(true))
+                    {
+                        layout.gameObject.AddComponent<Widget>();
+                    }
+                    Inspector.Set(window, field, rodPanel);
+                }
+                Inspector.Get<PackLayout>(window, "rodEvolveSlotsPackLayout").gameObject.AddComponent<Widget>();
+                var slots = new[] { 0, 1, 2 }.Select(i => Prefab.Make<GearEvolveRodThumbnail>()).ToArray();
+                foreach (var slot in slots)
+                {
+                    slot.gameObject.AddComponent<Widget>();
+                    slot.transform.SetParent(Inspector.Get<PackLayout>(window, "rodEvolveSlotsPackLayout").transform);
+                }
+                Inspector.Set(window, "rodEvolveSlots", slots);
+                Inspector.Set(window, "requiredLevelText", new TextContent[0]);
+                window.gameObject.SetActive(true);
+                RodModel clicked = null;
+                window.resourceRodClicked += rod => clicked = rod;
+                var evolve = Inspector.Get<LockitButtonInjector>(window, "evolveButton");
+                bool evolved = false;
+                window.evolveButtonClicked += () => evolved = true;
+                var model = new GearEvolveWindow.Model
+                {
+                    RodToEvolve = Rod(8), RodsToChoose = new List<RodModel>(), ResourceRods = new List<RodModel> { Rod(9) },
+                    RequiredRodsToEvolve = 2, RodSlotElementPrefab = Prefab.Make<RodSlotElement>()
+                };
+
+                window.Setup(model);
+                Assert.Equal(" 1/2", Inspector.Get<LockitTextContent>(evolve.Component, "label").ExtraText);
+                Util.GetGestureHandlers(evolve.Component.gameObject).tap.Invoke(new TapInfo());
+                Assert.False(evolved);
+                // A slot for each rod given, an empty one for each still required, none beyond.
+                Assert.Equal(new[] { true, true, false }, slots.Select(s => s.gameObject.activeSelf));
+                Assert.Null(slots[1].Model);
+                void Tap(GearEvolveRodThumbnail slot) => Util.GetGestureHandlers(Inspector.Get<Assets.Code.Gui.Button>(Inspector.Get<RodThumbnailInjector>(slot, "rodSlot").Component, "button").gameObject).tap.Invoke(new TapInfo());
+                Tap(slots[0]);
+                Assert.Same(model.ResourceRods[0], clicked);
+                // The empty slot reports nothing.
+                Tap(slots[1]);
+                Assert.Same(model.ResourceRods[0], clicked);
+
+                model.ResourceRods.Add(Rod(10));
+                window.Setup(model);
+                Assert.Equal(" 2/2", Inspector.Get<LockitTextContent>(evolve.Component, "label").ExtraText);
+                Util.GetGestureHandlers(evolve.Component.gameObject).tap.Invoke(new TapInfo());
+                Assert.True(evolved);
                 LockitTextContent.NotifyLockitChange();
             }
         }
