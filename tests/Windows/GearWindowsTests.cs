@@ -214,5 +214,47 @@ namespace Tests.Windows
                 LockitTextContent.NotifyLockitChange();
             }
         }
+    
+        [Fact]
+        public void TheFishingLicensePopupSetsTheLastRegularUpgradeAgainstTheLastPremiumOneAndOffersThePremium()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                session.Login(session.LoginReply());
+                var gear = session.Game.PlayerManager.Player.Backpack.GetExtendedGear("gear_basic");
+                var popup = Prefab.Make<FishingLicensePopup>();
+                var regular = Texts(popup, "regular");
+                var premium = Texts(popup, "premium");
+                Inspector.Set(popup, "regularTexts", regular);
+                Inspector.Set(popup, "premiumTexts", premium);
+                popup.gameObject.SetActive(true);
+                bool bought = false;
+                popup.buy += () => bought = true;
+
+                popup.Setup(gear);
+                string[] Shown(FishingLicensePopup.ValueTexts texts) => new[] { texts.probability.Text, texts.speed.Text, texts.profficency.Text, texts.bonusses.Text };
+                // Regular: 0% chance and 20% speed at its last upgrade; premium: 5% chance, twice the proficiency.
+                Assert.Equal(new[] { "+0%", "20%", "x1", "1" }, Shown(regular));
+                Assert.Equal(new[] { "+5%", "0%", "x2", "1" }, Shown(premium));
+                // The cards are the gear's fishery's.
+                Assert.Equal("lake", Inspector.Get<FisheryCardElement>(Inspector.Get<FisheryCardsElement>(popup, "fisheryCardsElement"), "front").Model.Id);
+                Assert.Equal("50", Inspector.Get<PriceButtonInjector>(popup, "buyButton").Component.GetComponentInChildren<TextContent>(true).Text);
+                Util.GetGestureHandlers(Inspector.Get<PriceButtonInjector>(popup, "buyButton").Component.gameObject).tap.Invoke(new TapInfo());
+                Assert.True(bought);
+                LockitTextContent.NotifyLockitChange();
+            }
+        }
+
+        private static FishingLicensePopup.ValueTexts Texts(Component owner, string name)
+        {
+            TextContent Text(string field)
+            {
+                var text = new GameObject(name + " " + field).AddComponent<TextContent>();
+                text.transform.SetParent(owner.transform);
+                return text;
+            }
+            return new FishingLicensePopup.ValueTexts { probability = Text("probability"), speed = Text("speed"), profficency = Text("profficency"), bonusses = Text("bonusses") };
+        }
     }
 }
