@@ -1,14 +1,17 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Gui;
+using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Gui.AssetBundleObjects;
 using Assets.Code.Model.Equipement;
+using Assets.Code.Model.Messages;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Elements.Gear;
 using Assets.Code.View.Panels;
+using Assets.Code.Utils;
 using Assets.Code.View.Windows;
 using Dallato;
 using Dallato.Input.Events;
@@ -255,6 +258,38 @@ namespace Tests.Windows
                 return text;
             }
             return new FishingLicensePopup.ValueTexts { probability = Text("probability"), speed = Text("speed"), profficency = Text("profficency"), bonusses = Text("bonusses") };
+        }
+    
+        [Fact]
+        public void TheLevelUpWindowShowsWhatTheNewUpgradeAddsToThePreviousOne()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                var reply = session.LoginReply();
+                // Past the second upgrade's 50 points: 20% speed where the first gave 10%.
+                reply.extendedGears.extendedGears.Single().profficiencyPoints = 60;
+                session.Login(reply);
+                var gear = session.Game.PlayerManager.Player.Backpack.GetExtendedGear("gear_basic");
+                Lockit.Setup("en", new Dictionary<string, string>
+                {
+                    { "gearLevelUpText", "Level {0}" }, { "gearLevelUpProbability", "+{0}% chance" }, { "gearLevelUpTime", "+{0}% speed" }
+                });
+                var window = Prefab.Make<ExtendedGearLevelUpAnimationWindow>();
+                window.gameObject.SetActive(true);
+                bool closed = false;
+                window.blendeClicked += () => closed = true;
+
+                window.Setup(new ExtendedGearLevelUpMessage(gear, 2, gear.PerkSlots[0]));
+                Assert.Equal(new[] { "Level 2", "+0.0% chance", "+10.0% speed" },
+                    new[] { "levelText", "chanceValue", "timeValue" }.Select(text => Inspector.Get<TextContent>(window, text).Text));
+                Assert.Equal("lake", Inspector.Get<LockitTextContent>(window, "fisheryName").L);
+                // The slot holds a perk: the fish perk's info.
+                Assert.Equal(ExtendedGearUpgradePerkInfoStateSwitch.State.FISH_PERK, Inspector.Get<ExtendedGearUpgradePerkInfoStateSwitch>(window, "perkTypeStateSwitch").Current);
+                Press(Inspector.Get<ButtonInjector>(window, "blende"));
+                Assert.True(closed);
+                Lockit.Setup("", new Dictionary<string, string>());
+            }
         }
     }
 }
