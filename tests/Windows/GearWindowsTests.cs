@@ -291,5 +291,32 @@ namespace Tests.Windows
                 Lockit.Setup("", new Dictionary<string, string>());
             }
         }
+    
+        [Fact]
+        public void ASidewaysFlingOnTheGearPanelGoesToTheNextOrPreviousGearAndAnUpOrDownOneIsLeftToOthers()
+        {
+            using (var session = new GameSession())
+            {
+                session.LoadBundledContent();
+                session.Login(session.LoginReply());
+                var gear = session.Game.PlayerManager.Player.Backpack.GetExtendedGear("gear_basic");
+                var window = Prefab.Make<ExtendedGearWindow>();
+                LaidOutGroup(Inspector.Get<ExtendedGearPerkPanel>(window, "perkPanel"), "virtualGroup", "elementPrefab");
+                Inspector.Get<ProgressBar>(Inspector.Get<ExtendedGearPanel>(window, "gearPanel"), "progressBar").gameObject.AddComponent<Widget>();
+                window.gameObject.SetActive(true);
+                var moves = new List<string>();
+                window.nextExtendedGear += () => moves.Add("next");
+                window.previousExtendedGear += () => moves.Add("previous");
+                window.Setup(new ExtendedGearWindow.Model { ExtendedGear = gear, Fishery = gear.Fishery, ElementCount = 1, ShowFullProgressBar = false });
+                Assert.False(window.StatusBar.PvpVisible);
+
+                var fling = Util.GetGestureHandlers(Inspector.Get<ExtendedGearPanel>(window, "gearPanel").gameObject).fling;
+                Assert.True(fling.Invoke(new FlingInfo(new Vector2(300, 20))));
+                Assert.True(fling.Invoke(new FlingInfo(new Vector2(-300, 20))));
+                Assert.False(fling.Invoke(new FlingInfo(new Vector2(20, 300))));
+                Assert.Equal(new[] { "next", "previous" }, moves);
+                LockitTextContent.NotifyLockitChange();
+            }
+        }
     }
 }
