@@ -126,6 +126,9 @@ namespace Assets.Code.Model.Player
             get { return contentItem.Upgrades; }
         }
 
+        /// <summary>
+        /// The basic track (the upgrades above); PremiumUpgrades is the premium one.
+        /// </summary>
         public List<ExtendedGearUpgradeContentModel> RegularUpgrades
         {
             get { return contentItem.Upgrades; }
