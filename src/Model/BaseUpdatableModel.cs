@@ -48,6 +48,14 @@ namespace Assets.Code.Model
         }
 
         /// <summary>
+        /// Signals a change made to the model's fields from outside, such as a window model's.
+        /// </summary>
+        public void NotifyChanged()
+        {
+            SignalUpdate();
+        }
+
+        /// <summary>
         /// Sets the field and signals, only when the value differs from the one held.
         /// </summary>
         protected void UpdateValue<T>(ref T field, T value)

@@ -5,5 +5,6 @@ namespace Dallato.Interfaces
 	/// </summary>
 	public interface IActivatable
 	{
+		void SetActive(bool active);
 	}
 }

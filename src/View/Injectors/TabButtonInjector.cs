@@ -11,5 +11,16 @@ namespace Assets.Code.View.Injectors
 		{
 			get { return null; }
 		}
+
+		/// <summary>
+		/// Shows or hides the tab's panel, if the tab names one.
+		/// </summary>
+		public void SetPanelActive(bool active)
+		{
+			if (TabPanelInjector != null)
+			{
+				TabPanelInjector.SetActive(active);
+			}
+		}
 	}
 }

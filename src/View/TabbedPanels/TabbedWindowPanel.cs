@@ -10,5 +10,10 @@ namespace Assets.Code.View.TabbedPanels
 	public abstract class TabbedWindowPanel<T> : MonoBehaviour, ISetupable<T>, IActivatable
 	{
 		public abstract void Setup(T model);
+
+		public void SetActive(bool active)
+		{
+			gameObject.SetActive(active);
+		}
 	}
 }

@@ -9,5 +9,9 @@ namespace Assets.Code.View.TabbedPanels
 	public class TabbedWindowPanelInjector<TPanel, TModel> : SetupableTemplatedInjector<TPanel, TModel>, IActivatable
 		where TPanel : TabbedWindowPanel<TModel>
 	{
+		public void SetActive(bool active)
+		{
+			gameObject.SetActive(active);
+		}
 	}
 }

@@ -1,0 +1,183 @@
+using System.Linq;
+using Assets.Code.Gui;
+using Assets.Code.Model.Player;
+using Assets.Code.Model.Quest;
+using Assets.Code.View.Buttons;
+using Assets.Code.View.Elements;
+using Assets.Code.View.Elements.Profile;
+using Assets.Code.View.Injectors;
+using Assets.Code.View.Windows;
+using Dallato;
+using Dallato.Input.Events;
+using Tests.Content;
+using Tests.Gui;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Windows
+{
+    /// <summary>
+    /// The profile window on the player the server stand-in logs in, its prefab wired as the editor wires it: the tab
+    /// buttons name the window's panels.
+    /// </summary>
+    public class ProfileWindowTests
+    {
+        private static ProfileWindow MakeWindow()
+        {
+            var window = Prefab.Make<ProfileWindow>();
+            var tabs = new RadioButtonInjector[4];
+            int i = 0;
+            foreach (var (tab, panel) in new (string, string)[]
+            {
+                ("profileTabInjector", "profilePanelInjector"),
+                ("achievementTabInjector", "achievementPanelInjector"),
+                ("fishCollectionTabInjector", "fishCollectionPanelInjector"),
+                ("settingsTabInjector", "settingsPanelInjector")
+            })
+            {
+                var tabInjector = Inspector.Get<TabButtonInjector>(window, tab);
+                Inspector.Set(tabInjector, "panel", Inspector.Get<object>(window, panel));
+                tabs[i++] = tabInjector;
+            }
+            Inspector.Set(Inspector.Get<TabButtons>(window, "tabButtons"), "buttons", tabs);
+            // The settings panel's unit buttons are its radio buttons.
+            var settings = Inspector.Get<GameObject>(Inspector.Get<SettingsPanelInjector>(window, "settingsPanelInjector"), "prefab").GetComponent<SettingsPanel>();
+            Inspector.Set(Inspector.Get<RadioButtons>(settings, "metricalSystemButtons"), "buttons",
+                new[] { Inspector.Get<RadioButtonInjector>(settings, "kgsButton"), Inspector.Get<RadioButtonInjector>(settings, "lbsButton") });
+            // An achievement slot's progress bar is a widget.
+            var achievements = Inspector.Get<GameObject>(Inspector.Get<AchievementPanelInjector>(window, "achievementPanelInjector"), "prefab").GetComponent<AchievementPanel>();
+            Inspector.Get<ProgressBar>(Inspector.Get<AchievementSlotElement>(achievements, "slotPrefab"), "progressBar").gameObject.AddComponent<Widget>();
+            window.gameObject.SetActive(true);
+            return window;
+        }
+
+        private static void Tap(Component component)
+        {
+            Util.GetGestureHandlers(component.gameObject).tap.Invoke(new TapInfo());
+        }
+
+        private static GameSession LoggedIn()
+        {
+            var session = new GameSession();
+            session.LoadBundledContent();
+            session.Login(session.LoginReply());
+            return session;
+        }
+
+        private static ProfileWindow.Model ModelOf(GameSession session)
+        {
+            var game = session.Game;
+            return new ProfileWindow.Model
+            {
+                PlayerModel = game.PlayerManager.Player,
+                Achievements = game.AchievementManager.Achievements
+            };
+        }
+
+        [Fact]
+        public void SetupShowsTheProfileHidesTheTabsWithoutModelsAndEachTabOpensItsPanelAlone()
+        {
+            using (var session = LoggedIn())
+            {
+                var window = MakeWindow();
+                window.Setup(ModelOf(session));
+
+                var profile = Inspector.Get<ProfilePanelInjector>(window, "profilePanelInjector");
+                var achievements = Inspector.Get<AchievementPanelInjector>(window, "achievementPanelInjector");
+                PlayerProfileModel player = session.Game.PlayerManager.Player.Profile;
+                Assert.Equal((player.Name, player.Level.ToString()),
+                    (Inspector.Get<TextContent>(profile.Component, "playerName").Text, Inspector.Get<TextContent>(profile.Component, "level").Text));
+                // No fisheries and no settings: their tabs go; the achievements tab stays.
+                Assert.False(Inspector.Get<FishCollectionTabButtonInjector>(window, "fishCollectionTabInjector").gameObject.activeSelf);
+                Assert.False(Inspector.Get<SettingsTabButtonInjector>(window, "settingsTabInjector").gameObject.activeSelf);
+                Assert.True(Inspector.Get<AchievementTabButtonInjector>(window, "achievementTabInjector").gameObject.activeSelf);
+
+                window.OpenOnAchievementsTab();
+                Assert.Equal((true, false), (achievements.gameObject.activeSelf, profile.gameObject.activeSelf));
+                window.OpenOnProfileTab();
+                Assert.Equal((false, true), (achievements.gameObject.activeSelf, profile.gameObject.activeSelf));
+
+                LockitTextContent.NotifyLockitChange();
+                Object.DestroyImmediate(window.gameObject);
+            }
+        }
+
+        [Fact]
+        public void TheAchievementsBadgeCountsTheClaimableOnesAndATapOnOneAsksTheWindowToClaimIt()
+        {
+            using (var session = LoggedIn())
+            {
+                // The server's progress comes once the player is initialized.
+                session.RunFramesUntil(() => session.Game.AchievementManager.Achievements.Any(a => a.IsClaimable));
+                AchievementModel claimable = session.Game.AchievementManager.Achievements.First(a => a.IsClaimable);
+                var window = MakeWindow();
+                string claimed = null;
+                window.claimAchievementRewards += id => claimed = id;
+                window.Setup(ModelOf(session));
+
+                var badge = Inspector.Get<Assets.Code.Gui.TemplatedInjectors.NotificationElementInjector>(window, "achievementTabNotificationElementInjector").Component;
+                Assert.Equal(session.Game.AchievementManager.Achievements.Count(a => a.IsClaimable).ToString(), Inspector.Get<TextContent>(badge, "amountText").Text);
+                var panel = Inspector.Get<AchievementPanelInjector>(window, "achievementPanelInjector").Component;
+                Tap(Inspector.Get<Transform>(panel, "slotsParent").GetComponentsInChildren<AchievementSlotElement>()
+                    .First(slot => Inspector.Get<LockitTextContent>(slot, "title").Text == claimable.Content.TranslationId));
+                Assert.Equal(claimable.Id, claimed);
+
+                LockitTextContent.NotifyLockitChange();
+                Object.DestroyImmediate(window.gameObject);
+            }
+        }
+
+        [Fact]
+        public void TheSettingsPanelsChoicesReachTheWindowsListeners()
+        {
+            using (var session = LoggedIn())
+            {
+                var window = MakeWindow();
+                bool nameAsked = false, terms = false;
+                bool? sound = null;
+                window.setPlayerName += () => nameAsked = true;
+                window.soundButtonToggled += on => sound = on;
+                window.termsOfUseClicked.Add(() => terms = true);
+
+                var settings = Inspector.Get<SettingsPanelInjector>(window, "settingsPanelInjector").Component;
+                Tap(Inspector.Get<ButtonInjector>(settings, "setPlayerNameButton").Component);
+                Tap(Inspector.Get<ButtonInjector>(settings, "soundButton").Component);
+                Tap(Inspector.Get<Button>(settings, "termsOfUseButton"));
+                Assert.Equal((true, (bool?)true, true), (nameAsked, sound, terms));
+
+                Object.DestroyImmediate(window.gameObject);
+            }
+        }
+
+        [Fact]
+        public void TheClanInvitationFollowsTheModelAndItsButtonInvitesTheShownPlayer()
+        {
+            using (var session = LoggedIn())
+            {
+                var window = MakeWindow();
+                PlayerProfileModel invited = null;
+                window.invite += profile => invited = profile;
+                ProfileWindow.Model model = ModelOf(session);
+                window.Setup(model);
+
+                var panel = Inspector.Get<ProfilePanelInjector>(window, "profilePanelInjector").Component;
+                var inviteButton = Inspector.Get<ButtonInjector>(panel, "inviteButton");
+                var sent = Inspector.Get<GameObject>(panel, "invitationSent");
+                Assert.Equal((false, false), (inviteButton.gameObject.activeSelf, sent.activeSelf));
+
+                model.InvitationToClanPossibility = InvitationToClanPossibility.OK;
+                model.NotifyChanged();
+                Assert.True(inviteButton.gameObject.activeSelf);
+                Tap(inviteButton.Component);
+                Assert.Same(session.Game.PlayerManager.Player.Profile, invited);
+
+                model.InvitationToClanPossibility = InvitationToClanPossibility.ALREADY_SENT;
+                model.NotifyChanged();
+                Assert.Equal((false, true), (inviteButton.gameObject.activeSelf, sent.activeSelf));
+
+                LockitTextContent.NotifyLockitChange();
+                Object.DestroyImmediate(window.gameObject);
+            }
+        }
+    }
+}
