@@ -128,6 +128,36 @@ namespace Tests.Windows
         }
 
         [Fact]
+        public void TheCollectionsTabShowsTheActiveFisherysCollectionsAndATapOnOneAsksTheWindowToClaimIt()
+        {
+            using (var session = LoggedIn())
+            {
+                var window = MakeWindow();
+                (FisheryModel fishery, string collection) claimed = (null, null);
+                window.claimedFishCollectionReward += (fishery, collection) => claimed = (fishery, collection);
+                ProfileWindow.Model model = ModelOf(session);
+                model.FisheriesModel = session.Game.FisheryManager.AllFisheries.ToList();
+                model.FisheriesClaimableCollectionsCountModel = session.Game.FisheryManager.AllClaimableCollectionsCountModel;
+                window.Setup(model);
+
+                var panel = Inspector.Get<FishCollectionPanelInjector>(window, "fishCollectionPanelInjector").Component;
+                var rows = Inspector.Get<Transform>(panel, "rowsParent");
+                FisheryModel withCollection = model.FisheriesModel.First(f => f.Content.Collections.Count > 0);
+                FisheryModel without = model.FisheriesModel.First(f => f.Content.Collections.Count == 0);
+                window.SetActiveFishery(without);
+                Assert.Empty(rows.GetComponentsInChildren<LockitTextContent>());
+                window.SetActiveFishery(withCollection);
+                var shown = rows.GetComponentsInChildren<LockitTextContent>();
+                Assert.Equal(withCollection.Content.Collections.Select(c => c.TranslationId), shown.Select(row => row.Text));
+                Tap(shown[0]);
+                Assert.Equal((withCollection, withCollection.Content.Collections.First().Id), claimed);
+
+                LockitTextContent.NotifyLockitChange();
+                Object.DestroyImmediate(window.gameObject);
+            }
+        }
+
+        [Fact]
         public void TheSettingsPanelsChoicesReachTheWindowsListeners()
         {
             using (var session = LoggedIn())
