@@ -22,13 +22,11 @@ namespace Assets.Code.View.Windows.PlayerProfileTabs.Fisheries
 		[SerializeField] private LockitTextContent collectionRowPrefab;
 		[SerializeField] private Transform rowsParent;
 
-		private List<FisheryModel> fisheries;
 		private FisheryModel activeFishery;
 		private readonly Dictionary<string, LockitTextContent> rows = new Dictionary<string, LockitTextContent>();
 
 		protected override void SetupPanel(List<FisheryModel> fisheries)
 		{
-			this.fisheries = fisheries;
 			if (!fisheries.Contains(activeFishery))
 			{
 				activeFishery = fisheries.Count > 0 ? fisheries[0] : null;
