@@ -213,7 +213,8 @@ namespace UnityEngine
         private static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
             foreach (var f in Serializer.SerializedFields(from.GetType()))
-                f.SetValue(to, Serializer.Copy(f.GetValue(from), map, 0));
+                if (Serializer.IsSerialized(f.FieldType))
+                    f.SetValue(to, Serializer.Copy(f.GetValue(from), map, 0));
         }
     }
 }

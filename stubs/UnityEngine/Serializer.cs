@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (the serializer): what it does to a component's serialized fields, i.e. the public
 // fields and those marked [SerializeField]: a new component gets empty lists, arrays and strings and new instances of
 // [Serializable] classes instead of nulls; Instantiate copies that data deeply, references into the copied hierarchy
-// pointing at the copies.
+// pointing at the copies; fields of classes it does not serialize keep the copy's own values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +26,13 @@ namespace UnityEngine
         private static bool IsSerializableClass(Type t) =>
             t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t)
             && t != typeof(string) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+
+        /// <summary>
+        /// Whether the serializer keeps a field of the type: a class the engine does not serialize (not [Serializable],
+        /// or an interface) is left out, so a copy keeps what its own initializer gave it.
+        /// </summary>
+        internal static bool IsSerialized(Type t) =>
+            t.IsValueType || t == typeof(string) || t.IsArray || IsList(t) || typeof(Object).IsAssignableFrom(t) || (t.IsClass && t.IsSerializable);
 
         private static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 
