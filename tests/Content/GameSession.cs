@@ -87,12 +87,13 @@ namespace Tests.Content
         }
 
         /// <summary>
-        /// A login reply carrying the server's player.
+        /// A login reply carrying the server's player and the player's story quests.
         /// </summary>
         public LoginReply LoginReply()
         {
             var reply = new LoginReply { playerId = 1, modelMD5 = ContentManager.GetCachedContentHash() };
             Server.Player.Fill(reply);
+            Server.Claims.FillStoryQuests(reply.storyQuests);
             return reply;
         }
 

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.Managers
 {
-    /// <summary>The game and the game server stand-in, the player logged in with the server's player data.</summary>
+    /// <summary>The game and the game server stand-in, the player logged in with the server's player data and story quests.</summary>
     public abstract class LoggedInGame : IDisposable
     {
         private readonly Tests.Content.GameSession session = new Tests.Content.GameSession();
@@ -23,6 +23,7 @@ namespace Tests.Managers
             server = session.Server;
             var login = new LoginReply();
             server.Player.Fill(login);
+            server.Claims.FillStoryQuests(login.storyQuests);
             game.ContentManager.SetupWithContentReply(null, ContentManager.GetCachedContentHash());
             game.PlayerManager.OnLoginReply(login);
             game.PlayerManager.ApplyLoginReply();
