@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Model.Content.Events.ShortEvents;

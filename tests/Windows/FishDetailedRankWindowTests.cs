@@ -5,7 +5,6 @@ using Assets.Code.Model.Equipement;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Ranking;
 using Assets.Code.View.Elements;
-using Assets.Code.View.Elements.Gear;
 using Assets.Code.View.Windows;
 using Dallato;
 using Dallato.Input.Events;
