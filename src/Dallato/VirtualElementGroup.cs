@@ -170,14 +170,6 @@ namespace Dallato
         }
 
         /// <summary>
-        /// The first entry that matches; null when none does.
-        /// </summary>
-        public VirtualElement FindVirtualElement(Func<VirtualElement, bool> match)
-        {
-            return elements.Find(e => match(e));
-        }
-
-        /// <summary>
         /// Lays the entries out again after the list changed. With goToInitialPosition the scroll
         /// this group is in goes back to its start.
         /// </summary>
@@ -209,6 +201,14 @@ namespace Dallato
         public void RemoveVirtualElement(VirtualElement element)
         {
             elements.Remove(element);
+        }
+
+        /// <summary>
+        /// The first entry the predicate accepts; null when there is none.
+        /// </summary>
+        public VirtualElement FindVirtualElement(Predicate<VirtualElement> match)
+        {
+            return elements.Find(match);
         }
 
         public void Clear()

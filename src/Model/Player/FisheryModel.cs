@@ -73,6 +73,7 @@ namespace Assets.Code.Model.Player
         public void SetExtendedGearModel(ExtendedGearModel extendedGearModel)
         {
             ExtendedGearModel = extendedGearModel;
+            extendedGearModel.SetFishery(this);
         }
 
         /// <summary>
