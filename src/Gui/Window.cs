@@ -239,6 +239,17 @@ namespace Assets.Code.Gui
         }
 
         /// <summary>
+        /// An element of the window asks for a player's profile; the window's state opens it.
+        /// </summary>
+        protected void OpenPlayerProfile(string playerId)
+        {
+            if (openPlayerProfile != null)
+            {
+                openPlayerProfile(playerId);
+            }
+        }
+
+        /// <summary>
         /// An element of the window asks for a lure's detail; the window's state opens it.
         /// </summary>
         public void OnLureInfo(LureModel lureModel)
