@@ -19,7 +19,7 @@ namespace Assets.Code.Utils
         }
 
         /// <summary>
-        /// The same colour with the alpha given.
+        /// The same colour with another alpha.
         /// </summary>
         public static Color GetWithAlpha(this Color color, float alpha)
         {
