@@ -56,6 +56,8 @@ namespace Assets.Code
 
         public ShortEventManager ShortEventManager { get; private set; }
 
+        public EventManager EventManager { get; private set; }
+
         public DuelsManager DuelsManager { get; private set; }
 
         public DuelBoosterManager DuelBoosterManager { get; private set; }
@@ -142,6 +144,7 @@ namespace Assets.Code
             ClanManager = gameObject.AddComponent<ClanManager>();
             ClanEventManager = gameObject.AddComponent<ClanEventManager>();
             ShortEventManager = gameObject.AddComponent<ShortEventManager>();
+            EventManager = gameObject.AddComponent<EventManager>();
             DuelsManager = gameObject.AddComponent<DuelsManager>();
             DuelBoosterManager = gameObject.AddComponent<DuelBoosterManager>();
             AccountManager = gameObject.AddComponent<AccountManager>();

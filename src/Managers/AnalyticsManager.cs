@@ -24,5 +24,10 @@ namespace Assets.Code.Managers
 		{
 			Debug.Log("[Analytics] event " + eventName);
 		}
+
+		public void LogOptionChange(string option, bool value)
+		{
+			Debug.Log("[Analytics] option " + option + " " + (value ? "on" : "off"));
+		}
 	}
 }

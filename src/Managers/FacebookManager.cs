@@ -12,5 +12,21 @@ namespace Assets.Code.Managers
 		{
 			get { return null; }
 		}
+
+		/// <summary>
+		/// Signing in fails: the stand-in has no service to sign in to.
+		/// </summary>
+		public void ConnectWithFacebook(System.Action onConnected, System.Action onFailed)
+		{
+			onFailed();
+		}
+
+		/// <summary>
+		/// No one is signed in, so the player is disconnected at once.
+		/// </summary>
+		public void DisconnectFromFacebook(System.Action onDisconnected, System.Action onFailed)
+		{
+			onDisconnected();
+		}
 	}
 }

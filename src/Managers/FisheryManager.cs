@@ -44,6 +44,14 @@ namespace Assets.Code.Managers
 		}
 
 		/// <summary>
+		/// The fisheries in their order, as a list of their own.
+		/// </summary>
+		public List<FisheryModel> FisheryModels
+		{
+			get { return fisheries.Values.ToList(); }
+		}
+
+		/// <summary>
 		/// Which fish the player can see, of all fisheries.
 		/// </summary>
 		public VisibleFishModel VisibleFish

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
+using Assets.Code.Model.Quest;
+using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.Utils;
 
 namespace Assets.Code.Managers
@@ -36,6 +39,30 @@ namespace Assets.Code.Managers
 		public SimpleAmountNotification NewClanInvitesNotification { get; } = new SimpleAmountNotification(0);
 
 		/// <summary>
+		/// The number the player is known by, as support asks for it: the player's id.
+		/// </summary>
+		public int PlayerNumber
+		{
+			get { return PlayerId; }
+		}
+
+		/// <summary>
+		/// Whether the server still lets the player choose a new name.
+		/// </summary>
+		public bool IsNameChangePossible
+		{
+			get { return Player.Profile.NameChangePossible; }
+		}
+
+		/// <summary>
+		/// Whether the player's account is joined with the sign-in service.
+		/// </summary>
+		public bool IsConnectedWithFacebook
+		{
+			get { return Game.FacebookManager.UserId != null; }
+		}
+
+		/// <summary>
 		/// Needs the content: the player's items are the content's items.
 		/// </summary>
 		public void OnLoginReply(LoginReply reply)
@@ -63,6 +90,47 @@ namespace Assets.Code.Managers
 			}
 
 			Game.ConnectionManager.SendDataAndRegister<MyProfileRequest, MyProfileReply>(new MyProfileRequest(), OnMyProfileReply);
+		}
+
+		/// <summary>
+		/// Shows another player's profile, as the server gives it: the profile only, no achievements, fisheries
+		/// or settings. A player the server does not know shows nothing.
+		/// </summary>
+		public void OpenPlayerProfile(string playerId)
+		{
+			Game.ConnectionManager.SendDataAndRegister<PlayerProfileRequest, PlayerProfileReply>(new PlayerProfileRequest { playerId = int.Parse(playerId) }, OnPlayerProfileReply);
+		}
+
+		private void OnPlayerProfileReply(PlayerProfileReply reply)
+		{
+			if (reply.profile == null)
+			{
+				return;
+			}
+			PlayerModel player = new PlayerModel(Content);
+			player.Update(new LoginReply { playerId = reply.profile.playerId, profile = reply.profile });
+			Game.GameStateMachine.AddState<ProfileState>().Setup(new ProfileState.Model
+			{
+				PlayerModel = player,
+				Achievements = new List<AchievementModel>(),
+				FisheriesModel = new List<FisheryModel>()
+			});
+		}
+
+		/// <summary>
+		/// Gives the player a new name; onChanged runs once the profile has it. A name the server refuses
+		/// changes nothing.
+		/// </summary>
+		public void SetPlayerName(string name, Action onChanged)
+		{
+			Game.ConnectionManager.SendDataAndRegister<SetPlayerNameRequest, SetPlayerNameReply>(new SetPlayerNameRequest { name = name }, reply =>
+			{
+				if (reply.profile != null)
+				{
+					Player.Profile.Update(reply.profile);
+					onChanged();
+				}
+			});
 		}
 
 		private void OnMyProfileReply(MyProfileReply reply)

@@ -9,6 +9,14 @@ namespace Assets.Code.Utils
     public static class Helper
     {
         /// <summary>
+        /// Opens the address in the device's browser.
+        /// </summary>
+        public static void OpenURL(string url)
+        {
+            Application.OpenURL(url);
+        }
+
+        /// <summary>
         /// The list kept under the key, made and added to the dictionary when the key has none yet.
         /// </summary>
         public static List<TValue> GetListFromDictionary<TKey, TValue>(IDictionary<TKey, List<TValue>> dictionary, TKey key)

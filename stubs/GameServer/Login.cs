@@ -6,7 +6,7 @@
 // lockits over HTTP are off, else only their hash.
 // HTTP model/lockit (POST, url-encoded form: languageId, clientHash) answers with a VCDIFF delta from the texts the
 // client says it has (known by their hash; texts it does not know count as empty) to the language's LockitLanguage
-// message.
+// message. ReportLoadingTimeRequest (the time to the main screen) is taken without a reply.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +57,8 @@ namespace GameServer
 
             server.Handle<LoginRequest>(OnLogin);
             server.Handle<RequestAppsflyerEvents>((session, request) => new AppsflyerEvents());
+            // The time the game took from its start to the main screen: taken, nothing answered.
+            server.Handle<ReportLoadingTimeRequest>((session, request) => null);
             server.Route("model/lockit", OnLockitRequest);
         }
 

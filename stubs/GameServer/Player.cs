@@ -1,11 +1,13 @@
 // Stand-in for the game server: the player. Data/player.json holds the player's own data as the login reply gives it
 // (profile, resources, backpack, gear, locks, equipment, timed boosters), kept as requests change it; MyProfileRequest
-// answers the profile data the game asks for once the player is logged in.
+// answers the profile data the game asks for once the player is logged in; PlayerProfileRequest a player's profile;
+// SetPlayerNameRequest renames the player, once (profile.nameChangePossible).
 using System;
 using System.IO;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto;
+using Assets.Code.Model.Proto.Content;
 using ProtoBuf;
 
 namespace GameServer
@@ -25,11 +27,39 @@ namespace GameServer
         public Player(Server server) : this(Path.Combine(AppContext.BaseDirectory, "Data", "player.json"))
         {
             server.Handle<MyProfileRequest>((session, request) => new MyProfileReply());
+            // A new name, of the length the content allows.
+            server.Handle<SetPlayerNameRequest>((session, request) => SetName(session.PlayerId, request.name, server.Content));
+            // Another player's profile, as the clans know the players; the player's own from its data.
+            server.Handle<PlayerProfileRequest>((session, request) => new PlayerProfileReply
+            {
+                profile = request.playerId == session.PlayerId ? OwnProfile(session.PlayerId) : server.Clans.ProfileOf(request.playerId)
+            });
         }
 
         public Player(string jsonPath)
         {
             Data = JsonSerializer.Deserialize<LoginReply>(File.ReadAllText(jsonPath), options);
+        }
+
+        private SetPlayerNameReply SetName(int playerId, string name, Content content)
+        {
+            MinMaxMsg length = content.Decode().settingsTable[0].nameLength;
+            string trimmed = (name ?? "").Trim();
+            if (!Data.profile.nameChangePossible || trimmed.Length == 0 || length != null && (trimmed.Length < length.min || trimmed.Length > length.max))
+            {
+                return new SetPlayerNameReply();
+            }
+            // One new name: the next is refused.
+            Data.profile.name = trimmed;
+            Data.profile.nameChangePossible = false;
+            return new SetPlayerNameReply { profile = OwnProfile(playerId) };
+        }
+
+        private PlayerProfile OwnProfile(int playerId)
+        {
+            var profile = Serializer.DeepClone(Data.profile);
+            profile.playerId = playerId;
+            return profile;
         }
 
         /// <summary>Puts the player's data into a login reply; each reply gets data of its own. The profile takes the reply's playerId, so set it first.</summary>

@@ -61,6 +61,12 @@ namespace UnityEngine
             quitting?.Invoke();
         }
 
+        /// <summary>The engine shut down: a new start runs until it is asked to quit again.</summary>
+        internal static void ResetQuit()
+        {
+            QuitRequested = false;
+        }
+
         /// <summary>No browser is opened here; the URL is logged.</summary>
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }

@@ -121,6 +121,7 @@ namespace UnityEngine
             behaviours.Clear();
             pendingDestroys.Clear();
             lock (mainThreadActions) mainThreadActions.Clear();
+            Application.ResetQuit();
         }
     }
 }

@@ -25,9 +25,10 @@ namespace Tests.Content
         private readonly string resourcesFolder = Path.Combine(Path.GetTempPath(), "resources-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>
-        /// beforeStart runs once the game object exists and before its first frame (where the managers start).
+        /// beforeStart runs once the game object exists and before its first frame (where the managers start). With
+        /// login, the game's own login gets the server's reply, and the start goes on as it does in the game.
         /// </summary>
-        public GameSession(Action<Game> beforeStart = null, string preferencesFolder = null)
+        public GameSession(Action<Game> beforeStart = null, string preferencesFolder = null, bool login = false)
         {
             ownsPreferences = preferencesFolder == null;
             this.preferencesFolder = preferencesFolder ?? NewPreferencesFolder();
@@ -38,8 +39,11 @@ namespace Tests.Content
             Game = new GameObject("Game").AddComponent<Game>();
             Server = new Server(Game.ConfigManager.ServerPort, new Uri(Game.ConfigManager.HttpAddress).Port);
             Server.Start();
-            // The tests do the login's part themselves: the login the game starts with gets no reply.
-            Server.Handle<LoginRequest>((session, request) => null);
+            // Else the tests do the login's part themselves: the login the game starts with gets no reply.
+            if (!login)
+            {
+                Server.Handle<LoginRequest>((session, request) => null);
+            }
             beforeStart?.Invoke(Game);
             Engine.Frame(0.02f);
         }

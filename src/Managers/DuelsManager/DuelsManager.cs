@@ -29,6 +29,16 @@ namespace Assets.Code.Managers.DuelsManager
 		/// </summary>
 		public event Action tutorialEnterToDuel;
 
+		/// <summary>
+		/// The server has found the opponent; InitModel holds the duel to choose the fish for.
+		/// </summary>
+		public event Action opponentFound;
+
+		/// <summary>
+		/// The server has started the duel; Model holds it.
+		/// </summary>
+		public event Action duelStarted;
+
 		public DuelInitModel InitModel { get; private set; }
 
 		public DuelModel Model { get; private set; }
@@ -102,11 +112,13 @@ namespace Assets.Code.Managers.DuelsManager
 		private void OnSelectFish(SelectDuelFishMessage msg)
 		{
 			InitModel = new DuelInitModel(msg, Content);
+			opponentFound?.Invoke();
 		}
 
 		private void OnDuelStart(DuelStartMessage msg)
 		{
 			Model = new DuelModel(Content, msg, GetLures(msg.fishIds), InitModel, Player.Profile);
+			duelStarted?.Invoke();
 		}
 
 		private void OnTutorialDuelStart(TutorialDuelStartMessage msg)

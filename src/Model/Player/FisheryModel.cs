@@ -66,6 +66,14 @@ namespace Assets.Code.Model.Player
         }
 
         /// <summary>
+        /// The player fishes here: the fishery is unlocked.
+        /// </summary>
+        public bool IsActive
+        {
+            get { return isUnlocked; }
+        }
+
+        /// <summary>
         /// The player's gear for the fishery; null until the player is known.
         /// </summary>
         public ExtendedGearModel ExtendedGearModel { get; private set; }

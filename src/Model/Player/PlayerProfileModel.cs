@@ -1,11 +1,13 @@
 using System.Linq;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Content.Duels;
 using Assets.Code.Model.Proto;
+using Assets.Code.Model.Ranking;
 
 namespace Assets.Code.Model.Player
 {
     /// <summary>
-    /// What others see of a player: id, name, country, level and duel league.
+    /// What others see of a player: id, name, country, level, duel league and the biggest fish caught.
     /// </summary>
     public class PlayerProfileModel : BaseUpdatableModel
     {
@@ -16,6 +18,8 @@ namespace Assets.Code.Model.Player
         private int level;
         private string leagueId;
         private int fishingCount;
+        private FishRecordInfo bestFish;
+        private bool nameChangePossible;
 
         public PlayerProfileModel(PlayerProfile proto, ContentModel content)
         {
@@ -32,7 +36,27 @@ namespace Assets.Code.Model.Player
             UpdateValue(ref level, proto.level);
             UpdateValue(ref leagueId, proto.leagueId);
             UpdateValue(ref fishingCount, proto.fishingCount);
+            UpdateValue(ref nameChangePossible, proto.nameChangePossible);
+            if (proto.bestFish != null || bestFish != null)
+            {
+                bestFish = proto.bestFish;
+                BestFish = bestFish == null || string.IsNullOrEmpty(bestFish.fishId) ? null : new FishRecordModel(content.GetFish(bestFish.fishId), bestFish.weight);
+                SignalUpdate();
+            }
             Unlock();
+        }
+
+        /// <summary>
+        /// The biggest fish the player has caught; null before the first catch.
+        /// </summary>
+        public FishRecordModel BestFish { get; private set; }
+
+        /// <summary>
+        /// Whether the player may still choose a new name.
+        /// </summary>
+        public bool NameChangePossible
+        {
+            get { return nameChangePossible; }
         }
 
         public int PlayerId
@@ -72,6 +96,14 @@ namespace Assets.Code.Model.Player
         public string LeagueId
         {
             get { return leagueId; }
+        }
+
+        /// <summary>
+        /// The duel league the player is in; null for none yet.
+        /// </summary>
+        public LeagueContentModel League
+        {
+            get { return string.IsNullOrEmpty(leagueId) ? null : content.GetLeague(leagueId); }
         }
 
         /// <summary>

@@ -11,5 +11,9 @@ namespace Assets.Code.Model.Proto
 		[ProtoMember(4)] public string leagueId = "";
 		[ProtoMember(5)] public int playerId;
 		[ProtoMember(6)] public int fishingCount;
+		/// <summary>The biggest fish the player has caught; none before the first catch.</summary>
+		[ProtoMember(7)] public FishRecordInfo bestFish;
+		/// <summary>Whether the player may still choose a new name.</summary>
+		[ProtoMember(8)] public bool nameChangePossible;
 	}
 }

@@ -22,7 +22,7 @@ namespace Assets.Code.StateMachines.CoreStateMachine
         /// </summary>
         public T AddState<T>() where T : State, new()
         {
-            if (CurrentState != null)
+            if (CurrentState != null && CurrentState.StateStatus == State.Status.ACTIVE)
             {
                 CurrentState.Pause();
             }
@@ -44,6 +44,15 @@ namespace Assets.Code.StateMachines.CoreStateMachine
         /// </summary>
         public void PopManyStates(Predicate<State> stopAt)
         {
+            PopManyStates(stopAt, true);
+        }
+
+        /// <summary>
+        /// As PopManyStates; without resume the state it stops at stays paused, for a caller that adds a state
+        /// over it at once.
+        /// </summary>
+        protected void PopManyStates(Predicate<State> stopAt, bool resume)
+        {
             if (CurrentState == null || stopAt(CurrentState))
             {
                 return;
@@ -52,7 +61,7 @@ namespace Assets.Code.StateMachines.CoreStateMachine
             {
                 Remove(CurrentState);
             }
-            if (CurrentState != null)
+            if (CurrentState != null && resume)
             {
                 CurrentState.Resume();
             }

@@ -2,6 +2,7 @@ using System;
 using Assets.Code.Gui.Events;
 using Assets.Code.Gui.Events.Dispatcher.Priorities;
 using Assets.Code.Managers;
+using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Setting;
 using Assets.Code.View.Windows;
 

@@ -58,7 +58,7 @@ namespace Assets.Code.StateMachines.GameStateMachine
             Dispatcher.RegisterEvent<ClanMemberModel>(window.demote, member => { Game.ClanManager.ChangeRole(member.Profile.Id, ClanModelHelper.GetLowerRole(member.Role)); }, Priority.Normal);
             Dispatcher.RegisterEvent<ClanMemberModel>(window.discard, member => { Game.ClanManager.Discard(member.Profile.Id); }, Priority.Normal);
 
-            Dispatcher.RegisterEvent<ClanMemberModel>(window.showProfile, member => { OnOpenPlayerProfile(member.Profile.Id); }, Priority.Normal);
+            Dispatcher.RegisterEvent<ClanMemberModel>(window.showProfile, member => { OnOpenPlayerProfile(member.Profile.Id.ToString()); }, Priority.Normal);
 
             Dispatcher.RegisterEvent(window.openChest, () =>
             {

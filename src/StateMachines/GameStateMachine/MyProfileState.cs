@@ -1,6 +1,7 @@
 using Assets.Code.Enums;
 using Assets.Code.Model;
 using Assets.Code.Model.ClaimableRewards;
+using Assets.Code.Model.Content;
 using Assets.Code.Model.Player;
 using Assets.Code.Model.Proto;
 using Assets.Code.StateMachines.Animations;

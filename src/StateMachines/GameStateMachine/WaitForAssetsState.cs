@@ -4,7 +4,7 @@ namespace Assets.Code.StateMachines.GameStateMachine
 {
     /// <summary>
     /// After the login: waits until the equipment the main screen shows (extended gear, line and lure) is loaded,
-    /// then goes on.
+    /// then goes on to the main screen in its place.
     /// </summary>
     public class WaitForAssetsState : GameState
     {
@@ -25,12 +25,10 @@ namespace Assets.Code.StateMachines.GameStateMachine
             assets.OnRelease(true, OnAssetsLoaded);
         }
 
-        /// <summary>
-        /// The main screen state goes on from here once it is in the build.
-        /// </summary>
         private void OnAssetsLoaded()
         {
             Debug.Log("[WaitForAssets] assets loaded");
+            ChangeStateAndRemoveMeFromHistory<MainscreenWindowState>();
         }
     }
 }

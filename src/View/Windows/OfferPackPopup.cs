@@ -2,7 +2,6 @@ using System;
 using Assets.Code.Model;
 using Assets.Code.Gui;
 using Dallato;
-using UnityEngine;
 
 namespace Assets.Code.View.Windows
 {
@@ -13,23 +12,17 @@ namespace Assets.Code.View.Windows
 	{
 		public event Action<OfferPackModel> buyButtonClicked;
 
-		[SerializeField]
-		private ButtonInjector buyButton;
-
 		public OfferPackModel OfferPack { get; private set; }
-
-		protected override void Awake()
-		{
-			base.Awake();
-			buyButton.clicked += OnBuyButtonClicked;
-		}
 
 		public void Setup(OfferPackModel offerPack)
 		{
 			OfferPack = offerPack;
 		}
 
-		private void OnBuyButtonClicked()
+		/// <summary>
+		/// A tap on the buy button.
+		/// </summary>
+		public void Buy()
 		{
 			if (buyButtonClicked != null)
 			{

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Assets.Code.Model.Equipement;
+using Assets.Code.Model.Player;
+using Assets.Code.View.Windows;
+using Dallato;
+using UnityEngine;
+
+namespace Assets.Code.StateMachines.GameStateMachine
+{
+    /// <summary>
+    /// One fish's ranking, as the server gives it, its best entry sliding in from where the caller showed it; animationStart tells when it
+    /// leaves that place. A rod's perks open in their list.
+    /// </summary>
+    public class FishDetailedRankWindowState : WindowState<FishDetailedRankWindowState, FishDetailedRankWindow, string>
+    {
+        public OrderedDelegate animationStart = new OrderedDelegate();
+
+        protected override void SetupWindowImplementation()
+        {
+            base.SetupWindowImplementation();
+            Game.FishRankingManager.GetRanking(stateModel, window.SetupRanking);
+        }
+
+        public FishDetailedRankWindowState SetupInitialPosition(Vector3 position)
+        {
+            window.SetupInitialPosition(position);
+            animationStart.Invoke();
+            return this;
+        }
+
+        protected override void CreateDispatcher()
+        {
+            base.CreateDispatcher();
+            Dispatcher.RegisterEvent<RodModel, List<BasePerkModel>>(window.rodClicked, (rod, perks) => ChangeState<PerkListPopupState>().Setup(perks), 100);
+        }
+    }
+}

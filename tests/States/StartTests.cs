@@ -1,0 +1,48 @@
+using Assets.Code.Model.Proto;
+using Assets.Code.StateMachines.GameStateMachine;
+using Assets.Code.View.Windows;
+using Xunit;
+
+namespace Tests.States
+{
+    public class StartTests
+    {
+        [Fact]
+        public void TheStartGoesThroughTheAssetsToTheMainScreenWhichShowsTheStoryQuestRewardThenTheBestOfferOnce()
+        {
+            // The offers come later than the main screen: the server tells them while the reward is shown.
+            using (var session = MainscreenGame.Start(s => s.Server.Handle<OfferPacksRequest>((client, request) => null)))
+            {
+                var game = session.Game;
+                var machine = game.GameStateMachine;
+                Assert.False(machine.HasState<LoginState>() || machine.HasState<WaitForAssetsState>());
+
+                // As the main screen first resumes, the story quest the player has completed is claimed and its
+                // reward shown.
+                session.RunFramesUntil(() => machine.CurrentState is StoryQuestRewardState);
+                Assert.NotNull(session.WindowOf<StoryQuestRewardWindow>().Reward);
+
+                var offers = new OfferPacksMessage();
+                offers.offerPackIds.AddRange(new[] { "offer_starter", "offer_gold" });
+                session.Server.Push(offers);
+                session.RunFramesUntil(() => game.OfferPackManager.BestOfferPack != null);
+                Assert.IsType<StoryQuestRewardState>(machine.CurrentState);
+
+                // Back on the main screen, the best offer is shown, once.
+                MainscreenGame.Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
+                Assert.IsType<OfferPackPopupState>(machine.CurrentState);
+                Assert.Same(game.OfferPackManager.BestOfferPack, session.WindowOf<OfferPackPopup>().OfferPack);
+                MainscreenGame.Tap(session.WindowOf<OfferPackPopup>(), "closeWindowEvent");
+
+                var mainscreen = Assert.IsType<MainscreenWindowState>(machine.CurrentState);
+                var window = (MainscreenWindow)mainscreen.Window;
+                Assert.False(window.HasMessages);
+                Assert.Same(game.PlayerManager.Player.Equipment.LureModel, window.Lure);
+                Assert.Same(game.FisheryManager.CurrentFisheryModel, window.Fishery);
+                Assert.Equal(game.EventManager.EventsOnMainscreen.Count, window.Events.Count);
+                Assert.Same(game.ClanManager.UnreadWallMessageCounter, window.ClanUnreadWallMessages);
+                Assert.Same(game.content.GetMainscreenIcon("shop_icon_1"), window.ShopButtonIcon);
+            }
+        }
+    }
+}
