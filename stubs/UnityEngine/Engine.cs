@@ -122,6 +122,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             lock (mainThreadActions) mainThreadActions.Clear();
             Application.ResetQuit();
+            Resources.ClearAdded();
         }
     }
 }

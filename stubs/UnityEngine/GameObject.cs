@@ -182,9 +182,23 @@ namespace UnityEngine
             return root;
         }
 
-        private static GameObject CopyObjects(GameObject original, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
+        /// <summary>
+        /// A copy of the object and its children as an asset, as a prefab is: out of the scene, its root active, its
+        /// behaviours never started.
+        /// </summary>
+        internal static GameObject CloneAsAsset(GameObject original)
         {
-            var copy = new GameObject(original.name, false) { tag = original.tag, layer = original.layer };
+            var map = new Dictionary<Object, Object>();
+            var pairs = new List<(Component, Component)>();
+            var root = CopyObjects(original, map, pairs, true);
+            root.activeSelfFlag = true;
+            foreach (var (from, to) in pairs) CopyFields(from, to, map);
+            return root;
+        }
+
+        private static GameObject CopyObjects(GameObject original, Dictionary<Object, Object> map, List<(Component, Component)> pairs, bool asAsset = false)
+        {
+            var copy = new GameObject(original.name, asAsset) { tag = original.tag, layer = original.layer };
             copy.activeSelfFlag = original.activeSelfFlag;
             map[original] = copy;
             map[original.transform] = copy.transform;
@@ -204,7 +218,7 @@ namespace UnityEngine
             }
             foreach (Transform child in original.transform.children.ToArray())
             {
-                var childCopy = CopyObjects(child.gameObject, map, pairs);
+                var childCopy = CopyObjects(child.gameObject, map, pairs, asAsset);
                 childCopy.transform.SetParentSilently(copy.transform);
             }
             return copy;

@@ -2,6 +2,7 @@
 // A text or binary asset is a file (any extension) under the resources folder; a prefab, which is a scene, is not
 // written: loading a component or GameObject gives a blank placeholder object that carries the component.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -31,8 +32,28 @@ namespace UnityEngine
 
         public static Object Load(string path) => Load(path, typeof(Object));
 
+        private static readonly Dictionary<string, Object> added = new Dictionary<string, Object>();
+
+        /// <summary>
+        /// Puts a copy of the object in the resources at the path, as an asset, as the project's Resources folder
+        /// would hold it: for a prefab that is not written here, made from objects (a test's). The engine's shutdown
+        /// takes them away.
+        /// </summary>
+        public static void Add(string path, Object original)
+        {
+            GameObject root = original as GameObject ?? ((Component)original).gameObject;
+            GameObject asset = GameObject.CloneAsAsset(root);
+            added[path] = original is Component c ? asset.components[root.components.IndexOf(c)] : asset;
+        }
+
+        internal static void ClearAdded()
+        {
+            added.Clear();
+        }
+
         public static Object Load(string path, Type type)
         {
+            if (added.TryGetValue(path, out Object asset) && type.IsInstanceOfType(asset)) return asset;
             if (type == typeof(TextAsset) || type == typeof(Object))
             {
                 var file = FindFile(path);

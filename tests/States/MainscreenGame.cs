@@ -3,7 +3,13 @@ using Assets.Code.Gui;
 using Assets.Code.StateMachines.CoreStateMachine;
 using Assets.Code.StateMachines.GameStateMachine;
 using Tests.Content;
+using Assets.Code.Model.Proto;
+using Assets.Code.View.Windows;
 using Tests.Gui;
+using Tests.Windows;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
 
 namespace Tests.States
 {
@@ -24,6 +30,19 @@ namespace Tests.States
             return session;
         }
 
+        /// <summary>
+        /// The game on its main screen, idle: the offers are not told (their popup would come first) and the story
+        /// quest reward that the main screen shows at once is claimed.
+        /// </summary>
+        public static GameSession StartOnMainscreen()
+        {
+            var session = Start(s => s.Server.Handle<OfferPacksRequest>((client, request) => null));
+            session.RunFramesUntil(() => session.Current() is StoryQuestRewardState);
+            Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
+            Assert.IsType<MainscreenWindowState>(session.Current());
+            return session;
+        }
+
         public static State Current(this GameSession session)
         {
             return session.Game.GameStateMachine.CurrentState;
@@ -32,6 +51,17 @@ namespace Tests.States
         public static T WindowOf<T>(this GameSession session) where T : Window
         {
             return (T)((WindowState)session.Current()).Window;
+        }
+
+        /// <summary>
+        /// The window's prefab (by default one with a child for each object its fields name) in place of the blank
+        /// one.
+        /// </summary>
+        public static void GivePrefab<T>(T prefab = null) where T : Window
+        {
+            prefab = prefab ?? Prefab.Make<T>();
+            Resources.Add("Windows/" + typeof(T).Name, prefab);
+            Object.DestroyImmediate(prefab.gameObject);
         }
 
         public static void Tap(object window, string eventName, params object[] arguments)

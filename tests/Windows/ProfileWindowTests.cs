@@ -22,7 +22,7 @@ namespace Tests.Windows
     /// </summary>
     public class ProfileWindowTests
     {
-        private static ProfileWindow MakeWindow()
+        internal static ProfileWindow MakeWindow()
         {
             var window = Prefab.Make<ProfileWindow>();
             var tabs = new RadioButtonInjector[4];

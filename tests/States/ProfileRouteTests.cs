@@ -1,0 +1,37 @@
+using Assets.Code.StateMachines.GameStateMachine;
+using Assets.Code.View.Windows;
+using Assets.Code.View.Elements.Profile;
+using Dallato;
+using Tests.Gui;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.States
+{
+    public class ProfileRouteTests
+    {
+        [Fact]
+        public void TheStatusBarOpensThePlayersProfileWhereANewNameGoesToTheServerOnce()
+        {
+            using (var session = MainscreenGame.StartOnMainscreen())
+            {
+                var game = session.Game;
+                var profile = Windows.ProfileWindowTests.MakeWindow();
+                // The settings panel lays its buttons out in a widget.
+                var settings = Inspector.Get<GameObject>(Inspector.Get<SettingsPanelInjector>(profile, "settingsPanelInjector"), "prefab").GetComponent<SettingsPanel>();
+                Inspector.Get<PackLayout>(settings, "packLayout").gameObject.AddComponent<Widget>();
+                MainscreenGame.GivePrefab(profile);
+                MainscreenGame.GivePrefab<SetPlayerNameWindow>();
+                MainscreenGame.Tap(session.WindowOf<MainscreenWindow>().StatusBar, "showPlayerProfile");
+                Assert.IsType<MyProfileState>(session.Current());
+
+                MainscreenGame.Tap(session.WindowOf<ProfileWindow>(), "setPlayerName");
+                Assert.IsType<SetPlayerNameState>(session.Current());
+                MainscreenGame.Tap(session.WindowOf<SetPlayerNameWindow>(), "setPlayerName", "Pike Master");
+                session.RunFramesUntil(() => session.Current() is MyProfileState);
+                Assert.Equal("Pike Master", game.PlayerManager.Player.Profile.Name);
+                Assert.False(game.PlayerManager.IsNameChangePossible);
+            }
+        }
+    }
+}
