@@ -121,6 +121,8 @@ namespace UnityEngine
             behaviours.Clear();
             pendingDestroys.Clear();
             lock (mainThreadActions) mainThreadActions.Clear();
+            Application.ResetQuit();
+            Resources.ClearAdded();
         }
     }
 }
