@@ -1,12 +1,11 @@
-using System;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Proto;
-using Assets.Code.View.Windows;
+using Assets.Code.StateMachines.GameStateMachine;
 
 namespace Assets.Code.Managers.RewardManager
 {
 	/// <summary>
-	/// Turns the rewards the server gives into rewards the player can claim, and shows them.
+	/// Turns the rewards the server gives into rewards the player can claim, and shows them to be claimed.
 	/// </summary>
 	public class RewardManager : AbstractGameManager
 	{
@@ -16,30 +15,17 @@ namespace Assets.Code.Managers.RewardManager
 		}
 
 		/// <summary>
-		/// Opens the rewards window on the reward, which the server has already given. Its claim button plays the
-		/// claim of the items; when that ends (or the player taps past it) the window closes and onFinish, which may
-		/// be null, runs.
+		/// Shows the reward over the current state; onFinish (if any) runs once the player has claimed it.
 		/// </summary>
-		public void ShowAndClaim(ClaimableRewardModel reward, Action onFinish)
+		public void ShowAndClaim(ClaimableRewardModel reward, System.Action onFinish)
 		{
-			RewardsWindow window = Game.WindowManager.CreateAndAddWindow(Game.WindowManager.LoadWindow<RewardsWindow>());
-			window.Setup(reward);
-			window.claimClicked += window.Claim;
-			bool finished = false;
-			window.claimFinished += () =>
+			Game.GameStateMachine.AddState<RewardsWindowState>().Setup(reward).RegisterOnClose(() =>
 			{
-				// The window tells claimFinished both on a tap past the claim and when the claim ends.
-				if (finished)
-				{
-					return;
-				}
-				finished = true;
-				Game.WindowManager.CloseWindow(window);
 				if (onFinish != null)
 				{
 					onFinish();
 				}
-			};
+			});
 		}
 	}
 }
