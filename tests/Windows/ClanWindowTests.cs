@@ -27,7 +27,7 @@ namespace Tests.Windows
     /// </summary>
     public class ClanWindowTests
     {
-        private static ClanWindow MakeWindow()
+        internal static ClanWindow MakeWindow()
         {
             var window = Prefab.Make<ClanWindow>();
             var button = Prefab.Make<TabButtonWithNotificationInjector>();
