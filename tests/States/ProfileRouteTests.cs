@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
 using Assets.Code.View.Elements.Profile;
@@ -11,7 +12,7 @@ namespace Tests.States
     public class ProfileRouteTests
     {
         [Fact]
-        public void TheStatusBarOpensThePlayersProfileWhereANewNameGoesToTheServerOnce()
+        public void TheStatusBarOpensThePlayersProfileWhereANewNameGoesToTheServerOnceAndAnotherLanguageAsksForAReload()
         {
             using (var session = MainscreenGame.StartOnMainscreen())
             {
@@ -31,6 +32,16 @@ namespace Tests.States
                 session.RunFramesUntil(() => session.Current() is MyProfileState);
                 Assert.Equal("Pike Master", game.PlayerManager.Player.Profile.Name);
                 Assert.False(game.PlayerManager.IsNameChangePossible);
+
+                // Another language is kept for the next start, which the reload window asks for.
+                MainscreenGame.Tap(session.WindowOf<ProfileWindow>(), "languageButtonClicked");
+                var languages = session.WindowOf<ChooseLanguageWindow>();
+                MainscreenGame.GivePrefab<ReloadWindow>();
+                Assert.Same(game.content.GetLanguage(game.LockitManager.GetLanguage()), languages.SelectedLanguage);
+                var other = languages.Languages.First(l => l != languages.SelectedLanguage);
+                languages.SelectLanguage(other);
+                Assert.IsType<ReloadWindowState>(session.Current());
+                Assert.Equal(other.Code, game.PlayerPreferencesManager.Preferences.Language);
             }
         }
     }
