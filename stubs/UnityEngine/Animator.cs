@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (Animator, AnimatorStateInfo, StateMachineBehaviour): not the engine itself, only what
 // the project calls. No animation is played: animator controllers, like prefabs, are not written here, so an animator
-// has no states and no state behaviours; the parameters set on it are kept.
+// has no states; a state behaviour asked for is a blank one of its own, which no state ever enters or exits. The
+// parameters set on it are kept.
 using System;
 using System.Collections.Generic;
 
@@ -10,6 +11,7 @@ namespace UnityEngine
     {
         private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
         private readonly HashSet<int> triggers = new HashSet<int>();
+        private readonly Dictionary<Type, StateMachineBehaviour> behaviours = new Dictionary<Type, StateMachineBehaviour>();
 
         /// <summary>The hash the engine gives a state or parameter name: the CRC-32 of its UTF-8 bytes.</summary>
         public static int StringToHash(string name)
@@ -31,11 +33,18 @@ namespace UnityEngine
 
         public void SetTrigger(int id) => triggers.Add(id);
 
-        /// <summary>The behaviours on the states of the controller: none, as no controller is loaded.</summary>
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour => Array.Empty<T>();
+        /// <summary>The behaviours of type T on the controller's states: the blank one GetBehaviour gives.</summary>
+        public T[] GetBehaviours<T>() where T : StateMachineBehaviour => new[] { GetBehaviour<T>() };
 
-        /// <summary>The first behaviour of type T on the controller's states: none, as no controller is loaded.</summary>
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => null;
+        /// <summary>The behaviour of type T on the controller's states: a blank one, made once for this animator.</summary>
+        public T GetBehaviour<T>() where T : StateMachineBehaviour
+        {
+            if (!behaviours.TryGetValue(typeof(T), out var behaviour))
+            {
+                behaviours[typeof(T)] = behaviour = (T)Activator.CreateInstance(typeof(T), true);
+            }
+            return (T)behaviour;
+        }
     }
 
     public struct AnimatorStateInfo

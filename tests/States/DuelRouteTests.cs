@@ -61,8 +61,7 @@ namespace Tests.States
                 var choose = session.WindowOf<DuelChooseFishWindow>();
                 Assert.False(game.GameStateMachine.HasState<PlayerVsPlayerState>());
                 var second = Inspector.Get<DuelChooseFishWindow.Model>(choose, "model").Elements[1];
-                // The card's selection is animated by its animator's controller, which is not written here.
-                Assert.IsType<NullReferenceException>(Record.Exception(() => choose.lureSelected.Invoke(second.Lure, 2u)).GetBaseException());
+                choose.lureSelected.Invoke(second.Lure, 2u);
                 Assert.Same(game.DuelsManager.InitModel.Fish[1].Fish, game.DuelsManager.InitModel.ChoosenFish);
 
                 // The choice shown, the duel begins when the server starts it.
