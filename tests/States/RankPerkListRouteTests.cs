@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests.States
 {
-    public class PerkListRouteTests
+    public class RankPerkListRouteTests
     {
         [Fact]
         public void ACatchsRodInAFishsRankingListsThePerksItWasCaughtWith()
