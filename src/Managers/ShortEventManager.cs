@@ -32,6 +32,22 @@ namespace Assets.Code.Managers
 			AllEvents = new List<ShortEventModel>();
 		}
 
+		public override void OnGameStarted()
+		{
+			base.OnGameStarted();
+			Game.PlayerManager.initialized += OnPlayerInitialized;
+		}
+
+		/// <summary>
+		/// A player logged in has no events until a refresh tells them; the list (empty) is told, so the events
+		/// shown (EventManager's) are known from the start.
+		/// </summary>
+		private void OnPlayerInitialized()
+		{
+			AllEvents = new List<ShortEventModel>();
+			eventListChanged.Invoke();
+		}
+
 		/// <summary>
 		/// An event already known (same event and instance) takes its new state; the others are made.
 		/// Events the server no longer sends are dropped.

@@ -32,11 +32,15 @@ namespace Tests.States
 
         /// <summary>
         /// The game on its main screen, idle: the offers are not told (their popup would come first) and the story
-        /// quest reward that the main screen shows at once is claimed.
+        /// quest reward that the main screen shows at once is claimed. beforeLogin runs as for Start.
         /// </summary>
-        public static GameSession StartOnMainscreen()
+        public static GameSession StartOnMainscreen(Action<GameSession> beforeLogin = null)
         {
-            var session = Start(s => s.Server.Handle<OfferPacksRequest>((client, request) => null));
+            var session = Start(s =>
+            {
+                s.Server.Handle<OfferPacksRequest>((client, request) => null);
+                beforeLogin?.Invoke(s);
+            });
             session.RunFramesUntil(() => session.Current() is StoryQuestRewardState);
             Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
             Assert.IsType<MainscreenWindowState>(session.Current());
