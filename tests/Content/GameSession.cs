@@ -27,8 +27,9 @@ namespace Tests.Content
         /// <summary>
         /// beforeStart runs once the game object exists and before its first frame (where the managers start). With
         /// login, the game's own login gets the server's reply, and the start goes on as it does in the game.
+        /// serverSetup runs once the server exists, before it answers anything.
         /// </summary>
-        public GameSession(Action<Game> beforeStart = null, string preferencesFolder = null, bool login = false)
+        public GameSession(Action<Game> beforeStart = null, string preferencesFolder = null, bool login = false, Action<Server> serverSetup = null)
         {
             ownsPreferences = preferencesFolder == null;
             this.preferencesFolder = preferencesFolder ?? NewPreferencesFolder();
@@ -38,6 +39,7 @@ namespace Tests.Content
 
             Game = new GameObject("Game").AddComponent<Game>();
             Server = new Server(Game.ConfigManager.ServerPort, new Uri(Game.ConfigManager.HttpAddress).Port);
+            serverSetup?.Invoke(Server);
             Server.Start();
             // Else the tests do the login's part themselves: the login the game starts with gets no reply.
             if (!login)

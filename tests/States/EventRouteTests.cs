@@ -1,6 +1,8 @@
 using System.Linq;
 using Assets.Code.Model.Content.Events;
+using Assets.Code.Model.Events.ClanEvents;
 using Assets.Code.Model.Events.ShortEvents;
+using Assets.Code.Enums;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Elements.Events.ShortEvents;
 using Assets.Code.View.Windows;
@@ -16,7 +18,7 @@ namespace Tests.States
         public void TheEventButtonListsTheEventsAndAnEventTappedOpensItsWindowWhoseGoalShortcutLeadsToTheGoalsFish()
         {
             // The main screen shows the events from level 5 on.
-            using (var session = MainscreenGame.StartOnMainscreen(s => s.Server.Player.Data.profile.level = 5))
+            using (var session = MainscreenGame.StartOnMainscreen(server => server.Player.Data.profile.level = 5))
             {
                 var game = session.Game;
                 var mainscreen = session.WindowOf<MainscreenWindow>();
@@ -48,6 +50,38 @@ namespace Tests.States
                 Assert.IsType<CardAlbumWindowState>(session.Current());
                 Assert.Equal("pike_lure", session.WindowOf<CardAlbumWindow>().SelectedLure.Id);
                 Assert.True(game.GameStateMachine.HasState<ShortEventWindowState>());
+            }
+        }
+
+        [Fact]
+        public void AClanEventTappedOpensItsWindowAfterItsRefreshWhereTheRewardsButtonShowsItsRewards()
+        {
+            using (var session = MainscreenGame.StartOnMainscreen(server => server.Player.Data.profile.level = 5))
+            {
+                var game = session.Game;
+                var mainscreen = session.WindowOf<MainscreenWindow>();
+                // The player joins a clan.
+                ApplyToClanResult? joined = null;
+                game.ClanManager.ApplyToClan(1, r => joined = r);
+                session.RunFramesUntil(() => joined != null);
+                // Nothing in the game refreshes the clan events before one is opened: the test does, so the main screen
+                // shows them.
+                game.ClanEventManager.Refresh(null);
+                session.RunFramesUntil(() => mainscreen.Events.Count > 0);
+                var clanCup = (ClanEventModel)mainscreen.Events.Single();
+                int score = clanCup.Score;
+
+                // The clan event is refreshed again before its window opens, so the window shows a pike caught meanwhile.
+                session.Server.Events.AddContribution(game.PlayerManager.PlayerId, "clan_cup", "goal_pike", 1);
+                MainscreenGame.GivePrefab<ClanEventWindow>();
+                mainscreen.eventClicked.Invoke(clanCup);
+                session.RunFramesUntil(() => session.Current() is ClanEventWindowState);
+                var window = session.WindowOf<ClanEventWindow>();
+                Assert.Equal("clan_cup", Inspector.Get<LockitTextContent>(window, "eventName").Text);
+                Assert.Equal(score + 10, clanCup.Score);
+
+                window.rewardsClicked.Invoke(clanCup);
+                Assert.Same(clanCup, session.WindowOf<ClanEventRewardsWindow>().Event);
             }
         }
     }

@@ -5,6 +5,7 @@ using Assets.Code.StateMachines.GameStateMachine;
 using Tests.Content;
 using Assets.Code.Model.Proto;
 using Assets.Code.View.Windows;
+using GameServer;
 using Tests.Gui;
 using Tests.Windows;
 using UnityEngine;
@@ -20,11 +21,12 @@ namespace Tests.States
     internal static class MainscreenGame
     {
         /// <summary>
-        /// beforeLogin runs with the server up and before the game's login is answered.
+        /// beforeLogin runs with the server up, once the game has started (its login may be answered already);
+        /// serverSetup before the server answers anything.
         /// </summary>
-        public static GameSession Start(Action<GameSession> beforeLogin = null)
+        public static GameSession Start(Action<GameSession> beforeLogin = null, Action<Server> serverSetup = null)
         {
-            var session = new GameSession(login: true);
+            var session = new GameSession(login: true, serverSetup: serverSetup);
             beforeLogin?.Invoke(session);
             session.RunFramesUntil(() => session.Game.GameStateMachine.HasState<MainscreenWindowState>());
             return session;
@@ -32,15 +34,11 @@ namespace Tests.States
 
         /// <summary>
         /// The game on its main screen, idle: the offers are not told (their popup would come first) and the story
-        /// quest reward that the main screen shows at once is claimed. beforeLogin runs as for Start.
+        /// quest reward that the main screen shows at once is claimed. serverSetup runs as for Start.
         /// </summary>
-        public static GameSession StartOnMainscreen(Action<GameSession> beforeLogin = null)
+        public static GameSession StartOnMainscreen(Action<Server> serverSetup = null)
         {
-            var session = Start(s =>
-            {
-                s.Server.Handle<OfferPacksRequest>((client, request) => null);
-                beforeLogin?.Invoke(s);
-            });
+            var session = Start(s => s.Server.Handle<OfferPacksRequest>((client, request) => null), serverSetup);
             session.RunFramesUntil(() => session.Current() is StoryQuestRewardState);
             Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
             Assert.IsType<MainscreenWindowState>(session.Current());
