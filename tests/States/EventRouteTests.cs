@@ -1,8 +1,8 @@
 using System.Linq;
+using Assets.Code.Enums;
 using Assets.Code.Model.Content.Events;
 using Assets.Code.Model.Events.ClanEvents;
 using Assets.Code.Model.Events.ShortEvents;
-using Assets.Code.Enums;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Elements.Events.ShortEvents;
 using Assets.Code.View.Windows;
