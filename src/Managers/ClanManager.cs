@@ -51,7 +51,8 @@ namespace Assets.Code.Managers
 			Game.ConnectionManager.SendDataAndRegister<MyClanRequest, MyClanReply>(new MyClanRequest(), reply =>
 			{
 				OnMyClanReply(reply);
-				onFinish?.Invoke();
+				// The clan's events come with it (EventManager.Refresh counts on this).
+				Game.ClanEventManager.Refresh(onFinish);
 			});
 		}
 

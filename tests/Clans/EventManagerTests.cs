@@ -20,11 +20,12 @@ namespace Tests.Clans
                 ApplyToClanResult? joined = null;
                 game.ClanManager.ApplyToClan(1, r => joined = r);
                 session.RunFramesUntil(() => joined != null);
-                Refresh(session, game.ClanManager.Refresh);
-                session.Server.Events.AddContribution(game.PlayerManager.PlayerId, "clan_cup", "goal_pike", 3);
-
                 int listChanges = 0;
                 game.ClanEventManager.eventListChanged += () => listChanges++;
+                // The clan's refresh brings its events.
+                Refresh(session, game.ClanManager.Refresh);
+                Assert.Equal(1, listChanges);
+                session.Server.Events.AddContribution(game.PlayerManager.PlayerId, "clan_cup", "goal_pike", 3);
                 Refresh(session, game.ClanEventManager.Refresh);
 
                 Assert.Equal(1, listChanges);
