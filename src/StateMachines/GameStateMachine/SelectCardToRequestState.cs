@@ -5,8 +5,8 @@ using Assets.Code.View.Windows;
 namespace Assets.Code.StateMachines.GameStateMachine
 {
     /// <summary>
-    /// The player's lures by fishery, to pick the one to ask the clan for cards of; the lure picked is the state's
-    /// result.
+    /// The player's lures by fishery, of the rarities his league lets him ask the clan for cards of, to pick the one
+    /// to ask for; the lure picked is the state's result.
     /// </summary>
     public class SelectCardToRequestState : AdvancedWindowState<SelectCardToRequestState, SelectcardToRequestWindow, SelectcardToRequestWindow.Model>
     {
@@ -15,7 +15,8 @@ namespace Assets.Code.StateMachines.GameStateMachine
             PlayerModel player = Game.PlayerManager.Player;
             return new SelectcardToRequestWindow.Model
             {
-                allLures = player.Backpack.Lures.Where(l => l.IsAvailable).GroupBy(l => l.Content.Fishery).ToDictionary(g => g.Key, g => g.ToList()),
+                allLures = player.Backpack.Lures.Where(l => l.IsAvailable && player.Profile.League.CanRequestLure(l.Rarity))
+                    .GroupBy(l => l.Content.Fishery).ToDictionary(g => g.Key, g => g.ToList()),
                 league = player.Profile.League
             };
         }
