@@ -31,11 +31,6 @@ namespace Assets.Code.Gui
 			isEnabled = enabled;
 		}
 
-		public bool IsToggled
-		{
-			get { return isToggled; }
-		}
-
 		/// <summary>
 		/// Sets the toggle without telling toggled.
 		/// </summary>

@@ -10,7 +10,7 @@ namespace Assets.Code.Utils
         /// </summary>
         public static string GetAddPercentText(string value)
         {
-            return "+" + value + "%";
+            return Lockit.Values.GetAddPercentText(value);
         }
     }
 }

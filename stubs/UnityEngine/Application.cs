@@ -29,13 +29,10 @@ namespace UnityEngine
         public static string streamingAssetsPath =>
             Environment.GetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH") is string s && s.Length > 0 ? s : Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
-        public static string dataPath => AppContext.BaseDirectory;
 
         public static bool isPlaying => true;
 
-        public static bool isEditor => false;
 
-        public static bool isMobilePlatform => false;
 
         public static RuntimePlatform platform =>
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
@@ -49,7 +46,6 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
-        public static bool runInBackground { get; set; }
 
         public static event Action quitting;
 
@@ -75,15 +71,12 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi => 96f;
-        public static int sleepTimeout { get; set; }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => Environment.MachineName;
         public static string deviceModel => RuntimeInformation.OSArchitecture + " " + Environment.MachineName;
-        public static string deviceName => Environment.MachineName;
         public static string operatingSystem => RuntimeInformation.OSDescription;
         public static int processorCount => Environment.ProcessorCount;
         public static int processorFrequency => 0;
@@ -91,6 +84,5 @@ namespace UnityEngine
         /// <summary>No graphics device: reports none, unless UNITY_GRAPHICS_MEMORY gives megabytes.</summary>
         public static int graphicsMemorySize => int.TryParse(Environment.GetEnvironmentVariable("UNITY_GRAPHICS_MEMORY"), out var mb) ? mb : 0;
         public static int graphicsShaderLevel => 0;
-        public static string graphicsDeviceName => "none";
     }
 }

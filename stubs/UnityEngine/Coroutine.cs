@@ -50,7 +50,6 @@ namespace UnityEngine
     {
         public virtual bool isDone { get; protected internal set; }
         public virtual float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 

@@ -12,8 +12,6 @@ namespace UnityEngine
         private static readonly List<(Object target, float time)> pendingDestroys = new List<(Object, float)>();
         private static readonly Queue<Action> mainThreadActions = new Queue<Action>();
 
-        /// <summary>Number of frames run so far.</summary>
-        public static int FrameCount => Time.frameCount;
 
         internal static void Register(MonoBehaviour mb)
         {

@@ -161,7 +161,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) => all.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
 
         /// <summary>
         /// Copies an object with its children and components into the scene. Public and [SerializeField] fields are

@@ -16,7 +16,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<(string method, float time, float repeat)> invokes = new List<(string, float, float)>();
 
-        public bool useGUILayout { get; set; }
 
         internal void DoAwake()
         {
@@ -93,7 +92,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time, -1f));
 
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.time + time, repeatRate));
 
         public void CancelInvoke() => invokes.Clear();
 

@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
-        public int GetInstanceID() => base.GetHashCode();
 
         public override string ToString() => name + " (" + GetType().Name + ")";
 
@@ -90,7 +89,6 @@ namespace UnityEngine
             Engine.DestroyNow(obj);
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 

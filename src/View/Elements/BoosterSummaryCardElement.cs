@@ -99,7 +99,7 @@ namespace Assets.Code.View.Elements
 
 		private void UpdateUpgradeButton()
 		{
-			// The button only shows for a lure whose status is OK; rods and generic rewards always
+			// The button only shows for a lure that can be upgraded; rods and generic rewards always
 			// hide it.
 			if (lure != null && lure.Item.UpgradeableStatus == Enums.UpgradeableStatus.UPGRADEABLE)
 			{
