@@ -11,8 +11,6 @@ namespace Assets.Code.Controllers.Animations
 		private Transform lineBone;
 		private bool onLine;
 
-		public bool IsInWater { get; private set; }
-
 		public void SetDefaultTransform()
 		{
 			transform.localPosition = Vector3.zero;
@@ -60,13 +58,11 @@ namespace Assets.Code.Controllers.Animations
 
 		public void OnLineFellIntoWater()
 		{
-			IsInWater = true;
 		}
 
 		public void FinishMinigame()
 		{
 			onLine = false;
-			IsInWater = false;
 			if (rodBone != null)
 			{
 				Attach(rodBone);

@@ -9,11 +9,6 @@ namespace Assets.Code.StateMachines.GameStateMachine
     public abstract class AbstractOkPopupState<TPopup> : WindowState<AbstractOkPopupState<TPopup>, TPopup, string, string>
         where TPopup : OkPopup, new()
     {
-        public override bool IsPopupState()
-        {
-            return true;
-        }
-
         protected override void CreateDispatcher()
         {
             base.CreateDispatcher();

@@ -9,11 +9,6 @@ namespace Assets.Code.StateMachines.GameStateMachine
     public abstract class BaseOkCancelPopupState<TPopup> : WindowState<BaseOkCancelPopupState<TPopup>, TPopup, string, string>
         where TPopup : OkCancelPopup, new()
     {
-        public override bool IsPopupState()
-        {
-            return true;
-        }
-
         protected override void CreateDispatcher()
         {
             base.CreateDispatcher();

@@ -8,9 +8,5 @@ namespace Assets.Code.StateMachines.GameStateMachine
     /// </summary>
     public class BoosterPopupState : WindowState<BoosterPopupState, BoosterPopup, BoosterPopupModel>
     {
-        public override bool IsPopupState()
-        {
-            return true;
-        }
     }
 }

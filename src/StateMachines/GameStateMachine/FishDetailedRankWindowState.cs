@@ -9,7 +9,7 @@ namespace Assets.Code.StateMachines.GameStateMachine
 {
     /// <summary>
     /// One fish's ranking, as the server gives it, its best entry sliding in from where the caller showed it; animationStart tells when it
-    /// leaves that place. A rod's perks open in their list.
+    /// leaves that place, once the ranking has come. A rod's perks open in their list.
     /// </summary>
     public class FishDetailedRankWindowState : WindowState<FishDetailedRankWindowState, FishDetailedRankWindow, string>
     {
@@ -18,13 +18,16 @@ namespace Assets.Code.StateMachines.GameStateMachine
         protected override void SetupWindowImplementation()
         {
             base.SetupWindowImplementation();
-            Game.FishRankingManager.GetRanking(stateModel, window.SetupRanking);
+            Game.FishRankingManager.GetRanking(stateModel, ranking =>
+            {
+                window.SetupRanking(ranking);
+                animationStart.Invoke();
+            });
         }
 
         public FishDetailedRankWindowState SetupInitialPosition(Vector3 position)
         {
             window.SetupInitialPosition(position);
-            animationStart.Invoke();
             return this;
         }
 

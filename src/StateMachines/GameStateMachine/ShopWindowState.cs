@@ -5,13 +5,11 @@ using Assets.Code.View.Windows;
 namespace Assets.Code.StateMachines.GameStateMachine
 {
     /// <summary>
-    /// The shop, opened on a category and from a place (the enter model) that the purchase checks name; entering
-    /// it sees the local shop offers.
+    /// The shop, opened on a category and from a place (the enter model, which nothing here reads); entering it
+    /// sees the local shop offers.
     /// </summary>
     public class ShopWindowState : WindowState<ShopWindowState, ShopWindow>
     {
-        public ShopEnterModel EnterModel { get; private set; }
-
         protected override void OnStartState()
         {
             base.OnStartState();
@@ -26,7 +24,6 @@ namespace Assets.Code.StateMachines.GameStateMachine
 
         public ShopWindowState SetupEnterModel(ShopEnterModel enterModel)
         {
-            EnterModel = enterModel;
             return this;
         }
     }

@@ -14,8 +14,6 @@ namespace Assets.Code.Controllers.Animations.RodLines
 		public event Action fellIntoWater;
 
 		private Transform rodLineEnd;
-		private Camera fishCamera;
-		private Vector3 fishCatchPosition;
 		private bool attachedToLure;
 		private bool inWater;
 
@@ -40,12 +38,11 @@ namespace Assets.Code.Controllers.Animations.RodLines
 		}
 
 		/// <summary>
-		/// The fishery's camera and the place a caught fish is pulled to.
+		/// The fishery's camera and the place a caught fish is pulled to; nothing here draws the line, so neither
+		/// is kept.
 		/// </summary>
 		public void Init(Camera fishCamera, Vector3 fishCatchPosition)
 		{
-			this.fishCamera = fishCamera;
-			this.fishCatchPosition = fishCatchPosition;
 		}
 
 		public void LureAttach(Vector3 lurePosition)
