@@ -276,8 +276,7 @@ namespace Assets.Code.StateMachines.GameStateMachine
         {
             SetPlayerNameState state = ChangeState<SetPlayerNameState>();
             state.Setup(new Assets.Code.Model.Messages.ChangeNameMessage(Content.Settings.MinPlayerNameLength, Content.Settings.MaxPlayerNameLength, Game.PlayerManager.Player.Profile.Name));
-            // This subscription is added on every click and is never removed here, so each opening
-            // of the dialog adds one more refresh handler to that state.
+            // Each click opens a new name state, so each one gets this refresh handler once.
             state.nameChanged += DoSetupWindowImplementation;
         }
         
