@@ -276,7 +276,8 @@ namespace Assets.Code.StateMachines.GameStateMachine
         {
             SetPlayerNameState state = ChangeState<SetPlayerNameState>();
             state.Setup(new Assets.Code.Model.Messages.ChangeNameMessage(Content.Settings.MinPlayerNameLength, Content.Settings.MaxPlayerNameLength, Game.PlayerManager.Player.Profile.Name));
-            // Each click opens a new name state, so each one gets this refresh handler once.
+            // This subscription is added on every click and is never removed here, so each opening
+            // of the dialog adds one more refresh handler to that state.
             state.nameChanged += DoSetupWindowImplementation;
         }
         
