@@ -42,13 +42,13 @@ namespace Tests.Clans
                 Assert.Equal(pikeCards - 1, pike.Amount);
                 Assert.Equal(2, jonasRequest.Received);
                 // The card given counts for the clan event's lure donation goal.
-                Run(session, session.Game.ClanEventManager.Refresh);
+                ClanGame.Run(session, session.Game.ClanEventManager.Refresh);
                 ClanEventGoalModel donations = session.Game.ClanEventManager.MainEvent.Intervals.Single().Goals.Single(g => g.Id == "goal_donate");
                 Assert.Equal(1, donations.PlayerContributions);
 
                 LureModel carp = backpack.GetLure("carp_lure");
                 int carpCards = carp.Amount;
-                Run(session, done => clans.RequestCards(carp, done));
+                ClanGame.Run(session, done => clans.RequestCards(carp, done));
                 var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
                 Assert.Equal(("carp_lure", 0, 2, true), (myRequest.Lure.Id, myRequest.Received, myRequest.Requested, myRequest.IsMine));
 
@@ -76,12 +76,12 @@ namespace Tests.Clans
                 int wall = clans.MyClanModel.Wall.Count;
 
                 // The league gives no cards of the basic rarity.
-                Run(session, done => clans.RequestCards(backpack.GetLure("lake_basic"), done));
+                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("lake_basic"), done));
                 Assert.Equal(wall, clans.MyClanModel.Wall.Count);
 
-                Run(session, done => clans.RequestCards(backpack.GetLure("carp_lure"), done));
+                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("carp_lure"), done));
                 var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
-                Run(session, done => clans.RequestCards(backpack.GetLure("pike_lure"), done));
+                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("pike_lure"), done));
                 Assert.Equal(wall + 1, clans.MyClanModel.Wall.Count);
                 Assert.Equal(DonateCardReply.Status.NO_REQUEST, Donate(session, clans, myRequest));
 
@@ -100,7 +100,7 @@ namespace Tests.Clans
                 DonateAs(session, jonas, myRequest.Id);
                 Assert.Equal(DonateCardReply.Status.REQUEST_FILLED, DonateAs(session, jonas, myRequest.Id));
 
-                Run(session, done => clans.RequestCards(pike, done));
+                ClanGame.Run(session, done => clans.RequestCards(pike, done));
                 var next = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
                 Assert.Equal(("pike_lure", 5), (next.Lure.Id, next.Requested));
             }
@@ -112,7 +112,7 @@ namespace Tests.Clans
             clans.ApplyToClan(OpenWaters, result => joined = result);
             session.RunFramesUntil(() => joined != null);
             Assert.Equal(ApplyToClanResult.Joined, joined);
-            Run(session, clans.Refresh);
+            ClanGame.Run(session, clans.Refresh);
         }
 
         private static DonateCardReply.Status Donate(GameSession session, ClanManager clans, ClanCardRequestWallMessage request)
@@ -136,13 +136,6 @@ namespace Tests.Clans
             connection.SendDataAndRegister<DonateCardRequest, DonateCardReply>(new DonateCardRequest { requestId = requestId }, r => reply = r);
             session.RunFramesUntil(() => reply != null);
             return reply.status;
-        }
-
-        private static void Run(GameSession session, System.Action<System.Action> request)
-        {
-            bool done = false;
-            request(() => done = true);
-            session.RunFramesUntil(() => done);
         }
     }
 }

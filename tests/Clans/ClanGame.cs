@@ -40,5 +40,15 @@ namespace Tests.Clans
             connection.SendDataAndRegister<LoginRequest, LoginReply>(new LoginRequest { authId = playerId.ToString() }, r => reply = r);
             session.RunFramesUntil(() => reply != null);
         }
+
+        /// <summary>
+        /// Makes a request whose callback says it is done, and runs frames until it is.
+        /// </summary>
+        public static void Run(GameSession session, System.Action<System.Action> request)
+        {
+            bool done = false;
+            request(() => done = true);
+            session.RunFramesUntil(() => done);
+        }
     }
 }

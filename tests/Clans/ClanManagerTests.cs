@@ -47,11 +47,11 @@ namespace Tests.Clans
                 ClanModel myClan = clans.MyClanModel;
                 int updates = 0;
                 myClan.update += () => updates++;
-                Run(session, clans.Refresh);
+                ClanGame.Run(session, clans.Refresh);
                 ClanApplicationModel application = Assert.Single(myClan.Applications);
                 Assert.Equal(Applicant, application.Player.Id);
 
-                Run(session, done => clans.ReplyToApplication(application, true, done));
+                ClanGame.Run(session, done => clans.ReplyToApplication(application, true, done));
                 Assert.Same(myClan, clans.MyClanModel);
                 Assert.Empty(myClan.Applications);
                 Assert.Equal(RoleInClan.Member, RoleOf(myClan, Applicant));
@@ -64,7 +64,7 @@ namespace Tests.Clans
                 session.RunFramesUntil(() => myClan.Members.Count == 1);
                 Assert.True(updates >= 5);
 
-                Run(session, clans.LeaveClan);
+                ClanGame.Run(session, clans.LeaveClan);
                 Assert.Null(clans.MyClanModel);
                 // The last member gone, the clan is no more.
                 ClanModel left = null;
@@ -93,7 +93,7 @@ namespace Tests.Clans
                     ApplyToClanResult.ErrorClanClosed, ApplyToClanResult.ErrorClanDoesntExist, ApplyToClanResult.Ok,
                     ApplyToClanResult.ErrorAlreadyApplied, ApplyToClanResult.Joined, ApplyToClanResult.ErrorAlreadyInClan
                 }, results);
-                Run(session, clans.Refresh);
+                ClanGame.Run(session, clans.Refresh);
                 Assert.Equal(("Open Waters", RoleInClan.Member), (clans.MyClanModel.Name, clans.MyClanModel.Me.Role));
             }
         }
@@ -121,7 +121,7 @@ namespace Tests.Clans
                 ApplyToClanResult? joined = null;
                 clans.ApplyToClan(1, r => joined = r);
                 session.RunFramesUntil(() => joined != null);
-                Run(session, clans.Refresh);
+                ClanGame.Run(session, clans.Refresh);
                 ranking = null;
                 clans.GetClanRanking(r => ranking = r);
                 session.RunFramesUntil(() => ranking != null);
@@ -138,7 +138,7 @@ namespace Tests.Clans
                 ApplyToClanResult? joined = null;
                 clans.ApplyToClan(1, r => joined = r);
                 session.RunFramesUntil(() => joined != null);
-                Run(session, clans.Refresh);
+                ClanGame.Run(session, clans.Refresh);
 
                 ClanBoardMessageModel draft = clans.CreateBoardMessage();
                 draft.Update("Pike at dawn?");
@@ -154,7 +154,7 @@ namespace Tests.Clans
                 WriteClanBoardMessageReply written = null;
                 leader.SendDataAndRegister<WriteClanBoardMessageRequest, WriteClanBoardMessageReply>(new WriteClanBoardMessageRequest { message = "Dawn it is" }, r => written = r);
                 session.RunFramesUntil(() => written != null);
-                Run(session, clans.Refresh);
+                ClanGame.Run(session, clans.Refresh);
                 Assert.Equal(new[] { ("Player 1", "Pike at dawn?", RoleInClan.Member), ("Marta", "Dawn it is", RoleInClan.Leader) },
                     clans.MyClanModel.Board.Select(m => (m.Author.Name, m.Message, m.AuthorRole)));
                 var deleted = new List<bool>();
@@ -175,7 +175,7 @@ namespace Tests.Clans
                 Assert.False(clans.MyClanModel.CanOpenChest);
                 int rewards = 0;
                 clans.OpenChest(r => rewards++);
-                Run(session, clans.Refresh);
+                ClanGame.Run(session, clans.Refresh);
                 Assert.Equal(0, rewards);
             }
         }
@@ -183,13 +183,6 @@ namespace Tests.Clans
         private static RoleInClan? RoleOf(ClanModel clan, int playerId)
         {
             return clan.Members.FirstOrDefault(m => m.Profile.Id == playerId)?.Role;
-        }
-
-        private static void Run(GameSession session, System.Action<System.Action> request)
-        {
-            bool done = false;
-            request(() => done = true);
-            session.RunFramesUntil(() => done);
         }
     }
 }

@@ -23,10 +23,10 @@ namespace Tests.Clans
                 int listChanges = 0;
                 game.ClanEventManager.eventListChanged += () => listChanges++;
                 // The clan's refresh brings its events.
-                Refresh(session, game.ClanManager.Refresh);
+                ClanGame.Run(session, game.ClanManager.Refresh);
                 Assert.Equal(1, listChanges);
                 session.Server.Events.AddContribution(game.PlayerManager.PlayerId, "clan_cup", "goal_pike", 3);
-                Refresh(session, game.ClanEventManager.Refresh);
+                ClanGame.Run(session, game.ClanEventManager.Refresh);
 
                 Assert.Equal(1, listChanges);
                 ClanEventModel clanCup = Assert.Single(game.ClanEventManager.AllEvents);
@@ -50,7 +50,7 @@ namespace Tests.Clans
 
                 // The same event is updated in place; the list stays.
                 session.Server.Events.AddContribution(game.PlayerManager.PlayerId, "clan_cup", "goal_pike", 1);
-                Refresh(session, game.ClanEventManager.Refresh);
+                ClanGame.Run(session, game.ClanEventManager.Refresh);
                 Assert.Same(clanCup, Assert.Single(game.ClanEventManager.AllEvents));
                 Assert.Equal((1, 10), (listChanges, pike.ClanContributions));
             }
@@ -64,7 +64,7 @@ namespace Tests.Clans
                 var game = session.Game;
                 int player = game.PlayerManager.PlayerId;
                 session.Server.Events.AddContribution(player, "weekly_cup", "goal_catch_pike", 8);
-                Refresh(session, game.ShortEventManager.Refresh);
+                ClanGame.Run(session, game.ShortEventManager.Refresh);
 
                 ShortEventModel weekly = Assert.Single(game.ShortEventManager.AllEvents);
                 Assert.Equal(("weekly_cup", "week_1", 80), (weekly.Id.EventId, weekly.Id.InstanceId, weekly.Points));
@@ -76,7 +76,7 @@ namespace Tests.Clans
 
                 // Opening 5 boosters finishes the booster goal (limit 5): 100 more points reach the silver threshold.
                 session.Server.Events.AddContribution(player, "weekly_cup", "goal_open_booster", 6);
-                Refresh(session, game.ShortEventManager.Refresh);
+                ClanGame.Run(session, game.ShortEventManager.Refresh);
                 ShortEventGoalModel boosters = weekly.Intervals[0].Goals.Single(g => g.Id == "goal_open_booster");
                 Assert.True(boosters.IsFinished);
                 Assert.Equal(180, weekly.Points);
@@ -95,17 +95,10 @@ namespace Tests.Clans
                 // The server keeps it claimed: a second claim gives nothing, and a refresh still shows it claimed.
                 int claims = 0;
                 game.ShortEventManager.ClaimReward(weekly, silver, r => claims++);
-                Refresh(session, game.ShortEventManager.Refresh);
+                ClanGame.Run(session, game.ShortEventManager.Refresh);
                 Assert.Equal(0, claims);
                 Assert.True(weekly.IsClaimed(silver));
             }
-        }
-
-        private static void Refresh(GameSession session, System.Action<System.Action> refresh)
-        {
-            bool done = false;
-            refresh(() => done = true);
-            session.RunFramesUntil(() => done);
         }
     }
 }

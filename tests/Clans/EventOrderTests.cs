@@ -19,8 +19,8 @@ namespace Tests.Clans
                 ApplyToClanResult? joined = null;
                 game.ClanManager.ApplyToClan(1, r => joined = r);
                 session.RunFramesUntil(() => joined != null);
-                Refresh(session, game.ClanEventManager.Refresh);
-                Refresh(session, game.ShortEventManager.Refresh);
+                ClanGame.Run(session, game.ClanEventManager.Refresh);
+                ClanGame.Run(session, game.ShortEventManager.Refresh);
                 // The clan cup shows with priority 1, the weekly cup with 2; both are running.
                 var events = new List<EventModel>(game.ClanEventManager.AllEvents);
                 events.AddRange(game.ShortEventManager.AllEvents);
@@ -30,13 +30,6 @@ namespace Tests.Clans
                 Assert.Equal(new[] { "weekly_cup", "clan_cup" }, sorted.Select(e => e.Id.EventId));
                 Assert.Equal(new[] { "clan_cup", "weekly_cup" }, events.Select(e => e.Id.EventId));
             }
-        }
-
-        private static void Refresh(GameSession session, System.Action<System.Action> refresh)
-        {
-            bool done = false;
-            refresh(() => done = true);
-            session.RunFramesUntil(() => done);
         }
     }
 }

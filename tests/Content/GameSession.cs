@@ -109,10 +109,10 @@ namespace Tests.Content
             Game.PlayerManager.ApplyLoginReply();
         }
 
-        public void RunFramesUntil(Func<bool> done)
+        public void RunFramesUntil(Func<bool> done, double seconds = 10)
         {
             var clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))
+            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(seconds))
             {
                 Engine.Frame(0.02f);
                 Thread.Sleep(1);

@@ -10,7 +10,7 @@ namespace Tests.Duels
     public class DuelTests
     {
         /// <summary>Logged in, with the server's duel timing in whole seconds: the opponent found and the duel started at once.</summary>
-        private static GameSession LoggedIn(float duelTime, float statusInterval)
+        internal static GameSession LoggedIn(float duelTime, float statusInterval)
         {
             var session = new GameSession();
             session.Server.Duels.MatchingTime = 0;

@@ -10,7 +10,7 @@ namespace Tests.Managers
         {
             bool? succeeded = null;
             change(game.PlayerManager.Player.Backpack.GetBuff("sonar"), () => succeeded = true, () => succeeded = false);
-            RunFramesUntil(() => succeeded != null);
+            session.RunFramesUntil(() => succeeded != null);
             return succeeded.Value;
         }
 

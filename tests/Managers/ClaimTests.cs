@@ -21,7 +21,7 @@ namespace Tests.Managers
         [Fact]
         public void AnAchievementLevelReachedGivesItsRewardOnce()
         {
-            RunFramesUntil(() => game.AchievementManager.Achievements.Single().Progress == 12);
+            session.RunFramesUntil(() => game.AchievementManager.Achievements.Single().Progress == 12);
             var achievement = game.AchievementManager.Achievements.Single();
             Assert.True(achievement.IsClaimable);
 
@@ -59,7 +59,7 @@ namespace Tests.Managers
         [Fact]
         public void AFreeBoosterOpenedGivesItsBoosterWhileAnyAreLeft()
         {
-            RunFramesUntil(() => game.FreeRewardManager.FreeBooster.MaxAmount == 2);
+            session.RunFramesUntil(() => game.FreeRewardManager.FreeBooster.MaxAmount == 2);
             Assert.Equal(1, game.FreeRewardManager.FreeBooster.Amount);
             var booster = game.PlayerManager.Player.Backpack.GetBooster("booster_wood");
             long coins = Resource(ResourceType.SOFT_CURRENCY);

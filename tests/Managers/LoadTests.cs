@@ -14,7 +14,7 @@ namespace Tests.Managers
         public void ChampionshipProgressLoadsOnceThePlayerIsLoggedIn()
         {
             var progress = game.ChampionshipManager.ChampionshipProgress;
-            RunFramesUntil(() => progress.Place != 0);
+            session.RunFramesUntil(() => progress.Place != 0);
 
             Assert.Equal((4, 1250, 86400), (progress.Place, progress.Score, progress.SecondsLeft));
             Assert.Equal(new[] { (1, 1), (2, 10) }, progress.Rewards.Rewards.Select(r => (r.MinPlace, r.MaxPlace)));
@@ -28,11 +28,11 @@ namespace Tests.Managers
             game.ChallengesManager.statusReceived += received.Add;
 
             game.ChallengesManager.GetCurrentStatus(statuses.Add, checkAutoLogin: false);
-            RunFramesUntil(() => statuses.Count == 1);
+            session.RunFramesUntil(() => statuses.Count == 1);
             game.ChallengesManager.GetCurrentStatus(statuses.Add, checkAutoLogin: false);
             Assert.Equal(2, statuses.Count);
             game.ChallengesManager.GetCurrentStatus(statuses.Add, checkAutoLogin: true);
-            RunFramesUntil(() => statuses.Count == 3);
+            session.RunFramesUntil(() => statuses.Count == 3);
 
             Assert.Same(statuses[0], statuses[1]);
             Assert.Equal(new[] { (ChallengeStatusReply.State.ACTIVE, false, 0), (ChallengeStatusReply.State.ACTIVE, true, 18) }, received.Select(s => (s.State, s.Joined, s.Place)));
@@ -46,14 +46,14 @@ namespace Tests.Managers
             int received = 0;
             game.ChallengesManager.statusReceived += status => received++;
             game.ChallengesManager.GetCurrentStatus(status => { }, checkAutoLogin: true);
-            RunFramesUntil(() => received == 1);
+            session.RunFramesUntil(() => received == 1);
 
             game.ChallengesManager.SendStatusRequestTask();
             game.ChallengesManager.SendStatusRequestTask();
-            RunFramesUntil(() => received == 2);
+            session.RunFramesUntil(() => received == 2);
             RunFramesFor(1);
             Assert.Equal(2, received);
-            RunFramesUntil(() => received == 3, seconds: 6);
+            session.RunFramesUntil(() => received == 3, seconds: 6);
             game.ChallengesManager.Pause();
             RunFramesFor(6);
 
@@ -65,7 +65,7 @@ namespace Tests.Managers
         {
             FishRankingModel ranking = null;
             game.FishRankingManager.GetRecords(new[] { "pike", "carp" }, model => ranking = model);
-            RunFramesUntil(() => ranking != null);
+            session.RunFramesUntil(() => ranking != null);
 
             Assert.Equal(new[] { ("pike", "Marlin", 4.2f), ("carp", "Angler", 2.5f) }, ranking.Records.Select(r => (r.Fish.Fish.Id, r.PlayerName, r.Fish.Weight)));
         }

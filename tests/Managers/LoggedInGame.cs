@@ -2,18 +2,16 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using Assets.Code;
-using Assets.Code.Managers;
-using Assets.Code.Model.Proto;
 using GameServer;
+using Tests.Content;
 using UnityEngine;
-using Xunit;
 
 namespace Tests.Managers
 {
     /// <summary>The game and the game server stand-in, the player logged in with the server's player data and story quests.</summary>
     public abstract class LoggedInGame : IDisposable
     {
-        private readonly Tests.Content.GameSession session = new Tests.Content.GameSession();
+        private protected readonly GameSession session = new GameSession();
         protected readonly Game game;
         protected readonly Server server;
 
@@ -21,28 +19,13 @@ namespace Tests.Managers
         {
             game = session.Game;
             server = session.Server;
-            var login = new LoginReply();
-            server.Player.Fill(login);
-            server.Claims.FillStoryQuests(login.storyQuests);
-            game.ContentManager.SetupWithContentReply(null, ContentManager.GetCachedContentHash());
-            game.PlayerManager.OnLoginReply(login);
-            game.PlayerManager.ApplyLoginReply();
+            session.LoadBundledContent();
+            session.Login(session.LoginReply());
         }
 
         public void Dispose()
         {
             session.Dispose();
-        }
-
-        protected static void RunFramesUntil(Func<bool> done, double seconds = 10)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(seconds))
-            {
-                Engine.Frame(0.02f);
-                Thread.Sleep(1);
-            }
-            Assert.True(done(), "no answer in time");
         }
 
         /// <summary>Runs frames for the given time, so that every reply sent meanwhile has been handled.</summary>

@@ -42,7 +42,7 @@ namespace Tests.Managers
             bool failed = false;
             ShopEnterModel notEnough = null;
             game.ShopManager.Buy(Item(id), r => reward = r, () => failed = true, e => notEnough = e);
-            RunFramesUntil(() => reward != null || failed || notEnough != null);
+            session.RunFramesUntil(() => reward != null || failed || notEnough != null);
             return (reward, failed, notEnough);
         }
 

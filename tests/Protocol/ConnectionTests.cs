@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using Assets.Code;
-using Assets.Code.Managers;
 using Assets.Code.Managers.Network;
 using Assets.Code.Model.Proto;
-using GameServer;
-using UnityEngine;
 using Xunit;
 
 namespace Tests.Protocol
@@ -18,12 +13,10 @@ namespace Tests.Protocol
     {
         private readonly Tests.Content.GameSession session = new Tests.Content.GameSession();
         private readonly Game game;
-        private readonly Server server;
 
         public ConnectionTests()
         {
             game = session.Game;
-            server = session.Server;
         }
 
         public void Dispose()
@@ -31,28 +24,17 @@ namespace Tests.Protocol
             session.Dispose();
         }
 
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))
-            {
-                Engine.Frame(0.02f);
-                Thread.Sleep(1);
-            }
-            Assert.True(done(), "no answer in time");
-        }
-
         [Fact]
         public void EachRequestInFlightGetsItsOwnReply()
         {
             InviteToClanReply invited = null;
             game.ConnectionManager.SendDataAndRegister<InviteToClanRequest, InviteToClanReply>(new InviteToClanRequest { invitedPlayerId = 2 }, reply => invited = reply);
-            RunFramesUntil(() => invited != null);
+            session.RunFramesUntil(() => invited != null);
 
             CanInvitePlayerReply two = null, three = null;
             game.ConnectionManager.SendDataAndRegister<CanInvitePlayerRequest, CanInvitePlayerReply>(new CanInvitePlayerRequest { invitedPlayerId = 2 }, reply => two = reply);
             game.ConnectionManager.SendDataAndRegister<CanInvitePlayerRequest, CanInvitePlayerReply>(new CanInvitePlayerRequest { invitedPlayerId = 3 }, reply => three = reply);
-            RunFramesUntil(() => two != null && three != null);
+            session.RunFramesUntil(() => two != null && three != null);
 
             Assert.Equal(CanInvitePlayerReply.Status.ALREADY_INVITED, two.status);
             Assert.Equal(CanInvitePlayerReply.Status.OK, three.status);
@@ -64,7 +46,7 @@ namespace Tests.Protocol
             var replies = new List<(string handler, InAppPurchaseInitReply reply)>();
             game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "gems_small" }, reply => replies.Add(("first", reply)));
             game.ConnectionManager.SendDataAndRegisterForAsynchronousReply<InAppPurchaseInitRequest, InAppPurchaseInitReply>(new InAppPurchaseInitRequest { itemId = "no_such_pack" }, reply => replies.Add(("second", reply)));
-            RunFramesUntil(() => replies.Count == 2);
+            session.RunFramesUntil(() => replies.Count == 2);
 
             Assert.Equal(new[] { ("first", "gems_small", true), ("second", "no_such_pack", false) }, replies.Select(r => (r.handler, r.reply.itemId, r.reply.result)));
         }
@@ -81,14 +63,11 @@ namespace Tests.Protocol
                 game.ConnectionManager.SendDataAndRegister<InAppPurchaseVerifyReceiptRequest, InAppPurchaseVerifyReceiptReply>(
                     new InAppPurchaseVerifyReceiptRequest { itemId = "gems_small", transactionId = "store-tx-1", receipt = "receipt" }, reply => verified++);
             }
-            RunFramesUntil(() => verified == 2);
+            session.RunFramesUntil(() => verified == 2);
             Assert.Empty(completed);
 
-            var login = new LoginReply();
-            server.Player.Fill(login);
-            game.ContentManager.SetupWithContentReply(null, ContentManager.GetCachedContentHash());
-            game.PlayerManager.OnLoginReply(login);
-            game.PlayerManager.ApplyLoginReply();
+            session.LoadBundledContent();
+            session.Login(session.LoginReply());
             Assert.Equal(new[] { InAppPurchaseCompletedMessage.Result.SUCCESS, InAppPurchaseCompletedMessage.Result.DUPLICATED_RECEIPT }, completed.Select(m => m.result));
             Assert.All(completed, m => Assert.Equal("gems_small", m.itemId));
         }

@@ -15,24 +15,6 @@ namespace Tests.States
 {
     public class DuelRouteTests
     {
-        /// <summary>
-        /// The choose-fish window with a card for each of the duel's three fish, each holding a lure card.
-        /// </summary>
-        private static DuelChooseFishWindow ChooseFishWindow()
-        {
-            var cards = new[] { Prefab.Make<DuelFishElementInjector>(), Prefab.Make<DuelFishElementInjector>(), Prefab.Make<DuelFishElementInjector>() };
-            var window = Prefab.Make<DuelChooseFishWindow>();
-            foreach (var card in cards)
-            {
-                var lureCard = Prefab.Make<LureCardInjector>();
-                Inspector.Set(card.GetComponentInChildren<LureCardInjector>(true), "prefab", Inspector.Get<GameObject>(lureCard, "prefab"));
-                card.transform.SetParent(window.transform);
-                card.gameObject.SetActive(true);
-            }
-            Inspector.Set(window, "cardInjectors", cards);
-            return window;
-        }
-
         [Fact]
         public void TheDuelButtonSearchesForAnOpponentMeetsHimChoosesAFishAndEntersTheDuelOnceTheServerStartsIt()
         {
@@ -44,7 +26,7 @@ namespace Tests.States
                 session.Server.Duels.DuelTime = 100;
                 MainscreenGame.GivePrefab<SearchForOpponentWindow>();
                 MainscreenGame.GivePrefab<PlayerVsPlayerWindow>();
-                MainscreenGame.GivePrefab(ChooseFishWindow());
+                MainscreenGame.GivePrefab(DuelChooseFishWindowTests.MakeWindow());
 
                 MainscreenGame.Tap(session.WindowOf<MainscreenWindow>(), "duelClicked");
                 session.RunFramesUntil(() => session.Current() is SearchForOpponentState);

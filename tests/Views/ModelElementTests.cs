@@ -124,9 +124,7 @@ namespace Tests.Views
         {
             using (GameSession session = ClanGame.Start())
             {
-                bool refreshed = false;
-                session.Game.ShortEventManager.Refresh(() => refreshed = true);
-                session.RunFramesUntil(() => refreshed);
+                ClanGame.Run(session, session.Game.ShortEventManager.Refresh);
                 ShortEventIntervalModel today = session.Game.ShortEventManager.AllEvents.Single().Intervals[0];
                 ShortEventIntervalModel tomorrow = session.Game.ShortEventManager.AllEvents.Single().Intervals[1];
 

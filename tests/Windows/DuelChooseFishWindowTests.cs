@@ -16,6 +16,25 @@ namespace Tests.Windows
 {
     public class DuelChooseFishWindowTests
     {
+        /// <summary>
+        /// The window with a card for each of the duel's three fish. The lure card lies deeper than Prefab fills: each
+        /// fish card takes a lure card prefab of its own.
+        /// </summary>
+        internal static DuelChooseFishWindow MakeWindow()
+        {
+            var cards = new[] { Prefab.Make<DuelFishElementInjector>(), Prefab.Make<DuelFishElementInjector>(), Prefab.Make<DuelFishElementInjector>() };
+            var window = Prefab.Make<DuelChooseFishWindow>();
+            foreach (var card in cards)
+            {
+                var lureCard = Prefab.Make<LureCardInjector>();
+                Inspector.Set(card.GetComponentInChildren<LureCardInjector>(true), "prefab", Inspector.Get<GameObject>(lureCard, "prefab"));
+                card.transform.SetParent(window.transform);
+                card.gameObject.SetActive(true);
+            }
+            Inspector.Set(window, "cardInjectors", cards);
+            return window;
+        }
+
         [Fact]
         public void TheFirstCardTappedChoosesItsLureByItsPlaceFromOneAndLocksTheOthers()
         {
@@ -24,22 +43,9 @@ namespace Tests.Windows
                 session.LoadBundledContent();
                 session.Game.PlayerManager.OnLoginReply(session.LoginReply());
                 BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
-                var cards = new[] { Prefab.Make<DuelFishElementInjector>(), Prefab.Make<DuelFishElementInjector>(), Prefab.Make<DuelFishElementInjector>() };
-                // The lure card lies deeper than Prefab fills: each fish card takes a lure card prefab of its own.
-                var lureCards = new GameObject("lure cards");
-                foreach (var card in cards)
-                {
-                    var lureCard = Prefab.Make<LureCardInjector>();
-                    lureCard.transform.SetParent(lureCards.transform);
-                    Inspector.Set(card.GetComponentInChildren<LureCardInjector>(true), "prefab", Inspector.Get<GameObject>(lureCard, "prefab"));
-                }
-                var window = Prefab.Make<DuelChooseFishWindow>();
-                Inspector.Set(window, "cardInjectors", cards);
+                var window = MakeWindow();
                 window.gameObject.SetActive(true);
-                foreach (var card in cards)
-                {
-                    card.gameObject.SetActive(true);
-                }
+                var cards = Inspector.Get<DuelFishElementInjector[]>(window, "cardInjectors");
                 var chosen = new List<(LureModel, uint)>();
                 window.lureSelected += (lure, place) => chosen.Add((lure, place));
                 LureModel carp = backpack.GetLure("carp_lure");
@@ -63,12 +69,6 @@ namespace Tests.Windows
                 Tap(cards[0]);
 
                 Assert.Equal(new List<(LureModel, uint)> { (carp, 2u) }, chosen);
-                Object.DestroyImmediate(window.gameObject);
-                Object.DestroyImmediate(lureCards);
-                foreach (var card in cards)
-                {
-                    Object.DestroyImmediate(card.gameObject);
-                }
             }
         }
     }

@@ -33,13 +33,8 @@ namespace Tests.Windows
         [Fact]
         public void TheDuelScreenShowsABuffSlotABuffOffersTheEquippedLuresFusionAsItChangesAndTheLeaveButtonLate()
         {
-            using (var session = new GameSession())
+            using (var session = Duels.DuelTests.LoggedIn(100, 3))
             {
-                session.Server.Duels.MatchingTime = 0;
-                session.Server.Duels.TimeForChoose = 0;
-                session.Server.Duels.DuelTime = 100;
-                session.LoadBundledContent();
-                session.Login(session.LoginReply());
                 var duels = session.Game.DuelsManager;
                 duels.StartMatching(() => { });
                 session.RunFramesUntil(() => duels.Model != null && duels.Model.State == DuelState.IN_PROGRESS);

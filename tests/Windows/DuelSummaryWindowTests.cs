@@ -14,14 +14,8 @@ namespace Tests.Windows
         [Fact]
         public void ALostDuelShowsTheLossWithoutABoosterAndTheTrophiesLost()
         {
-            using (var session = new GameSession())
+            using (var session = Duels.DuelTests.LoggedIn(1, 1))
             {
-                session.Server.Duels.MatchingTime = 0;
-                session.Server.Duels.TimeForChoose = 0;
-                session.Server.Duels.DuelTime = 1;
-                session.Server.Duels.StatusInterval = 1;
-                session.LoadBundledContent();
-                session.Login(session.LoginReply());
                 var duels = session.Game.DuelsManager;
                 duels.StartMatching(() => { });
                 // The bot's pike against nothing: a loss, 20 trophies off.

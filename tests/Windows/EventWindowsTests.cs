@@ -33,9 +33,7 @@ namespace Tests.Windows
         {
             using (GameSession session = ClanGame.Start())
             {
-                bool refreshed = false;
-                session.Game.ShortEventManager.Refresh(() => refreshed = true);
-                session.RunFramesUntil(() => refreshed);
+                ClanGame.Run(session, session.Game.ShortEventManager.Refresh);
                 ShortEventModel weekly = session.Game.ShortEventManager.AllEvents.Single();
 
                 var window = Prefab.Make<ShortEventWindow>();
