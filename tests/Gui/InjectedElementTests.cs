@@ -25,7 +25,7 @@ namespace Tests.Gui
     /// </summary>
     public class InjectedElementTests
     {
-        private static T Child<T>(GameObject parent, string name) where T : Component
+        internal static T Child<T>(GameObject parent, string name) where T : Component
         {
             var go = new GameObject(name);
             go.transform.SetParent(parent.transform, false);
@@ -34,7 +34,7 @@ namespace Tests.Gui
             return go.AddComponent<T>();
         }
 
-        private static TInjector Injector<TInjector>(GameObject prefab, string field = null, object value = null) where TInjector : Component
+        internal static TInjector Injector<TInjector>(GameObject prefab, string field = null, object value = null) where TInjector : Component
         {
             var holder = new GameObject("injector");
             holder.SetActive(false);

@@ -15,6 +15,7 @@ using Dallato.Input.Events;
 using Tests.Clans;
 using Tests.Content;
 using Tests.Gui;
+using static Tests.Gui.InjectedElementTests;
 using UnityEngine;
 using Xunit;
 
@@ -26,22 +27,6 @@ namespace Tests.Views
     /// </summary>
     public class ModelElementTests
     {
-        private static T Child<T>(GameObject parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            if (typeof(T) != typeof(Widget))
-                go.AddComponent<Widget>();
-            return go.AddComponent<T>();
-        }
-
-        private static TInjector Injector<TInjector>(GameObject prefab) where TInjector : Component
-        {
-            var injector = new GameObject("injector").AddComponent<TInjector>();
-            Inspector.Set(injector, "prefab", prefab);
-            return injector;
-        }
-
         private static PlayerModel LoggedInPlayer(GameSession session)
         {
             session.LoadBundledContent();

@@ -39,9 +39,7 @@ namespace Tests.Views
                 Inspector.Set(element, "icon", icon);
             }
 
-            var injector = new GameObject(name + " injector").AddComponent<IconPackElementInjector>();
-            Inspector.Set(injector, "prefab", prefab);
-            return injector;
+            return InjectedElementTests.Injector<IconPackElementInjector>(prefab);
         }
 
         private static string Shown(IconPackElementInjector injector)

@@ -33,10 +33,7 @@ namespace Tests.Views
             Inspector.Set(price, "hardCurrencyIcon", hardCurrency);
             Inspector.Set(button, "price", price);
 
-            var injector = new GameObject("injector").AddComponent<PriceButtonInjector>();
-            Inspector.Set(injector, "prefab", prefab);
-            Inspector.Set(injector, "translationId", translationId);
-            return injector;
+            return InjectedElementTests.Injector<PriceButtonInjector>(prefab, "translationId", translationId);
         }
 
         private static string Text(PriceButtonInjector injector)

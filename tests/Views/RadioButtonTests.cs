@@ -5,6 +5,7 @@ using Assets.Code.View.Injectors;
 using Dallato;
 using Dallato.Input.Events;
 using Tests.Gui;
+using static Tests.Gui.InjectedElementTests;
 using UnityEngine;
 using Xunit;
 
@@ -17,20 +18,13 @@ namespace Tests.Views
             button.gameObject.GetGestureHandlers().tap.Invoke(new TapInfo());
         }
 
-        private static RadioButtonInjector Injector(GameObject prefab)
-        {
-            var injector = new GameObject("injector").AddComponent<RadioButtonInjector>();
-            Inspector.Set(injector, "prefab", prefab);
-            return injector;
-        }
-
         [Fact]
         public void ARadioButtonPressSelectsItOnceAndSelectingByCodeAlwaysTellsTheListeners()
         {
             var prefab = new GameObject("button prefab");
             prefab.AddComponent<Button>();
-            var kg = Injector(prefab);
-            var lbs = Injector(prefab);
+            var kg = Injector<RadioButtonInjector>(prefab);
+            var lbs = Injector<RadioButtonInjector>(prefab);
             var radio = new GameObject("radio");
             radio.SetActive(false);
             var buttons = radio.AddComponent<RadioButtons>();
