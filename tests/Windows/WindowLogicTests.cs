@@ -16,8 +16,7 @@ using Xunit;
 namespace Tests.Windows
 {
     /// <summary>
-    /// The windows' own logic, on window objects given by hand the children their logic reaches (their prefabs are not
-    /// written).
+    /// The windows' own logic, on windows given the children their fields name (their prefabs are not written).
     /// </summary>
     public class WindowLogicTests
     {
@@ -26,37 +25,13 @@ namespace Tests.Windows
             Util.GetGestureHandlers(injector.Component.gameObject).tap.Invoke(new TapInfo());
         }
 
-        private static T ButtonUnder<T>(GameObject parent) where T : TemplatedButtonInjector<Assets.Code.Gui.Button>
-        {
-            var prefab = new GameObject("button prefab");
-            prefab.transform.SetParent(parent.transform);
-            prefab.AddComponent<Assets.Code.Gui.Button>();
-            var holder = new GameObject("button");
-            holder.transform.SetParent(parent.transform);
-            var injector = holder.AddComponent<T>();
-            Inspector.Set(injector, "prefab", prefab);
-            return injector;
-        }
-
-        private static T ChildOf<T>(GameObject parent) where T : Component
-        {
-            var child = new GameObject(typeof(T).Name);
-            child.transform.SetParent(parent.transform);
-            return child.AddComponent<T>();
-        }
-
         [Fact]
         public void ThePlayersNameIsCutToTheLongestAllowedAndConfirmedOnlyWhileLongEnough()
         {
-            var windowObject = new GameObject("set player name");
-            windowObject.SetActive(false);
-            var window = windowObject.AddComponent<SetPlayerNameWindow>();
-            var input = new GameObject("input").AddComponent<KeyboardInput>();
-            input.transform.SetParent(windowObject.transform);
-            var confirm = ButtonUnder<ButtonInjector>(windowObject);
-            Inspector.Set(window, "input", input);
-            Inspector.Set(window, "confirm", confirm);
-            windowObject.SetActive(true);
+            var window = Prefab.Make<SetPlayerNameWindow>();
+            var input = Inspector.Get<KeyboardInput>(window, "input");
+            var confirm = Inspector.Get<ButtonInjector>(window, "confirm");
+            window.gameObject.SetActive(true);
             string chosen = null;
             window.setPlayerName += name => chosen = name;
 
@@ -74,41 +49,26 @@ namespace Tests.Windows
             Press(confirm);
             Assert.Equal("Angler", chosen);
 
-            Object.DestroyImmediate(windowObject);
+            Object.DestroyImmediate(window.gameObject);
         }
 
         [Fact]
         public void EachRankTabTellsWhatItShowsAndTheDuelRankingSwitchesBetweenGlobalAndCountry()
         {
-            var windowObject = new GameObject("rank window");
-            windowObject.SetActive(false);
-            var window = windowObject.AddComponent<RankWindow>();
-            var duel = ButtonUnder<TabButtonInjector>(windowObject);
-            var friends = ButtonUnder<TabButtonInjector>(windowObject);
-            var biggestFish = ButtonUnder<TabButtonInjector>(windowObject);
-            var clans = ButtonUnder<TabButtonInjector>(windowObject);
-            var tabs = ChildOf<TabButtons>(windowObject);
-            Inspector.Set(tabs, "buttons", new RadioButtonInjector[] { duel, friends, biggestFish, clans });
-            var global = ButtonUnder<RadioButtonInjector>(windowObject);
-            var country = ButtonUnder<RadioButtonInjector>(windowObject);
-            var duelModes = ChildOf<RadioButtons>(windowObject);
-            Inspector.Set(duelModes, "buttons", new[] { global, country });
-            var tooltip = ChildOf<LeagueInfoTooltip>(windowObject);
-            Inspector.Set(tooltip, "lastLeagueMinTrophies", ChildOf<TextContent>(windowObject));
-            Inspector.Set(window, "tabButtons", tabs);
+            var window = Prefab.Make<RankWindow>();
+            var duel = Inspector.Get<TabButtonInjector>(window, "duelRadioButton");
+            var friends = Inspector.Get<TabButtonInjector>(window, "friendsRadioButton");
+            var biggestFish = Inspector.Get<TabButtonInjector>(window, "biggestFishRadioButton");
+            var clans = Inspector.Get<TabButtonInjector>(window, "clanRadioButton");
             Inspector.Set(window, "duelButton", duel);
-            Inspector.Set(window, "duelRadioButton", duel);
-            Inspector.Set(window, "friendsRadioButton", friends);
-            Inspector.Set(window, "biggestFishRadioButton", biggestFish);
-            Inspector.Set(window, "clanRadioButton", clans);
-            Inspector.Set(window, "duelModelRadioButtons", duelModes);
-            Inspector.Set(window, "duelGlobalButton", global);
-            Inspector.Set(window, "connectToFacebookButton", ButtonUnder<ButtonInjector>(windowObject));
-            Inspector.Set(window, "biggestFishPanel", ChildOf<BiggestFishRankingPanel>(windowObject));
-            Inspector.Set(window, "clanRankingPanel", ChildOf<ClanRankingPanel>(windowObject));
-            Inspector.Set(window, "previousLeagueStateSwitch", ChildOf<PreviousLeagueStateSwitch>(windowObject));
-            Inspector.Set(window, "leagueInfoTooltip", tooltip);
-            windowObject.SetActive(true);
+            Inspector.Set(Inspector.Get<TabButtons>(window, "tabButtons"), "buttons", new RadioButtonInjector[] { duel, friends, biggestFish, clans });
+            var global = Inspector.Get<RadioButtonInjector>(window, "duelGlobalButton");
+            var country = Prefab.Make<RadioButtonInjector>();
+            country.transform.SetParent(window.transform);
+            country.gameObject.SetActive(true);
+            Inspector.Set(Inspector.Get<RadioButtons>(window, "duelModelRadioButtons"), "buttons", new[] { global, country });
+            var tooltip = Inspector.Get<LeagueInfoTooltip>(window, "leagueInfoTooltip");
+            window.gameObject.SetActive(true);
             var shown = new List<string>();
             window.duelRankingChanged.Add(mode => shown.Add("duel " + mode));
             window.onFriendsShown.Add(() => shown.Add("friends"));
@@ -131,7 +91,7 @@ namespace Tests.Windows
             Assert.Equal(new[] { "duel GLOBAL", "friends", "biggest fish", "clans", "duel COUNTRY", "duel COUNTRY", "duel GLOBAL" }, shown);
             Assert.Equal(PreviousLeagueStateSwitch.State.PREVIOUS_LEAGUE, Inspector.Get<PreviousLeagueStateSwitch>(window, "previousLeagueStateSwitch").Current);
 
-            Object.DestroyImmediate(windowObject);
+            Object.DestroyImmediate(window.gameObject);
         }
     }
 }
