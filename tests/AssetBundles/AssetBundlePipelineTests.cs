@@ -29,7 +29,7 @@ namespace Tests.AssetBundles
         }
 
         /// <summary>Runs frames of the given length until the condition holds; false after 5 s of real time.</summary>
-        private static bool RunFrames(Func<bool> until, float deltaTime = 0f)
+        internal static bool RunFrames(Func<bool> until, float deltaTime = 0f)
         {
             var clock = Stopwatch.StartNew();
             while (!until())

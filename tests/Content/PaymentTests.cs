@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.Code.Managers;
 using Assets.Code.Managers.InAppPurchase;
+using Assets.Code.Managers.InAppPurchase.Enums;
 using Assets.Code.Model.Reward;
 using Dallato;
 using UnityEngine;
@@ -27,6 +28,8 @@ namespace Tests.Content
             {
                 PaymentManager payments = session.Game.PaymentManager;
                 session.RunFramesUntil(() => payments.IsInitialized);
+                // This machine's store, whose packs the content lists.
+                Assert.Equal(Store.CAFE_BAZAAR, payments.Store);
                 Assert.Equal(new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" }, payments.InAppPurchasePacks.Select(p => p.Id).OrderBy(id => id));
                 // The store was given the packs but the one whose id says it is unused.
                 var store = session.Game.GetComponent<InAppPurchaseManager>();

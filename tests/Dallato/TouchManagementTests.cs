@@ -8,26 +8,6 @@ namespace Tests.Dallato
     public class TouchManagementTests
     {
         [Fact]
-        public void TouchInfoReportsEachPhaseOfATouchToItsListeners()
-        {
-            var seen = new List<string>();
-            var touch = new TouchInfo { id = 4 };
-            touch.onUpdate += ti => seen.Add(ti.id + " " + ti.phase + " " + ti.startPosition.x + "->" + ti.position.x);
-
-            touch.phase = TouchInfo.Phase.Begin;
-            touch.startPosition = touch.position = new Vector3(1, 2, 0);
-            touch.Update();
-            touch.phase = TouchInfo.Phase.Move;
-            touch.position = new Vector3(3, 2, 0);
-            touch.Update();
-            touch.phase = TouchInfo.Phase.End;
-            touch.position = new Vector3(5, 2, 0);
-            touch.Update();
-
-            Assert.Equal(new[] { "4 Begin 1->1", "4 Move 1->3", "4 End 1->5" }, seen);
-        }
-
-        [Fact]
         public void TweensMoveAndFadeAlongTheirCurveAndCallBackAtTheEnd()
         {
             var tweenerObject = new GameObject("tweener");

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Threading;
 using Assets.Code;
 using Assets.Code.Gui.AssetBundleObjects;
@@ -20,18 +19,6 @@ namespace Tests.Gui
             server.Dispose();
         }
 
-        private static bool RunFrames(Func<bool> until)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!until())
-            {
-                if (clock.ElapsedMilliseconds > 5000) return false;
-                Engine.Frame(0f);
-                Thread.Sleep(2);
-            }
-            return true;
-        }
-
         [Fact]
         public void AnIconsSpriteComesFromItsBundleAndAnEntrySetMeanwhileWins()
         {
@@ -44,11 +31,11 @@ namespace Tests.Gui
 
             icon.AssetBundleEntryModel = AssetBundleEntryModel.Create("icons/boosters", "boosters");
             icon.AssetBundleEntryModel = AssetBundleEntryModel.Create("icons/fish", "fish");
-            Assert.True(RunFrames(() => icon.Sprite != null));
+            Assert.True(AssetBundlePipelineTests.RunFrames(() => icon.Sprite != null));
             Assert.Equal("fish", icon.Sprite.name);
 
             server.Release("icons/boosters");
-            Assert.True(RunFrames(() => server.AnsweredCount("icons/boosters") == 1));
+            Assert.True(AssetBundlePipelineTests.RunFrames(() => server.AnsweredCount("icons/boosters") == 1));
             for (int i = 0; i < 20; i++) { Engine.Frame(0f); Thread.Sleep(5); }
             Assert.Equal("fish", icon.Sprite.name);
         }

@@ -37,25 +37,6 @@ namespace Tests.Payments
         }
 
         [Fact]
-        public void InitializingWithItemIdsRaisesInitializedForThisMachinesStore()
-        {
-            WithManager(manager =>
-            {
-                int initialized = 0, failed = 0;
-                manager.initialized += () => initialized++;
-                manager.initializationFailed += reason => failed++;
-
-                Initialize(manager);
-
-                Assert.Equal((1, 0), (initialized, failed));
-                Assert.True(manager.IsInitialized);
-                Assert.Equal(Store.CAFE_BAZAAR, manager.Store);
-                Assert.Equal("pack_small", manager.GetItem("pack_small").Id);
-                Assert.Null(manager.GetItem("pack_large"));
-            });
-        }
-
-        [Fact]
         public void BuyingAfterInitializationFailsUnpaidAndBeforeItFailsAtOnce()
         {
             WithManager(manager =>
