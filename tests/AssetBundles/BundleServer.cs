@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,10 +26,7 @@ namespace Tests.AssetBundles
 
         public BundleServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = Tests.Content.GameSession.FreePort();
             Url = "http://127.0.0.1:" + port + "/bundles/";
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();

@@ -68,7 +68,7 @@ namespace Tests.Content
             Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", resourcesFolder);
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

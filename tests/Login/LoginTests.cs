@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Assets.Code;
 using Assets.Code.Model.Content.Setting;
@@ -10,6 +8,7 @@ using Assets.Code.Model.Proto;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.Utils;
 using GameServer;
+using Tests.Content;
 using UnityEngine;
 using Xunit;
 
@@ -25,8 +24,8 @@ namespace Tests.Login
         private readonly string preferencesFolder = Directory.CreateTempSubdirectory("login-preferences").FullName;
         private readonly string resourcesFolder = Directory.CreateTempSubdirectory("login-resources").FullName;
         private readonly Server server;
-        private readonly int port = FreePort();
-        private readonly int httpPort = FreePort();
+        private readonly int port = GameSession.FreePort();
+        private readonly int httpPort = GameSession.FreePort();
         private Game game;
 
         public LoginTests()
@@ -41,15 +40,6 @@ namespace Tests.Login
             Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", resourcesFolder);
             server = new Server(port, httpPort);
             server.Start();
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int free = ((IPEndPoint) probe.LocalEndpoint).Port;
-            probe.Stop();
-            return free;
         }
 
         public void Dispose()
