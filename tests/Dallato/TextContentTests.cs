@@ -117,7 +117,6 @@ namespace Tests.Dallato
 
                 text.Text = "greeting";
                 text.ExtraText = ", Ann";
-                LockitTextContent.NotifyLockitChange();
 
                 Assert.Equal("greeting", text.L);
                 Assert.Equal("HELLO, ANN", text.Text);

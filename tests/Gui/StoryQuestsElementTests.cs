@@ -39,8 +39,6 @@ namespace Tests.Gui
                 session.Game.QuestManager.ClaimStoryQuest(reward => claimed = true);
                 session.RunFramesUntil(() => claimed);
                 Assert.Equal(("1/2", 0f, 2f, "quest_catch_carp"), (amount.Text, progress.CurrentValue, progress.MaxValue, lake.CurrentStoryQuest.Content.Id));
-                // The texts set before the lockits are known wait for them: they come before the element goes.
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(element.gameObject);
             }
         }

@@ -56,7 +56,6 @@ namespace Tests.Views
                 session.LoadBundledContent();
                 session.Login(session.LoginReply());
                 Lockit.Setup("en", new Dictionary<string, string> { { "soft_currency", "Coins" }, { "hard_currency", "Gems" } });
-                LockitTextContent.NotifyLockitChange();
                 ClaimableRewardModel reward = session.Game.RewardManager.Create(new RewardInfo { rewardId = "reward_gems", sc = 30 });
                 var elements = Enumerable.Range(0, 4).Select(i => PackElement("element " + i)).ToList();
 

@@ -35,8 +35,6 @@ namespace Tests.Windows
                 Assert.Equal(ContestMiddleRingStateSwitch.State.CONTEST_LOSE, Inspector.Get<ContestMiddleRingStateSwitch>(window, "middleRingStateSwitch").Current);
                 Assert.Equal(ContestWinLoseWindowBoosterFullStateSwitch.State.NOT_HAVING, Inspector.Get<ContestWinLoseWindowBoosterFullStateSwitch>(window, "boosterStateSwich").Current);
                 Assert.Equal(("-20", "0", "10"), (Inspector.Get<TextContent>(window, "gainThropiesText").Text, Inspector.Get<TextContent>(window, "earnedHooksText").Text, Inspector.Get<TextContent>(window, "scText").Text));
-                // The texts set before the lockits are known wait for them: they come before the window goes.
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }

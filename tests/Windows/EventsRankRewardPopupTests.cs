@@ -46,8 +46,6 @@ namespace Tests.Windows
                 window.BeforeAnimation(AnimationType.OnShow);
                 Assert.Equal(group.transform.position.y, rows[1].transform.position.y);
                 session.RunFramesUntil(() => rows[1].transform.position == place);
-                // The texts set before the lockits are known wait for them: they come before the window goes.
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }

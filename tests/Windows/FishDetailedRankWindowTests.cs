@@ -67,8 +67,6 @@ namespace Tests.Windows
                 Assert.True(Root.GetInstance().IsInputBlocked);
                 session.RunFramesUntil(() => !window.isDuringAnimation);
                 Assert.False(Root.GetInstance().IsInputBlocked);
-                // The texts set before the lockits are known wait for them: they come before the window goes.
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }

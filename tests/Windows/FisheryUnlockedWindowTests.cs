@@ -37,7 +37,6 @@ namespace Tests.Windows
 
                 Util.GetGestureHandlers(Inspector.Get<ButtonInjector>(window, "goToFisheryButton").Component.gameObject).tap.Invoke(new TapInfo());
                 Assert.True(go);
-                LockitTextContent.NotifyLockitChange();
             }
         }
     }

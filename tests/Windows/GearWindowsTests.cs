@@ -113,7 +113,6 @@ namespace Tests.Windows
                 Assert.False(cancelled);
                 Press(Inspector.Get<ButtonInjector>(popup, "oldPerkButton"));
                 Assert.True(cancelled);
-                LockitTextContent.NotifyLockitChange();
             }
         }
 
@@ -149,7 +148,6 @@ namespace Tests.Windows
                 Assert.True(confirmView.activeSelf);
                 session.RunFramesUntil(() => !confirmView.activeSelf);
                 Assert.True(perks.gameObject.activeSelf);
-                LockitTextContent.NotifyLockitChange();
             }
         }
     
@@ -214,7 +212,6 @@ namespace Tests.Windows
                 Assert.Equal(" 2/2", Inspector.Get<LockitTextContent>(evolve.Component, "label").ExtraText);
                 Util.GetGestureHandlers(evolve.Component.gameObject).tap.Invoke(new TapInfo());
                 Assert.True(evolved);
-                LockitTextContent.NotifyLockitChange();
             }
         }
     
@@ -245,7 +242,6 @@ namespace Tests.Windows
                 Assert.Equal("50", Inspector.Get<PriceButtonInjector>(popup, "buyButton").Component.GetComponentInChildren<TextContent>(true).Text);
                 Util.GetGestureHandlers(Inspector.Get<PriceButtonInjector>(popup, "buyButton").Component.gameObject).tap.Invoke(new TapInfo());
                 Assert.True(bought);
-                LockitTextContent.NotifyLockitChange();
             }
         }
 
@@ -315,7 +311,6 @@ namespace Tests.Windows
                 Assert.True(fling.Invoke(new FlingInfo(new Vector2(-300, 20))));
                 Assert.False(fling.Invoke(new FlingInfo(new Vector2(20, 300))));
                 Assert.Equal(new[] { "next", "previous" }, moves);
-                LockitTextContent.NotifyLockitChange();
             }
         }
     }

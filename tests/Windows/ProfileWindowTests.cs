@@ -97,7 +97,6 @@ namespace Tests.Windows
                 window.OpenOnProfileTab();
                 Assert.Equal((false, true), (achievements.gameObject.activeSelf, profile.gameObject.activeSelf));
 
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }
@@ -122,7 +121,6 @@ namespace Tests.Windows
                     .First(slot => Inspector.Get<LockitTextContent>(slot, "title").Text == claimable.Content.TranslationId));
                 Assert.Equal(claimable.Id, claimed);
 
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }
@@ -152,7 +150,6 @@ namespace Tests.Windows
                 Tap(shown[0]);
                 Assert.Equal((withCollection, withCollection.Content.Collections.First().Id), claimed);
 
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }
@@ -205,7 +202,6 @@ namespace Tests.Windows
                 model.NotifyChanged();
                 Assert.Equal((false, true), (inviteButton.gameObject.activeSelf, sent.activeSelf));
 
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }

@@ -45,8 +45,6 @@ namespace Tests.Windows
                 Assert.True(blocker.gameObject.activeSelf);
                 window.SetTouchEnabled(true);
                 Assert.False(blocker.gameObject.activeSelf);
-                // The texts set before the lockits are known wait for them: they come before the window goes.
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }

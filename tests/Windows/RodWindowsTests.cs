@@ -43,7 +43,6 @@ namespace Tests.Windows
                 var shown = group.elements.Select(e => group.GetGameObject(e).GetComponent<RodPropertyContentSlotElement>()).ToList();
                 Assert.Equal(new[] { "prop_dps", "prop_line" }, shown.Select(s => Inspector.Get<LockitTextContent>(s, "nameText").Text).OrderBy(t => t));
                 Assert.All(shown, s => Assert.Equal(StarsStateSwitch.State.STAR1, Inspector.Get<StarsStateSwitch>(s, "starsStateSwitch").Current));
-                LockitTextContent.NotifyLockitChange();
             }
         }
 
@@ -101,7 +100,6 @@ namespace Tests.Windows
                 Assert.Equal(new[] { true, false, false }, visibility.Select(v => v.activeSelf));
                 Assert.Equal(ToggleStateSwitch.State.ON, Inspector.Get<ToggleStateSwitch>(window, "isWindowSimplified").Current);
                 Assert.False(changeButton.gameObject.activeSelf);
-                LockitTextContent.NotifyLockitChange();
             }
         }
     }

@@ -57,7 +57,6 @@ namespace Tests.Windows
                 Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "button"));
                 Assert.Equal(new[] { lures[1] }, told);
 
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }
