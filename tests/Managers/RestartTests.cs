@@ -10,10 +10,8 @@ namespace Tests.Managers
         [Fact]
         public void RestartStartsTheGameOverFromTheLogin()
         {
-            using (var session = new GameSession())
+            using (var session = new GameSession(login: true))
             {
-                // The server answers logins again.
-                new GameServer.Login(session.Server, session.Server.Content, session.Server.Player);
                 Game first = session.Game;
 
                 first.Restart("test");
