@@ -31,8 +31,7 @@ namespace Tests.Gui
         {
             var prefab = new GameObject("button prefab");
             prefab.AddComponent<Button>();
-            var injector = SleepingInjector(prefab);
-            injector.gameObject.SetActive(true);
+            var injector = InjectedElementTests.Injector<ButtonInjector>(prefab);
             var tooltip = new GameObject("tooltip").AddComponent<TextTooltip>();
             tooltip.gameObject.SetActive(false);
 

@@ -17,11 +17,7 @@ namespace Tests.Gui
         {
             var buttonPrefab = new GameObject("button");
             buttonPrefab.AddComponent<Button>();
-            var injectorPrefab = new GameObject("tab button");
-            injectorPrefab.SetActive(false);
-            Inspector.Set(injectorPrefab.AddComponent<ButtonInjector>(), "prefab", buttonPrefab);
-            injectorPrefab.SetActive(true);
-            return injectorPrefab;
+            return InjectedElementTests.Injector<ButtonInjector>(buttonPrefab).gameObject;
         }
 
         private static DynamicRadioButtonDefinition<string> Tab(string name, GameObject content = null)

@@ -47,9 +47,7 @@ namespace Tests.Views
         [Fact]
         public void ADynamicButtonTellsItsSetupAndAnExternalLinkIsReportedWithoutChangingTheSelection()
         {
-            var prefab = new GameObject("button prefab");
-            prefab.AddComponent<ButtonInjector>();
-            Inspector.Set(prefab.GetComponent<ButtonInjector>(), "prefab", new GameObject("button").AddComponent<Button>().gameObject);
+            var prefab = Injector<ButtonInjector>(new GameObject("button").AddComponent<Button>().gameObject).gameObject;
             var radio = new GameObject("radio").AddComponent<DynamicRadioButtons>();
             Inspector.Set(radio, "buttonPrefab", prefab);
             var setUp = new List<string>();
