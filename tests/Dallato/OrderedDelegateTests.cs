@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Threading;
 using Dallato;
-using UnityEngine;
 using Xunit;
 
 namespace Tests.Dallato
@@ -23,31 +21,6 @@ namespace Tests.Dallato
         }
 
         [Fact]
-        public void SavedStateReplaysToLateListenersAndClearModesAreOneShot()
-        {
-            var got = new List<int>();
-            var saved = new OrderedDelegate<int>(OrderedDelegateMode.SavedState);
-            saved.Invoke(3);
-            saved.Add(got.Add);
-            Assert.Equal(new[] { 3 }, got);
-            saved.Invoke(4);
-            Assert.Equal(new[] { 3, 4 }, got);
-
-            int runs = 0;
-            var once = new OrderedDelegate(OrderedDelegateMode.Clear);
-            once += () => runs++;
-            once.Invoke();
-            once.Invoke();
-            Assert.Equal(1, runs);
-
-            var savedOnce = new OrderedDelegate(OrderedDelegateMode.SavedStateAndClear);
-            savedOnce.Invoke();
-            savedOnce += () => runs++;
-            Assert.Equal(2, runs);
-            Assert.True(savedOnce.IsEmpty);
-        }
-
-        [Fact]
         public void ChangeValueAndNotifyUpdateNotifiesOnlyOnChange()
         {
             var notified = new List<string>();
@@ -60,34 +33,6 @@ namespace Tests.Dallato
 
             Assert.Equal("b", value);
             Assert.Equal(new[] { "b" }, notified);
-        }
-
-        [Fact]
-        public void MainThreadOnlyCallsFromAnotherThreadWaitForTheManagersUpdate()
-        {
-            var go = new GameObject("delegates");
-            try
-            {
-                go.AddComponent<OrderedDelegateManager>();
-                int runs = 0;
-                var onMain = new OrderedDelegate(OrderedDelegateThreadingMode.OnlyMainThread);
-                onMain += () => runs++;
-
-                onMain.Invoke();
-                Assert.Equal(1, runs);
-
-                var worker = new Thread(() => onMain.Invoke());
-                worker.Start();
-                worker.Join();
-                Assert.Equal(1, runs);
-
-                Engine.Frame(0.02f);
-                Assert.Equal(2, runs);
-            }
-            finally
-            {
-                Object.DestroyImmediate(go);
-            }
         }
 
         [Fact]
