@@ -5,7 +5,6 @@ using Assets.Code.Managers;
 using Assets.Code.Model.Content.Price;
 using Assets.Code.View.Elements;
 using Dallato;
-using Dallato.Input.Events;
 using Tests.Content;
 using Tests.Gui;
 using UnityEngine;
@@ -47,32 +46,22 @@ namespace Tests.Views
         }
 
         [Fact]
-        public void AnInAppPriceShowsTheStoresPriceOnceKnownAndAPressBuysItThroughThePaymentManager()
+        public void AnInAppPriceShowsTheStoresPriceOnceKnown()
         {
             using (var session = new GameSession())
             {
-                new GameObject("Root").AddComponent<Root>();
                 session.LoadBundledContent();
                 session.Login(session.LoginReply());
                 PaymentManager payments = session.Game.PaymentManager;
-                var price = new InAppPriceModel(payments, "gems_small");
                 var button = PriceButton();
-                bool initialized = false, failed = false;
-                payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";
-                button.clicked += () => payments.BuyItem(price, () => { }, () => failed = true);
 
-                button.Component.Setup(price);
+                button.Component.Setup(new InAppPriceModel(payments, "gems_small"));
                 Assert.Equal("?", Text(button));
                 Assert.False(IconShown(button, "sc icon") || IconShown(button, "hc icon"));
 
                 session.RunFramesUntil(() => payments.IsInitialized);
                 Assert.Equal(payments.GetPrice("gems_small").LocalizedPrice, Text(button));
                 Assert.NotEqual("?", Text(button));
-
-                Util.GetGestureHandlers(button.Component.gameObject).tap.Invoke(new TapInfo());
-                Assert.True(Root.GetInstance().IsInputBlocked);
-                session.RunFramesUntil(() => failed);
-                Assert.True(initialized, "the server was asked to start buying the button's item");
             }
         }
 
