@@ -64,9 +64,8 @@ namespace Tests.States
                 ApplyToClanResult? joined = null;
                 game.ClanManager.ApplyToClan(1, r => joined = r);
                 session.RunFramesUntil(() => joined != null);
-                // Nothing in the game refreshes the clan events before one is opened: the test does, so the main screen
-                // shows them.
-                game.ClanEventManager.Refresh(null);
+                // The clan's refresh, as the clan button makes it, brings its events, so the main screen shows them.
+                game.ClanManager.Refresh(null);
                 session.RunFramesUntil(() => mainscreen.Events.Count > 0);
                 var clanCup = (ClanEventModel)mainscreen.Events.Single();
                 int score = clanCup.Score;
