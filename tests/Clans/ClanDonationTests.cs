@@ -21,7 +21,6 @@ namespace Tests.Clans
     /// </summary>
     public class ClanDonationTests
     {
-        private const int OpenWaters = 1;
         private const int Jonas = 2002;
 
         [Fact]
@@ -31,7 +30,7 @@ namespace Tests.Clans
             {
                 ClanManager clans = session.Game.ClanManager;
                 BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
-                Join(session, clans);
+                ClanGame.Join(session);
                 Assert.Equal("Welcome to Open Waters!", clans.MyClanModel.Wall[0].Text);
                 var jonasRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall[1]);
                 Assert.Equal(("Jonas", "pike_lure", 1, 5), (jonasRequest.Author.Name, jonasRequest.Lure.Id, jonasRequest.Received, jonasRequest.Requested));
@@ -72,7 +71,7 @@ namespace Tests.Clans
             {
                 ClanManager clans = session.Game.ClanManager;
                 BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
-                Join(session, clans);
+                ClanGame.Join(session);
                 int wall = clans.MyClanModel.Wall.Count;
 
                 // The league gives no cards of the basic rarity.
@@ -104,15 +103,6 @@ namespace Tests.Clans
                 var next = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
                 Assert.Equal(("pike_lure", 5), (next.Lure.Id, next.Requested));
             }
-        }
-
-        private static void Join(GameSession session, ClanManager clans)
-        {
-            ApplyToClanResult? joined = null;
-            clans.ApplyToClan(OpenWaters, result => joined = result);
-            session.RunFramesUntil(() => joined != null);
-            Assert.Equal(ApplyToClanResult.Joined, joined);
-            ClanGame.Run(session, clans.Refresh);
         }
 
         private static DonateCardReply.Status Donate(GameSession session, ClanManager clans, ClanCardRequestWallMessage request)

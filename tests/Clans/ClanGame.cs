@@ -1,6 +1,8 @@
+using Assets.Code.Enums;
 using Assets.Code.Model.Proto;
 using Assets.Code.Sockets;
 using Tests.Content;
+using Xunit;
 
 namespace Tests.Clans
 {
@@ -39,6 +41,18 @@ namespace Tests.Clans
             LoginReply reply = null;
             connection.SendDataAndRegister<LoginRequest, LoginReply>(new LoginRequest { authId = playerId.ToString() }, r => reply = r);
             session.RunFramesUntil(() => reply != null);
+        }
+
+        /// <summary>
+        /// The player joins Open Waters (Data/clans.json), an open clan, and the clan is refreshed: its events come with it.
+        /// </summary>
+        public static void Join(GameSession session)
+        {
+            ApplyToClanResult? joined = null;
+            session.Game.ClanManager.ApplyToClan(1, result => joined = result);
+            session.RunFramesUntil(() => joined != null);
+            Assert.Equal(ApplyToClanResult.Joined, joined);
+            Run(session, session.Game.ClanManager.Refresh);
         }
 
         /// <summary>

@@ -118,10 +118,7 @@ namespace Tests.Clans
                 Assert.Equal(new[] { ("Deep Pike", "clan_iron"), ("Open Waters", "clan_wood"), ("Silent Lake", "clan_wood") }, ranking.Clans.Select(c => (c.Name, c.League.Id)));
                 Assert.Null(ranking.MyClan);
 
-                ApplyToClanResult? joined = null;
-                clans.ApplyToClan(1, r => joined = r);
-                session.RunFramesUntil(() => joined != null);
-                ClanGame.Run(session, clans.Refresh);
+                ClanGame.Join(session);
                 ranking = null;
                 clans.GetClanRanking(r => ranking = r);
                 session.RunFramesUntil(() => ranking != null);
@@ -135,10 +132,7 @@ namespace Tests.Clans
             using (GameSession session = ClanGame.Start())
             {
                 ClanManager clans = session.Game.ClanManager;
-                ApplyToClanResult? joined = null;
-                clans.ApplyToClan(1, r => joined = r);
-                session.RunFramesUntil(() => joined != null);
-                ClanGame.Run(session, clans.Refresh);
+                ClanGame.Join(session);
 
                 ClanBoardMessageModel draft = clans.CreateBoardMessage();
                 draft.Update("Pike at dawn?");

@@ -16,10 +16,7 @@ namespace Tests.Clans
             using (GameSession session = ClanGame.Start())
             {
                 var game = session.Game;
-                ApplyToClanResult? joined = null;
-                game.ClanManager.ApplyToClan(1, r => joined = r);
-                session.RunFramesUntil(() => joined != null);
-                ClanGame.Run(session, game.ClanEventManager.Refresh);
+                ClanGame.Join(session);
                 ClanGame.Run(session, game.ShortEventManager.Refresh);
                 // The clan cup shows with priority 1, the weekly cup with 2; both are running.
                 var events = new List<EventModel>(game.ClanEventManager.AllEvents);

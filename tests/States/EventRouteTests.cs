@@ -60,12 +60,9 @@ namespace Tests.States
             {
                 var game = session.Game;
                 var mainscreen = session.WindowOf<MainscreenWindow>();
-                // The player joins a clan.
-                ApplyToClanResult? joined = null;
-                game.ClanManager.ApplyToClan(1, r => joined = r);
-                session.RunFramesUntil(() => joined != null);
-                // The clan's refresh, as the clan button makes it, brings its events, so the main screen shows them.
-                game.ClanManager.Refresh(null);
+                // The player joins a clan, whose refresh, as the clan button makes it, brings its events: the main screen
+                // shows them.
+                Clans.ClanGame.Join(session);
                 session.RunFramesUntil(() => mainscreen.Events.Count > 0);
                 var clanCup = (ClanEventModel)mainscreen.Events.Single();
                 int score = clanCup.Score;

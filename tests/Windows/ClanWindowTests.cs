@@ -114,9 +114,7 @@ namespace Tests.Windows
             using (GameSession session = ClanGame.Start())
             {
                 ClanManager clans = session.Game.ClanManager;
-                bool joined = false;
-                clans.ApplyToClan(1, result => clans.Refresh(() => joined = true));
-                session.RunFramesUntil(() => joined);
+                ClanGame.Join(session);
                 ClanWindow window = MakeWindow();
                 var navigationBar = Inspector.Get<ClanWindowTabButtons>(window, "navigationBar");
                 ClanCardRequestWallMessage donated = null;
