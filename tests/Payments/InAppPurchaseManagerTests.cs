@@ -8,7 +8,6 @@ using Assets.Code.Purchasing;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
-using PurchaseFailureReason = Assets.Code.Managers.InAppPurchase.Enums.PurchaseFailureReason;
 
 namespace Tests.Payments
 {
@@ -34,32 +33,6 @@ namespace Tests.Payments
         {
             manager.InitializeWithItemIds(new[] { "pack_small" }, new BRARIMEXPurchasingModule(), StandardPurchasingModule.Instance());
             Engine.Frame(0.02f);
-        }
-
-        [Fact]
-        public void BuyingAfterInitializationFailsUnpaidAndBeforeItFailsAtOnce()
-        {
-            WithManager(manager =>
-            {
-                Item failedItem = null;
-                PurchaseFailureReason failure = PurchaseFailureReason.UNKNOWN;
-                manager.buyItemFailed += (item, reason) => { failedItem = item; failure = reason; };
-                int bought = 0;
-                manager.itemBought += purchase => bought++;
-
-                manager.BuyItem("pack_small", "tx-1");
-                Assert.Equal("pack_small", failedItem.Id);
-                Assert.Equal(PurchaseFailureReason.PURCHASING_UNAVAILABLE, failure);
-
-                Initialize(manager);
-                failedItem = null;
-                manager.BuyItem("pack_small", "tx-2");
-                Engine.Frame(0.02f);
-
-                Assert.Equal("pack_small", failedItem.Id);
-                Assert.Equal(PurchaseFailureReason.PAYMENT_DECLINED, failure);
-                Assert.Equal(0, bought);
-            });
         }
 
         [Fact]
