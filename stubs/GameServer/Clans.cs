@@ -188,12 +188,6 @@ namespace GameServer
             return data.clans.First(c => c.id == clanId).members.Select(m => m.playerId);
         }
 
-        /// <summary>Adds points to the chest of the player's clan (as a duel won or an event goal gives them).</summary>
-        public void AddChestPoints(int playerId, int points)
-        {
-            Find(playerId).chestPoints += points;
-        }
-
         public PlayerProfile ProfileOf(int playerId)
         {
             Profile profile = data.players.FirstOrDefault(p => p.playerId == playerId);
@@ -277,7 +271,6 @@ namespace GameServer
                 requiredTrophies = clan.requiredTrophies,
                 prestigePoints = clan.prestigePoints,
                 membersCount = clan.members.Count,
-                chestId = chest.id,
                 chestPoints = clan.chestPoints,
                 chestPointsRequired = data.chestPoints
             };

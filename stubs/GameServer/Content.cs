@@ -8,6 +8,7 @@
 // writes the current content as the client's bundled model.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Security.Cryptography;
@@ -16,6 +17,7 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
+using System.Web;
 using Assets.Code.Model.Proto.Content;
 using ProtoBuf;
 
@@ -33,8 +35,6 @@ namespace GameServer
         /// <summary>The current content, as the client decodes it.</summary>
         public byte[] Model { get; }
 
-        public string Hash { get; }
-
         private readonly string json;
 
         /// <summary>The content the client ships (its "model" resource), beside the server's program; null when there is none.</summary>
@@ -49,7 +49,6 @@ namespace GameServer
         {
             json = File.ReadAllText(jsonPath);
             Model = Encode(json);
-            Hash = ComputeHash(Model);
             string bundled = Path.Combine(AppContext.BaseDirectory, "Resources", "model.bytes");
             bundledModel = File.Exists(bundled) ? File.ReadAllBytes(bundled) : null;
         }
@@ -102,24 +101,21 @@ namespace GameServer
         /// </summary>
         private byte[] DeltaFor(HttpListenerRequest request)
         {
-            Dictionary<string, string> form = ReadForm(request);
-            string clientHash = form.GetValueOrDefault("client_hash");
-            string patches = form.GetValueOrDefault("absinthe_patches", "");
+            NameValueCollection form = ReadForm(request);
+            string clientHash = form["client_hash"];
+            string patches = form["absinthe_patches"] ?? "";
             byte[] target = ModelWith(patches.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(p => Encoding.UTF8.GetString(Convert.FromBase64String(p))));
             bool known = bundledModel != null && clientHash == ComputeHash(bundledModel);
             return VCDiffEncoder.Encode(known ? bundledModel : new byte[0], target);
         }
 
-        private static Dictionary<string, string> ReadForm(HttpListenerRequest request)
+        /// <summary>The fields of a url-encoded form the client posts.</summary>
+        internal static NameValueCollection ReadForm(HttpListenerRequest request)
         {
-            var fields = new Dictionary<string, string>();
-            string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
-            foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
             {
-                string[] parts = pair.Split('=', 2);
-                fields[WebUtility.UrlDecode(parts[0])] = parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : "";
+                return HttpUtility.ParseQueryString(reader.ReadToEnd());
             }
-            return fields;
         }
     }
 }

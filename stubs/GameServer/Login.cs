@@ -12,9 +12,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Text.Json;
-using System.Web;
 using Assets.Code.Model.Proto;
 using ProtoBuf;
 
@@ -109,12 +107,7 @@ namespace GameServer
 
         private byte[] OnLockitRequest(HttpListenerRequest request)
         {
-            string body;
-            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
-            {
-                body = reader.ReadToEnd();
-            }
-            var form = HttpUtility.ParseQueryString(body);
+            var form = Content.ReadForm(request);
             byte[] target, source;
             if (!lockits.TryGetValue(form["languageId"] ?? "", out target))
             {
