@@ -8,9 +8,7 @@
 //   freeReward       the free reward the player gets and how many are left to open
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 using Assets.Code.Enums;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
@@ -48,8 +46,6 @@ namespace GameServer
             public int amount { get; set; }
         }
 
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-
         private readonly GameModelCoreMsg content;
         private readonly Rewards rewards;
         private readonly Progress progress;
@@ -58,7 +54,7 @@ namespace GameServer
         {
             this.content = content.Decode();
             this.rewards = rewards;
-            progress = JsonSerializer.Deserialize<Progress>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "progress.json")), options);
+            progress = Content.ReadData<Progress>("progress.json");
 
             server.Handle<AchievementsRequest>((session, request) =>
             {

@@ -11,10 +11,7 @@
 // requester's connections) who gave the cards, with the requester's lure as it now is.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Assets.Code.Enums;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Messages;
@@ -99,9 +96,7 @@ namespace GameServer
             public DateTime written;
         }
 
-        private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Converters = { new JsonStringEnumConverter() } };
-
-        private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "clans.json")), jsonOptions);
+        private readonly Data data = Content.ReadData<Data>("clans.json");
         private readonly HashSet<int> invitedPlayerIds = new HashSet<int>();
 
         /// <summary>Raised with the donor's id for each card given to a member's request.</summary>

@@ -53,6 +53,12 @@ namespace GameServer
             bundledModel = File.Exists(bundled) ? File.ReadAllBytes(bundled) : null;
         }
 
+        /// <summary>A data file of the server (Data/NAME), read into T.</summary>
+        internal static T ReadData<T>(string name)
+        {
+            return JsonSerializer.Deserialize<T>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", name)), options);
+        }
+
         public static byte[] Encode(string json)
         {
             var model = JsonSerializer.Deserialize<GameModelCoreMsg>(json, options);

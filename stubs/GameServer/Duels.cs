@@ -14,8 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Threading;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
@@ -56,13 +54,6 @@ namespace GameServer
             public List<PerkInSlot> perks = new List<PerkInSlot>();
         }
 
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate,
-            Converters = { new JsonStringEnumConverter() }
-        };
-
         private readonly Server server;
         private readonly Data data;
         private readonly PlayerProfile player;
@@ -87,7 +78,7 @@ namespace GameServer
         public Duels(Server server)
         {
             this.server = server;
-            data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "duels.json")), options);
+            data = GameServer.Content.ReadData<Data>("duels.json");
             MatchingTime = data.matchingTime;
             TimeForChoose = data.timeForChoose;
             DuelTime = data.duelTime;

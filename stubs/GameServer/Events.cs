@@ -9,10 +9,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 
@@ -59,9 +56,7 @@ namespace GameServer
             public int limit;
         }
 
-        private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Converters = { new JsonStringEnumConverter() } };
-
-        private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "events.json")), jsonOptions);
+        private readonly Data data = Content.ReadData<Data>("events.json");
         private readonly GameModelCoreMsg content;
         private readonly Clans clans;
         private readonly DateTime started = DateTime.UtcNow;

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text.Json;
 using Assets.Code.Model.Proto;
 using ProtoBuf;
 
@@ -44,11 +43,11 @@ namespace GameServer
             this.server = server;
             this.content = content;
             this.player = player;
-            players = JsonSerializer.Deserialize<List<PlayerEntry>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "players.json")));
+            players = Content.ReadData<List<PlayerEntry>>("players.json");
             foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Data", "lockits"), "*.json"))
             {
                 var lockit = new LockitLanguage();
-                lockit.sentences.AddRange(JsonSerializer.Deserialize<List<LockitSentence>>(File.ReadAllText(file), new JsonSerializerOptions { IncludeFields = true }));
+                lockit.sentences.AddRange(Content.ReadData<List<LockitSentence>>(Path.Combine("lockits", Path.GetFileName(file))));
                 SetLockit(Path.GetFileNameWithoutExtension(file), lockit);
             }
             knownLockits[Content.ComputeHash(new byte[0])] = new byte[0];

@@ -1,22 +1,12 @@
 // Stand-in for the game server: the offer packs offered to the player. Data/offers.json names those offered at the
 // start. An offer pack the player buys in the shop is offered no more, and the server tells the player the offers left.
-using System;
-using System.IO;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto;
 
 namespace GameServer
 {
     public class Offers
     {
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate
-        };
-
-        private readonly OfferPacksMessage offers = JsonSerializer.Deserialize<OfferPacksMessage>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "offers.json")), options);
+        private readonly OfferPacksMessage offers = Content.ReadData<OfferPacksMessage>("offers.json");
 
         public Offers(Server server, Shop shop)
         {

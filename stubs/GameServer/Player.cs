@@ -2,10 +2,6 @@
 // (profile, resources, backpack, gear, locks, equipment, timed boosters), kept as requests change it; MyProfileRequest
 // answers the profile data the game asks for once the player is logged in; PlayerProfileRequest a player's profile;
 // SetPlayerNameRequest renames the player, once (profile.nameChangePossible).
-using System;
-using System.IO;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 using ProtoBuf;
@@ -14,18 +10,12 @@ namespace GameServer
 {
     public class Player
     {
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate,
-            Converters = { new JsonStringEnumConverter() }
-        };
-
         /// <summary>The player's data, as the requests so far changed it.</summary>
         public LoginReply Data { get; }
 
-        public Player(Server server) : this(Path.Combine(AppContext.BaseDirectory, "Data", "player.json"))
+        public Player(Server server)
         {
+            Data = Content.ReadData<LoginReply>("player.json");
             server.Handle<MyProfileRequest>((session, request) => new MyProfileReply());
             // A new name, of the length the content allows.
             server.Handle<SetPlayerNameRequest>((session, request) => SetName(session.PlayerId, request.name, server.Content));
@@ -34,11 +24,6 @@ namespace GameServer
             {
                 profile = request.playerId == session.PlayerId ? OwnProfile(session.PlayerId) : server.Clans.ProfileOf(request.playerId)
             });
-        }
-
-        public Player(string jsonPath)
-        {
-            Data = JsonSerializer.Deserialize<LoginReply>(File.ReadAllText(jsonPath), options);
         }
 
         private SetPlayerNameReply SetName(int playerId, string name, Content content)

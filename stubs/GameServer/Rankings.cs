@@ -3,12 +3,8 @@
 // them with) and the player's own catches (the player's gear is not told). A status request that asks for it enters
 // the player in a running challenge; the player then has the last place of it. A fish's record is its heaviest catch;
 // its ranking is its catches by weight, with the player's own (place 0 when the player has not caught it).
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Assets.Code.Model.Proto;
 
 namespace GameServer
@@ -24,14 +20,7 @@ namespace GameServer
             public int challengePlayers { get; set; }
         }
 
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate,
-            Converters = { new JsonStringEnumConverter() }
-        };
-
-        private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "rankings.json")), options);
+        private readonly Data data = Content.ReadData<Data>("rankings.json");
 
         private readonly Server server;
 

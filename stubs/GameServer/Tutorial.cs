@@ -1,10 +1,7 @@
 // Stand-in for the game server: the player's tutorial. Data/tutorial.json holds the tutorial the player is in, its steps
 // in order, the step that ends its first part, the lure it has the player upgrade, and the step the player has reached.
 // A step is kept when it comes after the one reached; the last step ends the tutorial.
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json;
 using Assets.Code.Model.Proto;
 
 namespace GameServer
@@ -20,7 +17,7 @@ namespace GameServer
             public string step { get; set; }
         }
 
-        private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "tutorial.json")));
+        private readonly Data data = Content.ReadData<Data>("tutorial.json");
 
         public Tutorial(Server server)
         {
