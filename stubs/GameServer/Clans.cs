@@ -106,14 +106,16 @@ namespace GameServer
         private readonly GameModelCoreMsg model;
         private readonly Server server;
         private readonly Player player;
+        private readonly Rewards rewards;
         private int lastApplicationId;
         private int lastBoardMessageId;
         private long lastWallMessageId;
 
-        public Clans(Server server, Content content, Player player)
+        public Clans(Server server, Content content, Player player, Rewards rewards)
         {
             this.server = server;
             this.player = player;
+            this.rewards = rewards;
             model = content.Decode();
             lastWallMessageId = data.clans.SelectMany(c => c.wall).Select(m => m.id).DefaultIfEmpty(0).Max();
             maxMembers = model.clanSettingsTable[0].maxMembers;
@@ -565,15 +567,8 @@ namespace GameServer
                 profile.lures[lureId] = Cards(playerId, lureId) + amount;
                 return null;
             }
-            Lure lure = player.Data.backpack.lures.FirstOrDefault(l => l.id == lureId);
-            if (lure == null)
-            {
-                lure = new Lure { id = lureId, isNew = true };
-                player.Data.backpack.lures.Add(lure);
-            }
-            lure.amount += amount;
             var update = new PlayerUpdate { backpack = new Backpack() };
-            update.backpack.lures.Add(ProtoBuf.Serializer.DeepClone(lure));
+            rewards.AddLure(lureId, amount, update);
             return update;
         }
     }

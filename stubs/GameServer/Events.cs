@@ -189,7 +189,7 @@ namespace GameServer
                 value = (long)goals.Sum(g => counted[g.id][m] * perContribution(g)),
                 canParticipate = true
             }));
-            info.score = (long)goals.Sum(g => counted[g.id].Values.Sum() * perContribution(g));
+            info.score = (long)ClanScore(running, clan);
 
             foreach (ClanEventIntervalMsg intervalContent in league.intervals)
             {

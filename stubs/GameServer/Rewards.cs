@@ -89,9 +89,7 @@ namespace GameServer
                     Changed(update.backpack.buffs, buff, b => b.id == buff.id);
                     break;
                 case PackElementTypeEnumProto.LURE:
-                    Lure lure = Find(player.backpack.lures, l => l.id == element.id, () => new Lure { id = element.id, isNew = true });
-                    lure.amount += amount;
-                    Changed(update.backpack.lures, lure, l => l.id == lure.id);
+                    AddLure(element.id, amount, update);
                     break;
                 case PackElementTypeEnumProto.BOOSTER:
                     Booster booster = Find(player.backpack.boosters, b => b.id == element.id, () => new Booster { id = element.id });
@@ -109,6 +107,14 @@ namespace GameServer
             Resource resource = Find(player.resources, r => r.type == type, () => new Resource { type = type });
             resource.amount += amount;
             Changed(update.resources, resource, r => r.type == type);
+        }
+
+        /// <summary>Adds cards of the lure (a lure the player had not: new) and tells the lure as it now is in update.</summary>
+        public void AddLure(string lureId, int amount, PlayerUpdate update)
+        {
+            Lure lure = Find(player.backpack.lures, l => l.id == lureId, () => new Lure { id = lureId, isNew = true });
+            lure.amount += amount;
+            Changed(update.backpack.lures, lure, l => l.id == lureId);
         }
 
         private static T Find<T>(List<T> list, Predicate<T> match, Func<T> create)

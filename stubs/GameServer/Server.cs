@@ -33,11 +33,11 @@ namespace GameServer
             http.Prefixes.Add("http://127.0.0.1:" + httpPort + "/");
             Content = new Content(this);
             Player = new Player(this);
-            Clans = new Clans(this, Content, Player);
+            var rewards = new Rewards(Content, Player);
+            Clans = new Clans(this, Content, Player, rewards);
             Events = new Events(this, Content, Clans);
             new Payments(this, Content);
             Duels = new Duels(this);
-            var rewards = new Rewards(Content, Player);
             var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
             Claims = new Claims(this, Content, rewards);
