@@ -55,6 +55,7 @@ namespace GameServer
         }
 
         private readonly Server server;
+        private readonly Rewards rewards;
         private readonly Data data;
         private readonly PlayerProfile player;
 
@@ -75,9 +76,10 @@ namespace GameServer
         /// <summary>Seconds between two status messages (and the opponent's actions).</summary>
         public float StatusInterval { get; set; }
 
-        public Duels(Server server)
+        public Duels(Server server, Rewards rewards)
         {
             this.server = server;
+            this.rewards = rewards;
             data = GameServer.Content.ReadData<Data>("duels.json");
             MatchingTime = data.matchingTime;
             TimeForChoose = data.timeForChoose;
@@ -113,9 +115,8 @@ namespace GameServer
         {
             GameModelCoreMsg content = Content;
             // No fishery asked for: the last one the player's level opens.
-            FisheryMsg fishery = string.IsNullOrEmpty(request.fisheryId)
-                ? content.fisheryTable.Where(f => IsOpen(f)).OrderBy(f => f.order).LastOrDefault()
-                : content.fisheryTable.FirstOrDefault(f => f.id == request.fisheryId);
+            string fisheryId = string.IsNullOrEmpty(request.fisheryId) ? rewards.LastUnlockedFisheryId : request.fisheryId;
+            FisheryMsg fishery = content.fisheryTable.FirstOrDefault(f => f.id == fisheryId);
             if (fishery == null || !IsOpen(fishery))
             {
                 return new StartMatchingReply { status = StartMatchingReply.Status.LOCKED };
@@ -349,7 +350,7 @@ namespace GameServer
             lock (this)
             {
                 GameModelCoreMsg content = Content;
-                bool valid = request.index >= 0 && request.index < timedBoosters.timedBoosters.Count && !string.IsNullOrEmpty(timedBoosters.timedBoosters[request.index].boosterId);
+                bool valid = IsFilled(request.index);
                 if (timedBoosters.openingBoosterInfo == null && valid)
                 {
                     string id = timedBoosters.timedBoosters[request.index].boosterId;
@@ -375,7 +376,7 @@ namespace GameServer
             lock (this)
             {
                 var reply = new ClaimTimedBoosterReply();
-                bool valid = request.index >= 0 && request.index < timedBoosters.timedBoosters.Count && !string.IsNullOrEmpty(timedBoosters.timedBoosters[request.index].boosterId);
+                bool valid = IsFilled(request.index);
                 bool opening = timedBoosters.openingBoosterInfo != null && timedBoosters.openingBoosterInfo.index == request.index;
                 if (valid && (request.instant || (opening && DateTime.UtcNow >= openingEnd)))
                 {
@@ -391,6 +392,11 @@ namespace GameServer
                 reply.timedBoosters = TimedBoosterState();
                 return reply;
             }
+        }
+
+        private bool IsFilled(int index)
+        {
+            return index >= 0 && index < timedBoosters.timedBoosters.Count && !string.IsNullOrEmpty(timedBoosters.timedBoosters[index].boosterId);
         }
 
         /// <summary>The slots as the client takes them: a copy, with the opening booster's seconds left as of now.</summary>

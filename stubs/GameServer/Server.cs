@@ -37,7 +37,7 @@ namespace GameServer
             Clans = new Clans(this, Content, Player, rewards);
             Events = new Events(this, Content, Clans);
             new Payments(this, Content);
-            Duels = new Duels(this);
+            Duels = new Duels(this, rewards);
             var shop = new Shop(this, Content, rewards);
             new Buffs(this, Content, Player);
             Claims = new Claims(this, Content, rewards);
@@ -80,12 +80,6 @@ namespace GameServer
         public void Handle<TRequest>(Func<Session, TRequest, object> handler)
         {
             handlers[typeof(TRequest).Name] = (session, payload) => handler(session, Serializer.Deserialize<TRequest>(new MemoryStream(payload)));
-        }
-
-        /// <summary>Sends a message, on the server's own, to every client connected.</summary>
-        public void Push(object message)
-        {
-            lock (sessions) sessions.ForEach(s => s.Push(message));
         }
 
         /// <summary>Sends a message, on the server's own, to the connections of the player.</summary>

@@ -28,8 +28,9 @@ namespace Tests.Managers
                 // A reply has come, so the connection the server pushes on is open.
                 session.RunFramesUntil(() => session.Game.TutorialManager.IsInTutorial);
 
-                session.Server.Push(new NoticeMessage { text = "first" });
-                session.Server.Push(new NoticeMessage { text = "second" });
+                // The login was the game's side only: on the server the connection has no player (0).
+                session.Server.PushTo(0, new NoticeMessage { text = "first" });
+                session.Server.PushTo(0, new NoticeMessage { text = "second" });
                 session.RunFramesUntil(() => newMessages == 2);
 
                 Assert.True(messages.HasMessage());

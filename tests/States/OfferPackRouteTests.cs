@@ -18,7 +18,7 @@ namespace Tests.States
                 new UnityEngine.GameObject("Root").AddComponent<Root>();
                 var offers = new Assets.Code.Model.Proto.OfferPacksMessage();
                 offers.offerPackIds.Add("offer_starter");
-                session.Server.Push(offers);
+                session.Server.PushTo(game.PlayerManager.PlayerId, offers);
                 session.RunFramesUntil(() => game.OfferPackManager.BestOfferPack != null);
                 var starter = game.OfferPackManager.Offers.Single();
                 Assert.True(starter.UseInAppPrice);

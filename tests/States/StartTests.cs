@@ -24,7 +24,7 @@ namespace Tests.States
 
                 var offers = new OfferPacksMessage();
                 offers.offerPackIds.AddRange(new[] { "offer_starter", "offer_gold" });
-                session.Server.Push(offers);
+                session.Server.PushTo(game.PlayerManager.PlayerId, offers);
                 session.RunFramesUntil(() => game.OfferPackManager.BestOfferPack != null);
                 Assert.IsType<StoryQuestRewardState>(machine.CurrentState);
 
