@@ -1,6 +1,6 @@
 // Stand-in for the game server: the player. Data/player.json holds the player's own data as the login reply gives it
 // (profile, resources, backpack, gear, locks, equipment, timed boosters), kept as requests change it; MyProfileRequest
-// answers the profile data the game asks for once the player is logged in; PlayerProfileRequest a player's profile;
+// (sent once the player is logged in) gets no store products, as the stand-in sells none; PlayerProfileRequest a player's profile;
 // SetPlayerNameRequest renames the player, once (profile.nameChangePossible).
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
