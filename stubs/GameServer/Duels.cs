@@ -3,7 +3,8 @@
 // timing (seconds), the trophies, anchors and rewards of a duel, the player's trophies and duel booster at the start,
 // the opponents (bots: profile, trophies, lure level for each fish of the duel, gear, and the actions they take, one a
 // status tick, in turn: a catch of the duel's fish at an index, a chat, or a miss when neither), and the other players
-// of the rankings. The fisheries, fish, leagues, timed boosters and the duel booster's reward come from the content.
+// of the rankings. The fisheries, fish, leagues, timed boosters, the time to choose the fish (the duel settings'
+// fishChooseTimeout) and the duel booster's reward come from the content.
 // A duel: StartMatchingRequest is answered at once (LOCKED for a fishery the player's level does not open); after
 // MatchingTime the opponent with trophies nearest the player's is found (SelectDuelFishMessage: the fishery's fish),
 // after TimeForChoose the duel starts with those fish (DuelStartMessage), then every StatusInterval the opponent acts
@@ -24,7 +25,7 @@ namespace GameServer
     {
         private class Data
         {
-            public float matchingTime, timeForChoose, duelTime, statusInterval;
+            public float matchingTime, duelTime, statusInterval;
             public int winTrophies, loseTrophies, winAnchors, winClanAnchors, winSoftCurrency, loseSoftCurrency;
             public string winTimedBooster;
             public int playerTrophies;
@@ -68,7 +69,7 @@ namespace GameServer
         /// <summary>Seconds from the start of matching to the opponent found.</summary>
         public float MatchingTime { get; set; }
 
-        /// <summary>Seconds the player has to look at the fish before the duel starts.</summary>
+        /// <summary>Seconds the player has to look at the fish before the duel starts (at the start the content's fishChooseTimeout).</summary>
         public float TimeForChoose { get; set; }
 
         public float DuelTime { get; set; }
@@ -82,7 +83,7 @@ namespace GameServer
             this.rewards = rewards;
             data = GameServer.Content.ReadData<Data>("duels.json");
             MatchingTime = data.matchingTime;
-            TimeForChoose = data.timeForChoose;
+            TimeForChoose = server.Content.Decode().duelSettingsTable[0].fishChooseTimeout;
             DuelTime = data.duelTime;
             StatusInterval = data.statusInterval;
             trophies = data.playerTrophies;
