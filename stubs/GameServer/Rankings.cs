@@ -1,8 +1,10 @@
 // Stand-in for the game server: challenges, the championship and fish rankings. Data/rankings.json holds the current
-// challenge's status, the player's championship progress, the fish other players caught (with the gear they caught
+// challenge's status and the player's championship progress as at the server's start (their seconds left count down
+// from then; a challenge whose time is over is finished), the fish other players caught (with the gear they caught
 // them with) and the player's own catches (the player's gear is not told). A status request that asks for it enters
 // the player in a running challenge; the player then has the last place of it. A fish's record is its heaviest catch;
 // its ranking is its catches by weight, with the player's own (place 0 when the player has not caught it).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Model.Proto;
@@ -23,20 +25,32 @@ namespace GameServer
         private readonly Data data = Content.ReadData<Data>("rankings.json");
 
         private readonly Server server;
+        private readonly DateTime started = DateTime.UtcNow;
 
         public Rankings(Server server)
         {
             this.server = server;
             server.Handle<ChallengeStatusRequest>((session, request) =>
             {
-                if (request.autoLogin && data.challenge.state == ChallengeStatusReply.State.ACTIVE && !data.challenge.joined)
+                ChallengeStatusReply challenge = ProtoBuf.Serializer.DeepClone(data.challenge);
+                challenge.secondsLeft = SecondsLeft(data.challenge.secondsLeft);
+                if (challenge.state == ChallengeStatusReply.State.ACTIVE && challenge.secondsLeft == 0)
                 {
-                    data.challenge.joined = true;
-                    data.challenge.place = ++data.challengePlayers;
+                    challenge.state = ChallengeStatusReply.State.FINISHED;
                 }
-                return ProtoBuf.Serializer.DeepClone(data.challenge);
+                if (request.autoLogin && challenge.state == ChallengeStatusReply.State.ACTIVE && !challenge.joined)
+                {
+                    data.challenge.joined = challenge.joined = true;
+                    data.challenge.place = challenge.place = ++data.challengePlayers;
+                }
+                return challenge;
             });
-            server.Handle<ChampionshipProgressRequest>((session, request) => ProtoBuf.Serializer.DeepClone(data.championship));
+            server.Handle<ChampionshipProgressRequest>((session, request) =>
+            {
+                ChampionshipProgressReply championship = ProtoBuf.Serializer.DeepClone(data.championship);
+                championship.secondsLeft = SecondsLeft(data.championship.secondsLeft);
+                return championship;
+            });
             server.Handle<FishRecordsRequest>((session, request) =>
             {
                 var reply = new FishRecordsReply();
@@ -52,6 +66,12 @@ namespace GameServer
                 reply.player = player == null ? new FishRecordInfo { fishId = request.fishId, playerName = PlayerName } : Info(player, ranking.IndexOf(player) + 1);
                 return reply;
             });
+        }
+
+        /// <summary>The seconds left now of a time that had secondsLeft at the server's start.</summary>
+        private int SecondsLeft(int secondsLeft)
+        {
+            return Math.Max(0, secondsLeft - (int)(DateTime.UtcNow - started).TotalSeconds);
         }
 
         private string PlayerName
