@@ -1,7 +1,9 @@
 // Stand-in for the game server: the player. Data/player.json holds the player's own data as the login reply gives it
-// (profile, resources, backpack, gear, locks, equipment, timed boosters), kept as requests change it; MyProfileRequest
-// (sent once the player is logged in) gets no store products, as the stand-in sells none; PlayerProfileRequest a player's profile;
-// SetPlayerNameRequest renames the player, once (profile.nameChangePossible).
+// (profile, resources, backpack, gear, locks, equipment, timed boosters, lures for a time: their seconds left as at the
+// server's start), kept as requests change it; MyProfileRequest (sent once the player is logged in) gets no store
+// products, as the stand-in sells none; PlayerProfileRequest a player's profile; SetPlayerNameRequest renames the
+// player, once (profile.nameChangePossible).
+using System;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 using ProtoBuf;
@@ -12,6 +14,8 @@ namespace GameServer
     {
         /// <summary>The player's data, as the requests so far changed it.</summary>
         public LoginReply Data { get; }
+
+        private readonly DateTime started = DateTime.UtcNow;
 
         public Player(Server server)
         {
@@ -59,6 +63,7 @@ namespace GameServer
             reply.equipment = data.equipment;
             reply.timedBoosters = data.timedBoosters;
             reply.timeLimitedLures.AddRange(data.timeLimitedLures);
+            reply.timeLimitedLures.ForEach(l => l.secondsLeft = Math.Max(0, l.secondsLeft - (int)(DateTime.UtcNow - started).TotalSeconds));
             reply.resources.AddRange(data.resources);
         }
     }
