@@ -40,14 +40,14 @@ namespace GameServer
         /// <summary>The content the client ships (its "model" resource), beside the server's program; null when there is none.</summary>
         private readonly byte[] bundledModel;
 
-        public Content(Server server) : this(Path.Combine(AppContext.BaseDirectory, "Data", "content.json"))
+        public Content(Server server) : this()
         {
             server.Route("model/content", DeltaFor);
         }
 
-        public Content(string jsonPath)
+        public Content()
         {
-            json = File.ReadAllText(jsonPath);
+            json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "content.json"));
             Model = Encode(json);
             string bundled = Path.Combine(AppContext.BaseDirectory, "Resources", "model.bytes");
             bundledModel = File.Exists(bundled) ? File.ReadAllBytes(bundled) : null;

@@ -19,7 +19,7 @@ namespace GameServer
         {
             if (args.Length == 2 && args[0] == "--write-model")
             {
-                File.WriteAllBytes(args[1], new Content(Path.Combine(AppContext.BaseDirectory, "Data", "content.json")).Model);
+                File.WriteAllBytes(args[1], new Content().Model);
                 Console.WriteLine("Content written to " + args[1]);
                 return 0;
             }
