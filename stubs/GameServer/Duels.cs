@@ -55,8 +55,8 @@ namespace GameServer
             public List<PerkInSlot> perks = new List<PerkInSlot>();
         }
 
-        private readonly Server server;
         private readonly Rewards rewards;
+        private readonly GameModelCoreMsg content;
         private readonly Data data;
         private readonly PlayerProfile player;
 
@@ -79,11 +79,11 @@ namespace GameServer
 
         public Duels(Server server, Rewards rewards)
         {
-            this.server = server;
             this.rewards = rewards;
+            content = server.Content.Decode();
             data = GameServer.Content.ReadData<Data>("duels.json");
             MatchingTime = data.matchingTime;
-            TimeForChoose = server.Content.Decode().duelSettingsTable[0].fishChooseTimeout;
+            TimeForChoose = content.duelSettingsTable[0].fishChooseTimeout;
             DuelTime = data.duelTime;
             StatusInterval = data.statusInterval;
             trophies = data.playerTrophies;
@@ -107,14 +107,8 @@ namespace GameServer
             server.Handle<ClaimDuelBoosterRequest>((session, request) => ClaimDuelBooster());
         }
 
-        private GameModelCoreMsg Content
-        {
-            get { return server.Content.Decode(); }
-        }
-
         private StartMatchingReply StartMatching(Session session, StartMatchingRequest request)
         {
-            GameModelCoreMsg content = Content;
             // No fishery asked for: the last one the player's level opens.
             string fisheryId = string.IsNullOrEmpty(request.fisheryId) ? rewards.LastUnlockedFisheryId : request.fisheryId;
             FisheryMsg fishery = content.fisheryTable.FirstOrDefault(f => f.id == fisheryId);
@@ -261,7 +255,6 @@ namespace GameServer
         /// </summary>
         private DuelFinishedMessage Finish(Duel duel)
         {
-            GameModelCoreMsg content = Content;
             lock (this)
             {
                 DuelResult result = duel.Result;
@@ -273,8 +266,8 @@ namespace GameServer
                 message.previousThropies = previous;
                 message.finishThropies = trophies;
                 message.gainTrophies = trophies - previous;
-                message.previousLeague = League(content, previous);
-                message.finishLeague = League(content, trophies);
+                message.previousLeague = League(previous);
+                message.finishLeague = League(trophies);
                 message.playerEarnedAnchors = won ? data.winAnchors : 0;
                 message.playerEarnedClanAnchors = won ? data.winClanAnchors : 0;
                 duelBooster.earnedAnchors += message.playerEarnedAnchors;
@@ -292,7 +285,7 @@ namespace GameServer
             }
         }
 
-        private static string League(GameModelCoreMsg content, int trophies)
+        private string League(int trophies)
         {
             LeagueMsg league = content.leagueTable.FirstOrDefault(l => l.pointRange.min <= trophies && trophies <= l.pointRange.max);
             return league == null ? "" : league.id;
@@ -350,8 +343,7 @@ namespace GameServer
         {
             lock (this)
             {
-                GameModelCoreMsg content = Content;
-                bool valid = IsFilled(request.index);
+                    bool valid = IsFilled(request.index);
                 if (timedBoosters.openingBoosterInfo == null && valid)
                 {
                     string id = timedBoosters.timedBoosters[request.index].boosterId;
@@ -421,7 +413,7 @@ namespace GameServer
         {
             lock (this)
             {
-                SettingsMsg settings = Content.settingsTable[0];
+                SettingsMsg settings = content.settingsTable[0];
                 while (DateTime.UtcNow >= nextDuelBooster)
                 {
                     duelBooster.stacked = Math.Min(settings.duelBoosterMaxStack, duelBooster.stacked + 1);
@@ -439,7 +431,7 @@ namespace GameServer
         {
             lock (this)
             {
-                SettingsMsg settings = Content.settingsTable[0];
+                SettingsMsg settings = content.settingsTable[0];
                 var reply = new ClaimDuelBoosterReply();
                 DuelBoosterState();
                 if (duelBooster.stacked > 0 && duelBooster.earnedAnchors >= settings.duelBoosterRequiredAnchors)
