@@ -19,6 +19,7 @@ using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
 using System.Web;
 using Assets.Code.Model.Proto.Content;
+using Assets.Code.Utils;
 using ProtoBuf;
 
 namespace GameServer
@@ -96,9 +97,7 @@ namespace GameServer
 
         public static string ComputeHash(byte[] data)
         {
-            var hex = new StringBuilder();
-            foreach (byte b in MD5.HashData(data)) hex.Append(b.ToString("x2"));
-            return hex.ToString();
+            return MD5.HashData(data).EncodeHex();
         }
 
         /// <summary>
