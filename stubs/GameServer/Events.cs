@@ -155,12 +155,18 @@ namespace GameServer
             return counted;
         }
 
+        /// <summary>A contribution's worth to the goal's score: "score_per_contribution", 1 without it.</summary>
+        private static double PerContribution(ClanEventGoalMsg goal)
+        {
+            return Param(goal, "score_per_contribution") ?? 1;
+        }
+
         private double ClanScore(RunningEvent running, ClanInfo clan)
         {
             string leagueId = LeagueOf(clan.prestigePoints);
             ClanEventLeagueMsg league = content.clanEvents.First(e => e.id == running.eventId).leagues.First(l => l.id == leagueId);
             var counted = Counted(running, leagueId, clans.MembersOf(clan.id).ToList());
-            return league.intervals.SelectMany(i => i.goals).Sum(g => counted[g.id].Values.Sum() * (double)(Param(g, "score_per_contribution") ?? 1));
+            return league.intervals.SelectMany(i => i.goals).Sum(g => counted[g.id].Values.Sum() * PerContribution(g));
         }
 
         private ClanEventInfo ClanEvent(RunningEvent running, int clanId, int playerId)
@@ -170,7 +176,6 @@ namespace GameServer
             List<int> members = clans.MembersOf(clanId).ToList();
             ClanEventLeagueMsg league = content.clanEvents.First(e => e.id == running.eventId).leagues.First(l => l.id == leagueId);
             var counted = Counted(running, leagueId, members);
-            Func<ClanEventGoalMsg, double> perContribution = g => Param(g, "score_per_contribution") ?? 1;
 
             var info = new ClanEventInfo
             {
@@ -186,7 +191,7 @@ namespace GameServer
             info.membersRanking.AddRange(members.Select(m => new ClanEventPlayerEntryInfo
             {
                 playerId = m,
-                value = (long)goals.Sum(g => counted[g.id][m] * perContribution(g)),
+                value = (long)goals.Sum(g => counted[g.id][m] * PerContribution(g)),
                 canParticipate = true
             }));
             info.score = (long)ClanScore(running, clan);
@@ -213,8 +218,8 @@ namespace GameServer
                         clanContribution = counted[goal.id].Values.Sum(),
                         myContribution = counted[goal.id][playerId]
                     };
-                    goalProgress.score = goalProgress.clanContribution * perContribution(goal);
-                    goalProgress.myScore = goalProgress.myContribution * perContribution(goal);
+                    goalProgress.score = goalProgress.clanContribution * PerContribution(goal);
+                    goalProgress.myScore = goalProgress.myContribution * PerContribution(goal);
                     if (Param(goal, "limit") != null)
                     {
                         goalProgress.limit = Param(goal, "limit").Value;
@@ -227,7 +232,7 @@ namespace GameServer
                     goalProgress.clanRanking.AddRange(contributors.Select((c, place) => new ClanEventPlayerRankingEntry
                     {
                         playerId = c.Key,
-                        score = c.Value * perContribution(goal),
+                        score = c.Value * PerContribution(goal),
                         place = place + 1
                     }));
                     progress.goalsProgresses.Add(goalProgress);
