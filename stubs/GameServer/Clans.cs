@@ -11,10 +11,7 @@
 // requester's connections) who gave the cards, with the requester's lure as it now is.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using Assets.Code.Enums;
 using Assets.Code.Model.Clans;
 using Assets.Code.Model.Messages;
@@ -99,9 +96,7 @@ namespace GameServer
             public DateTime written;
         }
 
-        private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Converters = { new JsonStringEnumConverter() } };
-
-        private readonly Data data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "clans.json")), jsonOptions);
+        private readonly Data data = Content.ReadData<Data>("clans.json");
         private readonly HashSet<int> invitedPlayerIds = new HashSet<int>();
 
         /// <summary>Raised with the donor's id for each card given to a member's request.</summary>
@@ -111,14 +106,16 @@ namespace GameServer
         private readonly GameModelCoreMsg model;
         private readonly Server server;
         private readonly Player player;
+        private readonly Rewards rewards;
         private int lastApplicationId;
         private int lastBoardMessageId;
         private long lastWallMessageId;
 
-        public Clans(Server server, Content content, Player player)
+        public Clans(Server server, Content content, Player player, Rewards rewards)
         {
             this.server = server;
             this.player = player;
+            this.rewards = rewards;
             model = content.Decode();
             lastWallMessageId = data.clans.SelectMany(c => c.wall).Select(m => m.id).DefaultIfEmpty(0).Max();
             maxMembers = model.clanSettingsTable[0].maxMembers;
@@ -186,12 +183,6 @@ namespace GameServer
         public IEnumerable<int> MembersOf(int clanId)
         {
             return data.clans.First(c => c.id == clanId).members.Select(m => m.playerId);
-        }
-
-        /// <summary>Adds points to the chest of the player's clan (as a duel won or an event goal gives them).</summary>
-        public void AddChestPoints(int playerId, int points)
-        {
-            Find(playerId).chestPoints += points;
         }
 
         public PlayerProfile ProfileOf(int playerId)
@@ -277,7 +268,6 @@ namespace GameServer
                 requiredTrophies = clan.requiredTrophies,
                 prestigePoints = clan.prestigePoints,
                 membersCount = clan.members.Count,
-                chestId = chest.id,
                 chestPoints = clan.chestPoints,
                 chestPointsRequired = data.chestPoints
             };
@@ -577,15 +567,8 @@ namespace GameServer
                 profile.lures[lureId] = Cards(playerId, lureId) + amount;
                 return null;
             }
-            Lure lure = player.Data.backpack.lures.FirstOrDefault(l => l.id == lureId);
-            if (lure == null)
-            {
-                lure = new Lure { id = lureId, isNew = true };
-                player.Data.backpack.lures.Add(lure);
-            }
-            lure.amount += amount;
             var update = new PlayerUpdate { backpack = new Backpack() };
-            update.backpack.lures.Add(ProtoBuf.Serializer.DeepClone(lure));
+            rewards.AddLure(lureId, amount, update);
             return update;
         }
     }

@@ -8,6 +8,7 @@
 // writes the current content as the client's bundled model.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Security.Cryptography;
@@ -16,7 +17,9 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
+using System.Web;
 using Assets.Code.Model.Proto.Content;
+using Assets.Code.Utils;
 using ProtoBuf;
 
 namespace GameServer
@@ -33,25 +36,28 @@ namespace GameServer
         /// <summary>The current content, as the client decodes it.</summary>
         public byte[] Model { get; }
 
-        public string Hash { get; }
-
         private readonly string json;
 
         /// <summary>The content the client ships (its "model" resource), beside the server's program; null when there is none.</summary>
         private readonly byte[] bundledModel;
 
-        public Content(Server server) : this(Path.Combine(AppContext.BaseDirectory, "Data", "content.json"))
+        public Content(Server server) : this()
         {
             server.Route("model/content", DeltaFor);
         }
 
-        public Content(string jsonPath)
+        public Content()
         {
-            json = File.ReadAllText(jsonPath);
+            json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "content.json"));
             Model = Encode(json);
-            Hash = ComputeHash(Model);
             string bundled = Path.Combine(AppContext.BaseDirectory, "Resources", "model.bytes");
             bundledModel = File.Exists(bundled) ? File.ReadAllBytes(bundled) : null;
+        }
+
+        /// <summary>A data file of the server (Data/NAME), read into T.</summary>
+        internal static T ReadData<T>(string name)
+        {
+            return JsonSerializer.Deserialize<T>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", name)), options);
         }
 
         public static byte[] Encode(string json)
@@ -91,9 +97,7 @@ namespace GameServer
 
         public static string ComputeHash(byte[] data)
         {
-            var hex = new StringBuilder();
-            foreach (byte b in MD5.HashData(data)) hex.Append(b.ToString("x2"));
-            return hex.ToString();
+            return MD5.HashData(data).EncodeHex();
         }
 
         /// <summary>
@@ -102,24 +106,21 @@ namespace GameServer
         /// </summary>
         private byte[] DeltaFor(HttpListenerRequest request)
         {
-            Dictionary<string, string> form = ReadForm(request);
-            string clientHash = form.GetValueOrDefault("client_hash");
-            string patches = form.GetValueOrDefault("absinthe_patches", "");
+            NameValueCollection form = ReadForm(request);
+            string clientHash = form["client_hash"];
+            string patches = form["absinthe_patches"] ?? "";
             byte[] target = ModelWith(patches.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(p => Encoding.UTF8.GetString(Convert.FromBase64String(p))));
             bool known = bundledModel != null && clientHash == ComputeHash(bundledModel);
             return VCDiffEncoder.Encode(known ? bundledModel : new byte[0], target);
         }
 
-        private static Dictionary<string, string> ReadForm(HttpListenerRequest request)
+        /// <summary>The fields of a url-encoded form the client posts.</summary>
+        internal static NameValueCollection ReadForm(HttpListenerRequest request)
         {
-            var fields = new Dictionary<string, string>();
-            string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
-            foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
             {
-                string[] parts = pair.Split('=', 2);
-                fields[WebUtility.UrlDecode(parts[0])] = parts.Length > 1 ? WebUtility.UrlDecode(parts[1]) : "";
+                return HttpUtility.ParseQueryString(reader.ReadToEnd());
             }
-            return fields;
         }
     }
 }
