@@ -38,7 +38,11 @@ namespace Tests.States
         /// </summary>
         public static GameSession StartOnMainscreen(Action<Server> serverSetup = null)
         {
-            var session = Start(s => s.Server.Handle<OfferPacksRequest>((client, request) => null), serverSetup);
+            var session = Start(serverSetup: server =>
+            {
+                server.Handle<OfferPacksRequest>((client, request) => null);
+                serverSetup?.Invoke(server);
+            });
             session.RunFramesUntil(() => session.Current() is StoryQuestRewardState);
             Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
             Assert.IsType<MainscreenWindowState>(session.Current());
