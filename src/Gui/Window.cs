@@ -83,11 +83,6 @@ namespace Assets.Code.Gui
             get { return statusBar != null ? (StatusBar)statusBar : noStatusBar; }
         }
 
-        /// <summary>
-        /// True while another state's window is over this one.
-        /// </summary>
-        public bool IsPaused { get; private set; }
-
         public bool IsDuringStateAnimation { get; set; }
 
         public bool IsForcedToBeOnTopDuringStateAnimation { get; set; }
@@ -149,7 +144,6 @@ namespace Assets.Code.Gui
 
         public void NotifyPaused(bool paused)
         {
-            IsPaused = paused;
         }
 
         /// <summary>

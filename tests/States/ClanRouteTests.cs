@@ -26,7 +26,7 @@ namespace Tests.States
                 session.WindowOf<ClanWindow>().info.Invoke(1L, false);
                 session.RunFramesUntil(() => session.Current() is ClanDetailWindowState);
                 var detail = session.WindowOf<ClanDetailWindow>();
-                ClanMemberModel marta = detail.Clan.Members.First(m => m.Profile.Name == "Marta");
+                ClanMemberModel marta = Inspector.Get<ClanModel>(session.Current(), "stateModel").Members.First(m => m.Profile.Name == "Marta");
                 detail.showProfile.Invoke(marta);
                 session.RunFramesUntil(() => session.Current() is ProfileState);
                 Assert.Equal("Marta", Inspector.Get<ProfileWindow.Model>(session.WindowOf<ProfileWindow>(), "model").PlayerModel.Profile.Name);

@@ -1,6 +1,7 @@
 using System;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Duels;
+using Assets.Code.Model.Player;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Windows;
@@ -54,8 +55,8 @@ namespace Tests.States
                 var search = session.WindowOf<SearchForOpponentWindow>();
                 Util.GetGestureHandlers(Inspector.Get<GameObject>(search, "clickBlende")).tap.Invoke(new TapInfo());
                 var meeting = session.WindowOf<PlayerVsPlayerWindow>();
-                Assert.Same(game.DuelsManager.InitModel.Opponent, meeting.Duel.Opponent);
-                Assert.Same(game.PlayerManager.Player.Profile, meeting.Player);
+                Assert.Same(game.DuelsManager.InitModel.Opponent, Inspector.Get<DuelInitModel>(session.Current(), "stateModel2").Opponent);
+                Assert.Same(game.PlayerManager.Player.Profile, Inspector.Get<PlayerProfileModel>(session.Current(), "stateModel1"));
 
                 meeting.blendeClicked.Invoke();
                 var choose = session.WindowOf<DuelChooseFishWindow>();

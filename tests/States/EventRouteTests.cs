@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Enums;
 using Assets.Code.Model.Content.Events;
+using Assets.Code.Model.Events;
 using Assets.Code.Model.Events.ClanEvents;
 using Assets.Code.Model.Events.ShortEvents;
 using Assets.Code.StateMachines.GameStateMachine;
@@ -22,12 +24,12 @@ namespace Tests.States
             {
                 var game = session.Game;
                 var mainscreen = session.WindowOf<MainscreenWindow>();
-                Assert.Empty(mainscreen.Events);
+                Assert.Empty(game.EventManager.EventsOnMainscreen);
                 mainscreen.eventButtonClicked.Invoke();
                 session.RunFramesUntil(() => session.Current() is ShortEventHubState);
-                var weekly = (ShortEventModel)session.WindowOf<ShortEventHubWindow>().Events.Single();
+                var weekly = (ShortEventModel)Inspector.Get<List<EventModel>>(session.Current(), "stateModel").Single();
                 MainscreenGame.Tap(session.WindowOf<ShortEventHubWindow>(), "closeWindowEvent");
-                Assert.Same(weekly, mainscreen.Events.Single());
+                Assert.Same(weekly, game.EventManager.EventsOnMainscreen.Single());
 
                 // A tap refreshes the events first: points gained meanwhile are only taken note of, the next tap opens
                 // the event in its window over the main screen.
@@ -48,7 +50,7 @@ namespace Tests.States
                 Assert.Equal(EventShortcutType.CardAlbum, pikeGoal.Shortcut.Type);
                 window.shortcutClicked.Invoke(pikeGoal.Shortcut);
                 Assert.IsType<CardAlbumWindowState>(session.Current());
-                Assert.Equal("pike_lure", session.WindowOf<CardAlbumWindow>().SelectedLure.Id);
+                Assert.Equal("pike_lure", Inspector.Get<CardAlbumWindowState.Model>(session.Current(), "stateModel").InitialLure.Id);
                 Assert.True(game.GameStateMachine.HasState<ShortEventWindowState>());
             }
         }
@@ -67,8 +69,8 @@ namespace Tests.States
                 // Nothing in the game refreshes the clan events before one is opened: the test does, so the main screen
                 // shows them.
                 game.ClanEventManager.Refresh(null);
-                session.RunFramesUntil(() => mainscreen.Events.Count > 0);
-                var clanCup = (ClanEventModel)mainscreen.Events.Single();
+                session.RunFramesUntil(() => game.EventManager.EventsOnMainscreen.Count > 0);
+                var clanCup = (ClanEventModel)game.EventManager.EventsOnMainscreen.Single();
                 int score = clanCup.Score;
 
                 // The clan event is refreshed again before its window opens, so the window shows a pike caught meanwhile.
@@ -81,7 +83,8 @@ namespace Tests.States
                 Assert.Equal(score + 10, clanCup.Score);
 
                 window.rewardsClicked.Invoke(clanCup);
-                Assert.Same(clanCup, session.WindowOf<ClanEventRewardsWindow>().Event);
+                Assert.IsType<ClanEventRewardsWindowState>(session.Current());
+                Assert.Same(clanCup, Inspector.Get<ClanEventModel>(session.Current(), "stateModel"));
             }
         }
     }

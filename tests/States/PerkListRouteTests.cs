@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using Assets.Code.Model.Equipement;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
+using Tests.Gui;
 using Xunit;
 
 namespace Tests.States
@@ -14,7 +17,7 @@ namespace Tests.States
                 var perks = session.Game.PlayerManager.Player.Equipment.ExtendedGearModel.Perks;
                 MainscreenGame.Tap(session.WindowOf<MainscreenWindow>(), "perkPreviewTaped", perks);
                 Assert.True(session.Current().IsPopupState());
-                Assert.Same(perks, session.WindowOf<PerkListPopup>().Perks);
+                Assert.Same(perks, Inspector.Get<List<BasePerkModel>>(session.Current(), "stateModel"));
 
                 MainscreenGame.Tap(session.WindowOf<PerkListPopup>(), "closeWindowEvent");
                 Assert.IsType<MainscreenWindowState>(session.Current());

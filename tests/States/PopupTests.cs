@@ -1,6 +1,5 @@
 using Assets.Code.Gui;
 using Assets.Code.StateMachines.GameStateMachine;
-using Assets.Code.Utils;
 using Assets.Code.View.Popups;
 using Dallato;
 using Dallato.Input.Events;
@@ -29,7 +28,7 @@ namespace Tests.States
                 // The device's back button on the main screen asks whether to quit; cancel and closing say no.
                 machine.OnNativeBackButtonClicked();
                 var question = session.WindowOf<OkCancelPopup>();
-                Assert.Equal(Lockit.GetLockit("quit_application_popup_title"), question.Title);
+                Assert.Equal("quit_application_popup_title", Inspector.Get<string>(machine.CurrentState, "stateModel1"));
                 Press(question, "cancelButton");
                 Assert.IsType<MainscreenWindowState>(machine.CurrentState);
                 machine.OnNativeBackButtonClicked();

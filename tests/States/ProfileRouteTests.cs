@@ -37,8 +37,9 @@ namespace Tests.States
                 MainscreenGame.Tap(session.WindowOf<ProfileWindow>(), "languageButtonClicked");
                 var languages = session.WindowOf<ChooseLanguageWindow>();
                 MainscreenGame.GivePrefab<ReloadWindow>();
-                Assert.Same(game.content.GetLanguage(game.LockitManager.GetLanguage()), languages.SelectedLanguage);
-                var other = languages.Languages.First(l => l != languages.SelectedLanguage);
+                var model = Inspector.Get<ChooseLanguageWindow.Model>(session.Current(), "stateModel");
+                Assert.Same(game.content.GetLanguage(game.LockitManager.GetLanguage()), model.currentLanguage);
+                var other = model.allLanguages.First(l => l != model.currentLanguage);
                 languages.SelectLanguage(other);
                 Assert.IsType<ReloadWindowState>(session.Current());
                 Assert.Equal(other.Code, game.PlayerPreferencesManager.Preferences.Language);

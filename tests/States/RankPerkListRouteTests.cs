@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Gui.TemplatedInjectors;
+using Assets.Code.Model.Equipement;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Elements.RankWindow;
@@ -52,7 +53,7 @@ namespace Tests.States
                 var rod = Inspector.Get<RodThumbnailInjector>(best, "rod").Component;
                 Util.GetGestureHandlers(Inspector.Get<Assets.Code.Gui.Button>(rod, "button").gameObject).tap.Invoke(new TapInfo());
                 Assert.IsType<PerkListPopupState>(session.Current());
-                Assert.Equal("perk_pike", session.WindowOf<PerkListPopup>().Perks.Single().PerkModel.Id);
+                Assert.Equal("perk_pike", Inspector.Get<List<BasePerkModel>>(session.Current(), "stateModel").Single().PerkModel.Id);
                 Assert.True(session.Game.GameStateMachine.HasState<FishDetailedRankWindowState>());
 
                 MainscreenGame.Tap(session.WindowOf<PerkListPopup>(), "closeWindowEvent");

@@ -1,5 +1,6 @@
 using System.Linq;
 using Assets.Code.Enums.Duels;
+using Assets.Code.Model.Clans;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
 using Dallato;
@@ -31,7 +32,7 @@ namespace Tests.States
 
                 window.clanClicked.Invoke(Shown().ClanRankingModel.Clans.First());
                 session.RunFramesUntil(() => session.Current() is ClanDetailWindowState);
-                Assert.Equal(Shown().ClanRankingModel.Clans.First().Id, session.WindowOf<ClanDetailWindow>().Clan.Id);
+                Assert.Equal(Shown().ClanRankingModel.Clans.First().Id, Inspector.Get<ClanModel>(session.Current(), "stateModel").Id);
                 MainscreenGame.Tap(session.WindowOf<ClanDetailWindow>(), "closeWindowEvent");
 
                 // The leagues' list lays its elements out by their widgets' sizes, all in view.

@@ -1,6 +1,8 @@
+using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Proto;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
+using Tests.Gui;
 using Xunit;
 
 namespace Tests.States
@@ -20,7 +22,7 @@ namespace Tests.States
                 // As the main screen first resumes, the story quest the player has completed is claimed and its
                 // reward shown.
                 session.RunFramesUntil(() => machine.CurrentState is StoryQuestRewardState);
-                Assert.NotNull(session.WindowOf<StoryQuestRewardWindow>().Reward);
+                Assert.NotNull(Inspector.Get<ClaimableRewardModel>(machine.CurrentState, "stateModel"));
 
                 var offers = new OfferPacksMessage();
                 offers.offerPackIds.AddRange(new[] { "offer_starter", "offer_gold" });
@@ -34,14 +36,7 @@ namespace Tests.States
                 Assert.Same(game.OfferPackManager.BestOfferPack, session.WindowOf<OfferPackPopup>().OfferPack);
                 MainscreenGame.Tap(session.WindowOf<OfferPackPopup>(), "closeWindowEvent");
 
-                var mainscreen = Assert.IsType<MainscreenWindowState>(machine.CurrentState);
-                var window = (MainscreenWindow)mainscreen.Window;
-                Assert.False(window.HasMessages);
-                Assert.Same(game.PlayerManager.Player.Equipment.LureModel, window.Lure);
-                Assert.Same(game.FisheryManager.CurrentFisheryModel, window.Fishery);
-                Assert.Equal(game.EventManager.EventsOnMainscreen.Count, window.Events.Count);
-                Assert.Same(game.ClanManager.UnreadWallMessageCounter, window.ClanUnreadWallMessages);
-                Assert.Same(game.content.GetMainscreenIcon("shop_icon_1"), window.ShopButtonIcon);
+                Assert.IsType<MainscreenWindowState>(machine.CurrentState);
             }
         }
     }

@@ -7,11 +7,8 @@ namespace Assets.Code.View.Elements
 	/// </summary>
 	public class LeagueIconElement : MonoBehaviour
 	{
-		public bool AllowTap { get; private set; } = true;
-
 		public void SetupAllowTap(bool allowTap)
 		{
-			AllowTap = allowTap;
 		}
 	}
 }

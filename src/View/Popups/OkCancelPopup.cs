@@ -1,5 +1,4 @@
 using Assets.Code.Gui;
-using Assets.Code.Utils;
 using Dallato;
 using UnityEngine;
 
@@ -19,10 +18,6 @@ namespace Assets.Code.View.Popups
 		[SerializeField]
 		private ButtonInjector cancelButton;
 
-		public string Title { get; private set; }
-
-		public string Description { get; private set; }
-
 		protected override void Awake()
 		{
 			base.Awake();
@@ -32,8 +27,6 @@ namespace Assets.Code.View.Popups
 
 		public void Setup(string titleKey, string descriptionKey)
 		{
-			Title = Lockit.GetLockit(titleKey);
-			Description = Lockit.GetLockit(descriptionKey);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using Assets.Code.Gui;
-using Assets.Code.Utils;
 using Dallato;
 using UnityEngine;
 
@@ -15,10 +14,6 @@ namespace Assets.Code.View.Popups
 		[SerializeField]
 		private ButtonInjector okButton;
 
-		public string Title { get; private set; }
-
-		public string Description { get; private set; }
-
 		protected override void Awake()
 		{
 			base.Awake();
@@ -27,8 +22,6 @@ namespace Assets.Code.View.Popups
 
 		public void Setup(string titleKey, string descriptionKey)
 		{
-			Title = Lockit.GetLockit(titleKey);
-			Description = Lockit.GetLockit(descriptionKey);
 		}
 	}
 }

@@ -17,17 +17,8 @@ namespace Assets.Code.View.Windows
 			public LureModel selectedLure;
 		}
 
-		public ICollection<LureModel> Lures { get; private set; }
-
-		public VisibleFishModel VisibleFish { get; private set; }
-
-		public LureModel SelectedLure { get; private set; }
-
 		public void Setup(Model model)
 		{
-			Lures = model.lures;
-			VisibleFish = model.visibleFish;
-			SelectedLure = model.selectedLure;
 		}
 	}
 }

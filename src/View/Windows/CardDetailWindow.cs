@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class CardDetailWindow : Window, ISetupable<LureModel>
 	{
-		public LureModel Lure { get; private set; }
-
 		public void Setup(LureModel model)
 		{
-			Lure = model;
 		}
 	}
 }

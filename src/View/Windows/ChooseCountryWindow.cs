@@ -20,14 +20,8 @@ namespace Assets.Code.View.Windows
 
 		public event Action<CountryContentModel> countrySelected;
 
-		public IEnumerable<CountryContentModel> Countries { get; private set; }
-
-		public CountryContentModel SelectedCountry { get; private set; }
-
 		public void Setup(Model model)
 		{
-			Countries = model.countries;
-			SelectedCountry = model.currentCountry;
 		}
 
 		/// <summary>
@@ -35,7 +29,6 @@ namespace Assets.Code.View.Windows
 		/// </summary>
 		public void SelectCountry(CountryContentModel country)
 		{
-			SelectedCountry = country;
 			if (countrySelected != null)
 			{
 				countrySelected(country);

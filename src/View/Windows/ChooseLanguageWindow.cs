@@ -19,14 +19,8 @@ namespace Assets.Code.View.Windows
 
 		public event Action<LanguageContentModel> languageSelected;
 
-		public IEnumerable<LanguageContentModel> Languages { get; private set; }
-
-		public LanguageContentModel SelectedLanguage { get; private set; }
-
 		public void Setup(Model model)
 		{
-			Languages = model.allLanguages;
-			SelectedLanguage = model.currentLanguage;
 		}
 
 		/// <summary>
@@ -34,7 +28,6 @@ namespace Assets.Code.View.Windows
 		/// </summary>
 		public void SelectLanguage(LanguageContentModel language)
 		{
-			SelectedLanguage = language;
 			if (languageSelected != null)
 			{
 				languageSelected(language);

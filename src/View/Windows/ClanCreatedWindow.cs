@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ClanCreatedWindow : Window, ISetupable<ClanModel>
 	{
-		public ClanModel Clan { get; private set; }
-
 		public void Setup(ClanModel clan)
 		{
-			Clan = clan;
 		}
 	}
 }

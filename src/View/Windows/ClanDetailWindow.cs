@@ -25,30 +25,15 @@ namespace Assets.Code.View.Windows
 		public OrderedDelegate<ClanMemberModel> discard = new OrderedDelegate<ClanMemberModel>();
 		public OrderedDelegate<ClanMemberModel> showProfile = new OrderedDelegate<ClanMemberModel>();
 
-		public ClanModel Clan { get; private set; }
-
-		/// <summary>
-		/// Whether the clan shown is the player's own.
-		/// </summary>
-		public bool IsMyClan { get; private set; }
-
 		public void Setup(Model model)
 		{
-			Clan = model.clanModel;
-			IsMyClan = model.myClanModel != null && model.clanModel != null && model.myClanModel.Id == model.clanModel.Id;
 		}
-
-		/// <summary>
-		/// The clan whose details are open: the one last tapped.
-		/// </summary>
-		public long ShownClanId { get; private set; }
 
 		/// <summary>
 		/// Opens the details of the clan of the id, as a tap on it does.
 		/// </summary>
 		public void OnClanClicked(long clanId)
 		{
-			ShownClanId = clanId;
 		}
 	}
 }

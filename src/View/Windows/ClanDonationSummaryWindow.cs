@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ClanDonationSummaryWindow : Window, ISetupable<ClanDonationsFinishedMessage>
 	{
-		public ClanDonationsFinishedMessage Message { get; private set; }
-
 		public void Setup(ClanDonationsFinishedMessage message)
 		{
-			Message = message;
 		}
 	}
 }

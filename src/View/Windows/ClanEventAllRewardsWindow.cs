@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ClanEventAllRewardsWindow : Window, ISetupable<ClanEventModel>
 	{
-		public ClanEventModel Event { get; private set; }
-
 		public void Setup(ClanEventModel clanEvent)
 		{
-			Event = clanEvent;
 		}
 	}
 }

@@ -10,14 +10,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ClanEventGoalRankingWindow : Window, ISetupable<ClanEventGoalModel, ClanEventGoalElement>
 	{
-		public ClanEventGoalModel Goal { get; private set; }
-
-		public ClanEventGoalElement GoalElement { get; private set; }
-
 		public void Setup(ClanEventGoalModel goal, ClanEventGoalElement goalElement)
 		{
-			Goal = goal;
-			GoalElement = goalElement;
 		}
 
 		/// <summary>

@@ -8,11 +8,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ClanRequestConfirmedWindow : Window, ISetupable<string>
 	{
-		public string ClanName { get; private set; }
-
 		public void Setup(string clanName)
 		{
-			ClanName = clanName;
 		}
 	}
 }

@@ -8,14 +8,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ClanRequestFailedWindow : Window, ISetupable<string, string>
 	{
-		public string ClanName { get; private set; }
-
-		public string Reason { get; private set; }
-
 		public void Setup(string clanName, string reason)
 		{
-			ClanName = clanName;
-			Reason = reason;
 		}
 	}
 }

@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class GearBuyRodWindow : Window, ISetupable<BoosterPopupModel>
 	{
-		public BoosterPopupModel Booster { get; private set; }
-
 		public void Setup(BoosterPopupModel model)
 		{
-			Booster = model;
 		}
 	}
 }

@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class GearWindow : Window, ISetupable<FisheryModel>
 	{
-		public FisheryModel Fishery { get; private set; }
-
 		public void Setup(FisheryModel fishery)
 		{
-			Fishery = fishery;
 		}
 	}
 }

@@ -16,8 +16,7 @@ namespace Assets.Code.View.Windows
 {
 	/// <summary>
 	/// The main screen: the lure and the start fishing button, the shop, clan, duel, challenges, events, quests,
-	/// buffs, timed boosters, free reward, offer pack and ads. It keeps what it is given to show and tells its
-	/// taps through its events.
+	/// buffs, timed boosters, free reward, offer pack and ads. It tells its taps through its events.
 	/// </summary>
 	public class MainscreenWindow : Window
 	{
@@ -54,53 +53,9 @@ namespace Assets.Code.View.Windows
 
 		public bool ReadyForTutor { get; set; }
 
-		public bool HasMessages { get; private set; } = true;
-		public bool HowToPlayButtonEnabled { get; private set; }
-		public bool LureHintVisible { get; private set; }
-		public bool CardAlbumHintVisible { get; private set; } = true;
-		public bool ClanButtonVisible { get; private set; } = true;
-		public bool DuelButtonHintVisible { get; private set; }
-		public bool DuelLockedTooltipVisible { get; private set; }
-		public bool QuestPanelVisible { get; private set; } = true;
-		public bool EventNotificationVisible { get; private set; }
-		public bool ChallengeButtonAnimationAllowed { get; private set; }
-		public StoryQuestViewType QuestViewType { get; private set; }
-		public List<BuffModel> Buffs { get; private set; }
-		public EquipmentModel Equipment { get; private set; }
-		public IEnumerable<ExtendedGearModel> ExtendedGears { get; private set; }
-		public ICollection<RodModel> Rods { get; private set; }
-		public ChallengeStatusModel ChallengeStatus { get; private set; }
-		public LureModel Lure { get; private set; }
-		public bool StartFishingEnabled { get; private set; }
-		public string StartFishingDisabledTextId { get; private set; }
-		public GameObjectModel NewLureCount { get; private set; }
-		public GameObjectModel LureFusionCount { get; private set; }
-		public NewItemsModel ShopNewItems { get; private set; }
-		public FreeBoosterModel FreeReward { get; private set; }
-		public DuelBoosterInfoModel DuelBooster { get; private set; }
-		public SimpleAmountNotification ClanUnreadWallMessages { get; private set; }
-		public OfferPackModel OfferPack { get; private set; }
-		public bool NewBundle { get; private set; }
-		public TimedBoosterInfoModel TimedBoosters { get; private set; }
-		public List<RewardedAdContentModel> TimedBoosterOpenAds { get; private set; }
-		public RewardedAdContentModel TimedBoosterSpeedUpAd { get; private set; }
-		public bool AdVisible { get; private set; }
-		public PackContentModel AdReward { get; private set; }
-		public FisheryModel Fishery { get; private set; }
-		public List<EventModel> Events { get; private set; }
-		public string ShopButtonAnimation { get; private set; }
-		public AssetBundleEntryMsg ShopButtonIcon { get; private set; }
-		public LocalShopOffersModel ShopOffers { get; private set; }
+		public void OnNoMessages() { }
 
-		public void OnNoMessages()
-		{
-			HasMessages = false;
-		}
-
-		public void SetHowToPlayButtonEnabled(bool enabled)
-		{
-			HowToPlayButtonEnabled = enabled;
-		}
+		public void SetHowToPlayButtonEnabled(bool enabled) { }
 
 		public void AnimateBoosterArrived(TimedBoosterModel booster) { }
 
@@ -111,168 +66,68 @@ namespace Assets.Code.View.Windows
 			onFinished();
 		}
 
-		public void SetupQuestViewType(StoryQuestViewType viewType)
-		{
-			QuestViewType = viewType;
-		}
+		public void SetupQuestViewType(StoryQuestViewType viewType) { }
 
-		public void SwitchStoryQuest()
-		{
-			QuestPanelVisible = true;
-		}
+		public void SwitchStoryQuest() { }
 
-		public void HideQuestPanel()
-		{
-			QuestPanelVisible = false;
-		}
+		public void HideQuestPanel() { }
 
-		public void SetLureHintVisible(bool visible)
-		{
-			LureHintVisible = visible;
-		}
+		public void SetLureHintVisible(bool visible) { }
 
-		public void HideCardAlbumHint()
-		{
-			CardAlbumHintVisible = false;
-		}
+		public void HideCardAlbumHint() { }
 
-		public void SetupBuffs(List<BuffModel> buffs, EquipmentModel equipment)
-		{
-			Buffs = buffs;
-			Equipment = equipment;
-		}
+		public void SetupBuffs(List<BuffModel> buffs, EquipmentModel equipment) { }
 
-		public void SetupGearIndicator(IEnumerable<ExtendedGearModel> extendedGears, ICollection<RodModel> rods)
-		{
-			ExtendedGears = extendedGears;
-			Rods = rods;
-		}
+		public void SetupGearIndicator(IEnumerable<ExtendedGearModel> extendedGears, ICollection<RodModel> rods) { }
 
-		public void SetupExtendedGear(EquipmentModel equipment)
-		{
-			Equipment = equipment;
-		}
+		public void SetupExtendedGear(EquipmentModel equipment) { }
 
-		public void SetupChallengeButton(ChallengeStatusModel status)
-		{
-			ChallengeStatus = status;
-		}
+		public void SetupChallengeButton(ChallengeStatusModel status) { }
 
-		public void NotifyChallengeButtonAnimationAllowed()
-		{
-			ChallengeButtonAnimationAllowed = true;
-		}
+		public void NotifyChallengeButtonAnimationAllowed() { }
 
-		public void SetupLure(LureModel lure)
-		{
-			Lure = lure;
-		}
+		public void SetupLure(LureModel lure) { }
 
-		public void SetupStartFishingButton(bool enabled, string disabledTextId)
-		{
-			StartFishingEnabled = enabled;
-			StartFishingDisabledTextId = disabledTextId;
-		}
+		public void SetupStartFishingButton(bool enabled, string disabledTextId) { }
 
-		public void SetupLureNotification(GameObjectModel newLureCount, GameObjectModel lureFusionCount)
-		{
-			NewLureCount = newLureCount;
-			LureFusionCount = lureFusionCount;
-		}
+		public void SetupLureNotification(GameObjectModel newLureCount, GameObjectModel lureFusionCount) { }
 
-		public void SetupShopNewItemsIndicator(NewItemsModel newItems)
-		{
-			ShopNewItems = newItems;
-		}
+		public void SetupShopNewItemsIndicator(NewItemsModel newItems) { }
 
-		public void SetupFreeReward(FreeBoosterModel freeReward)
-		{
-			FreeReward = freeReward;
-		}
+		public void SetupFreeReward(FreeBoosterModel freeReward) { }
 
-		public void SetupDuelBooster(DuelBoosterInfoModel duelBooster)
-		{
-			DuelBooster = duelBooster;
-		}
+		public void SetupDuelBooster(DuelBoosterInfoModel duelBooster) { }
 
-		public void SetupClanUnreadWallMessageIndicator(SimpleAmountNotification unreadWallMessages)
-		{
-			ClanUnreadWallMessages = unreadWallMessages;
-		}
+		public void SetupClanUnreadWallMessageIndicator(SimpleAmountNotification unreadWallMessages) { }
 
-		public void HideClanButton()
-		{
-			ClanButtonVisible = false;
-		}
+		public void HideClanButton() { }
 
-		public void ShowDuelButtonHint()
-		{
-			DuelButtonHintVisible = true;
-		}
+		public void ShowDuelButtonHint() { }
 
-		public void HideDuelButtonHint()
-		{
-			DuelButtonHintVisible = false;
-		}
+		public void HideDuelButtonHint() { }
 
-		public void ShowDuelLockedTooltip()
-		{
-			DuelLockedTooltipVisible = true;
-		}
+		public void ShowDuelLockedTooltip() { }
 
-		public void SetupOfferPack(OfferPackModel offerPack)
-		{
-			OfferPack = offerPack;
-		}
+		public void SetupOfferPack(OfferPackModel offerPack) { }
 
-		public void SetupNewBundle(bool newBundle)
-		{
-			NewBundle = newBundle;
-		}
+		public void SetupNewBundle(bool newBundle) { }
 
-		public void SetupTimedBoosters(TimedBoosterInfoModel timedBoosters)
-		{
-			TimedBoosters = timedBoosters;
-		}
+		public void SetupTimedBoosters(TimedBoosterInfoModel timedBoosters) { }
 
-		public void SetupTimedBoosterOpenRewardedAds(List<RewardedAdContentModel> ads)
-		{
-			TimedBoosterOpenAds = ads;
-		}
+		public void SetupTimedBoosterOpenRewardedAds(List<RewardedAdContentModel> ads) { }
 
-		public void SetupTimedBoosterSpeedUpRewardedAds(RewardedAdContentModel ad)
-		{
-			TimedBoosterSpeedUpAd = ad;
-		}
+		public void SetupTimedBoosterSpeedUpRewardedAds(RewardedAdContentModel ad) { }
 
 		public void CloseInfoTooltip(TimedBoosterModel booster) { }
 
-		public void SetupAd(bool visible, PackContentModel reward)
-		{
-			AdVisible = visible;
-			AdReward = reward;
-		}
+		public void SetupAd(bool visible, PackContentModel reward) { }
 
-		public void UpdateFishery(FisheryModel fishery)
-		{
-			Fishery = fishery;
-		}
+		public void UpdateFishery(FisheryModel fishery) { }
 
-		public void SetupEvents(List<EventModel> events)
-		{
-			Events = events;
-		}
+		public void SetupEvents(List<EventModel> events) { }
 
-		public void ShowEventNotification()
-		{
-			EventNotificationVisible = true;
-		}
+		public void ShowEventNotification() { }
 
-		public void SetupShopButton(string animation, AssetBundleEntryMsg icon, LocalShopOffersModel offers)
-		{
-			ShopButtonAnimation = animation;
-			ShopButtonIcon = icon;
-			ShopOffers = offers;
-		}
+		public void SetupShopButton(string animation, AssetBundleEntryMsg icon, LocalShopOffersModel offers) { }
 	}
 }

@@ -19,8 +19,6 @@ namespace Assets.Code.View.Windows
 		[SerializeField]
 		private ButtonInjector skipButton;
 
-		public NewContentMessage Message { get; private set; }
-
 		protected override void Awake()
 		{
 			base.Awake();
@@ -30,7 +28,6 @@ namespace Assets.Code.View.Windows
 
 		public void Setup(NewContentMessage message)
 		{
-			Message = message;
 		}
 	}
 }

@@ -10,11 +10,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class PerkListPopup : Window, ISetupable<List<BasePerkModel>>
 	{
-		public List<BasePerkModel> Perks { get; private set; }
-
 		public void Setup(List<BasePerkModel> perks)
 		{
-			Perks = perks;
 		}
 	}
 }

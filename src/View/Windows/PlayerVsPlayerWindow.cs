@@ -16,10 +16,6 @@ namespace Assets.Code.View.Windows
 		[SerializeField]
 		private ButtonInjector blendeButton;
 
-		public PlayerProfileModel Player { get; private set; }
-
-		public DuelInitModel Duel { get; private set; }
-
 		protected override void Awake()
 		{
 			base.Awake();
@@ -28,8 +24,6 @@ namespace Assets.Code.View.Windows
 
 		public void Setup(PlayerProfileModel player, DuelInitModel duel)
 		{
-			Player = player;
-			Duel = duel;
 		}
 	}
 }

@@ -16,8 +16,6 @@ namespace Assets.Code.View.Windows
 		[SerializeField]
 		private ButtonInjector yesButton;
 
-		public ClanModel Clan { get; private set; }
-
 		protected override void Awake()
 		{
 			base.Awake();
@@ -26,7 +24,6 @@ namespace Assets.Code.View.Windows
 
 		public void Setup(ClanModel clan)
 		{
-			Clan = clan;
 		}
 
 		private void OnYesButtonClicked()

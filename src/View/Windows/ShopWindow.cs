@@ -8,11 +8,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ShopWindow : Window
 	{
-		public ShopItemType Category { get; private set; }
-
 		public void ShowCategory(ShopItemType category)
 		{
-			Category = category;
 		}
 	}
 }

@@ -10,11 +10,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class ShortEventHubWindow : Window, ISetupable<List<EventModel>>
 	{
-		public List<EventModel> Events { get; private set; }
-
 		public void Setup(List<EventModel> model)
 		{
-			Events = model;
 		}
 	}
 }

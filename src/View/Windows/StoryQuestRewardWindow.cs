@@ -9,11 +9,8 @@ namespace Assets.Code.View.Windows
 	/// </summary>
 	public class StoryQuestRewardWindow : Window, ISetupable<ClaimableRewardModel>
 	{
-		public ClaimableRewardModel Reward { get; private set; }
-
 		public void Setup(ClaimableRewardModel model)
 		{
-			Reward = model;
 		}
 	}
 }
