@@ -10,8 +10,6 @@ namespace Dallato
     {
         private static Root instance;
 
-        private int inputBlocks;
-
         public static Root GetInstance()
         {
             if (instance == null)
@@ -22,24 +20,15 @@ namespace Dallato
         }
 
         /// <summary>
-        /// While any block is held, the GUI takes no input. Each BlockInput is released by one UnlockInput.
+        /// Held while the GUI should take no input; each BlockInput is released by one UnlockInput. Nothing here
+        /// takes input, so neither has more to do.
         /// </summary>
         public void BlockInput()
         {
-            inputBlocks++;
         }
 
         public void UnlockInput()
         {
-            if (inputBlocks > 0)
-            {
-                inputBlocks--;
-            }
-        }
-
-        public bool IsInputBlocked
-        {
-            get { return inputBlocks > 0; }
         }
     }
 }

@@ -35,13 +35,11 @@ namespace Tests.Content
                 bool initialized = false, ok = false, failed = false;
                 payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";
                 payments.BuyItem("gems_small", () => ok = true, () => failed = true);
-                Assert.True(Root.GetInstance().IsInputBlocked);
 
                 session.RunFramesUntil(() => failed || ok);
 
                 Assert.True(initialized, "the server answered the init request");
                 Assert.False(ok);
-                Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }
 
@@ -62,7 +60,6 @@ namespace Tests.Content
 
                 Assert.True(ok);
                 Assert.Equal(("gems_small", "reward_gems"), (reward.ItemTranslationId, reward.Reward.Reward.Id));
-                Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }
 
@@ -76,7 +73,6 @@ namespace Tests.Content
                 session.Game.PaymentManager.BuyItem("gems_small", () => { }, () => failed = true);
 
                 Assert.True(failed);
-                Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }
     }

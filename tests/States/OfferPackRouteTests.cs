@@ -2,6 +2,7 @@ using System.Linq;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
 using Dallato;
+using Tests.Gui;
 using Xunit;
 
 namespace Tests.States
@@ -9,7 +10,7 @@ namespace Tests.States
     public class OfferPackRouteTests
     {
         [Fact]
-        public void AnOfferPackTappedOpensItsPopupWhereBuyingItForMoneyStaysUnpaidAndGivesTheInputBack()
+        public void AnOfferPackTappedOpensItsPopupWhereBuyingItForMoneyStaysUnpaid()
         {
             using (var session = MainscreenGame.StartOnMainscreen())
             {
@@ -29,7 +30,7 @@ namespace Tests.States
                 int resources = game.PlayerManager.Player.Backpack.Boosters.Count();
 
                 popup.Buy();
-                session.RunFramesUntil(() => !Root.GetInstance().IsInputBlocked);
+                session.RunFramesUntil(() => Inspector.Get<System.Collections.IDictionary>(game.PaymentManager, "buyItemCallbacks").Count == 0);
                 Assert.IsType<OfferPackPopupState>(session.Current());
                 Assert.Equal(resources, game.PlayerManager.Player.Backpack.Boosters.Count());
             }

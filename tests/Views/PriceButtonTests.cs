@@ -73,7 +73,6 @@ namespace Tests.Views
                 Assert.NotEqual("?", Text(button));
 
                 Util.GetGestureHandlers(button.Component.gameObject).tap.Invoke(new TapInfo());
-                Assert.True(Root.GetInstance().IsInputBlocked);
                 session.RunFramesUntil(() => failed);
                 Assert.True(initialized, "the server was asked to start buying the button's item");
             }

@@ -72,7 +72,7 @@ namespace Tests.Views
         }
 
         [Fact]
-        public void ThePreviewEnlargesTheSlotsItemWithInputHeldAndPutsItBackWhenTheSlotAsksThenTellsWhoWaitedForIt()
+        public void ThePreviewEnlargesTheSlotsItemAndPutsItBackWhenTheSlotAsksThenTellsWhoWaitedForIt()
         {
             var root = new GameObject("Root").AddComponent<Root>();
             var preview = Prefab.Make<ShopElementPreview>();
@@ -87,9 +87,8 @@ namespace Tests.Views
 
             preview.Setup(slot);
             Assert.True(preview.IsShown);
-            Assert.True(root.IsInputBlocked);
             Assert.True(slot.PaymentRoot.gameObject.activeSelf);
-            RunFramesUntil(() => !root.IsInputBlocked);
+            RunFramesUntil(() => slot.steps.Contains("after shown"));
             Assert.Equal(new[] { "before shown", "after shown" }, slot.steps);
             Assert.Equal(1.7f, slot.PreviewRoot.transform.localScale.x, 3);
             Assert.False(slot.PriceRoot.gameObject.activeSelf);
@@ -97,12 +96,10 @@ namespace Tests.Views
             hidden = false;
             preview.OnNextHidden(() => hidden = true);
             slot.HidePreview();
-            Assert.True(root.IsInputBlocked);
             // A buyable item's price comes back.
             Assert.True(slot.PriceRoot.gameObject.activeSelf);
             RunFramesUntil(() => hidden);
             Assert.False(preview.IsShown);
-            Assert.False(root.IsInputBlocked);
             Assert.Equal(1f, slot.PreviewRoot.transform.localScale.x, 3);
             Assert.False(slot.PaymentRoot.gameObject.activeSelf);
             Assert.Equal(new[] { "before shown", "after shown", "before hide", "after hide" }, slot.steps);

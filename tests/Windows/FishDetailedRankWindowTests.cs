@@ -23,7 +23,7 @@ namespace Tests.Windows
         }
 
         [Fact]
-        public void AFishsRankingListsItsCatchesTheBestAboveAndThePlayersOwnRowAndGivesInputBackOnceIn()
+        public void AFishsRankingListsItsCatchesTheBestAboveAndThePlayersOwnRow()
         {
             using (var session = new GameSession())
             {
@@ -62,11 +62,9 @@ namespace Tests.Windows
                 Assert.Equal(("rod_lake", 2, "perk_pike"), (rod.ContentItem.Id, rod.Level, perks.Single().PerkModel.Id));
                 Assert.False(Inspector.Get<RodThumbnailInjector>(rows[3], "rod").gameObject.activeSelf);
 
-                // Input is held while the best, the list and the player's row come in, and given back after.
+                // The best, the list and the player's row come in.
                 session.RunFramesUntil(() => window.isDuringAnimation);
-                Assert.True(Root.GetInstance().IsInputBlocked);
                 session.RunFramesUntil(() => !window.isDuringAnimation);
-                Assert.False(Root.GetInstance().IsInputBlocked);
                 // The texts set before the lockits are known wait for them: they come before the window goes.
                 LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);

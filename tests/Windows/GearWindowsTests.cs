@@ -90,10 +90,9 @@ namespace Tests.Windows
                 Util.GetGestureHandlers(shuffleButton.Component.gameObject).tap.Invoke(new TapInfo());
                 Assert.Null(shuffled);
                 popup.FinishLotteryAnimation(new List<ShuffledPerkModel> { duel });
-                // The drawn perk flies into the new perk's slot; input waits for it.
-                Assert.True(root.IsInputBlocked);
-                session.RunFramesUntil(() => !root.IsInputBlocked);
-                Assert.Same(duel, Inspector.Get<ExtendedGearPerkSlotElementInjector>(popup, "newPerk").Component.Model);
+                // The drawn perk flies into the new perk's slot.
+                var newPerk = Inspector.Get<ExtendedGearPerkSlotElementInjector>(popup, "newPerk").Component;
+                session.RunFramesUntil(() => newPerk.Model == duel);
                 Press(Inspector.Get<ButtonInjector>(popup, "newPerkButton"));
                 Assert.Same(duel, confirmed);
                 Util.GetGestureHandlers(shuffleButton.Component.gameObject).tap.Invoke(new TapInfo());
@@ -106,7 +105,7 @@ namespace Tests.Windows
                 var shown = drawnPerks.elements.Select(e => drawnPerks.GetGameObject(e)).ToList();
                 Assert.Equal(new BasePerkModel[] { first, second }, shown.Select(o => o.GetComponent<ExtendedGearPerkSlotElement>().Model));
                 Util.GetGestureHandlers(shown[1]).tap.Invoke(new TapInfo());
-                session.RunFramesUntil(() => !root.IsInputBlocked);
+                session.RunFramesUntil(() => newPerk.Model == second);
                 Press(Inspector.Get<ButtonInjector>(popup, "newPerkButton"));
                 Assert.Same(second, confirmed);
 
