@@ -1,12 +1,10 @@
 namespace Dallato
 {
     /// <summary>
-    /// Priorities for the listeners of an entry's setup (VirtualElement.OnSetup): First runs before the
-    /// others, Last after them.
+    /// Priorities for the listeners of an entry's setup (VirtualElement.OnSetup): Last runs after the others.
     /// </summary>
     public static class SetupOrder
     {
-        public const int First = int.MinValue;
         public const int Last = int.MaxValue;
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.Code.Model;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
 using Dallato;
@@ -26,10 +27,10 @@ namespace Tests.States
 
                 MainscreenGame.Tap(session.WindowOf<MainscreenWindow>(), "offerPackClicked", starter);
                 var popup = session.WindowOf<OfferPackPopup>();
-                Assert.Same(starter, popup.OfferPack);
+                Assert.Same(starter, Inspector.Get<OfferPackModel>(session.Current(), "stateModel"));
                 int resources = game.PlayerManager.Player.Backpack.Boosters.Count();
 
-                popup.Buy();
+                MainscreenGame.Tap(popup, "buyButtonClicked", starter);
                 session.RunFramesUntil(() => Inspector.Get<System.Collections.IDictionary>(game.PaymentManager, "buyItemCallbacks").Count == 0);
                 Assert.IsType<OfferPackPopupState>(session.Current());
                 Assert.Equal(resources, game.PlayerManager.Player.Backpack.Boosters.Count());

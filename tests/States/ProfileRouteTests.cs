@@ -40,7 +40,7 @@ namespace Tests.States
                 var model = Inspector.Get<ChooseLanguageWindow.Model>(session.Current(), "stateModel");
                 Assert.Same(game.content.GetLanguage(game.LockitManager.GetLanguage()), model.currentLanguage);
                 var other = model.allLanguages.First(l => l != model.currentLanguage);
-                languages.SelectLanguage(other);
+                MainscreenGame.Tap(languages, "languageSelected", other);
                 Assert.IsType<ReloadWindowState>(session.Current());
                 Assert.Equal(other.Code, game.PlayerPreferencesManager.Preferences.Language);
             }

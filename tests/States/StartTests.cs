@@ -1,3 +1,4 @@
+using Assets.Code.Model;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Proto;
 using Assets.Code.StateMachines.GameStateMachine;
@@ -33,7 +34,7 @@ namespace Tests.States
                 // Back on the main screen, the best offer is shown, once.
                 MainscreenGame.Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
                 Assert.IsType<OfferPackPopupState>(machine.CurrentState);
-                Assert.Same(game.OfferPackManager.BestOfferPack, session.WindowOf<OfferPackPopup>().OfferPack);
+                Assert.Same(game.OfferPackManager.BestOfferPack, Inspector.Get<OfferPackModel>(machine.CurrentState, "stateModel"));
                 MainscreenGame.Tap(session.WindowOf<OfferPackPopup>(), "closeWindowEvent");
 
                 Assert.IsType<MainscreenWindowState>(machine.CurrentState);

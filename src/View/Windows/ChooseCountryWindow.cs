@@ -23,16 +23,5 @@ namespace Assets.Code.View.Windows
 		public void Setup(Model model)
 		{
 		}
-
-		/// <summary>
-		/// A tap on a country's entry.
-		/// </summary>
-		public void SelectCountry(CountryContentModel country)
-		{
-			if (countrySelected != null)
-			{
-				countrySelected(country);
-			}
-		}
 	}
 }

@@ -22,16 +22,5 @@ namespace Assets.Code.View.Windows
 		public void Setup(Model model)
 		{
 		}
-
-		/// <summary>
-		/// A tap on a language's entry.
-		/// </summary>
-		public void SelectLanguage(LanguageContentModel language)
-		{
-			if (languageSelected != null)
-			{
-				languageSelected(language);
-			}
-		}
 	}
 }

@@ -12,22 +12,8 @@ namespace Assets.Code.View.Windows
 	{
 		public event Action<OfferPackModel> buyButtonClicked;
 
-		public OfferPackModel OfferPack { get; private set; }
-
 		public void Setup(OfferPackModel offerPack)
 		{
-			OfferPack = offerPack;
-		}
-
-		/// <summary>
-		/// A tap on the buy button.
-		/// </summary>
-		public void Buy()
-		{
-			if (buyButtonClicked != null)
-			{
-				buyButtonClicked(OfferPack);
-			}
 		}
 	}
 }
