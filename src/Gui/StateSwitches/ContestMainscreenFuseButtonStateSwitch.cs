@@ -1,29 +1,9 @@
-using Assets.Code.Utils.StateSwitches;
-
 namespace Assets.Code.Gui.StateSwitches
 {
-	public class ContestMainscreenFuseButtonStateSwitch : StateSwitch<ContestMainscreenFuseButtonStateParameter, ContestMainscreenFuseButtonStateSwitch.State>
+	/// <summary>
+	/// Whether the duel main screen's fuse button shows (the equipped lure can be upgraded): a toggle.
+	/// </summary>
+	public class ContestMainscreenFuseButtonStateSwitch : ToggleStateSwitch
 	{
-		public enum State
-		{
-			OFF,
-			ON
-		}
-
-		/// <summary>
-		/// OFF is used when no state is given.
-		/// </summary>
-		protected override State DefaultState
-		{
-			get
-			{
-				return State.OFF;
-			}
-		}
-
-		protected override bool AreStatesEquals(State s1, State s2)
-		{
-			return s1 == s2;
-		}
 	}
 }

@@ -1,29 +1,9 @@
-using Assets.Code.Utils.StateSwitches;
-
 namespace Assets.Code.Gui.StateSwitches
 {
-	public class ExtendedGearMaxLevelStateSwitch : StateSwitch<ExtendedGearMaxLevelStateParameter, ExtendedGearMaxLevelStateSwitch.State>
+	/// <summary>
+	/// Whether an extended gear is at its last level: a toggle.
+	/// </summary>
+	public class ExtendedGearMaxLevelStateSwitch : ToggleStateSwitch
 	{
-		public enum State
-		{
-			OFF,
-			ON
-		}
-
-		/// <summary>
-		/// OFF is used when no state is given.
-		/// </summary>
-		protected override State DefaultState
-		{
-			get
-			{
-				return State.OFF;
-			}
-		}
-
-		protected override bool AreStatesEquals(State s1, State s2)
-		{
-			return s1 == s2;
-		}
 	}
 }
