@@ -4,21 +4,16 @@ namespace Assets.Code.View.Elements
 {
     /// <summary>
     /// A championship ranking entry; whether a tap on its player opens the player and whether the player's own entry
-    /// is highlighted are the injector's settings.
+    /// is highlighted are the injector's settings, which nothing here shows.
     /// </summary>
     public class ChampionshipRankingEntryElement : SetupableElement<ChampionshipRankingEntryModel>
     {
-        private bool allowTapPlayer = true;
-        private bool showGreenHighlightOnMe;
-
         public void AllowTapPlayer(bool allow)
         {
-            allowTapPlayer = allow;
         }
 
         public void SetShowGreenHighlightOnMe(bool show)
         {
-            showGreenHighlightOnMe = show;
         }
     }
 }
