@@ -20,8 +20,8 @@ namespace Dallato
         }
 
         /// <summary>
-        /// Held while the GUI should take no input; each BlockInput is released by one UnlockInput. Nothing here
-        /// takes input, so neither has more to do.
+        /// Held while the GUI should take no touches; each BlockInput is released by one UnlockInput. Nothing here
+        /// reads touches, so neither has more to do.
         /// </summary>
         public void BlockInput()
         {
