@@ -30,7 +30,7 @@ namespace Assets.Code.View.Windows
 		}
 
 		/// <summary>
-		/// Opens the details of the clan of the id, as a tap on it does.
+		/// The state tells the clan of the id opened, as a tap on it would; nothing here keeps it.
 		/// </summary>
 		public void OnClanClicked(long clanId)
 		{
