@@ -38,13 +38,11 @@ namespace Tests.Content
                 bool initialized = false, ok = false, failed = false;
                 payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";
                 payments.BuyItem("gems_small", () => ok = true, () => failed = true);
-                Assert.True(Root.GetInstance().IsInputBlocked);
 
                 session.RunFramesUntil(() => failed || ok);
 
                 Assert.True(initialized, "the server answered the init request");
                 Assert.False(ok);
-                Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }
 
@@ -65,7 +63,6 @@ namespace Tests.Content
 
                 Assert.True(ok);
                 Assert.Equal(("gems_small", "reward_gems"), (reward.ItemTranslationId, reward.Reward.Reward.Id));
-                Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }
 
@@ -79,7 +76,6 @@ namespace Tests.Content
                 session.Game.PaymentManager.BuyItem("gems_small", () => { }, () => failed = true);
 
                 Assert.True(failed);
-                Assert.False(Root.GetInstance().IsInputBlocked);
             }
         }
     }

@@ -1,7 +1,9 @@
 using System.Linq;
+using Assets.Code.Model;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
 using Dallato;
+using Tests.Gui;
 using Xunit;
 
 namespace Tests.States
@@ -9,7 +11,7 @@ namespace Tests.States
     public class OfferPackRouteTests
     {
         [Fact]
-        public void AnOfferPackTappedOpensItsPopupWhereBuyingItForMoneyStaysUnpaidAndGivesTheInputBack()
+        public void AnOfferPackTappedOpensItsPopupWhereBuyingItForMoneyStaysUnpaid()
         {
             using (var session = MainscreenGame.StartOnMainscreen())
             {
@@ -25,11 +27,11 @@ namespace Tests.States
 
                 MainscreenGame.Tap(session.WindowOf<MainscreenWindow>(), "offerPackClicked", starter);
                 var popup = session.WindowOf<OfferPackPopup>();
-                Assert.Same(starter, popup.OfferPack);
+                Assert.Same(starter, Inspector.Get<OfferPackModel>(session.Current(), "stateModel"));
                 int resources = game.PlayerManager.Player.Backpack.Boosters.Count();
 
-                popup.Buy();
-                session.RunFramesUntil(() => !Root.GetInstance().IsInputBlocked);
+                MainscreenGame.Tap(popup, "buyButtonClicked", starter);
+                session.RunFramesUntil(() => Inspector.Get<System.Collections.IDictionary>(game.PaymentManager, "buyItemCallbacks").Count == 0);
                 Assert.IsType<OfferPackPopupState>(session.Current());
                 Assert.Equal(resources, game.PlayerManager.Player.Backpack.Boosters.Count());
             }

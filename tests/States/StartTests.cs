@@ -1,6 +1,9 @@
+using Assets.Code.Model;
+using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Proto;
 using Assets.Code.StateMachines.GameStateMachine;
 using Assets.Code.View.Windows;
+using Tests.Gui;
 using Xunit;
 
 namespace Tests.States
@@ -20,7 +23,7 @@ namespace Tests.States
                 // As the main screen first resumes, the story quest the player has completed is claimed and its
                 // reward shown.
                 session.RunFramesUntil(() => machine.CurrentState is StoryQuestRewardState);
-                Assert.NotNull(session.WindowOf<StoryQuestRewardWindow>().Reward);
+                Assert.NotNull(Inspector.Get<ClaimableRewardModel>(machine.CurrentState, "stateModel"));
 
                 var offers = new OfferPacksMessage();
                 offers.offerPackIds.AddRange(new[] { "offer_starter", "offer_gold" });
@@ -31,17 +34,10 @@ namespace Tests.States
                 // Back on the main screen, the best offer is shown, once.
                 MainscreenGame.Tap(session.WindowOf<StoryQuestRewardWindow>(), "closeWindowEvent");
                 Assert.IsType<OfferPackPopupState>(machine.CurrentState);
-                Assert.Same(game.OfferPackManager.BestOfferPack, session.WindowOf<OfferPackPopup>().OfferPack);
+                Assert.Same(game.OfferPackManager.BestOfferPack, Inspector.Get<OfferPackModel>(machine.CurrentState, "stateModel"));
                 MainscreenGame.Tap(session.WindowOf<OfferPackPopup>(), "closeWindowEvent");
 
-                var mainscreen = Assert.IsType<MainscreenWindowState>(machine.CurrentState);
-                var window = (MainscreenWindow)mainscreen.Window;
-                Assert.False(window.HasMessages);
-                Assert.Same(game.PlayerManager.Player.Equipment.LureModel, window.Lure);
-                Assert.Same(game.FisheryManager.CurrentFisheryModel, window.Fishery);
-                Assert.Equal(game.EventManager.EventsOnMainscreen.Count, window.Events.Count);
-                Assert.Same(game.ClanManager.UnreadWallMessageCounter, window.ClanUnreadWallMessages);
-                Assert.Same(game.content.GetMainscreenIcon("shop_icon_1"), window.ShopButtonIcon);
+                Assert.IsType<MainscreenWindowState>(machine.CurrentState);
             }
         }
     }

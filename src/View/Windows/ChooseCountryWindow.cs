@@ -20,26 +20,8 @@ namespace Assets.Code.View.Windows
 
 		public event Action<CountryContentModel> countrySelected;
 
-		public IEnumerable<CountryContentModel> Countries { get; private set; }
-
-		public CountryContentModel SelectedCountry { get; private set; }
-
 		public void Setup(Model model)
 		{
-			Countries = model.countries;
-			SelectedCountry = model.currentCountry;
-		}
-
-		/// <summary>
-		/// A tap on a country's entry.
-		/// </summary>
-		public void SelectCountry(CountryContentModel country)
-		{
-			SelectedCountry = country;
-			if (countrySelected != null)
-			{
-				countrySelected(country);
-			}
 		}
 	}
 }
