@@ -26,7 +26,6 @@ namespace Assets.Code.Managers.Windows
 
 		private readonly List<Window> windows = new List<Window>();
 		private int throbberCount;
-		private int blockingThrobberCount;
 		private bool mainscreenLoaded;
 		private GameObject throbber;
 
@@ -79,21 +78,14 @@ namespace Assets.Code.Managers.Windows
 			RefreshThrobber();
 		}
 
-		/// <summary>
-		/// A blocking throbber also holds the player's input while it shows.
-		/// </summary>
 		public void ShowThrobber(bool blocking)
 		{
 			throbberCount++;
-			if (blocking)
-			{
-				blockingThrobberCount++;
-			}
 			RefreshThrobber();
 		}
 
 		/// <summary>
-		/// Hides the throbber of one ShowThrobber call; blocking ones are taken first.
+		/// Hides the throbber of one ShowThrobber call.
 		/// </summary>
 		public void HideThrobber()
 		{
@@ -103,21 +95,12 @@ namespace Assets.Code.Managers.Windows
 			}
 
 			throbberCount--;
-			if (blockingThrobberCount > throbberCount)
-			{
-				blockingThrobberCount = throbberCount;
-			}
 			RefreshThrobber();
 		}
 
 		public bool HasThrobber
 		{
 			get { return throbberCount > 0; }
-		}
-
-		public bool IsInputBlockedByThrobber
-		{
-			get { return blockingThrobberCount > 0; }
 		}
 
 		/// <summary>
