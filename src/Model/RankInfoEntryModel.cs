@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.Code.Model.Content;
 using Assets.Code.Model.Content.Duels;
-using Assets.Code.Model.Content.Item.Booster;
 using Assets.Code.Model.Player;
 
 namespace Assets.Code.Model
@@ -9,7 +8,7 @@ namespace Assets.Code.Model
     /// <summary>
     /// A league as the rank info window lists it: the league, the fishery that opens it (locked
     /// until the player has unlocked that fishery), whether the player is in it, and the boosters
-    /// its duels give with their contents in this league.
+    /// its duels give.
     /// </summary>
     public class RankInfoEntryModel
     {
@@ -35,14 +34,6 @@ namespace Assets.Code.Model
         public bool IsLocked
         {
             get { return !MinimalFishery.IsUnlocked; }
-        }
-
-        /// <summary>
-        /// What the booster holds when won in this league.
-        /// </summary>
-        public BoosterParamsContentModel GetBoosterParams(TimedBoosterContentModel booster)
-        {
-            return booster.GetParamsForLeague(League.Id);
         }
     }
 }

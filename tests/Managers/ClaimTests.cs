@@ -29,7 +29,6 @@ namespace Tests.Managers
 
             Assert.Equal("reward_small", reward.Reward.Id);
             Assert.Equal(500 + 100, Resource(ResourceType.SOFT_CURRENCY));
-            Assert.Equal(1, achievement.Level);
             Assert.False(achievement.IsClaimable);
             Assert.Null(Claim(onClaimed => game.AchievementManager.ClaimAchievement("ach_pike", onClaimed)));
             Assert.Equal(500 + 100, Resource(ResourceType.SOFT_CURRENCY));
@@ -59,7 +58,7 @@ namespace Tests.Managers
         [Fact]
         public void AFreeBoosterOpenedGivesItsBoosterWhileAnyAreLeft()
         {
-            RunFramesUntil(() => game.FreeRewardManager.FreeBooster.MaxAmount == 2);
+            RunFramesUntil(() => game.FreeRewardManager.FreeBooster.FreeReward?.MaxAmount == 2);
             Assert.Equal(1, game.FreeRewardManager.FreeBooster.Amount);
             var booster = game.PlayerManager.Player.Backpack.GetBooster("booster_wood");
             long coins = Resource(ResourceType.SOFT_CURRENCY);

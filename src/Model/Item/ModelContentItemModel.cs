@@ -7,10 +7,5 @@ namespace Assets.Code.Model.Item
         public ModelContentItemModel(T contentItem) : base(contentItem)
         {
         }
-
-        public AssetBundleEntryModel AssetModel
-        {
-            get { return contentItem.AssetModel; }
-        }
     }
 }

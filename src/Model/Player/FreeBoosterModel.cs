@@ -3,7 +3,7 @@ using Assets.Code.Model.Content;
 namespace Assets.Code.Model.Player
 {
     /// <summary>
-    /// The free boosters the player may open now: how many there are, of the most there can be.
+    /// The free boosters the player may open now: how many there are, and the free reward they are of.
     /// </summary>
     public class FreeBoosterModel : BaseUpdatableModel
     {
@@ -26,14 +26,6 @@ namespace Assets.Code.Model.Player
         public int Amount
         {
             get { return amount; }
-        }
-
-        /// <summary>
-        /// Zero until the server has told which free reward the player gets.
-        /// </summary>
-        public int MaxAmount
-        {
-            get { return freeReward == null ? 0 : freeReward.MaxAmount; }
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Assets.Code.Model.Player
 {
     /// <summary>
     /// The player's cards of one lure: how many, the upgrade level reached, and whether the lure is
-    /// new, equipped, locked or visible.
+    /// new, equipped or locked.
     /// </summary>
     public class LureModel : ModelContentItemModel<LureContentModel>
     {
@@ -166,14 +166,6 @@ namespace Assets.Code.Model.Player
                 lureLock = value;
                 SignalUpdate();
             }
-        }
-
-        /// <summary>
-        /// False until the lure's fish has been set up as visible.
-        /// </summary>
-        public bool IsFishVisible
-        {
-            get { return visibility != null && visibility.IsVisible; }
         }
 
         internal void SetVisibility(SingleFishVisibilityModel visibility)

@@ -32,14 +32,6 @@ namespace Assets.Code.Model.Quest
             get { return Content.Id; }
         }
 
-        /// <summary>
-        /// The number of levels claimed.
-        /// </summary>
-        public int Level
-        {
-            get { return level; }
-        }
-
         public int Progress
         {
             get { return progress; }

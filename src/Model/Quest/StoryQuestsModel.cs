@@ -51,14 +51,6 @@ namespace Assets.Code.Model.Quest
             get { return quests.Count; }
         }
 
-        /// <summary>
-        /// Whether the current quest is to be shown as a new one.
-        /// </summary>
-        public bool IsNew
-        {
-            get { return isNew; }
-        }
-
         public void MarkNew()
         {
             UpdateValue(ref isNew, true);
