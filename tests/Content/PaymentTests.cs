@@ -27,10 +27,12 @@ namespace Tests.Content
             {
                 PaymentManager payments = session.Game.PaymentManager;
                 session.RunFramesUntil(() => payments.IsInitialized);
-                Assert.Equal(new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" }, payments.InAppPurchasePacks.Select(p => p.Id).OrderBy(id => id));
+                var packIds = new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" };
+                Assert.Equal(packIds.Length, payments.InAppPurchasePacks.Count);
+                Assert.All(packIds, id => Assert.Contains(payments.GetInAppPurchasePack(id), payments.InAppPurchasePacks));
                 // The store was given the packs but the one whose id says it is unused.
                 var store = session.Game.GetComponent<InAppPurchaseManager>();
-                Assert.Equal(new[] { true, true, true, false }, new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" }.Select(id => store.GetItem(id) != null));
+                Assert.Equal(new[] { true, true, true, false }, packIds.Select(id => store.GetItem(id) != null));
 
                 bool initialized = false, ok = false, failed = false;
                 payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";

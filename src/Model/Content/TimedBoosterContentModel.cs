@@ -28,8 +28,6 @@ namespace Assets.Code.Model.Content
         /// </summary>
         public int TimeToOpen { get; }
 
-        public BoosterParamsContentModel DefaultParams => paramsPack.DefaultParams;
-
         public BoosterParamsContentModel GetParamsForFishery(string fisheryId)
         {
             return paramsPack.GetParamsForFishery(fisheryId);

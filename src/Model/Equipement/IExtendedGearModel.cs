@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-
 namespace Assets.Code.Model.Equipement
 {
     /// <summary>
@@ -8,14 +5,5 @@ namespace Assets.Code.Model.Equipement
     /// </summary>
     public interface IExtendedGearModel
     {
-        event Action update;
-
-        string Id { get; }
-
-        bool IsPremium { get; }
-
-        List<BasePerkModel> Perks { get; }
-
-        bool RodsFullyUnlocked { get; }
     }
 }

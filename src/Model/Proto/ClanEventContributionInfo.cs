@@ -9,7 +9,5 @@ namespace Assets.Code.Model.Proto
 	public class ClanEventContributionInfo
 	{
 		[ProtoMember(1)] public string eventId = "";
-		[ProtoMember(2)] public string goalId = "";
-		[ProtoMember(3)] public int playerId;
 	}
 }

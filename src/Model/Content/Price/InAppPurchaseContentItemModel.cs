@@ -16,11 +16,6 @@ namespace Assets.Code.Model.Content.Price
             this.item = item;
         }
 
-        public string Id
-        {
-            get { return content.Id; }
-        }
-
         public string TranslationId
         {
             get { return content.TranslationId; }

@@ -5,13 +5,9 @@ namespace Assets.Code.Model.Content.Item.Booster
     /// </summary>
     public interface AbstractBoosterContentModel
     {
-        string Id { get; }
-
         string TranslationId { get; }
 
         AssetBundleEntryModel LargeIcon { get; }
-
-        BoosterParamsContentModel DefaultParams { get; }
 
         BoosterParamsContentModel GetParamsForFishery(string fisheryId);
 
