@@ -17,7 +17,6 @@ namespace Assets.Code.Model.Player
         private bool isNew;
         private bool isEquipped;
         private LockModel lureLock = new LockModel(null);
-        private SingleFishVisibilityModel visibility;
 
         public LureModel(ContentModel content, LureContentModel contentItem) : base(contentItem)
         {
@@ -168,9 +167,11 @@ namespace Assets.Code.Model.Player
             }
         }
 
+        /// <summary>
+        /// The visibility of the lure's fish is not kept: nothing reads it from the lure.
+        /// </summary>
         internal void SetVisibility(SingleFishVisibilityModel visibility)
         {
-            this.visibility = visibility;
         }
 
         public override void Dispose()
