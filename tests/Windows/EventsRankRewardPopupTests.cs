@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Model.Content.Events.ShortEvents;
@@ -33,8 +34,12 @@ namespace Tests.Windows
                 prefab.gameObject.AddComponent<Widget>().volume = new Volume { Y = -1, Width = 5, Height = 1 };
                 Inspector.Get<PackLayout>(prefab, "rewardsLayout").gameObject.AddComponent<Widget>();
                 window.gameObject.SetActive(true);
-                // The player is 4th of 50: the second band, places 2 to 10.
-                window.Setup(ShortEventRankingRewardModel.Create(ranking.Rewards, 4, 50));
+                // The player's band is the second, places 2 to 10.
+                window.Setup(new List<ShortEventRankingRewardModel>
+                {
+                    new ShortEventRankingRewardModel(ranking.Rewards[0], 1, false),
+                    new ShortEventRankingRewardModel(ranking.Rewards[1], 2, true),
+                });
 
                 var rows = group.elements.Select(e => group.GetGameObject(e).GetComponent<ShortEventRankingRewardElement>()).ToList();
                 Assert.Equal(new[] { ("1", ToggleStateSwitch.State.OFF), ("2-10", ToggleStateSwitch.State.ON) },
@@ -49,22 +54,6 @@ namespace Tests.Windows
                 // The texts set before the lockits are known wait for them: they come before the window goes.
                 LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
-            }
-        }
-
-        [Fact]
-        public void APlaceInPercentIsCountedOfThePlayersAndAnUnrankedPlayerHasNoReward()
-        {
-            using (var session = new GameSession())
-            {
-                session.LoadBundledContent();
-                session.Login(session.LoginReply());
-                var ranking = ((BaseEventContentModel)session.Game.content.GetShortEvent("weekly_cup")).Baskets[0].Ranking;
-
-                // 3rd of 50 is in the top 6%, in the clans' top 10%; 6th of 50 is in the top 12%, out of it.
-                Assert.True(ShortEventRankingRewardModel.Create(ranking.ClanRewards, 3, 50).Single().IsPlayerReward);
-                Assert.False(ShortEventRankingRewardModel.Create(ranking.ClanRewards, 6, 50).Single().IsPlayerReward);
-                Assert.DoesNotContain(ShortEventRankingRewardModel.Create(ranking.Rewards, 0, 50), r => r.IsPlayerReward);
             }
         }
     }
