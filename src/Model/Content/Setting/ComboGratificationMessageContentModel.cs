@@ -11,12 +11,9 @@ namespace Assets.Code.Model.Content.Setting
     {
         public ComboGratificationMessageContentModel(ComboGratificationMessageMsg msg)
         {
-            Multiplier = msg.multiplier;
             MessageTranslationId = msg.translationId;
             Color = ColorHelper.FromHex(msg.color);
         }
-
-        public int Multiplier { get; }
 
         public string MessageTranslationId { get; }
 
