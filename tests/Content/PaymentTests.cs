@@ -35,7 +35,7 @@ namespace Tests.Content
                 Assert.Equal(new[] { true, true, true, false }, packIds.Select(id => store.GetItem(id) != null));
 
                 bool initialized = false, ok = false, failed = false;
-                payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";
+                payments.purchaseInitialized += purchase => initialized = true;
                 payments.BuyItem("gems_small", () => ok = true, () => failed = true);
                 Assert.True(Root.GetInstance().IsInputBlocked);
 

@@ -35,30 +35,20 @@ namespace Tests.Managers
                 Game next = new GameObject("Game").AddComponent<Game>();
                 Engine.Frame(0.02f);
                 TutorialManager kept = LogIn(session, next);
-                Assert.Equal("quest_open", kept.Step);
                 Assert.True(kept.FirstPartFinished);
             }
         }
 
         [Fact]
-        public void AStepBeforeTheOneReachedIsNotKeptAndTheLastStepEndsTheTutorial()
+        public void TheLastStepEndsTheTutorial()
         {
             using (var session = new GameSession())
             {
                 TutorialManager tutorial = LogIn(session, session.Game);
-                tutorial.UpdateLocalStep("quest_open");
-                session.RunFramesUntil(() => tutorial.FirstPartFinished);
-                tutorial.UpdateLocalStep("quest_claimed");
-                Assert.Equal("quest_claimed", tutorial.Step);
-                session.RunFramesUntil(() => tutorial.Step == "quest_open");
-
                 tutorial.UpdateLocalStep("quest_closed");
                 session.RunFramesUntil(() => !tutorial.IsInTutorial);
                 Assert.True(tutorial.FirstPartFinished);
                 Assert.Null(tutorial.LureToUpgrade);
-
-                tutorial.UpdateLocalStep("quest_open");
-                Assert.Equal("quest_closed", tutorial.Step);
             }
         }
     }

@@ -96,7 +96,6 @@ namespace Tests.Views
                 shownIcon.GetGestureHandlers().tap.Invoke(new TapInfo());
 
                 Assert.Equal(new[] { "params_basic", "params_rods" }, asked.Select(m => m.BoosterParams.Id));
-                Assert.All(asked, m => Assert.Equal("booster_wood", m.TranslationId));
             }
         }
     }

@@ -61,7 +61,7 @@ namespace Tests.Views
                 var price = new InAppPriceModel(payments, "gems_small");
                 var button = PriceButton();
                 bool initialized = false, failed = false;
-                payments.purchaseInitialized += purchase => initialized = purchase.ItemId == "gems_small";
+                payments.purchaseInitialized += purchase => initialized = true;
                 button.clicked += () => payments.BuyItem(price, () => { }, () => failed = true);
 
                 button.Component.Setup(price);
@@ -75,7 +75,7 @@ namespace Tests.Views
                 Util.GetGestureHandlers(button.Component.gameObject).tap.Invoke(new TapInfo());
                 Assert.True(Root.GetInstance().IsInputBlocked);
                 session.RunFramesUntil(() => failed);
-                Assert.True(initialized, "the server was asked to start buying the button's item");
+                Assert.True(initialized, "the server was asked to start buying");
             }
         }
 

@@ -5,8 +5,7 @@ using Assets.Code.Model.Proto;
 namespace Assets.Code.Managers.Tutorial
 {
 	/// <summary>
-	/// The tutorial the player is in and the step reached, as the server keeps them: asked for once the player is
-	/// logged in. Each step the game reaches in the tutorial is sent to the server, which keeps it and answers with the
+	/// The tutorial the player is in, as the server keeps it: asked for once the player is logged in. Each step the game reaches in the tutorial is sent to the server, which keeps it and answers with the
 	/// tutorial's state; its last step ends the tutorial.
 	/// </summary>
 	public class TutorialManager : AbstractGameManager
@@ -20,8 +19,6 @@ namespace Assets.Code.Managers.Tutorial
 		{
 			get { return Tutorial != null; }
 		}
-
-		public string Step { get; private set; }
 
 		/// <summary>
 		/// True once the first part of the tutorial is over, and with no tutorial.
@@ -53,14 +50,12 @@ namespace Assets.Code.Managers.Tutorial
 			{
 				return;
 			}
-			Step = step;
 			Game.ConnectionManager.SendDataAndRegister<UpdateTutorialStepRequest, TutorialStatusReply>(new UpdateTutorialStepRequest { step = step }, OnStatus);
 		}
 
 		private void OnStatus(TutorialStatusReply reply)
 		{
 			Tutorial = string.IsNullOrEmpty(reply.tutorialId) ? null : Content.GetTutorial(reply.tutorialId);
-			Step = reply.step;
 			FirstPartFinished = reply.firstPartFinished;
 			LureToUpgrade = string.IsNullOrEmpty(reply.lureToUpgradeId) ? null : Game.PlayerManager.Player.Backpack.GetLure(reply.lureToUpgradeId);
 		}

@@ -1,26 +1,20 @@
 namespace Assets.Code.Managers.InAppPurchase.Models {
 	/// <summary>
-	/// What a purchase is reported as: one unit of a store item, at the store's price.
+	/// What a purchase is reported as: one unit of a store item.
 	/// </summary>
 	public class PurchaseDataModel {
 
 		private const string CATEGORY = "InAppPurchase";
 
 		public string TransactionId { get; private set; }
-		public string ItemId { get; private set; }
-		public string ItemName { get; private set; }
 		public string Category { get; private set; }
-		public decimal Price { get; private set; }
 		public int Quantity { get; private set; }
 		public string CurrencyCode { get; private set; }
 
 		public static PurchaseDataModel Create(string transactionId, string itemId, string itemName, string category, decimal price, int quantity, string currencyCode) {
 			return new PurchaseDataModel() {
 				TransactionId = transactionId,
-				ItemId = itemId,
-				ItemName = itemName,
 				Category = category,
-				Price = price,
 				Quantity = quantity,
 				CurrencyCode = currencyCode
 			};
