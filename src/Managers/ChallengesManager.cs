@@ -76,7 +76,7 @@ namespace Assets.Code.Managers
 		private void OnStatusReply(ChallengeStatusReply reply)
 		{
 			requestSent = false;
-			Status = new ChallengeStatusModel(reply, Content);
+			Status = new ChallengeStatusModel(reply);
 			List<Action<ChallengeStatusModel>> callbacks = waiting;
 			waiting = new List<Action<ChallengeStatusModel>>();
 			callbacks.ForEach(callback => callback(Status));

@@ -4,21 +4,12 @@ using Assets.Code.Model.Proto.Content;
 namespace Assets.Code.Model
 {
     /// <summary>
-    /// A challenge: the rewards for the places in it and the shop bundle offered with it.
+    /// A challenge of the content. Nothing reads its rewards or its shop bundle, so it keeps neither.
     /// </summary>
     public class ChallengeContentModel
     {
         public ChallengeContentModel(ChallengeMsg msg, ChallengeRewardsContentModel rewards, ShopBundleContentModel shopBundle)
         {
-            Id = msg.id;
-            Rewards = rewards;
-            ShopBundle = shopBundle;
         }
-
-        public string Id { get; }
-
-        public ChallengeRewardsContentModel Rewards { get; }
-
-        public ShopBundleContentModel ShopBundle { get; }
     }
 }

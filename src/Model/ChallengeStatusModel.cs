@@ -1,4 +1,3 @@
-using Assets.Code.Model.Content;
 using Assets.Code.Model.Proto;
 
 namespace Assets.Code.Model
@@ -8,25 +7,15 @@ namespace Assets.Code.Model
     /// </summary>
     public class ChallengeStatusModel
     {
-        public ChallengeStatusModel(ChallengeStatusReply reply, ContentModel content)
+        public ChallengeStatusModel(ChallengeStatusReply reply)
         {
             State = reply.state;
-            // No challenge id: there is no challenge to show.
-            Challenge = string.IsNullOrEmpty(reply.challengeId) ? null : content.GetChallenge(reply.challengeId);
             Joined = reply.joined;
-            Place = reply.place;
-            SecondsLeft = reply.secondsLeft;
         }
 
         public ChallengeStatusReply.State State { get; }
 
-        public ChallengeContentModel Challenge { get; }
-
         public bool Joined { get; }
-
-        public int Place { get; }
-
-        public int SecondsLeft { get; }
 
         /// <summary>
         /// The player takes part in a running challenge, so its status changes often.

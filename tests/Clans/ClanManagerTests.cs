@@ -108,7 +108,7 @@ namespace Tests.Clans
                 ClanModel openWaters = null;
                 clans.GetClanInfo(1, c => openWaters = c, null);
                 session.RunFramesUntil(() => openWaters != null);
-                Assert.Equal(("Open Waters", TypeOfClan.Open, 800, "clan_wood", 1, 49), (openWaters.Name, openWaters.Type, openWaters.PrestigePoints, openWaters.League.Id, openWaters.Avatar.Id, openWaters.Country.Id));
+                Assert.Equal(("Open Waters", TypeOfClan.Open, "clan_wood", 1, 49), (openWaters.Name, openWaters.Type, openWaters.League.Id, openWaters.Avatar.Id, openWaters.Country.Id));
                 Assert.Equal(new[] { ("Marta", RoleInClan.Leader), ("Jonas", RoleInClan.Member) }, openWaters.Members.Select(m => (m.Profile.Name, m.Role)));
                 Assert.Null(openWaters.Me);
 

@@ -25,8 +25,7 @@ namespace Tests.Managers
             RunFramesUntil(() => statuses.Count == 3);
 
             Assert.Same(statuses[0], statuses[1]);
-            Assert.Equal(new[] { (ChallengeStatusReply.State.ACTIVE, false, 0), (ChallengeStatusReply.State.ACTIVE, true, 18) }, received.Select(s => (s.State, s.Joined, s.Place)));
-            Assert.Equal("challenge_pike", statuses[2].Challenge.Id);
+            Assert.Equal(new[] { (ChallengeStatusReply.State.ACTIVE, false), (ChallengeStatusReply.State.ACTIVE, true) }, received.Select(s => (s.State, s.Joined)));
             Assert.Same(statuses[2], game.ChallengesManager.Status);
         }
 

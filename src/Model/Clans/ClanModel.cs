@@ -25,7 +25,6 @@ namespace Assets.Code.Model.Clans
 		public CountryContentModel Country { get; private set; }
 		public TypeOfClan Type { get; private set; }
 		public int RequiredTrophies { get; private set; }
-		public int PrestigePoints { get; private set; }
 		public ClanLeagueContentModel League { get; private set; }
 		public int MembersCount { get; private set; }
 		public List<ClanMemberModel> Members { get; private set; }
@@ -50,11 +49,6 @@ namespace Assets.Code.Model.Clans
 		{
 			get { return Me != null && !ChestOpened && ChestPoints >= ChestPointsRequired; }
 		}
-
-		/// <summary>
-		/// Whether the player has applied to this clan and waits for its answer.
-		/// </summary>
-		public bool ApplicationSent { get; private set; }
 
 		private readonly PlayerProfileModel me;
 
@@ -85,7 +79,6 @@ namespace Assets.Code.Model.Clans
 				Country = content.GetCountry(info.countryId);
 				Type = info.type;
 				RequiredTrophies = info.requiredTrophies;
-				PrestigePoints = info.prestigePoints;
 				League = content.GetLeagueForPrestigePoints(info.prestigePoints);
 				MembersCount = info.membersCount;
 				ChestPoints = info.chestPoints;
@@ -119,9 +112,11 @@ namespace Assets.Code.Model.Clans
 			Unlock();
 		}
 
+		/// <summary>
+		/// The player has applied to this clan: its listeners are told.
+		/// </summary>
 		public void NotifyApplicationsSend()
 		{
-			ApplicationSent = true;
 			SignalUpdate();
 		}
 	}

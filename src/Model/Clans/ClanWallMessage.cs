@@ -12,7 +12,6 @@ namespace Assets.Code.Model.Clans
 	{
 		public long Id { get; private set; }
 		public PlayerProfileModel Author { get; private set; }
-		public TimeModel MessageTime { get; private set; }
 		public string Text { get; private set; }
 		public int Likes { get; private set; }
 		public bool LikedByMe { get; private set; }
@@ -45,7 +44,6 @@ namespace Assets.Code.Model.Clans
 			Lock();
 			Id = msg.id;
 			Author = new PlayerProfileModel(msg.author, content);
-			MessageTime = TimeModel.FromSecondsFromNowPast(msg.secondsSinceCreation);
 			Text = msg.text;
 			Likes = msg.likedBy.Count;
 			LikedByMe = me != null && msg.likedBy.Contains(me.Id);

@@ -9,15 +9,9 @@ namespace Assets.Code.Model.Content
     {
         public LanguageContentModel(LanguageMsg msg)
         {
-            Id = msg.id;
             Code = msg.code;
-            TranslationId = msg.translationId;
         }
 
-        public int Id { get; }
-
         public string Code { get; }
-
-        public string TranslationId { get; }
     }
 }
