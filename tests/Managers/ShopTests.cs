@@ -4,7 +4,6 @@ using Assets.Code.Enums;
 using Assets.Code.Model;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Content.Price;
-using Assets.Code.Model.Content.Shop;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
 using Xunit;
@@ -14,34 +13,34 @@ namespace Tests.Managers
     /// <summary>Buying in the shop: the player's resources are checked first, then spent, and the item's reward given.</summary>
     public class ShopTests : LoggedInGame
     {
-        /// <summary>A shop item of the content, as the shop window offers it.</summary>
+        /// <summary>A shop item of the content at its price there (stubs/GameServer/Data/content.json), as the shop window offers it.</summary>
         private class ContentShopItem : IShopItem
         {
-            private readonly ShopItemContentModel item;
-
-            public ContentShopItem(ShopItemContentModel item)
+            public ContentShopItem(string id, ResourceTypeEnumProto resource, int price)
             {
-                this.item = item;
+                Id = id;
+                var prices = new Price();
+                prices.prices.Add(new SinglePrice { resource = resource, price = price });
+                Price = new PriceContentModel(prices);
             }
 
-            public string Id => item.Id;
+            public string Id { get; }
 
-            public PriceContentModel Price => item.Price;
+            public PriceContentModel Price { get; }
 
-            public bool IsBuyable => item.Price != null;
+            public bool IsBuyable => true;
         }
 
-        private IShopItem Item(string id)
-        {
-            return new ContentShopItem(game.content.ShopCategoryContentModels.SelectMany(c => c.Items).First(i => i.Id == id));
-        }
+        private static readonly IShopItem SonarForCoins = new ContentShopItem("sonar_for_coins", ResourceTypeEnumProto.SOFT_CURRENCY, 300);
 
-        private (ClaimableRewardModel reward, bool failed, ShopEnterModel notEnough) Buy(string id)
+        private static readonly IShopItem WoodBooster = new ContentShopItem("booster_wood_shop", ResourceTypeEnumProto.HARD_CURRENCY, 30);
+
+        private (ClaimableRewardModel reward, bool failed, ShopEnterModel notEnough) Buy(IShopItem item)
         {
             ClaimableRewardModel reward = null;
             bool failed = false;
             ShopEnterModel notEnough = null;
-            game.ShopManager.Buy(Item(id), r => reward = r, () => failed = true, e => notEnough = e);
+            game.ShopManager.Buy(item, r => reward = r, () => failed = true, e => notEnough = e);
             RunFramesUntil(() => reward != null || failed || notEnough != null);
             return (reward, failed, notEnough);
         }
@@ -49,7 +48,7 @@ namespace Tests.Managers
         [Fact]
         public void BuyingSpendsThePriceAndGivesTheReward()
         {
-            var bought = Buy("sonar_for_coins");
+            var bought = Buy(SonarForCoins);
 
             Assert.Equal("reward_sonar", bought.reward.Reward.Id);
             Assert.Equal(500 - 300, Resource(ResourceType.SOFT_CURRENCY));
@@ -62,7 +61,7 @@ namespace Tests.Managers
         {
             ShopEnterModel notEnough = null;
             bool bought = false;
-            game.ShopManager.Buy(Item("booster_wood_shop"), r => bought = true, () => bought = true, e => notEnough = e);
+            game.ShopManager.Buy(WoodBooster, r => bought = true, () => bought = true, e => notEnough = e);
 
             Assert.Same(ShopEnterModel.FromResourceDeficiency.ToBuyShopItem, notEnough);
             RunFramesFor(0.3);
@@ -76,7 +75,7 @@ namespace Tests.Managers
         {
             server.Player.Data.resources.First(r => r.type == ResourceTypeEnumProto.SOFT_CURRENCY).amount = 100;
 
-            var bought = Buy("sonar_for_coins");
+            var bought = Buy(SonarForCoins);
 
             Assert.Same(ShopEnterModel.FromResourceDeficiency.ToBuyShopItem, bought.notEnough);
             Assert.Null(bought.reward);

@@ -7,7 +7,7 @@ namespace Assets.Code.Model.Content.Shop
     public class BoosterShopItemContentModel : ShopItemContentModel
     {
         public BoosterShopItemContentModel(BoosterShopItemMsg msg, IDictionary<string, RewardContentModel> rewards)
-            : base(msg.id, msg.translationId, msg.rewardId, msg.price, msg.order, rewards)
+            : base(msg.id, msg.translationId)
         {
         }
     }

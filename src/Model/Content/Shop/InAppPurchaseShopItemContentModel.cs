@@ -17,17 +17,10 @@ namespace Assets.Code.Model.Content.Shop
         {
             Store = msg.store.ToContentModel();
             IsCurrency = msg.isCurrency;
-            // The reward id must name a built reward.
-            Reward = rewards[msg.rewardId];
-            Order = msg.order;
         }
 
         public Store Store { get; }
 
         public bool IsCurrency { get; }
-
-        public RewardContentModel Reward { get; }
-
-        public int Order { get; }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Code.Enums;
 using Assets.Code.Model.Content.Reward;
 using Assets.Code.Model.Proto.Content;
 
@@ -8,9 +7,8 @@ namespace Assets.Code.Model.Content.Shop
     public class StandardShopItemContentModel : ShopItemContentModel
     {
         public StandardShopItemContentModel(ShopItemMsg msg, IDictionary<string, RewardContentModel> rewards)
-            : base(msg.id, msg.translationId, msg.rewardId, msg.price, msg.order, rewards)
+            : base(msg.id, msg.translationId)
         {
-            ShopItemType = ShopItemType.SOFT_CURRENCY;
         }
     }
 }
