@@ -7,8 +7,7 @@ namespace Assets.Code.Model
 {
     /// <summary>
     /// A league as the rank info window lists it: the league, the fishery that opens it (locked
-    /// until the player has unlocked that fishery), whether the player is in it, and the boosters
-    /// its duels give.
+    /// until the player has unlocked that fishery) and whether the player is in it.
     /// </summary>
     public class RankInfoEntryModel
     {
@@ -17,8 +16,6 @@ namespace Assets.Code.Model
             League = league;
             MinimalFishery = minimalFishery;
             IsPlayerLeague = isPlayerLeague;
-            CurrentFishery = currentFishery;
-            TimeBoosters = timeBoosters;
         }
 
         public LeagueContentModel League { get; }
@@ -26,10 +23,6 @@ namespace Assets.Code.Model
         public FisheryModel MinimalFishery { get; }
 
         public bool IsPlayerLeague { get; }
-
-        public FisheryModel CurrentFishery { get; }
-
-        public List<TimedBoosterContentModel> TimeBoosters { get; }
 
         public bool IsLocked
         {

@@ -3,7 +3,7 @@ using Assets.Code.Model.Player;
 namespace Assets.Code.Model
 {
     /// <summary>
-    /// Where the player enters the shop from, and for a buff icon the buff to show there.
+    /// Where the player enters the shop from.
     /// </summary>
     public class ShopEnterModel
     {
@@ -28,11 +28,9 @@ namespace Assets.Code.Model
 
         public static ShopEnterModel FromBuffIcon(BuffModel buff)
         {
-            return new ShopEnterModel("buff_icon") { Buff = buff };
+            return new ShopEnterModel("buff_icon");
         }
 
         public string Source { get; }
-
-        public BuffModel Buff { get; private set; }
     }
 }

@@ -18,15 +18,9 @@ namespace Assets.Code.Model.Content
         {
             paramsPack = new BoosterParamsPack(msg.paramsPack, boosterParams);
             UnlockPrice = new SinglePriceContentModel(msg.unlockPrice);
-            TimeToOpen = msg.timeToOpen;
         }
 
         public SinglePriceContentModel UnlockPrice { get; }
-
-        /// <summary>
-        /// Seconds from the start of opening until the booster can be claimed.
-        /// </summary>
-        public int TimeToOpen { get; }
 
         public BoosterParamsContentModel GetParamsForFishery(string fisheryId)
         {

@@ -3,15 +3,12 @@ using Assets.Code.Model.Proto.Content;
 namespace Assets.Code.Model.Content
 {
     /// <summary>
-    /// A GUI element that content switches off, by its id.
+    /// A GUI element that content switches off; the content keeps it by its id.
     /// </summary>
     public class UI_DisableElementContentModel
     {
         public UI_DisableElementContentModel(UI_DisableElementMsg msg)
         {
-            Id = msg.id;
         }
-
-        public string Id { get; }
     }
 }

@@ -3,15 +3,12 @@ using Assets.Code.Model.Proto.Content;
 namespace Assets.Code.Model.Content
 {
     /// <summary>
-    /// An introduction shown the first time a window opens.
+    /// An introduction shown the first time a window opens; the content keeps it by the window's id.
     /// </summary>
     public class WindowIntroductionContentModel
     {
         public WindowIntroductionContentModel(WindowIntroductionMsg msg)
         {
-            Id = msg.id;
         }
-
-        public string Id { get; }
     }
 }

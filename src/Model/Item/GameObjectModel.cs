@@ -3,7 +3,7 @@ using Assets.Code.Utils;
 namespace Assets.Code.Model.Item
 {
     /// <summary>
-    /// A named count shown on a badge, such as the number of new lures.
+    /// A count shown on a badge, such as the number of new lures.
     /// </summary>
     public class GameObjectModel : AmountNotification
     {
@@ -11,10 +11,7 @@ namespace Assets.Code.Model.Item
 
         public GameObjectModel(string name)
         {
-            Name = name;
         }
-
-        public string Name { get; }
 
         public override int Amount
         {

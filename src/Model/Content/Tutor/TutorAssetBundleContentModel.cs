@@ -4,15 +4,12 @@ using Assets.Code.Model.Proto.Content;
 namespace Assets.Code.Model.Content.Tutor
 {
     /// <summary>
-    /// A character that tells the story quests, with the asset showing it.
+    /// A character that tells the story quests.
     /// </summary>
     public class TutorAssetBundleContentModel : ItemContentModel
     {
         public TutorAssetBundleContentModel(CharacterAssetsMsg msg) : base(msg.id)
         {
-            Model = AssetBundleEntryModel.Create(msg.model);
         }
-
-        public AssetBundleEntryModel Model { get; }
     }
 }
