@@ -21,7 +21,6 @@ namespace Tests.Clans
     /// </summary>
     public class ClanDonationTests
     {
-        private const int OpenWaters = 1;
         private const int Jonas = 2002;
 
         [Fact]
@@ -31,7 +30,7 @@ namespace Tests.Clans
             {
                 ClanManager clans = session.Game.ClanManager;
                 BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
-                Join(session, clans);
+                ClanGame.Join(session);
                 Assert.Equal("Welcome to Open Waters!", clans.MyClanModel.Wall[0].Text);
                 var jonasRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall[1]);
                 Assert.Equal(("Jonas", "pike_lure", 1, 5), (jonasRequest.Author.Name, jonasRequest.Lure.Id, jonasRequest.Received, jonasRequest.Requested));
@@ -42,13 +41,13 @@ namespace Tests.Clans
                 Assert.Equal(pikeCards - 1, pike.Amount);
                 Assert.Equal(2, jonasRequest.Received);
                 // The card given counts for the clan event's lure donation goal.
-                Run(session, session.Game.ClanEventManager.Refresh);
+                ClanGame.Run(session, session.Game.ClanEventManager.Refresh);
                 ClanEventGoalModel donations = session.Game.ClanEventManager.MainEvent.Intervals.Single().Goals.Single(g => g.Id == "goal_donate");
                 Assert.Equal(1, donations.PlayerContributions);
 
                 LureModel carp = backpack.GetLure("carp_lure");
                 int carpCards = carp.Amount;
-                Run(session, done => clans.RequestCards(carp, done));
+                ClanGame.Run(session, done => clans.RequestCards(carp, done));
                 var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
                 Assert.Equal(("carp_lure", 0, 2, true), (myRequest.Lure.Id, myRequest.Received, myRequest.Requested, myRequest.IsMine));
 
@@ -72,16 +71,16 @@ namespace Tests.Clans
             {
                 ClanManager clans = session.Game.ClanManager;
                 BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
-                Join(session, clans);
+                ClanGame.Join(session);
                 int wall = clans.MyClanModel.Wall.Count;
 
                 // The league gives no cards of the basic rarity.
-                Run(session, done => clans.RequestCards(backpack.GetLure("lake_basic"), done));
+                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("lake_basic"), done));
                 Assert.Equal(wall, clans.MyClanModel.Wall.Count);
 
-                Run(session, done => clans.RequestCards(backpack.GetLure("carp_lure"), done));
+                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("carp_lure"), done));
                 var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
-                Run(session, done => clans.RequestCards(backpack.GetLure("pike_lure"), done));
+                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("pike_lure"), done));
                 Assert.Equal(wall + 1, clans.MyClanModel.Wall.Count);
                 Assert.Equal(DonateCardReply.Status.NO_REQUEST, Donate(session, clans, myRequest));
 
@@ -100,19 +99,10 @@ namespace Tests.Clans
                 DonateAs(session, jonas, myRequest.Id);
                 Assert.Equal(DonateCardReply.Status.REQUEST_FILLED, DonateAs(session, jonas, myRequest.Id));
 
-                Run(session, done => clans.RequestCards(pike, done));
+                ClanGame.Run(session, done => clans.RequestCards(pike, done));
                 var next = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
                 Assert.Equal(("pike_lure", 5), (next.Lure.Id, next.Requested));
             }
-        }
-
-        private static void Join(GameSession session, ClanManager clans)
-        {
-            ApplyToClanResult? joined = null;
-            clans.ApplyToClan(OpenWaters, result => joined = result);
-            session.RunFramesUntil(() => joined != null);
-            Assert.Equal(ApplyToClanResult.Joined, joined);
-            Run(session, clans.Refresh);
         }
 
         private static DonateCardReply.Status Donate(GameSession session, ClanManager clans, ClanCardRequestWallMessage request)
@@ -136,13 +126,6 @@ namespace Tests.Clans
             connection.SendDataAndRegister<DonateCardRequest, DonateCardReply>(new DonateCardRequest { requestId = requestId }, r => reply = r);
             session.RunFramesUntil(() => reply != null);
             return reply.status;
-        }
-
-        private static void Run(GameSession session, System.Action<System.Action> request)
-        {
-            bool done = false;
-            request(() => done = true);
-            session.RunFramesUntil(() => done);
         }
     }
 }

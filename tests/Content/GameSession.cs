@@ -68,7 +68,7 @@ namespace Tests.Content
             Environment.SetEnvironmentVariable("UNITY_RESOURCES_PATH", resourcesFolder);
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -109,10 +109,10 @@ namespace Tests.Content
             Game.PlayerManager.ApplyLoginReply();
         }
 
-        public void RunFramesUntil(Func<bool> done)
+        public void RunFramesUntil(Func<bool> done, double seconds = 10)
         {
             var clock = Stopwatch.StartNew();
-            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))
+            while (!done() && clock.Elapsed < TimeSpan.FromSeconds(seconds))
             {
                 Engine.Frame(0.02f);
                 Thread.Sleep(1);

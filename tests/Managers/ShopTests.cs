@@ -41,7 +41,7 @@ namespace Tests.Managers
             bool failed = false;
             ShopEnterModel notEnough = null;
             game.ShopManager.Buy(item, r => reward = r, () => failed = true, e => notEnough = e);
-            RunFramesUntil(() => reward != null || failed || notEnough != null);
+            session.RunFramesUntil(() => reward != null || failed || notEnough != null);
             return (reward, failed, notEnough);
         }
 

@@ -60,13 +60,9 @@ namespace Tests.States
             {
                 var game = session.Game;
                 var mainscreen = session.WindowOf<MainscreenWindow>();
-                // The player joins a clan.
-                ApplyToClanResult? joined = null;
-                game.ClanManager.ApplyToClan(1, r => joined = r);
-                session.RunFramesUntil(() => joined != null);
-                // Nothing in the game refreshes the clan events before one is opened: the test does, so the main screen
+                // The player joins a clan, whose refresh, as the clan button makes it, brings its events: the main screen
                 // shows them.
-                game.ClanEventManager.Refresh(null);
+                Clans.ClanGame.Join(session);
                 session.RunFramesUntil(() => mainscreen.Events.Count > 0);
                 var clanCup = (ClanEventModel)mainscreen.Events.Single();
                 int score = clanCup.Score;

@@ -39,9 +39,7 @@ namespace Tests.Views
                 Inspector.Set(element, "icon", icon);
             }
 
-            var injector = new GameObject(name + " injector").AddComponent<IconPackElementInjector>();
-            Inspector.Set(injector, "prefab", prefab);
-            return injector;
+            return InjectedElementTests.Injector<IconPackElementInjector>(prefab);
         }
 
         private static string Shown(IconPackElementInjector injector)
@@ -58,7 +56,6 @@ namespace Tests.Views
                 session.LoadBundledContent();
                 session.Login(session.LoginReply());
                 Lockit.Setup("en", new Dictionary<string, string> { { "soft_currency", "Coins" }, { "hard_currency", "Gems" } });
-                LockitTextContent.NotifyLockitChange();
                 ClaimableRewardModel reward = session.Game.RewardManager.Create(new RewardInfo { rewardId = "reward_gems", sc = 30 });
                 var elements = Enumerable.Range(0, 4).Select(i => PackElement("element " + i)).ToList();
 

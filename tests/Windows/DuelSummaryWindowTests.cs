@@ -14,14 +14,8 @@ namespace Tests.Windows
         [Fact]
         public void ALostDuelShowsTheLossWithoutABoosterAndTheTrophiesLost()
         {
-            using (var session = new GameSession())
+            using (var session = Duels.DuelTests.LoggedIn(1, 1))
             {
-                session.Server.Duels.MatchingTime = 0;
-                session.Server.Duels.TimeForChoose = 0;
-                session.Server.Duels.DuelTime = 1;
-                session.Server.Duels.StatusInterval = 1;
-                session.LoadBundledContent();
-                session.Login(session.LoginReply());
                 var duels = session.Game.DuelsManager;
                 duels.StartMatching(() => { });
                 // The bot's pike against nothing: a loss, 20 trophies off.
@@ -41,8 +35,6 @@ namespace Tests.Windows
                 Assert.Equal(ContestMiddleRingStateSwitch.State.CONTEST_LOSE, Inspector.Get<ContestMiddleRingStateSwitch>(window, "middleRingStateSwitch").Current);
                 Assert.Equal(ContestWinLoseWindowBoosterFullStateSwitch.State.NOT_HAVING, Inspector.Get<ContestWinLoseWindowBoosterFullStateSwitch>(window, "boosterStateSwich").Current);
                 Assert.Equal(("-20", "0", "10"), (Inspector.Get<TextContent>(window, "gainThropiesText").Text, Inspector.Get<TextContent>(window, "earnedHooksText").Text, Inspector.Get<TextContent>(window, "scText").Text));
-                // The texts set before the lockits are known wait for them: they come before the window goes.
-                LockitTextContent.NotifyLockitChange();
                 Object.DestroyImmediate(window.gameObject);
             }
         }
