@@ -3,7 +3,8 @@
 // timing (seconds), the trophies, anchors and rewards of a duel, the player's trophies and duel booster at the start,
 // the opponents (bots: profile, trophies, lure level for each fish of the duel, gear, and the actions they take, one a
 // status tick, in turn: a catch of the duel's fish at an index, a chat, or a miss when neither), and the other players
-// of the rankings. The fisheries, fish, leagues, timed boosters and the duel booster's reward come from the content.
+// of the rankings. The fisheries, fish, leagues, timed boosters, the time to choose the fish (the duel settings'
+// fishChooseTimeout) and the duel booster's reward come from the content.
 // A duel: StartMatchingRequest is answered at once (LOCKED for a fishery the player's level does not open); after
 // MatchingTime the opponent with trophies nearest the player's is found (SelectDuelFishMessage: the fishery's fish),
 // after TimeForChoose the duel starts with those fish (DuelStartMessage), then every StatusInterval the opponent acts
@@ -14,8 +15,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Threading;
 using Assets.Code.Model.Proto;
 using Assets.Code.Model.Proto.Content;
@@ -26,7 +25,7 @@ namespace GameServer
     {
         private class Data
         {
-            public float matchingTime, timeForChoose, duelTime, statusInterval;
+            public float matchingTime, duelTime, statusInterval;
             public int winTrophies, loseTrophies, winAnchors, winClanAnchors, winSoftCurrency, loseSoftCurrency;
             public string winTimedBooster;
             public int playerTrophies;
@@ -56,14 +55,8 @@ namespace GameServer
             public List<PerkInSlot> perks = new List<PerkInSlot>();
         }
 
-        private static readonly JsonSerializerOptions options = new JsonSerializerOptions
-        {
-            IncludeFields = true,
-            PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate,
-            Converters = { new JsonStringEnumConverter() }
-        };
-
-        private readonly Server server;
+        private readonly Rewards rewards;
+        private readonly GameModelCoreMsg content;
         private readonly Data data;
         private readonly PlayerProfile player;
 
@@ -76,7 +69,7 @@ namespace GameServer
         /// <summary>Seconds from the start of matching to the opponent found.</summary>
         public float MatchingTime { get; set; }
 
-        /// <summary>Seconds the player has to look at the fish before the duel starts.</summary>
+        /// <summary>Seconds the player has to look at the fish before the duel starts (at the start the content's fishChooseTimeout).</summary>
         public float TimeForChoose { get; set; }
 
         public float DuelTime { get; set; }
@@ -84,12 +77,13 @@ namespace GameServer
         /// <summary>Seconds between two status messages (and the opponent's actions).</summary>
         public float StatusInterval { get; set; }
 
-        public Duels(Server server)
+        public Duels(Server server, Rewards rewards)
         {
-            this.server = server;
-            data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", "duels.json")), options);
+            this.rewards = rewards;
+            content = server.Content.Decode();
+            data = GameServer.Content.ReadData<Data>("duels.json");
             MatchingTime = data.matchingTime;
-            TimeForChoose = data.timeForChoose;
+            TimeForChoose = content.duelSettingsTable[0].fishChooseTimeout;
             DuelTime = data.duelTime;
             StatusInterval = data.statusInterval;
             trophies = data.playerTrophies;
@@ -113,18 +107,11 @@ namespace GameServer
             server.Handle<ClaimDuelBoosterRequest>((session, request) => ClaimDuelBooster());
         }
 
-        private GameModelCoreMsg Content
-        {
-            get { return server.Content.Decode(); }
-        }
-
         private StartMatchingReply StartMatching(Session session, StartMatchingRequest request)
         {
-            GameModelCoreMsg content = Content;
             // No fishery asked for: the last one the player's level opens.
-            FisheryMsg fishery = string.IsNullOrEmpty(request.fisheryId)
-                ? content.fisheryTable.Where(f => IsOpen(f)).OrderBy(f => f.order).LastOrDefault()
-                : content.fisheryTable.FirstOrDefault(f => f.id == request.fisheryId);
+            string fisheryId = string.IsNullOrEmpty(request.fisheryId) ? rewards.LastUnlockedFisheryId : request.fisheryId;
+            FisheryMsg fishery = content.fisheryTable.FirstOrDefault(f => f.id == fisheryId);
             if (fishery == null || !IsOpen(fishery))
             {
                 return new StartMatchingReply { status = StartMatchingReply.Status.LOCKED };
@@ -268,7 +255,6 @@ namespace GameServer
         /// </summary>
         private DuelFinishedMessage Finish(Duel duel)
         {
-            GameModelCoreMsg content = Content;
             lock (this)
             {
                 DuelResult result = duel.Result;
@@ -280,8 +266,8 @@ namespace GameServer
                 message.previousThropies = previous;
                 message.finishThropies = trophies;
                 message.gainTrophies = trophies - previous;
-                message.previousLeague = League(content, previous);
-                message.finishLeague = League(content, trophies);
+                message.previousLeague = League(previous);
+                message.finishLeague = League(trophies);
                 message.playerEarnedAnchors = won ? data.winAnchors : 0;
                 message.playerEarnedClanAnchors = won ? data.winClanAnchors : 0;
                 duelBooster.earnedAnchors += message.playerEarnedAnchors;
@@ -299,7 +285,7 @@ namespace GameServer
             }
         }
 
-        private static string League(GameModelCoreMsg content, int trophies)
+        private string League(int trophies)
         {
             LeagueMsg league = content.leagueTable.FirstOrDefault(l => l.pointRange.min <= trophies && trophies <= l.pointRange.max);
             return league == null ? "" : league.id;
@@ -357,8 +343,7 @@ namespace GameServer
         {
             lock (this)
             {
-                GameModelCoreMsg content = Content;
-                bool valid = request.index >= 0 && request.index < timedBoosters.timedBoosters.Count && !string.IsNullOrEmpty(timedBoosters.timedBoosters[request.index].boosterId);
+                    bool valid = IsFilled(request.index);
                 if (timedBoosters.openingBoosterInfo == null && valid)
                 {
                     string id = timedBoosters.timedBoosters[request.index].boosterId;
@@ -384,7 +369,7 @@ namespace GameServer
             lock (this)
             {
                 var reply = new ClaimTimedBoosterReply();
-                bool valid = request.index >= 0 && request.index < timedBoosters.timedBoosters.Count && !string.IsNullOrEmpty(timedBoosters.timedBoosters[request.index].boosterId);
+                bool valid = IsFilled(request.index);
                 bool opening = timedBoosters.openingBoosterInfo != null && timedBoosters.openingBoosterInfo.index == request.index;
                 if (valid && (request.instant || (opening && DateTime.UtcNow >= openingEnd)))
                 {
@@ -400,6 +385,11 @@ namespace GameServer
                 reply.timedBoosters = TimedBoosterState();
                 return reply;
             }
+        }
+
+        private bool IsFilled(int index)
+        {
+            return index >= 0 && index < timedBoosters.timedBoosters.Count && !string.IsNullOrEmpty(timedBoosters.timedBoosters[index].boosterId);
         }
 
         /// <summary>The slots as the client takes them: a copy, with the opening booster's seconds left as of now.</summary>
@@ -423,7 +413,7 @@ namespace GameServer
         {
             lock (this)
             {
-                SettingsMsg settings = Content.settingsTable[0];
+                SettingsMsg settings = content.settingsTable[0];
                 while (DateTime.UtcNow >= nextDuelBooster)
                 {
                     duelBooster.stacked = Math.Min(settings.duelBoosterMaxStack, duelBooster.stacked + 1);
@@ -441,7 +431,7 @@ namespace GameServer
         {
             lock (this)
             {
-                SettingsMsg settings = Content.settingsTable[0];
+                SettingsMsg settings = content.settingsTable[0];
                 var reply = new ClaimDuelBoosterReply();
                 DuelBoosterState();
                 if (duelBooster.stacked > 0 && duelBooster.earnedAnchors >= settings.duelBoosterRequiredAnchors)
