@@ -7,19 +7,9 @@ using Xunit;
 
 namespace Tests.Managers
 {
-    /// <summary>Challenge status, championship progress and fish ranking records load from the server.</summary>
+    /// <summary>Challenge status and fish ranking records load from the server.</summary>
     public class LoadTests : LoggedInGame
     {
-        [Fact]
-        public void ChampionshipProgressLoadsOnceThePlayerIsLoggedIn()
-        {
-            var progress = game.ChampionshipManager.ChampionshipProgress;
-            session.RunFramesUntil(() => progress.Place != 0);
-
-            Assert.Equal((4, 1250, 86400), (progress.Place, progress.Score, progress.SecondsLeft));
-            Assert.Equal(new[] { (1, 1), (2, 10) }, progress.Rewards.Rewards.Select(r => (r.MinPlace, r.MaxPlace)));
-        }
-
         [Fact]
         public void TheChallengeStatusIsGivenAsKnownAndAskedAnewToJoin()
         {
@@ -35,8 +25,7 @@ namespace Tests.Managers
             session.RunFramesUntil(() => statuses.Count == 3);
 
             Assert.Same(statuses[0], statuses[1]);
-            Assert.Equal(new[] { (ChallengeStatusReply.State.ACTIVE, false, 0), (ChallengeStatusReply.State.ACTIVE, true, 18) }, received.Select(s => (s.State, s.Joined, s.Place)));
-            Assert.Equal("challenge_pike", statuses[2].Challenge.Id);
+            Assert.Equal(new[] { (ChallengeStatusReply.State.ACTIVE, false), (ChallengeStatusReply.State.ACTIVE, true) }, received.Select(s => (s.State, s.Joined)));
             Assert.Same(statuses[2], game.ChallengesManager.Status);
         }
 

@@ -9,7 +9,7 @@ namespace Assets.Code.Model.Player
 {
     /// <summary>
     /// The player's cards of one lure: how many, the upgrade level reached, and whether the lure is
-    /// new, equipped, locked or visible.
+    /// new, equipped or locked.
     /// </summary>
     public class LureModel : ModelContentItemModel<LureContentModel>
     {
@@ -17,7 +17,6 @@ namespace Assets.Code.Model.Player
         private bool isNew;
         private bool isEquipped;
         private LockModel lureLock = new LockModel(null);
-        private SingleFishVisibilityModel visibility;
 
         public LureModel(ContentModel content, LureContentModel contentItem) : base(contentItem)
         {
@@ -169,16 +168,10 @@ namespace Assets.Code.Model.Player
         }
 
         /// <summary>
-        /// False until the lure's fish has been set up as visible.
+        /// The visibility of the lure's fish is not kept: nothing reads it from the lure.
         /// </summary>
-        public bool IsFishVisible
-        {
-            get { return visibility != null && visibility.IsVisible; }
-        }
-
         internal void SetVisibility(SingleFishVisibilityModel visibility)
         {
-            this.visibility = visibility;
         }
 
         public override void Dispose()
