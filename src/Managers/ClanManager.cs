@@ -258,7 +258,7 @@ namespace Assets.Code.Managers
 
 		/// <summary>
 		/// The player's request is filled: the cards received go to the backpack and the request on the wall shows
-		/// them.
+		/// them. The summary itself is shown by whoever registered the message with MessagesManager.
 		/// </summary>
 		private void OnDonationsFinished(ClanDonationsFinishedMessage message)
 		{
