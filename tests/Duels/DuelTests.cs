@@ -45,6 +45,9 @@ namespace Tests.Duels
                 Assert.Equal("lake", duel.FisheryModel.Id);
                 Assert.Equal(new[] { "pike", "carp" }, duel.Fish.Select(f => f.Id));
                 Assert.Equal(new[] { "pike_lure", "carp_lure" }, duel.FishLures.Select(l => l.Id));
+                // The player's lures show their level from 1; the opponent's levels come from 0 and are shifted alike.
+                Assert.Equal(new[] { 1, 2 }, new[] { "pike", "carp" }.Select(duel.Player.GetLureLevel));
+                Assert.Equal(new[] { 2, 1 }, new[] { "pike", "carp" }.Select(duel.Opponent.GetLureLevel));
             }
         }
 

@@ -7,9 +7,19 @@ using Xunit;
 
 namespace Tests.Managers
 {
-    /// <summary>Challenge status and fish ranking records load from the server.</summary>
+    /// <summary>Challenge status, championship progress and fish ranking records load from the server.</summary>
     public class LoadTests : LoggedInGame
     {
+        [Fact]
+        public void ChampionshipProgressLoadsOnceThePlayerIsLoggedIn()
+        {
+            var progress = game.ChampionshipManager.ChampionshipProgress;
+            RunFramesUntil(() => progress.Place != 0);
+
+            Assert.Equal((4, 1250, 86400), (progress.Place, progress.Score, progress.SecondsLeft));
+            Assert.Equal(new[] { (1, 1), (2, 10) }, progress.Rewards.Rewards.Select(r => (r.MinPlace, r.MaxPlace)));
+        }
+
         [Fact]
         public void TheChallengeStatusIsGivenAsKnownAndAskedAnewToJoin()
         {

@@ -7,12 +7,13 @@ using Assets.Code.Model.Proto;
 namespace Assets.Code.Model.Duels
 {
 	/// <summary>
-	/// One side of a duel: its profile and its points for each fish of the duel. Score is the sum of
-	/// the points.
+	/// One side of a duel: its profile, its points for each fish of the duel and the level of the lure
+	/// it fishes each with. Score is the sum of the points.
 	/// </summary>
 	public class DuelPlayerModel : BaseUpdatableModel
 	{
 		private readonly Dictionary<string, int> points = new Dictionary<string, int>();
+		private readonly Dictionary<string, int> lureLevels = new Dictionary<string, int>();
 
 		public DuelPlayerModel(bool isPlayer, PlayerProfileModel profile, List<string> fishIds, List<DuelFishScore> scores)
 			: this(isPlayer, profile, fishIds, scores, null, null)
@@ -48,11 +49,21 @@ namespace Assets.Code.Model.Duels
 			return points.TryGetValue(fishId, out value) ? value : 0;
 		}
 
-		/// <summary>
-		/// The levels of the lures the side fishes with are not kept: nothing reads them.
-		/// </summary>
+		public int GetLureLevel(string fishId)
+		{
+			int value;
+			return lureLevels.TryGetValue(fishId, out value) ? value : 0;
+		}
+
 		public void SetLureLevels(List<string> fishIds, List<int> levels)
 		{
+			Lock();
+			for (int i = 0; i < fishIds.Count && i < levels.Count; i++)
+			{
+				lureLevels[fishIds[i]] = levels[i];
+				SignalUpdate();
+			}
+			Unlock();
 		}
 
 		/// <summary>
