@@ -76,12 +76,23 @@ namespace Assets.Code.Managers
             StartCoroutine(LoadManifest(Path.Combine(url, prefix, prefix)));
         }
 
+        public void SetSlowConnectionSimulation(bool enabled, IEnumerable<SlowConnectionData> data)
+        {
+            slowConnection.SetData(data);
+            slowConnection.SetEnabled(enabled);
+        }
+
         /// <summary>
         /// Loads a bundle, its dependencies first; onLoaded gets it once it and they are in.
         /// </summary>
         public void Load(string bundleName, Action<AssetBundle> onLoaded)
         {
             waiting.Add(new LoadRequest(bundleName, (bundle, request) => onLoaded(bundle)));
+        }
+
+        public void Unload(string bundleName)
+        {
+            retry.Unload(bundleName);
         }
 
         private void Update()

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Code.Model.ClaimableRewards;
+using Assets.Code.Model.Content.Events.ShortEvents;
 using Assets.Code.Model.Events.ShortEvents;
 using Assets.Code.Model.Proto;
 using Dallato;
@@ -8,7 +10,8 @@ using Dallato;
 namespace Assets.Code.Managers
 {
 	/// <summary>
-	/// The short events the player plays, refreshed from the server.
+	/// The short events the player plays, refreshed from the server, and the claiming of the
+	/// rewards of the thresholds their points reach.
 	/// </summary>
 	public class ShortEventManager : AbstractGameManager
 	{
@@ -67,6 +70,27 @@ namespace Assets.Code.Managers
 					eventListChanged.Invoke();
 				}
 				onFinish?.Invoke();
+			});
+		}
+
+		/// <summary>
+		/// onReward gets the threshold's reward; it is not called when the server gives none (not
+		/// reached, or claimed already).
+		/// </summary>
+		public void ClaimReward(ShortEventModel shortEvent, ShortEventThresholdContentModel threshold, Action<ClaimableRewardModel> onReward)
+		{
+			var request = new ClaimShortEventRewardRequest
+			{
+				id = new EventInstanceId { eventId = shortEvent.Id.EventId, instanceId = shortEvent.Id.InstanceId },
+				thresholdId = threshold.Id
+			};
+			Game.ConnectionManager.SendDataAndRegister<ClaimShortEventRewardRequest, ClaimShortEventRewardReply>(request, reply =>
+			{
+				if (reply.reward != null)
+				{
+					shortEvent.SetupClaimed(threshold);
+					onReward(Game.RewardManager.Create(reply.reward));
+				}
 			});
 		}
 

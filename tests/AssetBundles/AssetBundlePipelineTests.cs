@@ -155,13 +155,11 @@ namespace Tests.AssetBundles
             server.Add("maps/lake");
             AssetBundle loaded = null;
             var manager = StartPipeline();
-            var slowConnection = manager.GetComponent<SlowConnectionSimulatorBundleLoader>();
-            slowConnection.SetData(new[]
+            manager.SetSlowConnectionSimulation(true, new[]
             {
                 new SlowConnectionData { regex = "lake$", minDelayTime = 1, maxDelayTime = 1 },
                 new SlowConnectionData { regex = "^maps/", minDelayTime = 5, maxDelayTime = 5 },
             });
-            slowConnection.SetEnabled(true);
             manager.Load("maps/lake", bundle => loaded = bundle);
             Assert.True(RunFrames(() => server.AnsweredCount("maps/lake") == 1));
             Settle();
@@ -184,20 +182,17 @@ namespace Tests.AssetBundles
             Assert.True(RunFrames(() => lake != null));
             var first = lake;
 
-            var retry = manager.GetComponent<RetryOnErrorAssetBundleLoader>();
-            retry.Unload("maps/lake");
+            manager.Unload("maps/lake");
             Assert.True(first == null);
             manager.Load("maps/lake", bundle => lake = bundle);
             Assert.True(RunFrames(() => lake != null && lake != first));
             Assert.Equal(2, server.Asked.Count(name => name == "maps/lake"));
 
-            var slowConnection = manager.GetComponent<SlowConnectionSimulatorBundleLoader>();
-            slowConnection.SetData(new[] { new SlowConnectionData { regex = "sea", minDelayTime = 1, maxDelayTime = 1 } });
-            slowConnection.SetEnabled(true);
+            manager.SetSlowConnectionSimulation(true, new[] { new SlowConnectionData { regex = "sea", minDelayTime = 1, maxDelayTime = 1 } });
             manager.Load("maps/sea", bundle => sea = bundle);
             Assert.True(RunFrames(() => server.AnsweredCount("maps/sea") == 1));
             Settle();
-            retry.Unload("maps/sea");
+            manager.Unload("maps/sea");
             RunFrames(8, 0.25f);
             Assert.Null(sea);
         }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Assets.Code.Enums;
+using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Events;
 using Assets.Code.Model.Events.ClanEvents;
 using Assets.Code.Model.Events.ShortEvents;
@@ -56,7 +57,7 @@ namespace Tests.Clans
         }
 
         [Fact]
-        public void ShortEventsRefreshWithTheirProgress()
+        public void ShortEventsRefreshWithTheirProgressAndAReachedThresholdsRewardIsClaimedOnce()
         {
             using (GameSession session = ClanGame.Start())
             {
@@ -71,6 +72,7 @@ namespace Tests.Clans
                     weekly.Intervals.Select(i => (i.Id, i.Status)));
                 Assert.Equal(8, weekly.Intervals[0].Goals.Single(g => g.Id == "goal_catch_pike").Contributions);
                 Assert.False(game.ShortEventManager.AnyEventChanged);
+                Assert.Empty(weekly.ClaimableThresholds);
 
                 // Opening 5 boosters finishes the booster goal (limit 5): 100 more points reach the silver threshold.
                 session.Server.Events.AddContribution(player, "weekly_cup", "goal_open_booster", 6);
@@ -82,6 +84,20 @@ namespace Tests.Clans
                 Assert.Equal((ShortEventProgressChange.ThresholdGain, "threshold_silver"), (weekly.ProgressChange, weekly.LastChangedThreshold.Id));
                 game.ShortEventManager.ClearProgressChangedDetails();
                 Assert.False(game.ShortEventManager.AnyEventChanged);
+
+                var silver = Assert.Single(weekly.ClaimableThresholds);
+                ClaimableRewardModel reward = null;
+                game.ShortEventManager.ClaimReward(weekly, silver, r => reward = r);
+                session.RunFramesUntil(() => reward != null);
+                Assert.Same(game.content.GetReward("reward_small"), reward.Reward);
+                Assert.Empty(weekly.ClaimableThresholds);
+
+                // The server keeps it claimed: a second claim gives nothing, and a refresh still shows it claimed.
+                int claims = 0;
+                game.ShortEventManager.ClaimReward(weekly, silver, r => claims++);
+                Refresh(session, game.ShortEventManager.Refresh);
+                Assert.Equal(0, claims);
+                Assert.True(weekly.IsClaimed(silver));
             }
         }
     }

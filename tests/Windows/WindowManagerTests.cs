@@ -65,6 +65,7 @@ namespace Tests.Windows
             // One HideThrobber for each ShowThrobber: the throbber shows until the last.
             manager.HideThrobber();
             Assert.True(throbber.activeSelf);
+            Assert.True(manager.IsInputBlockedByThrobber);
             manager.HideThrobber();
             Assert.False(throbber.activeSelf);
 

@@ -26,6 +26,7 @@ namespace Assets.Code.Managers.Windows
 
 		private readonly List<Window> windows = new List<Window>();
 		private int throbberCount;
+		private int blockingThrobberCount;
 		private bool mainscreenLoaded;
 		private GameObject throbber;
 
@@ -78,14 +79,21 @@ namespace Assets.Code.Managers.Windows
 			RefreshThrobber();
 		}
 
+		/// <summary>
+		/// A blocking throbber also holds the player's input while it shows.
+		/// </summary>
 		public void ShowThrobber(bool blocking)
 		{
 			throbberCount++;
+			if (blocking)
+			{
+				blockingThrobberCount++;
+			}
 			RefreshThrobber();
 		}
 
 		/// <summary>
-		/// Hides the throbber of one ShowThrobber call.
+		/// Hides the throbber of one ShowThrobber call; blocking ones are taken first.
 		/// </summary>
 		public void HideThrobber()
 		{
@@ -95,12 +103,21 @@ namespace Assets.Code.Managers.Windows
 			}
 
 			throbberCount--;
+			if (blockingThrobberCount > throbberCount)
+			{
+				blockingThrobberCount = throbberCount;
+			}
 			RefreshThrobber();
 		}
 
 		public bool HasThrobber
 		{
 			get { return throbberCount > 0; }
+		}
+
+		public bool IsInputBlockedByThrobber
+		{
+			get { return blockingThrobberCount > 0; }
 		}
 
 		/// <summary>

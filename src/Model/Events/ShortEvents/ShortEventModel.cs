@@ -18,6 +18,7 @@ namespace Assets.Code.Model.Events.ShortEvents
         private readonly BaseEventContentModel contentModel;
         private readonly ShortEventBasket basket;
         private readonly List<ShortEventIntervalModel> intervals;
+        private readonly HashSet<string> claimedThresholds = new HashSet<string>();
         private bool pointsChanged;
         private bool updated;
 
@@ -109,6 +110,24 @@ namespace Assets.Code.Model.Events.ShortEvents
         /// </summary>
         public ShortEventThresholdContentModel LastChangedThreshold { get; private set; }
 
+        public bool IsReached(ShortEventThresholdContentModel threshold)
+        {
+            return Points >= threshold.Goal;
+        }
+
+        public bool IsClaimed(ShortEventThresholdContentModel threshold)
+        {
+            return claimedThresholds.Contains(threshold.Id);
+        }
+
+        /// <summary>
+        /// The thresholds reached whose reward the player has not claimed yet.
+        /// </summary>
+        public IEnumerable<ShortEventThresholdContentModel> ClaimableThresholds
+        {
+            get { return Thresholds.Where(t => IsReached(t) && !IsClaimed(t)); }
+        }
+
         /// <summary>
         /// The first update sets the progress without counting it as a change.
         /// </summary>
@@ -134,10 +153,19 @@ namespace Assets.Code.Model.Events.ShortEvents
             }
             updated = true;
 
+            claimedThresholds.Clear();
+            claimedThresholds.UnionWith(proto.claimedThresholds);
+
             Helper.UpdateModelsWithProtos(intervals, proto.intervals, (model, p) => model.Id == p.id, null, (model, p) => model.Update(p, proto.goals));
             intervals.FirstOrDefault(i => i.Status == EventIntervalStatus.APPROACHING)?.SetupNextUnlocked();
             SignalUpdate();
             Unlock();
+        }
+
+        public void SetupClaimed(ShortEventThresholdContentModel threshold)
+        {
+            claimedThresholds.Add(threshold.Id);
+            SignalUpdate();
         }
 
         public void ClearProgressChange()
