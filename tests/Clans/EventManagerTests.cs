@@ -95,7 +95,7 @@ namespace Tests.Clans
                 // The server keeps it claimed: a second claim gives nothing, and a refresh still shows it claimed.
                 int claims = 0;
                 game.ShortEventManager.ClaimReward(weekly, silver, r => claims++);
-                Refresh(session, game.ShortEventManager.Refresh);
+                ClanGame.Run(session, game.ShortEventManager.Refresh);
                 Assert.Equal(0, claims);
                 Assert.True(weekly.IsClaimed(silver));
             }

@@ -14,7 +14,7 @@ namespace Tests.Managers
         public void ChampionshipProgressLoadsOnceThePlayerIsLoggedIn()
         {
             var progress = game.ChampionshipManager.ChampionshipProgress;
-            RunFramesUntil(() => progress.Place != 0);
+            session.RunFramesUntil(() => progress.Place != 0);
 
             Assert.Equal((4, 1250, 86400), (progress.Place, progress.Score, progress.SecondsLeft));
             Assert.Equal(new[] { (1, 1), (2, 10) }, progress.Rewards.Rewards.Select(r => (r.MinPlace, r.MaxPlace)));

@@ -28,8 +28,8 @@ namespace Tests.Managers
                 // A reply has come, so the connection the server pushes on is open.
                 session.RunFramesUntil(() => session.Game.TutorialManager.IsInTutorial);
 
-                session.Server.Push(new NoticeMessage { text = "first" });
-                session.Server.Push(new NoticeMessage { text = "second" });
+                session.Server.PushTo(0, new NoticeMessage { text = "first" });
+                session.Server.PushTo(0, new NoticeMessage { text = "second" });
                 session.RunFramesUntil(() => newMessages == 2);
 
                 Assert.True(messages.HasMessage());
