@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (Animator, AnimatorStateInfo, StateMachineBehaviour): not the engine itself, only what
 // the project calls. No animation is played: animator controllers, like prefabs, are not written here, so an animator
 // has no states; a state behaviour asked for is a blank one of its own, which no state ever enters or exits. The
-// parameters set on it are kept.
+// triggers set on it are kept.
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
         private readonly HashSet<int> triggers = new HashSet<int>();
         private readonly Dictionary<Type, StateMachineBehaviour> behaviours = new Dictionary<Type, StateMachineBehaviour>();
 
@@ -25,9 +24,9 @@ namespace UnityEngine
             return (int)~crc;
         }
 
-        public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
+        public void SetBool(string name, bool value) { }
 
-        public void SetBool(int id, bool value) => bools[id] = value;
+        public void SetBool(int id, bool value) { }
 
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
 
@@ -49,14 +48,10 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        private readonly int name;
-
-        internal AnimatorStateInfo(int shortNameHash) { name = shortNameHash; }
-
-        public int shortNameHash => name;
+        public int shortNameHash { get; }
     }
 
-    public abstract class StateMachineBehaviour : ScriptableObject
+    public abstract class StateMachineBehaviour : Object
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 

@@ -12,17 +12,9 @@ namespace UnityEngine
 
         public Transform transform => owner?.transform;
 
-        public string tag { get => owner.tag; set => owner.tag = value; }
-
-        public bool CompareTag(string t) => owner.CompareTag(t);
-
         public T GetComponent<T>() => owner.GetComponent<T>();
 
-        public Component GetComponent(Type type) => owner.GetComponent(type);
-
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-
-        public void GetComponents<T>(List<T> results) => owner.GetComponents(results);
 
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 
@@ -32,15 +24,7 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => results.AddRange(owner.GetComponentsInChildren<T>(includeInactive));
-
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
-
-        public T[] GetComponentsInParent<T>() => owner.GetComponentsInParent<T>();
-
-        public T[] GetComponentsInParent<T>(bool includeInactive) => owner.GetComponentsInParent<T>(includeInactive);
-
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
 
         public new string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
     }

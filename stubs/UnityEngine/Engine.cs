@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class Engine
     {
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        private static readonly List<(Object target, float time)> pendingDestroys = new List<(Object, float)>();
+        private static readonly List<Object> pendingDestroys = new List<Object>();
         private static readonly Queue<Action> mainThreadActions = new Queue<Action>();
 
 
@@ -24,7 +24,7 @@ namespace UnityEngine
             lock (mainThreadActions) mainThreadActions.Enqueue(action);
         }
 
-        /// <summary>Runs one frame: Start for new behaviours, Update, coroutines, Invoke, LateUpdate, then destroys.</summary>
+        /// <summary>Runs one frame: Start for new behaviours, Update, coroutines, LateUpdate, then destroys.</summary>
         public static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
@@ -46,22 +46,13 @@ namespace UnityEngine
             foreach (var mb in active)
             {
                 if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
-                foreach (var co in mb.coroutines.ToArray())
-                    if (!co.WaitsForEndOfFrame) co.Step();
-                if (mb.isActiveAndEnabled) mb.RunInvokes();
+                foreach (var co in mb.coroutines.ToArray()) co.Step();
             }
             foreach (var mb in active)
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Safe(() => mb.CallMessage("LateUpdate"));
-            foreach (var mb in active)
+            foreach (var target in pendingDestroys.ToArray())
             {
-                if (mb.destroyed || !mb.gameObject.activeInHierarchy) continue;
-                foreach (var co in mb.coroutines.ToArray())
-                    if (co.WaitsForEndOfFrame) co.Step();
-            }
-            foreach (var (target, time) in pendingDestroys.ToArray())
-            {
-                if (time > Time.time) continue;
-                pendingDestroys.Remove((target, time));
+                pendingDestroys.Remove(target);
                 DestroyNow(target);
             }
             behaviours.RemoveAll(b => b.destroyed);
@@ -73,7 +64,7 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        internal static void ScheduleDestroy(Object target, float delay) => pendingDestroys.Add((target, Time.time + delay));
+        internal static void ScheduleDestroy(Object target) => pendingDestroys.Add(target);
 
         internal static void DestroyNow(Object target)
         {

@@ -15,14 +15,7 @@ namespace UnityEngine
         internal readonly bool isAsset;
         private bool activeSelfFlag = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var type in components) AddComponent(type);
-        }
 
         internal GameObject(string name, bool isAsset)
         {
@@ -40,13 +33,9 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public int layer { get; set; }
-
         public bool activeSelf => activeSelfFlag;
 
         public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -91,9 +80,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (needed != null && GetComponent(needed) == null && !needed.IsAbstract) AddComponent(needed);
-            if (type == typeof(Transform)) return transform;
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.owner = this;
             Serializer.FillDefaults(c);
@@ -111,12 +98,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
@@ -140,8 +121,6 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() => GetComponentsInParent<T>(false).FirstOrDefault();
 
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-
         public T[] GetComponentsInParent<T>(bool includeInactive)
         {
             var result = new List<T>();
@@ -150,16 +129,7 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public void SendMessage(string methodName)
-        {
-            foreach (var mb in GetComponents<MonoBehaviour>()) mb.CallMessage(methodName);
-        }
-
-        public static GameObject Find(string name) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
+        public static GameObject FindWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
 
 
         /// <summary>
@@ -197,7 +167,7 @@ namespace UnityEngine
 
         private static GameObject CopyObjects(GameObject original, Dictionary<Object, Object> map, List<(Component, Component)> pairs, bool asAsset = false)
         {
-            var copy = new GameObject(original.name, asAsset) { tag = original.tag, layer = original.layer };
+            var copy = new GameObject(original.name, asAsset) { tag = original.tag };
             copy.activeSelfFlag = original.activeSelfFlag;
             map[original] = copy;
             map[original.transform] = copy.transform;

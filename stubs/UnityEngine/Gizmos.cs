@@ -3,9 +3,9 @@ namespace UnityEngine
 {
     public static class Gizmos
     {
-        public static Color color { get; set; } = Color.white;
+        public static Color color { get; set; }
 
-        public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+        public static Matrix4x4 matrix { get; set; }
 
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }

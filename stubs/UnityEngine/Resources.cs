@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Resources, TextAsset, ScriptableObject): assets are read from a folder on disk.
+// Stand-in for the Unity engine (Resources, TextAsset): assets are read from a folder on disk.
 // A text or binary asset is a file (any extension) under the resources folder; a prefab, which is a scene, is not
 // written: loading a component or GameObject gives a blank placeholder object that carries the component.
 using System;
@@ -12,14 +12,8 @@ namespace UnityEngine
     {
         private readonly byte[] data;
         public TextAsset(byte[] data) { this.data = data; }
-        public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text); }
         public string text => System.Text.Encoding.UTF8.GetString(data);
         public byte[] bytes => data;
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
     }
 
     public static class Resources
@@ -29,8 +23,6 @@ namespace UnityEngine
             Environment.GetEnvironmentVariable("UNITY_RESOURCES_PATH") is string s && s.Length > 0 ? s : Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         private static readonly Dictionary<string, Object> added = new Dictionary<string, Object>();
 
@@ -54,11 +46,10 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (added.TryGetValue(path, out Object asset) && type.IsInstanceOfType(asset)) return asset;
-            if (type == typeof(TextAsset) || type == typeof(Object))
+            if (type == typeof(TextAsset))
             {
                 var file = FindFile(path);
-                if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
-                if (type == typeof(TextAsset)) return null;
+                return file != null ? new TextAsset(File.ReadAllBytes(file)) : null;
             }
             return Placeholder(Path.GetFileName(path), type);
         }
@@ -66,8 +57,7 @@ namespace UnityEngine
         /// <summary>A blank object standing for an asset that is not written here: a GameObject with the component asked for.</summary>
         internal static Object Placeholder(string name, Type type)
         {
-            if (typeof(ScriptableObject).IsAssignableFrom(type)) return (Object)Activator.CreateInstance(type, true);
-            if (type == typeof(GameObject) || type == typeof(Object)) return new GameObject(name, true);
+            if (type == typeof(GameObject)) return new GameObject(name, true);
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
                 var g = new GameObject(name, true);
@@ -87,18 +77,13 @@ namespace UnityEngine
             var dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
             if (!Directory.Exists(dir)) return null;
             var name = Path.GetFileName(path);
-            return Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name || Path.GetFileName(f) == name);
+            return Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name);
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfType<T>();
 
         public static void UnloadAsset(Object asset) { }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
+        public static void UnloadUnusedAssets() { }
     }
 }

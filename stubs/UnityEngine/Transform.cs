@@ -46,14 +46,6 @@ namespace UnityEngine
             set => localPosition = parentTransform == null ? value : parentTransform.worldToLocalMatrix.MultiplyPoint3x4(value);
         }
 
-        public Quaternion rotation
-        {
-            get => parentTransform == null ? localRotation : parentTransform.rotation * localRotation;
-            set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
-        }
-
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-
 
         public Vector3 lossyScale
         {
@@ -64,12 +56,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 right => rotation * Vector3.right;
-
-        public Vector3 up => rotation * Vector3.up;
-
-        public Vector3 forward => rotation * Vector3.forward;
-
 
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
 
@@ -78,8 +64,6 @@ namespace UnityEngine
         public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
 
 
-        public void Translate(Vector3 translation) => localPosition += translation;
-
         public void SetParent(Transform p) => SetParent(p, true);
 
         /// <summary>Moves the object under another parent; an object that becomes active or inactive gets its messages.</summary>
@@ -87,14 +71,12 @@ namespace UnityEngine
         {
             if (p == parentTransform) return;
             var pos = position;
-            var rot = rotation;
             var scale = lossyScale;
             var before = gameObject.Snapshot();
             SetParentSilently(p);
             if (worldPositionStays)
             {
                 position = pos;
-                rotation = rot;
                 var ps = p == null ? Vector3.one : p.lossyScale;
                 localScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
             }
