@@ -7,7 +7,6 @@ namespace UnityEngine
     public struct Keyframe
     {
         public float time, value, inTangent, outTangent;
-        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0; outTangent = 0; }
         public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
@@ -16,11 +15,7 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
-
-        public int length => keys.Length;
-
-        public Keyframe this[int index] => keys[index];
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
@@ -28,12 +23,8 @@ namespace UnityEngine
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0));
         }
 
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
-            new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-
         public float Evaluate(float time)
         {
-            if (keys.Length == 0) return 0f;
             if (time <= keys[0].time) return keys[0].value;
             if (time >= keys[keys.Length - 1].time) return keys[keys.Length - 1].value;
             int i = 1;

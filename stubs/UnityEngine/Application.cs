@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WebGLPlayer = 17
     }
 
     public static class Application
@@ -38,23 +38,16 @@ namespace UnityEngine
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
             RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 
-        public static string version => "1.0";
-
-        public static string identifier => "com.example.gameclient";
-
         public static string systemLanguage => "English";
 
         public static int targetFrameRate { get; set; } = -1;
 
-
-        public static event Action quitting;
 
         public static bool QuitRequested { get; private set; }
 
         public static void Quit()
         {
             QuitRequested = true;
-            quitting?.Invoke();
         }
 
         /// <summary>The engine shut down: a new start runs until it is asked to quit again.</summary>
@@ -69,8 +62,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        public static int width => 1280;
+        public static int height => 720;
     }
 
     public static class SystemInfo

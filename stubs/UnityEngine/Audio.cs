@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine (AudioClip, AudioSource): there is no audio; a source told to play plays nothing and
-// is never playing.
+// Stand-in for the Unity engine (AudioClip, AudioSource): there is no audio; a source told to play plays nothing.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -13,8 +12,6 @@ namespace UnityEngine
         public bool loop { get; set; }
 
         public float volume { get; set; } = 1f;
-
-        public bool isPlaying => false;
 
         public void Play()
         {

@@ -1,11 +1,8 @@
 // Stand-in for the Unity engine (ISerializationCallbackReceiver): not the engine itself, only what the project calls.
 namespace UnityEngine
 {
-    /// <summary>Called by the engine's serializer before it writes an object and after it has read one.</summary>
+    /// <summary>Marks an object the engine's serializer calls back before it writes it and after it has read it; this stand-in serializes none of them.</summary>
     public interface ISerializationCallbackReceiver
     {
-        void OnBeforeSerialize();
-
-        void OnAfterDeserialize();
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (Shader, Material): not the engine itself, only what the project calls. Nothing is
-// drawn; a shader is its name and a material keeps the shader and the values set on it.
+// drawn; a shader is its name and a material keeps the shader.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -22,9 +22,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        private readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
-
         public Material(Shader shader)
         {
             this.shader = shader;
@@ -35,14 +32,12 @@ namespace UnityEngine
         {
             shader = source.shader;
             name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
-            vectors = new Dictionary<string, Vector4>(source.vectors);
         }
 
         public Shader shader { get; set; }
 
-        public void SetColor(string propertyName, Color value) => colors[propertyName] = value;
+        public void SetColor(string propertyName, Color value) { }
 
-        public void SetVector(string propertyName, Vector4 value) => vectors[propertyName] = value;
+        public void SetVector(string propertyName, Vector4 value) { }
     }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         {
             public string id => "";
 
-            public bool authenticated => false;
-
             public void Authenticate(Action<bool> callback) => callback(false);
         }
     }
@@ -25,8 +23,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         string id { get; }
-
-        bool authenticated { get; }
 
         void Authenticate(Action<bool> callback);
     }

@@ -15,10 +15,6 @@ namespace UnityEngine
 
     public class Font : Object
     {
-        public Font() { }
-
-        public Font(string name) { this.name = name; }
-
         public Material material { get; set; } = new Material(Shader.Find("GUI/Text Shader"));
     }
 

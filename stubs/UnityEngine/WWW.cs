@@ -24,7 +24,6 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone => done;
         public override bool keepWaiting => !done;
         public string error => done ? failure : null;
         public byte[] bytes => done && data != null ? data : new byte[0];

@@ -37,7 +37,7 @@ namespace Tests.Dallato
             {
                 tweenerObject.AddComponent<Tweener>();
                 var widget = fader.AddComponent<Widget>();
-                var curve = AnimationCurve.EaseInOut(0, 0, 1, 1);
+                var curve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(1, 1, 0, 0));
                 var done = new List<string>();
 
                 Tweener.TweenPosition(mover, 2f, curve, Vector3.zero, new Vector3(8, 0, 0), () => done.Add("moved"));

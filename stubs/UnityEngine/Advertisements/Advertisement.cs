@@ -11,10 +11,7 @@ namespace UnityEngine.Advertisements
         /// </summary>
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            if (showOptions != null && showOptions.resultCallback != null)
-            {
-                showOptions.resultCallback(ShowResult.Failed);
-            }
+            showOptions.resultCallback(ShowResult.Failed);
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (Unity IAP: ConfigurationBuilder): part of a billing stand-in that answers unpaid.
 // The builder collects the products to register and the configurations that the modules bind.
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing
@@ -27,18 +27,12 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
 
-        /// <summary>The configuration of type T that a module bound; throws when none did, as Unity IAP does.</summary>
-        public T Configure<T>() where T : IStoreConfiguration
-        {
-            foreach (var configuration in configurations)
-                if (configuration is T found)
-                    return found;
-            throw new ArgumentException("No binding for configuration type " + typeof(T));
-        }
+        /// <summary>The configuration of type T that a module bound.</summary>
+        public T Configure<T>() where T : IStoreConfiguration => configurations.OfType<T>().First();
 
         void IPurchasingBinder.RegisterConfiguration<T>(T instance)
         {

@@ -5,7 +5,6 @@ namespace UnityEngine.Purchasing
 {
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
         NoProductsAvailable,
         AppNotKnown
     }
@@ -18,13 +17,11 @@ namespace UnityEngine.Purchasing
         SignatureInvalid,
         UserCancelled,
         PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        DuplicateTransaction
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
         Pending
     }
 
@@ -54,8 +51,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-
-        void OnInitializeFailed(InitializationFailureReason error);
 
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 

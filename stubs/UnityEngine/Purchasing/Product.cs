@@ -7,38 +7,24 @@ namespace UnityEngine.Purchasing
 {
     public enum ProductType
     {
-        Consumable,
-        NonConsumable,
-        Subscription
+        Consumable
     }
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
 
         public string id { get; }
-        public ProductType type { get; }
     }
 
     public class ProductMetadata
     {
-        public ProductMetadata(string priceString, string title, string description, string currencyCode, decimal price)
-        {
-            localizedPriceString = priceString;
-            localizedTitle = title;
-            localizedDescription = description;
-            isoCurrencyCode = currencyCode;
-            localizedPrice = price;
-        }
-
-        public string localizedPriceString { get; }
-        public string localizedTitle { get; }
-        public string localizedDescription { get; }
-        public string isoCurrencyCode { get; }
+        public string localizedPriceString { get; } = "";
+        public string localizedTitle { get; } = "";
+        public string isoCurrencyCode { get; } = "";
         public decimal localizedPrice { get; }
     }
 
@@ -47,7 +33,7 @@ namespace UnityEngine.Purchasing
         internal Product(ProductDefinition definition)
         {
             this.definition = definition;
-            metadata = new ProductMetadata("", "", "", "", 0m);
+            metadata = new ProductMetadata();
         }
 
         public ProductDefinition definition { get; }

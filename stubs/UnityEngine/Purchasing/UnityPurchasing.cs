@@ -53,7 +53,7 @@ namespace UnityEngine.Purchasing
                 Product product = products.WithID(productId);
                 if (product == null)
                 {
-                    var unknown = new Product(new ProductDefinition(productId, ProductType.Consumable));
+                    var unknown = new Product(new ProductDefinition(productId));
                     Engine.Post(() => listener.OnPurchaseFailed(unknown, PurchaseFailureReason.ProductUnavailable));
                 }
                 else if (TakePayment())
