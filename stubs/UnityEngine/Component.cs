@@ -1,7 +1,4 @@
 // Stand-in for the Unity engine (Component): not the engine itself, only what the project calls.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -10,7 +7,7 @@ namespace UnityEngine
 
         public GameObject gameObject => owner;
 
-        public Transform transform => owner?.transform;
+        public Transform transform => owner.transform;
 
         public T GetComponent<T>() => owner.GetComponent<T>();
 
@@ -26,7 +23,7 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
-        public new string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
+        public new string name { get => owner.name; set => owner.name = value; }
     }
 
     public class Behaviour : Component
@@ -40,7 +37,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (this is MonoBehaviour mb && owner != null && owner.activeInHierarchy && mb.awoken)
+                if (this is MonoBehaviour mb && owner.activeInHierarchy && mb.awoken)
                 {
                     if (value) mb.CallMessage("OnEnable");
                     else mb.CallMessage("OnDisable");
@@ -48,6 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => isEnabled && owner != null && owner.activeInHierarchy;
+        public bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
     }
 }

@@ -83,9 +83,6 @@ namespace UnityEngine
                     g.transform.SetParentSilently(null);
                     GameObject.all.RemoveAll(o => o.destroyed);
                     break;
-                case Transform t:
-                    DestroyNow(t.gameObject);
-                    break;
                 case MonoBehaviour mb:
                     if (mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) Safe(() => mb.CallMessage("OnDisable"));
                     if (mb.awoken) Safe(() => mb.CallMessage("OnDestroy"));
@@ -96,9 +93,6 @@ namespace UnityEngine
                 case Component c:
                     c.destroyed = true;
                     c.gameObject.components.Remove(c);
-                    break;
-                default:
-                    target.destroyed = true;
                     break;
             }
         }

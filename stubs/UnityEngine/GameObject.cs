@@ -119,14 +119,12 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children.ToArray()) Collect(child.gameObject, includeInactive, result);
         }
 
-        public T GetComponentInParent<T>() => GetComponentsInParent<T>(false).FirstOrDefault();
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
+        public T GetComponentInParent<T>()
         {
             var result = new List<T>();
             for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) result.AddRange(t.gameObject.GetComponents<T>());
-            return result.ToArray();
+                if (t.gameObject.activeInHierarchy) result.AddRange(t.gameObject.GetComponents<T>());
+            return result.FirstOrDefault();
         }
 
         public static GameObject FindWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);

@@ -8,10 +8,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         private static readonly HttpClient client = new HttpClient();
 
+        private readonly string url;
         private volatile bool done;
         private byte[] data;
         private string failure;
@@ -23,7 +24,6 @@ namespace UnityEngine
             Task.Run(Fetch);
         }
 
-        public string url { get; }
         public override bool keepWaiting => !done;
         public string error => done ? failure : null;
         public byte[] bytes => done && data != null ? data : new byte[0];
@@ -55,7 +55,5 @@ namespace UnityEngine
             }
             done = true;
         }
-
-        public void Dispose() { }
     }
 }
