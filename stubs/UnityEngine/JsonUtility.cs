@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (JsonUtility): public and [SerializeField] fields to and from JSON.
 using System;
-using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization.Metadata;
 
@@ -10,7 +9,6 @@ namespace UnityEngine
     {
         private static readonly JsonSerializerOptions options = new JsonSerializerOptions
         {
-            IncludeFields = true,
             TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { SerializedFields } }
         };
 
@@ -19,17 +17,13 @@ namespace UnityEngine
         {
             if (info.Kind != JsonTypeInfoKind.Object) return;
             info.Properties.Clear();
-            for (var t = info.Type; t != null && t != typeof(object); t = t.BaseType)
+            foreach (var f in Serializer.SerializedFields(info.Type))
             {
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    var field = f;
-                    var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
-                    p.Get = o => field.GetValue(o);
-                    p.Set = (o, v) => field.SetValue(o, v);
-                    info.Properties.Add(p);
-                }
+                var field = f;
+                var p = info.CreateJsonPropertyInfo(f.FieldType, f.Name);
+                p.Get = o => field.GetValue(o);
+                p.Set = (o, v) => field.SetValue(o, v);
+                info.Properties.Add(p);
             }
             info.CreateObject ??= () => Activator.CreateInstance(info.Type, true);
         }
