@@ -4,9 +4,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -17,7 +15,7 @@ namespace UnityEngine
         public abstract bool keepWaiting { get; }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         public bool isDone { get; private set; }
 
@@ -25,7 +23,7 @@ namespace UnityEngine
     }
 
     /// <summary>A running coroutine: an enumerator stepped once a frame, or when what it waits for is done.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         private readonly MonoBehaviour owner;
         private readonly IEnumerator routine;

@@ -8,7 +8,6 @@ namespace UnityEngine
         private static readonly Stopwatch clock = Stopwatch.StartNew();
 
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -18,7 +17,6 @@ namespace UnityEngine
         internal static void Advance(float delta)
         {
             unscaledDeltaTime = delta;
-            unscaledTime += delta;
             deltaTime = delta * timeScale;
             time += deltaTime;
             frameCount++;

@@ -90,29 +90,20 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        public Transform Find(string path)
+        public Transform Find(string name)
         {
-            var current = this;
-            foreach (var part in path.Split('/'))
-            {
-                Transform next = null;
-                foreach (var c in current.children)
-                    if (c.gameObject.name == part) { next = c; break; }
-                if (next == null) return null;
-                current = next;
-            }
-            return current;
+            foreach (var c in children)
+                if (c.gameObject.name == name) return c;
+            return null;
         }
 
         public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
 
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (parentTransform == null) return;
             parentTransform.children.Remove(this);
-            parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
+            parentTransform.children.Add(this);
         }
-
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
     }
 }
