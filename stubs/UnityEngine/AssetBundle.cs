@@ -36,12 +36,10 @@ namespace UnityEngine
             return bundle;
         }
 
-        public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
-
-        public Object LoadAsset(string name, Type type)
+        public T LoadAsset<T>(string name) where T : Object
         {
-            if (type == typeof(AssetBundleManifest)) return name == "AssetBundleManifest" ? manifest : null;
-            return assets.Contains(name) ? Resources.Placeholder(name, type) : null;
+            if (typeof(T) == typeof(AssetBundleManifest)) return name == "AssetBundleManifest" ? (T)(Object)manifest : null;
+            return assets.Contains(name) ? (T)Resources.Placeholder(name, typeof(T)) : null;
         }
 
         /// <summary>The bundle is gone afterwards: it compares equal to null, as in the engine.</summary>

@@ -19,7 +19,7 @@ namespace UnityEngine
         }
 
         /// <summary>Queues an action to run on the frame loop's thread at the start of the next frame.</summary>
-        public static void Post(Action action)
+        internal static void Post(Action action)
         {
             lock (mainThreadActions) mainThreadActions.Enqueue(action);
         }

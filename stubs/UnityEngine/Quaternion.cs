@@ -55,7 +55,7 @@ namespace UnityEngine
             return m;
         }
 
-        public static Matrix4x4 Rotate(Quaternion q)
+        private static Matrix4x4 Rotate(Quaternion q)
         {
             float x = q.x, y = q.y, z = q.z, w = q.w;
             return new Matrix4x4

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (WWW): fetches a URL on a background thread, http(s) through System.Net.Http and
-// anything else as a file path (a file:// URL or a plain path); a coroutine that yields it waits until it is done.
+// anything else as a file path; a coroutine that yields it waits until it is done.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -16,7 +16,6 @@ namespace UnityEngine
         private volatile bool done;
         private byte[] data;
         private string failure;
-        private AssetBundle bundle;
 
         public WWW(string url)
         {
@@ -25,12 +24,11 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting => !done;
-        public string error => done ? failure : null;
-        public byte[] bytes => done && data != null ? data : new byte[0];
-        public string text => Encoding.UTF8.GetString(bytes);
+        public string error => failure;
+        public string text => Encoding.UTF8.GetString(data);
 
         /// <summary>The bundle the fetched bytes hold; null when they are not a bundle.</summary>
-        public AssetBundle assetBundle => bundle ?? (bundle = data == null ? null : AssetBundle.LoadFromMemory(data));
+        public AssetBundle assetBundle => AssetBundle.LoadFromMemory(data);
 
         private async Task Fetch()
         {
@@ -46,7 +44,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    data = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+                    data = File.ReadAllBytes(url);
                 }
             }
             catch (Exception e)
