@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine.Object): not the engine itself, only what the project calls.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -27,15 +27,14 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> added = new Dictionary<string, Object>();
 
         /// <summary>
-        /// Puts a copy of the object in the resources at the path, as an asset, as the project's Resources folder
-        /// would hold it: for a prefab that is not written here, made from objects (a test's). The engine's shutdown
+        /// Puts a copy of the component and its object in the resources at the path, as an asset, as the project's
+        /// Resources folder would hold it: for a prefab that is not written here, made from objects (a test's). The engine's shutdown
         /// takes them away.
         /// </summary>
-        public static void Add(string path, Object original)
+        public static void Add(string path, Component original)
         {
-            GameObject root = original as GameObject ?? ((Component)original).gameObject;
-            GameObject asset = GameObject.CloneAsAsset(root);
-            added[path] = original is Component c ? asset.components[root.components.IndexOf(c)] : asset;
+            GameObject asset = GameObject.CloneAsAsset(original.gameObject);
+            added[path] = asset.components[original.gameObject.components.IndexOf(original)];
         }
 
         internal static void ClearAdded()
