@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine (Hash128): a 128-bit hash written as 32 hex digits.
-using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-    public struct Hash128 : IEquatable<Hash128>
+    public struct Hash128
     {
         private ulong high, low;
 
@@ -12,18 +11,14 @@ namespace UnityEngine
         public static Hash128 Parse(string hashString)
         {
             var hash = new Hash128();
-            if (hashString == null || hashString.Length != 32
+            if (hashString.Length != 32
                 || !ulong.TryParse(hashString.Substring(0, 16), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out hash.high)
                 || !ulong.TryParse(hashString.Substring(16), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out hash.low))
                 return new Hash128();
             return hash;
         }
 
-        public bool Equals(Hash128 other) => high == other.high && low == other.low;
-        public override bool Equals(object obj) => obj is Hash128 h && Equals(h);
-        public override int GetHashCode() => (high ^ low).GetHashCode();
-        public override string ToString() => high.ToString("x16") + low.ToString("x16");
-        public static bool operator ==(Hash128 a, Hash128 b) => a.Equals(b);
-        public static bool operator !=(Hash128 a, Hash128 b) => !a.Equals(b);
+        public static bool operator ==(Hash128 a, Hash128 b) => a.high == b.high && a.low == b.low;
+        public static bool operator !=(Hash128 a, Hash128 b) => !(a == b);
     }
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
             for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsLiteral || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
+                    if (f.IsInitOnly) continue;
                     if (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) yield return f;
                 }
         }
@@ -43,9 +43,9 @@ namespace UnityEngine
                 if (f.GetValue(target) != null) continue;
                 var t = f.FieldType;
                 if (t == typeof(string)) f.SetValue(target, "");
-                else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsArray) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
                 else if (IsList(t)) f.SetValue(target, Activator.CreateInstance(t));
-                else if (IsSerializableClass(t) && !t.IsGenericTypeDefinition)
+                else if (IsSerializableClass(t))
                 {
                     var value = Activator.CreateInstance(t, true);
                     FillDefaults(value, depth + 1);
