@@ -15,7 +15,7 @@ namespace UnityEngine
 
         internal static void Register(MonoBehaviour mb)
         {
-            if (!behaviours.Contains(mb)) behaviours.Add(mb);
+            behaviours.Add(mb);
         }
 
         /// <summary>Queues an action to run on the frame loop's thread at the start of the next frame.</summary>

@@ -23,7 +23,7 @@ namespace UnityEngine
             CallMessage("Awake");
         }
 
-        internal static MethodInfo FindMessage(Type type, string name)
+        private static MethodInfo FindMessage(Type type, string name)
         {
             lock (messages)
             {
