@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (TextMesh, Font, FontStyle, TextAnchor, TextAlignment): not the engine itself, only
 // what the project calls. No glyphs are drawn; the text's box is measured with plain metrics: a line is
-// characterSize * fontSize / 10 units high and every character is half as wide as a line is high. Rich text tags
-// are not drawn, so they take no room.
+// characterSize * fontSize / 10 units high and every character is half as wide as a line is high. Color tags (rich
+// text) are not drawn, so they take no room.
 using System;
 using System.Text.RegularExpressions;
 
@@ -46,7 +46,7 @@ namespace UnityEngine
             get
             {
                 if (string.IsNullOrEmpty(text)) return new Bounds(Vector3.zero, Vector3.zero);
-                var lines = Regex.Replace(text, "</?(color|b|i|size)(=[^>]*)?>", "").Split('\n');
+                var lines = Regex.Replace(text, "</?color(=[^>]*)?>", "").Split('\n');
                 int longest = 0;
                 foreach (var line in lines) longest = Math.Max(longest, line.Length);
                 float lineHeight = characterSize * (fontSize > 0 ? fontSize : FontOwnSize) / 10f;
