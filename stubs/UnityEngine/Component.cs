@@ -23,7 +23,7 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
-        public new string name { get => owner.name; set => owner.name = value; }
+        public new string name => owner.name;
     }
 
     public class Behaviour : Component

@@ -15,7 +15,7 @@ namespace UnityEngine
 
     public class Font : Object
     {
-        public Material material { get; set; } = new Material(Shader.Find("GUI/Text Shader"));
+        public Material material { get; } = new Material(Shader.Find("GUI/Text Shader"));
     }
 
     [RequireComponent(typeof(MeshRenderer))]
