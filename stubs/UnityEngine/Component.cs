@@ -1,7 +1,4 @@
 // Stand-in for the Unity engine (Component): not the engine itself, only what the project calls.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -10,19 +7,11 @@ namespace UnityEngine
 
         public GameObject gameObject => owner;
 
-        public Transform transform => owner?.transform;
-
-        public string tag { get => owner.tag; set => owner.tag = value; }
-
-        public bool CompareTag(string t) => owner.CompareTag(t);
+        public Transform transform => owner.transform;
 
         public T GetComponent<T>() => owner.GetComponent<T>();
 
-        public Component GetComponent(Type type) => owner.GetComponent(type);
-
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-
-        public void GetComponents<T>(List<T> results) => owner.GetComponents(results);
 
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 
@@ -32,17 +21,9 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) => owner.GetComponentsInChildren<T>(includeInactive);
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) => results.AddRange(owner.GetComponentsInChildren<T>(includeInactive));
-
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
-        public T[] GetComponentsInParent<T>() => owner.GetComponentsInParent<T>();
-
-        public T[] GetComponentsInParent<T>(bool includeInactive) => owner.GetComponentsInParent<T>(includeInactive);
-
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
-
-        public new string name { get => owner != null ? owner.name : base.name; set { if (owner != null) owner.name = value; else base.name = value; } }
+        public new string name => owner.name;
     }
 
     public class Behaviour : Component
@@ -56,7 +37,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (this is MonoBehaviour mb && owner != null && owner.activeInHierarchy && mb.awoken)
+                if (this is MonoBehaviour mb && owner.activeInHierarchy && mb.awoken)
                 {
                     if (value) mb.CallMessage("OnEnable");
                     else mb.CallMessage("OnDisable");
@@ -64,6 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => isEnabled && owner != null && owner.activeInHierarchy;
+        public bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
     }
 }

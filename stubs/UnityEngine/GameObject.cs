@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -15,14 +14,7 @@ namespace UnityEngine
         internal readonly bool isAsset;
         private bool activeSelfFlag = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (var type in components) AddComponent(type);
-        }
 
         internal GameObject(string name, bool isAsset)
         {
@@ -40,13 +32,9 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public int layer { get; set; }
-
         public bool activeSelf => activeSelfFlag;
 
         public bool activeInHierarchy => !destroyed && activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -91,9 +79,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (needed != null && GetComponent(needed) == null && !needed.IsAbstract) AddComponent(needed);
-            if (type == typeof(Transform)) return transform;
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.owner = this;
             Serializer.FillDefaults(c);
@@ -111,12 +97,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
@@ -138,28 +118,15 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children.ToArray()) Collect(child.gameObject, includeInactive, result);
         }
 
-        public T GetComponentInParent<T>() => GetComponentsInParent<T>(false).FirstOrDefault();
-
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
+        public T GetComponentInParent<T>()
         {
             var result = new List<T>();
             for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) result.AddRange(t.gameObject.GetComponents<T>());
-            return result.ToArray();
+                if (t.gameObject.activeInHierarchy) result.AddRange(t.gameObject.GetComponents<T>());
+            return result.FirstOrDefault();
         }
 
-        public void SendMessage(string methodName)
-        {
-            foreach (var mb in GetComponents<MonoBehaviour>()) mb.CallMessage(methodName);
-        }
-
-        public static GameObject Find(string name) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
+        public static GameObject FindWithTag(string tag) => all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
 
 
         /// <summary>
@@ -197,7 +164,7 @@ namespace UnityEngine
 
         private static GameObject CopyObjects(GameObject original, Dictionary<Object, Object> map, List<(Component, Component)> pairs, bool asAsset = false)
         {
-            var copy = new GameObject(original.name, asAsset) { tag = original.tag, layer = original.layer };
+            var copy = new GameObject(original.name, asAsset) { tag = original.tag };
             copy.activeSelfFlag = original.activeSelfFlag;
             map[original] = copy;
             map[original.transform] = copy.transform;
