@@ -1,30 +1,9 @@
-using Assets.Code.Utils.StateSwitches;
-
 namespace Assets.Code.Gui.StateSwitches
 {
-	public class ContestEndTopBarStateSwitch : StateSwitch<ContestEndTopBarStateParameter, ContestEndTopBarStateSwitch.State>
+	/// <summary>
+	/// The top bar of a finished contest: a win, a loss or a draw, switched as the middle ring is.
+	/// </summary>
+	public class ContestEndTopBarStateSwitch : ContestMiddleRingStateSwitch
 	{
-		public enum State
-		{
-			CONTEST_WIN,
-			CONTEST_LOSE,
-			CONTEST_DRAW
-		}
-
-		/// <summary>
-		/// CONTEST_WIN is used when no state is given.
-		/// </summary>
-		protected override State DefaultState
-		{
-			get
-			{
-				return State.CONTEST_WIN;
-			}
-		}
-
-		protected override bool AreStatesEquals(State s1, State s2)
-		{
-			return s1 == s2;
-		}
 	}
 }
