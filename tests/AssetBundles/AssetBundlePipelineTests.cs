@@ -187,6 +187,15 @@ namespace Tests.AssetBundles
             manager.Load("maps/lake", bundle => lake = bundle);
             Assert.True(RunFrames(() => lake != null && lake != first));
             Assert.Equal(2, server.Asked.Count(name => name == "maps/lake"));
+            // A name in other case is the same bundle, and it is held until unloaded as often as it was loaded.
+            AssetBundle again = null;
+            manager.Load("Maps/Lake", bundle => again = bundle);
+            Assert.True(RunFrames(() => again != null));
+            Assert.Same(lake, again);
+            manager.Unload("maps/lake");
+            Assert.True(lake != null);
+            manager.Unload("Maps/Lake");
+            Assert.True(lake == null);
 
             manager.SetSlowConnectionSimulation(true, new[] { new SlowConnectionData { regex = "sea", minDelayTime = 1, maxDelayTime = 1 } });
             manager.Load("maps/sea", bundle => sea = bundle);

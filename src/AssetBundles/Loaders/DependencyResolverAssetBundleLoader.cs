@@ -84,12 +84,13 @@ namespace Assets.Code.AssetBundles.Loaders {
         /// </summary>
         public override void Unload(string bundleName) {
             base.Unload(bundleName);
-            DecreaseReferenceCount(bundleName);
+            var invariantBundleName = GetInvariantBundleName(bundleName);
+            DecreaseReferenceCount(invariantBundleName);
             
-            if (!loadedBundles.ContainsKey(bundleName) || loadedBundles[bundleName].referenceCount > 0) {
+            if (!loadedBundles.ContainsKey(invariantBundleName) || loadedBundles[invariantBundleName].referenceCount > 0) {
                 return;
             }
-            UnloadInternal(bundleName);
+            UnloadInternal(invariantBundleName);
         }
 
         private bool CheckLoadedBundles(LoadRequest loadRequest) {
@@ -97,7 +98,7 @@ namespace Assets.Code.AssetBundles.Loaders {
             if (!loadedBundles.TryGetValue(loadRequest.InvariantBundleName, out loadedData)) {
                 return false;
             }
-            IncreaseReferenceCount(loadRequest.BundleName);
+            IncreaseReferenceCount(loadRequest.InvariantBundleName);
             loadRequest.NotifyFinished(loadedData.bundle);
             return true;
         }
@@ -115,7 +116,7 @@ namespace Assets.Code.AssetBundles.Loaders {
             // Dependencies are started before reference counts are raised; IncreaseReferenceCount
             // only touches loaded entries, so a dependency still loading gets no extra count here.
             GetDependencies(loadRequest.BundleName).Where(dependency => !IsBundleLoadedWithoutDependency(dependency)).ForEach(dependency => LoadSingleBundle(new LoadRequest(dependency)));
-            GetDependencies(loadRequest.BundleName).Where(dependency => !IsBundleLoadedWithoutDependency(dependency)).ForEach(IncreaseReferenceCount);
+            GetDependencies(loadRequest.BundleName).ForEach(IncreaseReferenceCount);
             LoadSingleBundle(loadRequest);
         }
 
@@ -192,9 +193,9 @@ namespace Assets.Code.AssetBundles.Loaders {
             loadingBundles.Remove(loadingBundle.bundleName);
 
             if (loadedBundle.referenceCount <= 0) {
-                // UnloadInternal returns early here because the entry was never added to
-                // loadedBundles, so the bundle object itself is not unloaded.
-                UnloadInternal(loadingBundle.bundleName);
+                // The entry was never added to loadedBundles, so the bundle object is
+                // unloaded directly here.
+                loadedBundle.bundle.Unload(true);
                 return;
             }
             loadedBundles.Add(loadingBundle.bundleName, loadedBundle);
