@@ -729,7 +729,8 @@ namespace Dallato
 			if (parent != null) {
 				// A parent without a Widget falls back to the Root's widget. If neither has one,
 				// the widget's own volume stands in as the parent volume.
-				Widget parentWidget = parent.GetComponent<Widget>() ?? Root.GetInstance().GetComponent<Widget>();
+				Widget parentWidget = parent.GetComponent<Widget>();
+				if (parentWidget == null) parentWidget = Root.GetInstance().GetComponent<Widget>();
 				if (parentWidget != null) {
 					// Update parent widget, and get its container
 					parentWidget.UpdateVolume();
