@@ -83,7 +83,7 @@ namespace Dallato
 
 		public virtual void DisableMask (Shader maskShader)
 		{
-			if (maskEnabled && suppressMask)
+			if (maskEnabled && !suppressMask)
 			{
 				SwitchShader (maskShader);
 			}
