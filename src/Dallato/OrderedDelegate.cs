@@ -211,6 +211,7 @@ namespace Dallato
 
 	    private List<Data> delegates = new List<Data>();
 	    private bool isSorted = true;
+	    private int invokeIndex = -1;
 	    
 	    private bool hasValue = false;
 	    private object[] parameters;
@@ -306,6 +307,12 @@ namespace Dallato
 	    /// </summary>
 	    public void DoRemove(Delegate value)
 	    {
+	        int removedBefore = 0;
+	        for (int j = 0; j <= invokeIndex && j < delegates.Count; ++j)
+	        {
+	            if (delegates[j].value == value) ++removedBefore;
+	        }
+	        invokeIndex -= removedBefore;
 	        delegates.RemoveAll(d => d.value == value);
 	        LogDebug("Removing listener. Current listener count is " + Count);
 	    }
@@ -350,15 +357,18 @@ namespace Dallato
 
 	        // Count is read on every pass, so listeners added during the loop are appended and run
 	        // in this same pass, outside priority order.
-	        for (int i = 0; i < delegates.Count; ++i)
+	        int previousIndex = invokeIndex;
+	        for (invokeIndex = 0; invokeIndex < delegates.Count; ++invokeIndex)
 	        {
 	            // The condition is checked at invocation time. When it is false, the listener is
 	            // skipped but stays registered.
-	            if (delegates[i].condition == null || delegates[i].condition())
+	            Data d = delegates[invokeIndex];
+	            if (d.condition == null || d.condition())
 	            {
-	                delegates[i].value.DynamicInvoke(p);
+	                d.value.DynamicInvoke(p);
 	            }
 	        }
+	        invokeIndex = previousIndex;
 
 	        // In the Clear modes, all listeners are dropped after one invocation, which makes them
 	        // one-shot.
