@@ -39,11 +39,14 @@ namespace Dallato
             }
             else
             {
-                toInvoke.AddLast(new InvokeData
+                lock (toInvoke)
                 {
-                    orderedDelegate = orderedDelegate,
-                    parameters = parameters
-                });
+                    toInvoke.AddLast(new InvokeData
+                    {
+                        orderedDelegate = orderedDelegate,
+                        parameters = parameters
+                    });
+                }
             }
         }
 
@@ -57,10 +60,16 @@ namespace Dallato
         /// </summary>
         void Update()
         {
-            while (toInvoke.Count > 0)
+            while (true)
             {
-                var tmp = toInvoke.First.Value;
-                toInvoke.RemoveFirst();
+                InvokeData tmp;
+                lock (toInvoke)
+                {
+                    if (toInvoke.Count == 0)
+                        break;
+                    tmp = toInvoke.First.Value;
+                    toInvoke.RemoveFirst();
+                }
                 tmp.orderedDelegate.InvokeImmediate(tmp.parameters);
             }
         }
