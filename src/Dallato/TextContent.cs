@@ -388,6 +388,7 @@ namespace Dallato
         private static Dictionary<Font, Material> fontaMaterialsShadowMask2 = new Dictionary<Font, Material>();
 
         private string recentMeasuredText = "";
+        private string recentMeasuredResult = "";
 
 
         #endregion
@@ -796,7 +797,7 @@ namespace Dallato
             //  TextMesh's characterSize property will be corrected for the
             //  font's size, so if for example you want it to be 0.3 units for
             //  a 128 point font, you need to set it to 2.6f
-            return fontSize * options.CharacterSizeFactor;
+            return FontSize * options.CharacterSizeFactor;
         }
 
         private string ProcessText(string text)
@@ -973,11 +974,16 @@ namespace Dallato
             {
                 // Grows the slice one character at a time. When it overflows, the slice minus its
                 // last character is emitted and scanning restarts there. At the end of the word
-                // the slice is checked before it is emitted, but an overflowing last character can
-                // still be left out.
+                // a slice that fits is emitted whole.
                 bool isLastScanStep = scanBeginning + scanLength == word.Length;
                 textMesh.text = word.Substring(scanBeginning, scanLength);
-                if (!IsWidthFitted() || isLastScanStep)
+                bool isSliceFitted = IsWidthFitted();
+                if (isSliceFitted && isLastScanStep)
+                {
+                    builder.AppendLine(word.Substring(scanBeginning, scanLength));
+                    break;
+                }
+                if (!isSliceFitted)
                 {
                     // A single character that does not fit cannot be split further, so the rest of
                     // the word is emitted as is.
@@ -1078,7 +1084,7 @@ namespace Dallato
             // infinite, so an underscore is measured instead.
             if (text == "") text = "_"; //To avoid NaNs with empty string
 
-            if (recentMeasuredText == text) return recentMeasuredText;
+            if (recentMeasuredText == text) return recentMeasuredResult;
             recentMeasuredText = text;
 
             while (true)
@@ -1092,7 +1098,8 @@ namespace Dallato
                 else break;
             }
 
-            return text.Replace("</color>", "");
+            recentMeasuredResult = text.Replace("</color>", "");
+            return recentMeasuredResult;
         }
 
         /// <summary>
