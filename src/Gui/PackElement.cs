@@ -253,7 +253,7 @@ namespace Assets.Code.Gui
 
             // Subscribes only when a rod exists; the card is preferred, and the thumbnail is wired
             // only if there is no card.
-            if (GetRodModel() != null && !rodClicksInitialized)
+            if (!model.IsEmpty && GetRodModel() != null && !rodClicksInitialized)
             {
                 if (rodCard != null)
                 {
