@@ -61,8 +61,8 @@ namespace Assets.Code.Gui.TabLayouts
 		/// <param name="noTransition">True if the transtiion should be invisible, false otherwise.</param>
 		public void addTransition(object data, bool noTransition)
 		{
-			// Selecting the tab that is already current does nothing. Comparison uses Equals, so
-			// the tab data types must override it for value matching.
+			// Selecting the tab that is already current only drops any queued tabs. Comparison uses
+			// Equals, so the tab data types must override it for value matching.
 			if (currentTab == null || !currentTab.Equals(data))
 			{
 				// The first tab shown with nothing running or queued appears at once, without any
@@ -77,6 +77,10 @@ namespace Assets.Code.Gui.TabLayouts
 					// once.
 					commands.Enqueue(data);
 				}
+			}
+			else
+			{
+				commands.Clear();
 			}
 		}
 
