@@ -339,8 +339,9 @@ namespace Assets.Code.Managers
 
 		private void OnLureReleased()
 		{
-			// Only the line controller is checked here; the lure controller is used as is.
-			if (lineAnimationController != null && lineAnimationController.gameObject != null)
+			// Both the line and the lure controllers must exist; either may be absent while reloading.
+			if (lineAnimationController != null && lineAnimationController.gameObject != null
+				&& lureAnimationController != null && lureAnimationController.gameObject != null)
 			{
 				lineAnimationController.LureAttach(Lure.transform.position);
 				lureAnimationController.AttachToLine();
