@@ -51,7 +51,7 @@ namespace Assets.Code.Managers
 			Game.ConnectionManager.SendDataAndRegister<MyClanRequest, MyClanReply>(new MyClanRequest(), reply =>
 			{
 				OnMyClanReply(reply);
-				// The clan's events come with it (EventManager.Refresh counts on this).
+				// The clan's events come with it, as the clan window shows the main one.
 				Game.ClanEventManager.Refresh(onFinish);
 			});
 		}

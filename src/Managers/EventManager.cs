@@ -49,7 +49,7 @@ namespace Assets.Code.Managers
 			// and onFinish runs once both have finished.
 			Semaphore semaphore = new Semaphore(2);
 			Game.ShortEventManager.Refresh(semaphore.Decreament);
-			Game.ClanManager.Refresh(semaphore.Decreament);
+			Game.ClanEventManager.Refresh(semaphore.Decreament);
 			semaphore.OnRelease(true, onFinish);
 		}
 
