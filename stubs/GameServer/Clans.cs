@@ -63,6 +63,9 @@ namespace GameServer
             public List<WallMessage> wall { get; set; } = new List<WallMessage>();
         }
 
+        /// <summary>How long an application waits for an answer; the client is sent what is left of it.</summary>
+        private static readonly TimeSpan ApplicationLifetime = TimeSpan.FromDays(2);
+
         private class Application
         {
             public int id;
@@ -224,7 +227,7 @@ namespace GameServer
                 {
                     id = a.id,
                     playerInfo = ProfileOf(a.playerId),
-                    lifeTime = (int)(DateTime.UtcNow - a.sent).TotalSeconds
+                    lifeTime = (int)(a.sent + ApplicationLifetime - DateTime.UtcNow).TotalSeconds
                 }));
             }
             reply.board.AddRange(clan.board.Select(m => new ClanBoardMsg

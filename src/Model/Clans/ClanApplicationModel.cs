@@ -17,7 +17,7 @@ namespace Assets.Code.Model.Clans
 		{
 			Id = info.id;
 			Player = new PlayerProfileModel(info.playerInfo, content);
-			ExpireTime = TimeModel.FromSecondsFromNowPast(info.lifeTime);
+			ExpireTime = TimeModel.FromSecondsFromNow(info.lifeTime);
 		}
 	}
 }
