@@ -95,6 +95,7 @@ namespace Assets.Code.Model.Content
             this.fisheries = fisheries;
             this.extendedGearSets = extendedGearSets;
             this.lures = lures;
+            this.allFish = null;
             this.boosters = boosters;
             this.fishSizeCategories = fishSizeCategories;
             this.rewards = rewards;
@@ -408,8 +409,7 @@ namespace Assets.Code.Model.Content
         public IEnumerable<LureContentModel> Lures => lures.Values;
 
         /// <summary>
-        /// Built on first read and never rebuilt, so a later Update keeps returning the fish
-        /// gathered from the earlier lures.
+        /// Built on first read and rebuilt on the next read after each Update.
         /// </summary>
         private List<FishContentModel> allFish;
 
