@@ -25,9 +25,9 @@ namespace Assets.Code.Model.Content.Item.Booster
             IEnumerable<GuaranteedRodContentModel> levels = GuaranteedRods.Where(r => r.Level != null);
             float min = float.MaxValue;
             float max = float.MinValue;
-            // Config levels widen the range only when random rods can exceed the level-fixed
-            // guaranteed ones. If neither branch runs, Levels keeps the float sentinels.
-            if (rodGroupMsg.levels.Count > 0 && RandomAmount.Max > levels.Count())
+            // Config levels widen the range whenever random rods or guaranteed rods without a
+            // level can occur. If neither branch runs, Levels keeps the float sentinels.
+            if (rodGroupMsg.levels.Count > 0 && (RandomAmount.Max > 0 || GuaranteedRods.Any(r => r.Level == null)))
             {
                 min = rodGroupMsg.levels.Min(rv => rv.value);
                 max = rodGroupMsg.levels.Max(rv => rv.value);
