@@ -24,7 +24,7 @@ namespace Assets.Code.Model.Content.Item.Buff {
 		/// <summary>
 		/// The modifier is passed as a truncated whole percent, so 0.257 becomes 25.
 		/// </summary>
-		public string ModifierText => Lockit.GetLockit(HintTranslationId, (int) (Modifier * 100.0f));
+		public string ModifierText => Lockit.GetLockit(ModifierTranslationId, (int) (Modifier * 100.0f));
 		public bool AvailableInDuel { get; private set; }
 	}
 }
