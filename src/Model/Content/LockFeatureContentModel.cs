@@ -28,7 +28,7 @@ namespace Assets.Code.Model.Content
         {
             // The id, upper-cased, must name a LockFeatureType member, or Enum.Parse throws and
             // the feature cannot load.
-            return (LockFeatureType)Enum.Parse(typeof(LockFeatureType), id.ToUpper());
+            return (LockFeatureType)Enum.Parse(typeof(LockFeatureType), id.ToUpperInvariant());
         }
     }
 }
