@@ -49,8 +49,8 @@ namespace Assets.Code.Model.Content.Reward
 			get
 			{
 				// Fishery lookup wins whenever any fishery pack exists; league packs are used only
-				// when the fishery map is empty, and a null map here throws.
-				if (fisheryPacks.Count > 0)
+				// when the fishery map is null or empty, and a null league map here throws.
+				if (fisheryPacks != null && fisheryPacks.Count > 0)
 				{
 					return fisheryPacks.ContainsKey(lastUnlockedFisheryAndLeagueModel.FisheryId) ? fisheryPacks[lastUnlockedFisheryAndLeagueModel.FisheryId] : defaultPack;
 				}
