@@ -60,9 +60,6 @@ namespace Assets.Code.Model.Content.Setting
 			DuelBoosterRequiredAnchors = message.duelBoosterRequiredAnchors;
 			TimedBoosterNotificationTime = message.timedBoosterNotificationTime;
 			TimeToTickBeforeDuelEnd = message.timeToTickBeforeDuelEnd;
-			// This overwrites the value read from the message two lines above, so
-			// TimedBoosterNotificationTime is always 0.
-			TimedBoosterNotificationTime = 0;
 			FishSpeedInAlbum = message.fishSpeedInAlbum;
 			MusicLevelFishingDuel = message.musicLevelFishingDuel;
 			TutorialFishingCount = message.tutorialFishingCount;
