@@ -145,7 +145,7 @@ namespace Assets.Code.Model.Player
 
         /// <summary>
         /// Example: timestamps [100, 60, 20] at time 70 give index 1 (price from 60); the next
-        /// check is scheduled 100-60+2 = 42 seconds later. If no step has been reached yet, index 0
+        /// check is scheduled 100-70+2 = 32 seconds later. If no step has been reached yet, index 0
         /// is used.
         /// </summary>
         private void UpdateCurrentPriceIndex()
@@ -157,7 +157,7 @@ namespace Assets.Code.Model.Player
             }
             if (currentPriceIndex > 0)
             {
-                timerTaskId = Timer.AddTask(UpdateCurrentPriceIndexAndSignalUpdate, prices[currentPriceIndex - 1].timestamp - prices[currentPriceIndex].timestamp + 2);
+                timerTaskId = Timer.AddTask(UpdateCurrentPriceIndexAndSignalUpdate, prices[currentPriceIndex - 1].timestamp - Timer.TimeFromStart + 2);
             }
         }
     }
