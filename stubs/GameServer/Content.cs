@@ -104,7 +104,7 @@ namespace GameServer
         /// The delta from the model the client has (told by its form field client_hash; nothing when the server does
         /// not know it) to the current content with the client's patches.
         /// </summary>
-        private byte[] DeltaFor(HttpListenerRequest request)
+        public byte[] DeltaFor(HttpListenerRequest request)
         {
             NameValueCollection form = ReadForm(request);
             string clientHash = form["client_hash"];

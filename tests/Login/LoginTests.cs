@@ -146,32 +146,16 @@ namespace Tests.Login
         }
 
         [Fact]
-        public void AnHttpErrorWhileLoadingContentStopsTheLogin()
+        public void AnHttpErrorWhileLoadingContentIsRetriedAndTheLoginGoesOn()
         {
             LogInAs("player-with-patch");
-            server.Route("model/content", request => null);
-            TextWriter standardError = Console.Error;
-            var errors = new StringWriter();
-            Console.SetError(errors);
-            try
-            {
-                game = new GameObject("Game").AddComponent<Game>();
-                bool playerApplied = false;
-                game.PlayerManager.initialized += () => playerApplied = true;
-                RunFramesUntil(() => errors.ToString().Contains("[Content] Error during load"));
-                for (int i = 0; i < 10; i++)
-                {
-                    Engine.Frame(0.02f);
-                }
+            int failures = 1;
+            server.Route("model/content", request => failures-- > 0 ? null : server.Content.DeltaFor(request));
 
-                Assert.IsType<LoginState>(game.GameStateMachine.CurrentState);
-                Assert.False(playerApplied);
-                Assert.Null(game.content);
-            }
-            finally
-            {
-                Console.SetError(standardError);
-            }
+            StartUntilWaitingForAssets();
+
+            Assert.Equal(-1, failures);
+            Assert.Equal(StoryQuestViewType.Window, game.content.Settings.StoryQuestView);
         }
     }
 }

@@ -154,9 +154,13 @@ namespace Assets.Code.StateMachines.GameStateMachine
 
                 if (www.isNetworkError || www.isHttpError)
                 {
-                    // Throwing inside the coroutine stops it before onFinish is called, so the
-                    // semaphore is never released and the login does not continue.
-                    throw new Exception("[Content] Error during load conntent " + www.error + ", " + www.responseCode);
+                    // The request is sent again, after the pause a failed bundle waits, so that
+                    // onFinish is still called once it succeeds, letting the semaphore release and
+                    // the login continue.
+                    Debug.LogError("[Content] Error during load conntent " + www.error + ", " + www.responseCode);
+                    yield return new WaitForSeconds(AssetBundleManager.TimeToRetry);
+                    StartCoroutine(SendContentHttpRequest(loginReply, onFinish));
+                    yield break;
                 }
 
                 var data = www.downloadHandler.data;
@@ -237,7 +241,10 @@ namespace Assets.Code.StateMachines.GameStateMachine
 
                 if (request.isNetworkError || request.isHttpError)
                 {
-                    throw new Exception("Can not load translations: " + request.error + ", " + request.responseCode);
+                    Debug.LogError("Can not load translations: " + request.error + ", " + request.responseCode);
+                    yield return new WaitForSeconds(AssetBundleManager.TimeToRetry);
+                    StartCoroutine(SendLockitHttpRequest(loginReply, clientHash, lockitData, onFinish));
+                    yield break;
                 }
 
                 byte[] patchedData = request.downloadHandler.data;
