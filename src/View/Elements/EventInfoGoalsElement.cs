@@ -114,7 +114,7 @@ namespace Assets.Code.View.Elements
             // APPROACHING branches choose between the two timers.
             if (interval.Status == EventIntervalStatus.COMPLETED || interval.Status == EventIntervalStatus.PAST)
             {
-                currentDayText.gameObject.SetActive(false);
+                timer.gameObject.SetActive(false);
                 timerStartsIn.gameObject.SetActive(false);
                 dayEndedStateSwitch.Switch(true);
             }
