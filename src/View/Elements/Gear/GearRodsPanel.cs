@@ -85,17 +85,17 @@ namespace Assets.Code.View.Elements.Gear
 			// Tabs above the highest reachable rod level are hidden; e.g. with max level 3 and 5
 			// tabs, tabs 3 and 4 are deactivated. Max throws on an empty rod collection.
 			int maxRodLevel = rods.Max(rod => rod.CurrentLevel.MaxValue);
-			for (int i = maxRodLevel; i < rodsTabs.Length; ++i)
+			for (int i = 0; i < rodsTabs.Length; ++i)
 			{
-				rodsTabs[i].gameObject.SetActive(false);
+				rodsTabs[i].gameObject.SetActive(i < maxRodLevel);
 			}
 		}
 
 		private void SetupRodPanel(bool forceSetup)
 		{
 			RodModel rod = model.SelectedRod;
-			// Reference comparison: equipped only if the selected model is the very same instance.
-			bool equipped = rod == model.EquippedRod;
+			// Matched by InstanceId so a fresh model of the equipped rod still counts as equipped.
+			bool equipped = rod == model.EquippedRod || (rod != null && model.EquippedRod != null && rod.InstanceId == model.EquippedRod.InstanceId);
 
 			// A forced setup applies the rod instantly; otherwise it animates, and only when the
 			// rod or its equipped state actually changed.
