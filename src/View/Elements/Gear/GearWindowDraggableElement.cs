@@ -97,7 +97,7 @@ namespace Assets.Code.View.Elements.Gear
 					closestElem = e;
 				}
 			});
-			if (IsCloseEnough(closestElem))
+			if (closestElem != null && IsCloseEnough(closestElem))
 			{
 				return closestElem.gameObject.GetComponent<GearWindowPerkSlotElement>();
 			}
