@@ -123,7 +123,10 @@ namespace Assets.Code.View.Elements.Gear
 		{
 			SetLocked(isLocked);
 			RodElement.SetLocked(isLocked);
-			rodProperties.SetLocked(isLocked);
+			if (rodProperties != null)
+			{
+				rodProperties.SetLocked(isLocked);
+			}
 		}
 
 		public void AnimateEvolve(Action onFinish)
@@ -132,6 +135,11 @@ namespace Assets.Code.View.Elements.Gear
 			basicProperties.Component.SetupWithAnimation(model.PreviousLevel, model.CurrentLevel, () =>
 			{
 				basicProperties.Component.Setup(model.CurrentLevel);
+				if (rodProperties == null)
+				{
+					onFinish?.Invoke();
+					return;
+				}
 				rodProperties.Unlock();
 				rodProperties.Setup(model);
 				// The newest property is assumed to be the last one, hence Count - 1 as its index.
