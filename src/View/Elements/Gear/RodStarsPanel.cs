@@ -31,11 +31,11 @@ namespace Assets.Code.View.Elements.Gear
                     levelStarElementInjectors[i].Component.SetActive(isActive, boolAnimationInside: false);
                 }
 
-                // Slots below actualMaxCount are never reactivated here, so a later larger
-                // maxCount leaves them hidden.
-                for(int i = actualMaxCount; i < levelStarElementInjectors.Length; i++)
+                // Slots below actualMaxCount are shown and the rest hidden, so a reused panel
+                // follows the latest maxCount.
+                for(int i = 0; i < levelStarElementInjectors.Length; i++)
                 {
-                    levelStarElementInjectors[i].gameObject.SetActive(false);
+                    levelStarElementInjectors[i].gameObject.SetActive(i < actualMaxCount);
                 }
 
                 layout.Revalidate();
