@@ -39,12 +39,14 @@ namespace Assets.Code.View.Elements.Perk {
             }
 
             ExtendedGearPerkEffectModel fishWeightEffect = model.GetEffect(ExtendedGearPerkEffectType.GPE_FISH_WEIGHT);
-            // Text is only switched on here and never off, so a reused element may still show the
-            // percent from an earlier bonus.
+            // Text is shown only when the bonus has a fish-weight effect and hidden otherwise,
+            // so a reused element does not keep the percent from an earlier bonus.
             if(fishWeightEffect != null) {
                 // Formatted with one decimal, e.g. 12.345 shows as "12.3" inside the percent text.
                 modifierText.Text = Lockit.Values.GetPercentText(fishWeightEffect.Value.ToString("F1"));
                 modifierText.gameObject.SetActive(true);
+            } else {
+                modifierText.gameObject.SetActive(false);
             }
             effectStateSwitch.Switch(ActiveEffectStateSwitch.State.PERK);
         }
