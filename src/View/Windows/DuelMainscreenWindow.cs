@@ -272,7 +272,12 @@ namespace Assets.Code.View.Windows
 			// On re-enable the equipped lure is looked up again from IsEquipped, since it may have
 			// changed while the window was inactive.
 			EquippedLureModel = model.Lures.Find(l => l.IsEquipped);
+			model.EquippedLure = EquippedLureModel;
 			lureCards.Setup(model.Lures, EquippedLureModel);
+			if (EquippedLureModel != null)
+			{
+				SetupFuseButton();
+			}
 		}
 
 		public void AnimateLevelUp(ExpAnimationContentModel animationModel)
