@@ -194,7 +194,9 @@ namespace Assets.Code.View.Windows {
 		private void OnDuelRankModeChanged(Gui.Button button) {
 			duelGlobal = button == duelGlobalButton.Component;
 			duelRankingChanged.Invoke(duelGlobal ? DuelRankDownloadModel.GLOBAL : DuelRankDownloadModel.COUNTRY);
-			DoSetup();
+			if (model != null) {
+				DoSetup();
+			}
 		}
 
 		/// <summary>
