@@ -146,6 +146,15 @@ namespace Tests.Windows
                 Assert.Equal(0, finished);
                 AnimationEvent(slots[1], "OnClaimAnimationFinished");
                 Assert.Equal(1, finished);
+
+                // A tap on the blende ends the next claim at once; its animations finishing later do not end it again.
+                window.Claim();
+                Util.GetGestureHandlers(Inspector.Get<GameObject>(window, "blende")).tap.Invoke(new TapInfo());
+                Assert.Equal(2, finished);
+                AnimationEvent(slots[0], "OnClaimAnimationPartFinished");
+                AnimationEvent(slots[0], "OnClaimAnimationFinished");
+                AnimationEvent(slots[1], "OnClaimAnimationFinished");
+                Assert.Equal(2, finished);
                 Object.DestroyImmediate(window.gameObject);
             }
         }

@@ -67,6 +67,8 @@ namespace Assets.Code.View.Windows {
 		public event Action claimClicked;
 		public event Action claimFinished;
 
+		private bool claimFinishedRaised;
+
         protected override void Awake() {
             base.Awake();
 			Util.GetGestureHandlers(blende).tap.Add(OnBlendeTap);
@@ -129,6 +131,7 @@ namespace Assets.Code.View.Windows {
 		/// starts, so tapping it ends the claim early.
 		/// </summary>
 		public void Claim() {
+			claimFinishedRaised = false;
 			ActionSequencer sequencer = new ActionSequencer();
 
 			sequencer.Add(
@@ -193,6 +196,10 @@ namespace Assets.Code.View.Windows {
 		}
 
 		private void OnClaimFinished() {
+			if (claimFinishedRaised) {
+				return;
+			}
+			claimFinishedRaised = true;
 			if (claimFinished != null) {
 				claimFinished();
 			}
@@ -200,7 +207,7 @@ namespace Assets.Code.View.Windows {
 
 		/// <summary>
 		/// A blende tap raises claimFinished straight away. If the sequence also completes, the
-		/// event can fire a second time.
+		/// event is not raised again for the same claim.
 		/// </summary>
 		private bool OnBlendeTap(TapInfo ti) {
 			OnClaimFinished();
