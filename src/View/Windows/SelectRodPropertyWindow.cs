@@ -35,6 +35,7 @@ namespace Assets.Code.View.Windows
             base.Awake();
             currentPropertyButton.Component.clicked += OnCurrentPropertyChosen;
             drawnPropertyButton.Component.clicked += OnDrawnPropertyChosen;
+            drawAgainButton.Component.clicked += b => OnRedrawClicked();
         }
 
         #region ISetupable
@@ -64,7 +65,7 @@ namespace Assets.Code.View.Windows
         }
 
         /// <summary>
-        /// Nothing in this class subscribes this handler, so redrawClicked is not raised from here.
+        /// Raised when the draw-again button is clicked.
         /// </summary>
         private void OnRedrawClicked()
         {
