@@ -13,7 +13,7 @@ namespace Assets.Code.Gui
 
 		public void Setup(ZendeskManager.Category category)
 		{
-			label.Text = "support_category_" + category.ToString().ToLower();
+			label.Text = "support_category_" + category.ToString().ToLowerInvariant();
 		}
 	}
 }

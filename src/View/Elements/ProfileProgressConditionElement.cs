@@ -21,7 +21,7 @@ namespace Assets.Code.View.Elements
 
 		public void SetupType(ConditionType type)
 		{
-			label.Text = "profile_progress_" + type.ToString().ToLower();
+			label.Text = "profile_progress_" + type.ToString().ToLowerInvariant();
 		}
 	}
 }

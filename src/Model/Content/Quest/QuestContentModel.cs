@@ -22,7 +22,7 @@ namespace Assets.Code.Model.Content.Quest
 		{
 			// Placeholder key built from the goal type name in lower case, e.g. a goal type named
 			// COUNT gives "{qg_count}".
-			TranslationReplacementKey = "{qg_" + goalTypeProto.ToString().ToLower() + "}";
+			TranslationReplacementKey = "{qg_" + goalTypeProto.ToString().ToLowerInvariant() + "}";
 			// Uses float.ToString with the current culture, so 2.5 may print as "2,5" on some
 			// devices.
 			TranslationReplacementValue = goalValue.ToString();

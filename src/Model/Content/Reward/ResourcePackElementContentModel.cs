@@ -10,7 +10,7 @@ namespace Assets.Code.Model.Content.Reward
 	public class ResourcePackElementContentModel : PackElementContentModel
 	{
 		public ResourcePackElementContentModel(ResourceIconMsg resourceIconModel)
-			: base(resourceIconModel.id, resourceIconModel.id.ToLower(), 
+			: base(resourceIconModel.id, resourceIconModel.id.ToLowerInvariant(), 
 				  AssetBundleEntryModel.Create(resourceIconModel.smallIconAssetBundleEntry), 
 				  AssetBundleEntryModel.Create(resourceIconModel.largeIconAssetBundleEntry))
 		{

@@ -41,10 +41,10 @@ namespace Assets.Code.Model.Content.Quest.Condition
 		{
 			Type = conditionTypeProto;
 			// Placeholder key built from the condition type name, e.g. FISH gives "{qc_fish}".
-			TranslationReplacementKey = "{qc_" + conditionTypeProto.ToString().ToLower() + "}";
+			TranslationReplacementKey = "{qc_" + conditionTypeProto.ToString().ToLowerInvariant() + "}";
 			// Lower-casing means translation, fish and size-category keys must be lower case; a
 			// null value throws here.
-			translationReplacementId = value.ToLower();
+			translationReplacementId = value.ToLowerInvariant();
 		}
 
 		public string TranslationReplacementKey { get; }
