@@ -1,4 +1,3 @@
-using Assets.Code.Utils;
 using Assets.Code;
 using Assets.Code.Enums;
 using Assets.Code.Gui.AssetBundleObjects;
