@@ -1,681 +1,436 @@
 using System;
+using System.Collections.Generic;
+using UnityEngine;
 
 namespace Dallato
 {
-    /// <summary>
-    /// Zero-argument ordered delegate: listeners run through the base class by priority, and the
-    /// base class also handles mode, threading and debug behaviour.
-    /// </summary>
-    public class OrderedDelegate : BaseOrderedDelegate
-    {
-        /// <summary>
-        /// Shared empty argument array reused on every invoke, so Invoke allocates nothing.
-        /// </summary>
-        object[] arguments = new object[0];
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(mode, threadingMode, debugMode)
-        {
-        }
-
-        public OrderedDelegate() : base()
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode) : base(mode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode) : base(threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateDebugMode debugMode) : base(debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode) : base(mode, threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateDebugMode debugMode) : base(mode, debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(threadingMode, debugMode)
-        {
-        }
-
-        /// <summary>
-        /// Registers with no condition; a null condition is only passed here, while EventDispatcher
-        /// can pass a predicate.
-        /// </summary>
-        public void Add(int priority, Action value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add(Action value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        /// <summary>
-        /// Set replaces every listener, including ones added by other owners, with this single one.
-        /// </summary>
-        public void Set(int priority, Action value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set(Action value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Remove(Action value)
-        {
-            DoRemove(value);
-        }
-
-        public void Invoke()
-        {
-            DoInvoke(arguments);
-        }
-
-        /// <summary>
-        /// Listeners are invoked first and cleared afterwards, so a listener that adds itself again
-        /// during the call is removed as well.
-        /// </summary>
-        public void InvokeAndClear()
-        {
-            Invoke();
-            Clear();
-        }
-
-        /// <summary>
-        /// Mutates and returns the same instance, so "d += x" never builds a new delegate and other
-        /// references see the change.
-        /// </summary>
-        public static OrderedDelegate operator +(OrderedDelegate del, Action value)
-        {
-            del.Add(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate operator -(OrderedDelegate del, Action value)
-        {
-            del.Remove(value);
-
-            return del;
-        }
-
-        /// <summary>
-        /// Chains another ordered delegate by registering its Invoke method group at default
-        /// priority; it runs with the outer delegate's ordering, not as individual listeners.
-        /// </summary>
-        public static OrderedDelegate operator +(OrderedDelegate del, OrderedDelegate value)
-        {
-            del.Add(value.Invoke);
-            
-            return del;
-        }
-
-        /// <summary>
-        /// Removal matches a fresh value.Invoke delegate against the one added by +; this relies on
-        /// delegate equality comparing target and method.
-        /// </summary>
-        public static OrderedDelegate operator -(OrderedDelegate del, OrderedDelegate value)
-        {
-            del.Remove(value.Invoke);
-
-            return del;
-        }
-    }
-
-    /// <summary>
-    /// One-argument variant; the argument is boxed into a reused array before dispatch.
-    /// </summary>
-    public class OrderedDelegate<T> : BaseOrderedDelegate
-    {
-        /// <summary>
-        /// Reused for every call; the slot keeps the last value until the next Invoke overwrites
-        /// it.
-        /// </summary>
-        object[] arguments = new object[1];
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(mode, threadingMode, debugMode)
-        {
-        }
-
-        public OrderedDelegate() : base()
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode) : base(mode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode) : base(threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateDebugMode debugMode) : base(debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode) : base(mode, threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateDebugMode debugMode) : base(mode, debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(threadingMode, debugMode)
-        {
-        }
-
-        public void Add(int priority, Action<T> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add(Action<T> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        /// <summary>
-        /// Accepts listeners of an unrelated type U; nothing here checks that U is compatible with
-        /// T, so any mismatch only shows up when the base dispatches.
-        /// </summary>
-        public void Add<U>(int priority, Action<U> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add<U>(Action<U> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        public void Set(int priority, Action<T> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set(Action<T> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Set<U>(int priority, Action<U> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set<U>(Action<U> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Remove(Action<T> value)
-        {
-            DoRemove(value);
-        }
-
-        /// <summary>
-        /// The array is shared, so a nested or concurrent Invoke on the same instance overwrites
-        /// the argument before earlier dispatch finishes.
-        /// </summary>
-        public void Invoke(T value)
-        {
-            arguments[0] = value;
-            DoInvoke(arguments);
-        }
-
-        public void InvokeAndClear(T value)
-        {
-            Invoke(value);
-            Clear();
-        }
-
-        public static OrderedDelegate<T> operator +(OrderedDelegate<T> del, Action<T> value)
-        {
-            del.Add(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T> operator -(OrderedDelegate<T> del, Action<T> value)
-        {
-            del.Remove(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T> operator +(OrderedDelegate<T> del, OrderedDelegate<T> value)
-        {
-            del.Add(value.Invoke);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T> operator -(OrderedDelegate<T> del, OrderedDelegate<T> value)
-        {
-            del.Remove(value.Invoke);
-
-            return del;
-        }
-    }
-
-    /// <summary>
-    /// Two-argument variant; same reused-array and operator semantics as the one-argument form.
-    /// </summary>
-    public class OrderedDelegate<T1, T2> : BaseOrderedDelegate
-    {
-        object[] arguments = new object[2];
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(mode, threadingMode, debugMode)
-        {
-        }
-
-        public OrderedDelegate() : base()
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode) : base(mode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode) : base(threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateDebugMode debugMode) : base(debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode) : base(mode, threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateDebugMode debugMode) : base(mode, debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(threadingMode, debugMode)
-        {
-        }
-
-        public void Add(int priority, Action<T1, T2> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add(Action<T1, T2> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-      
-        public void Add<U1, U2>(int priority, Action<U1, U2> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add<U1, U2>(Action<U1, U2> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        public void Set(int priority, Action<T1, T2> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set(Action<T1, T2> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Set<U1, U2>(int priority, Action<U1, U2> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        /// <summary>
-        /// Uses DEFAULT_PRIORITY explicitly; the result matches Add(value).
-        /// </summary>
-        public void Set<U1, U2>(Action<U1, U2> value)
-        {
-            Clear();
-            Add(DEFAULT_PRIORITY, value);
-        }
-
-        public void Remove(Action<T1, T2> value)
-        {
-            DoRemove(value);
-        }
-
-        /// <summary>
-        /// Arguments are written in parameter order because the base dispatches positionally from
-        /// this array.
-        /// </summary>
-        public void Invoke(T1 value1, T2 value2)
-        {
-            arguments[0] = value1;
-            arguments[1] = value2;
-
-            DoInvoke(arguments);
-        }
-
-        public void InvokeAndClear(T1 value1, T2 value2)
-        {
-            Invoke(value1, value2);
-            Clear();
-        }
-
-        public static OrderedDelegate<T1, T2> operator +(OrderedDelegate<T1, T2> del, Action<T1, T2> value)
-        {
-            del.Add(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2> operator -(OrderedDelegate<T1, T2> del, Action<T1, T2> value)
-        {
-            del.Remove(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2> operator +(OrderedDelegate<T1, T2> del, OrderedDelegate<T1, T2> value)
-        {
-            del.Add(value.Invoke);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2> operator -(OrderedDelegate<T1, T2> del, OrderedDelegate<T1, T2> value)
-        {
-            del.Remove(value.Invoke);
-
-            return del;
-        }
-    }
-    
-    /// <summary>
-    /// Three-argument variant; same reused-array and operator semantics as the one-argument form.
-    /// </summary>
-    public class OrderedDelegate<T1, T2, T3> : BaseOrderedDelegate
-    {
-        object[] arguments = new object[3];
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(mode, threadingMode, debugMode)
-        {
-        }
-
-        public OrderedDelegate() : base()
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode) : base(mode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode) : base(threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateDebugMode debugMode) : base(debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode) : base(mode, threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateDebugMode debugMode) : base(mode, debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(threadingMode, debugMode)
-        {
-        }
-
-        public void Add(int priority, Action<T1, T2, T3> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add(Action<T1, T2, T3> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        public void Add<U1, U2, U3>(int priority, Action<U1, U2, U3> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add<U1, U2, U3>(Action<U1, U2, U3> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        public void Set(int priority, Action<T1, T2, T3> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set(Action<T1, T2, T3> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Set<U1, U2, U3>(int priority, Action<U1, U2, U3> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set<U1, U2, U3>(Action<U1, U2, U3> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Remove(Action<T1, T2, T3> value)
-        {
-            DoRemove(value);
-        }
-
-        public void Invoke(T1 value1, T2 value2, T3 value3)
-        {
-            arguments[0] = value1;
-            arguments[1] = value2;
-            arguments[2] = value3;
-
-            DoInvoke(arguments);
-        }
-
-        public void InvokeAndClear(T1 value1, T2 value2, T3 value3)
-        {
-            Invoke(value1, value2, value3);
-            Clear();
-        }
-
-        public static OrderedDelegate<T1, T2, T3> operator +(OrderedDelegate<T1, T2, T3> del, Action<T1, T2, T3> value)
-        {
-            del.Add(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2, T3> operator -(OrderedDelegate<T1, T2, T3> del, Action<T1, T2, T3> value)
-        {
-            del.Remove(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2, T3> operator +(OrderedDelegate<T1, T2, T3> del, OrderedDelegate<T1, T2, T3> value)
-        {
-            del.Add(value.Invoke);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2, T3> operator -(OrderedDelegate<T1, T2, T3> del, OrderedDelegate<T1, T2, T3> value)
-        {
-            del.Remove(value.Invoke);
-
-            return del;
-        }
-    }
-
-    /// <summary>
-    /// Four-argument variant; same reused-array and operator semantics as the one-argument form.
-    /// </summary>
-    public class OrderedDelegate<T1, T2, T3, T4> : BaseOrderedDelegate
-    {
-        object[] arguments = new object[4];
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(mode, threadingMode, debugMode)
-        {
-        }
-
-        public OrderedDelegate() : base()
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode) : base(mode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode) : base(threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateDebugMode debugMode) : base(debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode) : base(mode, threadingMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateMode mode, OrderedDelegateDebugMode debugMode) : base(mode, debugMode)
-        {
-        }
-
-        public OrderedDelegate(OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode) : base(threadingMode, debugMode)
-        {
-        }
-
-        public void Add(int priority, Action<T1, T2, T3, T4> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add(Action<T1, T2, T3, T4> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        public void Add<U1, U2, U3, U4>(int priority, Action<U1, U2, U3, U4> value)
-        {
-            DoAdd(priority, value, null);
-        }
-
-        public void Add<U1, U2, U3, U4>(Action<U1, U2, U3, U4> value)
-        {
-            DoAdd(DEFAULT_PRIORITY, value, null);
-        }
-
-        public void Set(int priority, Action<T1, T2, T3, T4> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set(Action<T1, T2, T3, T4> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Set<U1, U2, U3, U4>(int priority, Action<U1, U2, U3, U4> value)
-        {
-            Clear();
-            Add(priority, value);
-        }
-
-        public void Set<U1, U2, U3, U4>(Action<U1, U2, U3, U4> value)
-        {
-            Clear();
-            Add(value);
-        }
-
-        public void Remove(Action<T1, T2, T3, T4> value)
-        {
-            DoRemove(value);
-        }
-
-        public void Invoke(T1 value1, T2 value2, T3 value3, T4 value4)
-        {
-            arguments[0] = value1;
-            arguments[1] = value2;
-            arguments[2] = value3;
-            arguments[3] = value4;
-
-            DoInvoke(arguments);
-        }
-
-        public void InvokeAndClear(T1 value1, T2 value2, T3 value3, T4 value4)
-        {
-            Invoke(value1, value2, value3, value4);
-            Clear();
-        }
-
-        public static OrderedDelegate<T1, T2, T3, T4> operator +(OrderedDelegate<T1, T2, T3, T4> del, Action<T1, T2, T3, T4> value)
-        {
-            del.Add(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2, T3, T4> operator -(OrderedDelegate<T1, T2, T3, T4> del, Action<T1, T2, T3, T4> value)
-        {
-            del.Remove(value);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2, T3, T4> operator +(OrderedDelegate<T1, T2, T3, T4> del, OrderedDelegate<T1, T2, T3, T4> value)
-        {
-            del.Add(value.Invoke);
-
-            return del;
-        }
-
-        public static OrderedDelegate<T1, T2, T3, T4> operator -(OrderedDelegate<T1, T2, T3, T4> del, OrderedDelegate<T1, T2, T3, T4> value)
-        {
-            del.Remove(value.Invoke);
-
-            return del;
-        }
-    }
+	/// <summary>
+	/// Helpers that invoke delegates only when they are non-null.
+	/// </summary>
+	public static class DelegateHelper
+	{
+	    public static void InvokeOnMainThread (Action action)
+	    {
+	        (new OrderedDelegate (OrderedDelegateThreadingMode.OnlyMainThread) + action).Invoke ();
+	    }
+
+	    public static void Invoke (Action action)
+	    {
+	        if (action != null)
+	        {
+	            action ();   
+	        }
+	    }
+	    
+	    public static void Invoke<T> (Action<T> action, T value)
+	    {
+	        if (action != null)
+	        {
+	            action (value);   
+	        }
+	    }
+
+	    public static void Invoke<T1, T2> (Action<T1, T2> action, T1 value1, T2 value2)
+	    {
+	        if (action != null)
+	        {
+	            action(value1, value2);
+	        }
+	    }
+	    
+	    public static void Invoke<T1, T2, T3> (Action<T1, T2, T3> action, T1 value1, T2 value2, T3 value3)
+	    {
+	        if (action != null)
+	        {
+	            action (value1, value2, value3);   
+	        }
+	    }
+	    
+	    public static void Invoke<T1, T2, T3, T4> (Action<T1, T2, T3, T4> action, T1 value1, T2 value2, T3 value3, T4 value4)
+	    {
+	        if (action != null)
+	        {
+	            action (value1, value2, value3, value4);   
+	        }
+	    }
+		
+		/// <summary>
+		/// The actions are copied into a list first, so the source collection may be changed by the
+		/// listeners while they run.
+		/// </summary>
+		public static void InvokeAll(IEnumerable<Action> actions)
+		{
+			if (actions == null) return;
+			
+			var actionsList = new List<Action>(actions);
+			actionsList.ForEach(l => l());
+		}
+		
+		public static void InvokeAll<T>(IEnumerable<Action<T>> actions, T value)
+		{
+			if (actions == null) return;
+			
+			var actionsList = new List<Action<T>>(actions);
+			actionsList.ForEach(l => l(value));
+		}
+		
+		public static void InvokeAll<T1, T2>(IEnumerable<Action<T1, T2>> actions, T1 value1, T2 value2)
+		{
+			if (actions == null) return;
+			
+			var actionsList = new List<Action<T1, T2>>(actions);
+			actionsList.ForEach(l => l(value1, value2));
+		}
+		
+		public static void InvokeAll<T1, T2, T3>(IEnumerable<Action<T1, T2, T3>> actions, T1 value1, T2 value2, T3 value3)
+		{
+			if (actions == null) return;
+			
+			var actionsList = new List<Action<T1, T2, T3>>(actions);
+			actionsList.ForEach(l => l(value1, value2, value3));
+		}
+		
+		public static void InvokeAll<T1, T2, T3, T4>(IEnumerable<Action<T1, T2, T3, T4>> actions, T1 value1, T2 value2, T3 value3, T4 value4)
+		{
+			if (actions == null) return;
+			
+			var actionsList = new List<Action<T1, T2, T3, T4>>(actions);
+			actionsList.ForEach(l => l(value1, value2, value3, value4));
+		}
+
+		/// <summary>
+		/// The field is cleared before the call. A listener that subscribes during the call is kept
+		/// for next time, and a nested call does not run the same delegates twice.
+		/// </summary>
+		public static void InvokeAndClear (ref Action action)
+	    {
+	        Action a = action;
+	        action = null;
+	        Invoke(a);
+	    }
+	    
+	    public static void InvokeAndClear<T> (ref Action<T> action, T value)
+	    {
+	        Action<T> a = action;
+	        action = null;
+	        Invoke(a, value);
+	    }
+
+	    public static void InvokeAndClear<T1, T2> (Action<T1, T2> action, T1 value1, T2 value2)
+	    {
+	        Action<T1, T2> a = action;
+	        action = null;
+	        Invoke (a, value1, value2);
+	    }
+	    
+	    public static void InvokeAndClear<T1, T2, T3> (Action<T1, T2, T3> action, T1 value1, T2 value2, T3 value3)
+	    {
+	        Action<T1, T2, T3> a = action;
+	        action = null;
+	        Invoke (a, value1, value2, value3);
+	    }
+	    
+	    public static void InvokeAndClear<T1, T2, T3, T4> (Action<T1, T2, T3, T4> action, T1 value1, T2 value2, T3 value3, T4 value4)
+	    {
+	        Action<T1, T2, T3, T4> a = action;
+	        action = null;
+	        Invoke (a, value1, value2, value3, value4);
+	    }
+
+	    public static void ChangeValueAndNotifyUpdate<T>(ref T target, T value, OrderedDelegate update)
+	    {
+	        ChangeValueAndNotifyUpdate(ref target, value, GetDefaultComparision<T>(), update);
+	    }
+
+	    /// <summary>
+	    /// Assigns and notifies only when the comparer returns nonzero.
+	    /// </summary>
+	    public static void ChangeValueAndNotifyUpdate<T> (ref T target, T value, Comparison<T> comparer, OrderedDelegate update)
+	    {
+	        if (comparer(target, value) != 0)
+	        {
+	            target = value;
+
+	            if (update != null)
+	            {
+	                update.Invoke();
+	            }
+	        }
+	    }
+	    
+	    public static void ChangeValueAndNotifyUpdate<T>(ref T target, T value, OrderedDelegate<T> update)
+	    {
+	        ChangeValueAndNotifyUpdate(ref target, value, GetDefaultComparision<T>(), update);
+	    }
+
+	    public static void ChangeValueAndNotifyUpdate<T> (ref T target, T value, Comparison<T> compare, OrderedDelegate<T> update)
+	    {
+	        if (compare(target, value) != 0)
+	        {
+	            target = value;
+
+	            if (update != null)
+	            {
+	                update.Invoke (value);
+	            }
+	        }
+	    }
+
+
+	    /// <summary>
+	    /// This checks equality only: it returns 0 when the values are equal and a nonzero value
+	    /// otherwise. It gives no ordering.
+	    /// </summary>
+	    private static Comparison<T> GetDefaultComparision<T>()
+	    {
+	        return (t1, t2) => EqualityComparer<T>.Default.Equals(t1, t2) ? 0 : 10;
+	    }
+	}
+
+	/// <summary>
+	/// Listeners run in ascending priority, so Before (99) runs ahead of Default (100) and After
+	/// (101) runs after it.
+	/// </summary>
+	public class BaseOrderedDelegate
+	{
+		public class Priority
+	    {
+	        public const int Default = 100;
+	        public const int Before = Default - 1;
+	        public const int After = Default + 1;
+	    }
+
+	    public const int DEFAULT_PRIORITY = Priority.Default;
+
+		struct Data
+	    {
+	        public int priority;
+	        public Delegate value;
+	        public Predicate condition;
+	    }
+
+	    private List<Data> delegates = new List<Data>();
+	    private bool isSorted = true;
+	    private int invokeIndex = -1;
+	    
+	    private bool hasValue = false;
+	    private object[] parameters;
+
+	    private bool isDestroyed = false;
+
+	    private OrderedDelegateMode mode;
+	    private OrderedDelegateThreadingMode threadingMode;
+	    private OrderedDelegateDebugMode debugMode;
+
+	    public BaseOrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode)
+	    {
+	        this.mode = mode;
+	        this.threadingMode = threadingMode;
+	        this.debugMode = debugMode;
+
+	        LogDebug("Create delegate");
+	    }
+
+	    public BaseOrderedDelegate() : this(OrderedDelegateMode.Normal, OrderedDelegateThreadingMode.Ignore, OrderedDelegateDebugMode.None)
+	    {
+	    }
+
+	    public BaseOrderedDelegate(OrderedDelegateMode mode) : this(mode, OrderedDelegateThreadingMode.Ignore, OrderedDelegateDebugMode.None)
+	    {
+	    }
+
+	    public BaseOrderedDelegate(OrderedDelegateThreadingMode threadingMode) : this(OrderedDelegateMode.Normal, threadingMode, OrderedDelegateDebugMode.None)
+	    {
+	    }
+
+	    public BaseOrderedDelegate(OrderedDelegateDebugMode debugMode) : this(OrderedDelegateMode.Normal, OrderedDelegateThreadingMode.Ignore, debugMode)
+	    {
+	    }
+
+	    public BaseOrderedDelegate(OrderedDelegateMode mode, OrderedDelegateThreadingMode threadingMode)
+	        : this(mode, threadingMode, OrderedDelegateDebugMode.None)
+	    {
+	    }
+
+	    public BaseOrderedDelegate(OrderedDelegateMode mode, OrderedDelegateDebugMode debugMode)
+	        : this(mode, OrderedDelegateThreadingMode.Ignore, debugMode)
+	    {
+	    }
+
+	    public BaseOrderedDelegate(OrderedDelegateThreadingMode threadingMode, OrderedDelegateDebugMode debugMode)
+	        : this(OrderedDelegateMode.Normal, threadingMode, debugMode)
+	    {
+	    }
+
+	    public void DoAdd(int priority, Delegate value, Predicate condition = null)
+	    {
+	        if (value == null)
+	        {
+	            LogDebug("Trying add null listener");
+	            return;
+	        }
+
+	        if (isDestroyed)
+	        {
+	            return;
+	        }
+
+	        // In SavedStateAndClear mode with a stored value, the listener is not kept. It is only
+	        // run immediately below.
+	        if (mode != OrderedDelegateMode.SavedStateAndClear || !hasValue)
+	        {
+	            delegates.Add(new Data() { priority = priority, value = value, condition = condition });
+	            isSorted = false;
+	        }
+	        
+	        LogDebug("Adding listener. Current listener count is " + Count);
+	        
+	        // In the SavedState modes, a listener added late is replayed at once with the last
+	        // invocation's parameters.
+	        if (mode == OrderedDelegateMode.SavedState || mode == OrderedDelegateMode.SavedStateAndClear)
+	        {
+	            if (hasValue)
+	            {
+	                value.DynamicInvoke(parameters);
+	                LogDebug("Immediate invoke ");
+	            }
+	        }
+	    }
+
+	    public void DoAdd(Delegate value)
+	    {
+	        DoAdd(Priority.Default, value);
+	    }
+
+	    /// <summary>
+	    /// Removes every entry holding an equal delegate, whatever its priority.
+	    /// </summary>
+	    public void DoRemove(Delegate value)
+	    {
+	        int removedBefore = 0;
+	        for (int j = 0; j <= invokeIndex && j < delegates.Count; ++j)
+	        {
+	            if (delegates[j].value == value) ++removedBefore;
+	        }
+	        invokeIndex -= removedBefore;
+	        delegates.RemoveAll(d => d.value == value);
+	        LogDebug("Removing listener. Current listener count is " + Count);
+	    }
+
+	    protected void DoInvoke(params object[] p)
+	    {
+	        if (isDestroyed)
+	        {
+	            return;
+	        }
+
+	        LogDebug("Listeners invocation request. Current listener count is " + Count);
+
+	        if (threadingMode == OrderedDelegateThreadingMode.Ignore)
+	        {
+	            InvokeImmediate(p);
+	        }
+	        else
+	        {
+	            // Other threading modes pass the call to OrderedDelegateManager instead of running
+	            // it here.
+	            OrderedDelegateManager.InvokeOnMainThread(this, p);
+	        }
+	    }
+
+	    public void InvokeImmediate(params object[] p)
+	    {
+	        LogDebug("Listeners invocation. Current listener count is " + Count);
+
+	        if (!isSorted)
+	        {
+	            // List.Sort is not stable, so listeners with equal priority have no guaranteed
+	            // order.
+	            delegates.Sort((d1, d2) => d1.priority.CompareTo(d2.priority));
+	            isSorted = true;
+	        }
+
+	        // The parameters are stored before listeners run, so in the SavedState modes a
+	        // listener added during this invocation also receives them.
+	        parameters = p;
+	        hasValue = true;
+
+	        // Count is read on every pass, so listeners added during the loop are appended and run
+	        // in this same pass, outside priority order.
+	        int previousIndex = invokeIndex;
+	        for (invokeIndex = 0; invokeIndex < delegates.Count; ++invokeIndex)
+	        {
+	            // The condition is checked at invocation time. When it is false, the listener is
+	            // skipped but stays registered.
+	            Data d = delegates[invokeIndex];
+	            if (d.condition == null || d.condition())
+	            {
+	                d.value.DynamicInvoke(p);
+	            }
+	        }
+	        invokeIndex = previousIndex;
+
+	        // In the Clear modes, all listeners are dropped after one invocation, which makes them
+	        // one-shot.
+	        if (mode == OrderedDelegateMode.Clear || mode == OrderedDelegateMode.SavedStateAndClear)
+	        {
+	            delegates.Clear();
+	        }
+	    }
+	    
+	    public void ClearListeners()
+	    {
+	        delegates.Clear();
+	        isSorted = true;
+	        LogDebug("Clear listeners ");
+	    }
+	    
+	    public void ClearValue()
+	    {
+	        hasValue = false;
+	        parameters = null;
+	        LogDebug("Clear value");
+	    }
+
+	    public void Clear()
+	    {
+	        ClearValue();
+	        ClearListeners();
+	    }
+
+	    public bool IsEmpty
+	    {
+	        get
+	        {
+	            return Count == 0;
+	        }
+	    }
+
+	    /// <summary>
+	    /// After Destroy, DoAdd and DoInvoke return without doing anything, permanently.
+	    /// </summary>
+	    public void Destroy()
+	    {
+	        ClearValue();
+	        ClearListeners();
+	        isDestroyed = true;
+	        LogDebug("Destroy");
+	    }
+
+	    public int Count
+	    {
+	        get
+	        {
+	            return delegates.Count;
+	        }
+	    }
+	    
+	    protected void LogDebug(string log)
+	    {
+	        if (debugMode == OrderedDelegateDebugMode.Full)
+	        {
+	            Debug.Log("[ORDERED_DELEGATE]" + log);
+	        }
+	    }
+	}
 }
