@@ -57,8 +57,8 @@ namespace Assets.Code.StateMachines.GameStateMachine
             }, 100);
             Dispatcher.RegisterEvent<string>(window.sendChat, text => Game.ClanManager.SendWallMessage(text, SetupWindow), 100);
             Dispatcher.RegisterEvent<ClanWallMessage>(window.liked, message => Game.ClanManager.LikeWallMessage(message, SetupWindow), 100);
-            Dispatcher.RegisterEvent<ClanEventModel>(window.clanEventClicked, OpenClanEvent, 100);
-            Dispatcher.RegisterEvent(window.showClanEvent, () => OpenClanEvent(Game.ClanEventManager.MainEvent), 100);
+            Dispatcher.RegisterEvent<ClanEventModel>(window.clanEventClicked, Game.EventManager.OpenEventWindow, 100);
+            Dispatcher.RegisterEvent(window.showClanEvent, () => Game.EventManager.OpenEventWindow(Game.ClanEventManager.MainEvent), 100);
 
             Dispatcher.RegisterEvent<CountryContentModel>(window.chooseCountryClicked, country =>
             {
@@ -99,14 +99,6 @@ namespace Assets.Code.StateMachines.GameStateMachine
                 }));
             }, 100);
             Dispatcher.RegisterEvent<ClanBoardMessageModel>(window.deleteBoardMessage, message => Game.ClanManager.DeleteBoardMessage(message, deleted => window.OnBoardMessageDeleted()), 100);
-        }
-
-        private void OpenClanEvent(ClanEventModel clanEvent)
-        {
-            if (clanEvent != null)
-            {
-                ChangeState<ClanEventWindowState>().Setup(clanEvent);
-            }
         }
 
         private void Search(SearchClanRequestModel search)

@@ -34,7 +34,7 @@ namespace Assets.Code.StateMachines.GameStateMachine
         protected override void CreateDispatcher()
         {
             base.CreateDispatcher();
-            Dispatcher.RegisterEvent<RodModel, List<BasePerkModel>>(window.rodClicked, (rod, perks) => ChangeState<PerkListPopupState>().Setup(perks), 100);
+            Dispatcher.RegisterEvent<RodModel, List<BasePerkModel>>(window.rodClicked, (rod, perks) => OnPerkPreviewTaped(perks), 100);
         }
     }
 }

@@ -8,12 +8,10 @@ namespace Assets.Code.StateMachines.GameStateMachine
     /// </summary>
     public class SearchForOpponentState : WindowState<SearchForOpponentState, SearchForOpponentWindow>
     {
-        private const string tipTranslationId = "duel_search_tip";
-
         protected override void SetupWindowImplementation()
         {
             base.SetupWindowImplementation();
-            window.Setup(tipTranslationId);
+            window.Setup(Content.DuelSettings.GetWaitingForOpponentTip());
         }
 
         protected override void CreateDispatcher()
