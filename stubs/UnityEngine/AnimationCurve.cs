@@ -15,7 +15,7 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+        private AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {

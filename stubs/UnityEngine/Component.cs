@@ -45,6 +45,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
+        internal bool isActiveAndEnabled => isEnabled && owner.activeInHierarchy;
     }
 }

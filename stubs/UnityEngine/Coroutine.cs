@@ -17,7 +17,7 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        public bool isDone { get; private set; }
+        internal bool isDone { get; private set; }
 
         internal void Complete() => isDone = true;
     }

@@ -63,7 +63,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        internal static T[] FindObjectsOfType<T>() where T : Object
         {
             var found = new List<T>();
             foreach (var g in GameObject.all.ToArray())
