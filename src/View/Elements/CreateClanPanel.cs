@@ -33,12 +33,11 @@ namespace Assets.Code.View.Elements
 		[SerializeField] private ButtonInjector createButton;
 
 		private ClanSettingsContentModel settings;
-		private ClanAvatarContentModel avatar;
 
 		private void Awake()
 		{
 			countryButton.clicked += () => chooseCountryClicked.Invoke(country.Model);
-			avatarButton.clicked += () => chooseAvatarClicked.Invoke(avatar);
+			avatarButton.clicked += () => chooseAvatarClicked.Invoke(avatarElement.Component.Model);
 			createButton.clicked += OnCreateButtonClicked;
 			nameInput.Component.textChanged += UpdateCreateButton;
 			descriptionInput.Component.textChanged += UpdateCreateButton;
@@ -60,7 +59,6 @@ namespace Assets.Code.View.Elements
 
 		public void SetupAvatar(ClanAvatarContentModel avatarModel)
 		{
-			avatar = avatarModel;
 			avatarElement.Component.Setup(avatarModel);
 			UpdateCreateButton();
 		}
@@ -73,7 +71,7 @@ namespace Assets.Code.View.Elements
 			}
 			createButton.Component.SetEnabled(!string.IsNullOrEmpty(nameInput.Component.Text)
 				&& settings.ClanDescriptionLength.Accept(descriptionInput.Component.Text.Length)
-				&& avatar != null && country.Model != null);
+				&& avatarElement.Component.Model != null && country.Model != null);
 		}
 
 		private void OnCreateButtonClicked()
@@ -82,7 +80,7 @@ namespace Assets.Code.View.Elements
 			{
 				Name = nameInput.Component.Text,
 				Description = descriptionInput.Component.Text,
-				Avatar = avatar,
+				Avatar = avatarElement.Component.Model,
 				Country = country.Model,
 				ClanType = clanTypeComboBox.GetSelected<TypeOfClan>(),
 				RequiredTrophies = trophiesRequiredComboBox.GetSelected<int>()

@@ -51,7 +51,7 @@ namespace Assets.Code.View.Elements.Event
         public void Setup(ShortEventIntervalModel model)
         {
             Model = model;
-            statusSwitch.Switch(GetStatus());
+            statusSwitch.Switch(GetStatus(model.Status));
             // A locked tab counts down to the start, any other tab to the end.
             timerText.Timestamp = model.IsLocked ? model.TimeToStart.Timestamp : model.TimeToEnd.Timestamp;
             title.Text = Lockit.GetLockit(model.TranslationId, model.TranslationParameter);
@@ -79,9 +79,9 @@ namespace Assets.Code.View.Elements.Event
         /// <summary>
         /// Any status not listed, including new values, falls back to AWAITING.
         /// </summary>
-        private LongEventTabStateSwitch.State GetStatus()
+        internal static LongEventTabStateSwitch.State GetStatus(EventIntervalStatus status)
         {
-            switch(Model.Status)
+            switch(status)
             {
                 case EventIntervalStatus.ACTIVE:
                     return LongEventTabStateSwitch.State.ACTIVE;

@@ -1,5 +1,6 @@
 using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Model.Events;
+using Assets.Code.View.Elements.Event;
 using UnityEngine;
 
 namespace Assets.Code.View.Elements.Events
@@ -15,24 +16,7 @@ namespace Assets.Code.View.Elements.Events
 
         public void Setup(EventIntervalModel model)
         {
-            statusSwitch.Switch(GetStatus(model.Status));
-        }
-
-        private static LongEventTabStateSwitch.State GetStatus(EventIntervalStatus status)
-        {
-            switch (status)
-            {
-                case EventIntervalStatus.ACTIVE:
-                    return LongEventTabStateSwitch.State.ACTIVE;
-                case EventIntervalStatus.PAST:
-                    return LongEventTabStateSwitch.State.PAST;
-                case EventIntervalStatus.COMPLETED:
-                    return LongEventTabStateSwitch.State.DONE;
-                case EventIntervalStatus.NEXT_UNLOCKED:
-                    return LongEventTabStateSwitch.State.START_IN;
-                default:
-                    return LongEventTabStateSwitch.State.AWAITING;
-            }
+            statusSwitch.Switch(EventTargetGroupTab.GetStatus(model.Status));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Code.Enums;
 using Assets.Code.Gui.TemplatedInjectors;
 using Assets.Code.Model.Player;
 using UnityEngine;
@@ -33,7 +32,7 @@ namespace Assets.Code.View.Elements.Mainscreen
 				}
 				LureCardElement card = cards[i].Component;
 				card.Setup(lures[i]);
-				if (UpgradableCard == null && lures[i].UpgradeableStatus == UpgradeableStatus.UPGRADEABLE)
+				if (UpgradableCard == null && lures[i].IsUpgradeable)
 				{
 					UpgradableCard = card;
 				}
