@@ -14,15 +14,9 @@ namespace Assets.Code.Model.Content.Item.Lure
         /// </summary>
         public LureContentModel LureContentModel { get; }
 
-        /// <summary>
-        /// Amount of the lure
-        /// </summary>
-        public int Amount { get; }
-
         public LureAmountContentModel(LureContentModel lureContentModel, int amount)
         {
             LureContentModel = lureContentModel;
-            Amount = amount;
         }
 
         /// <summary>
