@@ -10,8 +10,6 @@ namespace Assets.Code.Utils
     public class ActionSequencer
     {
         private readonly List<ActionSequence> actions = new List<ActionSequence>();
-        private int finishedCount;
-        private Action onFinished;
 
         public void Add(IEnumerable<ActionSequence> sequence)
         {
@@ -20,13 +18,13 @@ namespace Assets.Code.Utils
 
         public void Run(Action onFinished)
         {
-            this.onFinished = onFinished;
-            if (actions.Count == 0)
+            Semaphore semaphore = new Semaphore(actions.Count);
+            actions.ForEach(action => action.finished += semaphore.Decreament);
+            semaphore.OnRelease(true, onFinished);
+            if (actions.Count > 0)
             {
-                onFinished();
-                return;
+                RunAt(0);
             }
-            RunAt(0);
         }
 
         private void RunAt(int index)
@@ -36,17 +34,7 @@ namespace Assets.Code.Utils
             {
                 action.moveToNext += () => RunAt(index + 1);
             }
-            action.finished += OnActionFinished;
             action.Run();
-        }
-
-        private void OnActionFinished()
-        {
-            finishedCount++;
-            if (finishedCount == actions.Count)
-            {
-                onFinished();
-            }
         }
     }
 }
