@@ -81,9 +81,7 @@ namespace GameServer
             public string lureId { get; set; } = "";
             public int requested { get; set; }
             public int received { get; set; }
-            public List<int> donors { get; set; } = new List<int>();
             public HashSet<int> likedBy { get; set; } = new HashSet<int>();
-            public DateTime written { get; set; } = DateTime.UtcNow;
 
             public bool IsOpenRequest
             {
@@ -248,7 +246,6 @@ namespace GameServer
             {
                 id = message.id,
                 author = ProfileOf(message.authorId),
-                secondsSinceCreation = (int)(DateTime.UtcNow - message.written).TotalSeconds,
                 text = message.text,
                 lureId = message.lureId,
                 requested = message.requested,
@@ -537,13 +534,11 @@ namespace GameServer
             reply.player = GiveCards(playerId, request.lureId, -1);
             PlayerUpdate received = GiveCards(request.authorId, request.lureId, 1);
             request.received++;
-            request.donors.Add(playerId);
             donated?.Invoke(playerId);
             reply.request = Wall(request);
             if (!request.IsOpenRequest)
             {
                 var finished = new ClanDonationsFinishedMessage { request = reply.request, player = received };
-                finished.donors.AddRange(request.donors.Select(ProfileOf));
                 server.PushTo(request.authorId, finished);
             }
             return reply;

@@ -2,7 +2,7 @@
 // challenge's status and the player's championship progress as at the server's start (their seconds left count down
 // from then; a challenge whose time is over is finished), the fish other players caught (with the gear they caught
 // them with) and the player's own catches (the player's gear is not told). A status request that asks for it enters
-// the player in a running challenge; the player then has the last place of it. A fish's record is its heaviest catch;
+// the player in a running challenge. A fish's record is its heaviest catch;
 // its ranking is its catches by weight, with the player's own (place 0 when the player has not caught it).
 using System;
 using System.Collections.Generic;
@@ -19,7 +19,6 @@ namespace GameServer
             public ChampionshipProgressReply championship { get; set; }
             public List<FishRecordInfo> fishRecords { get; set; }
             public List<FishRecordInfo> playerCatches { get; set; }
-            public int challengePlayers { get; set; }
         }
 
         private readonly Data data = Content.ReadData<Data>("rankings.json");
@@ -41,7 +40,6 @@ namespace GameServer
                 if (request.autoLogin && challenge.state == ChallengeStatusReply.State.ACTIVE && !challenge.joined)
                 {
                     data.challenge.joined = challenge.joined = true;
-                    data.challenge.place = challenge.place = ++data.challengePlayers;
                 }
                 return challenge;
             });

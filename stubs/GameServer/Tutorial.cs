@@ -41,12 +41,11 @@ namespace GameServer
         {
             if (Finished)
             {
-                return new TutorialStatusReply { step = data.step, firstPartFinished = true };
+                return new TutorialStatusReply { firstPartFinished = true };
             }
             return new TutorialStatusReply
             {
                 tutorialId = data.tutorialId,
-                step = data.step,
                 firstPartFinished = data.steps.IndexOf(data.step) >= data.steps.IndexOf(data.firstPartEnd),
                 lureToUpgradeId = data.lureToUpgrade
             };

@@ -58,7 +58,6 @@ namespace Tests.Clans
                 Assert.Null(summary);
                 DonateAs(session, jonas, myRequest.Id);
                 session.RunFramesUntil(() => summary != null);
-                Assert.Equal(new[] { "Jonas", "Jonas" }, summary.donors.Select(d => d.name));
                 Assert.Equal(carpCards + 2, carp.Amount);
                 Assert.True(myRequest.IsFilled);
             }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Assets.Code.Model.Proto;
 using ProtoBuf;
 
@@ -6,14 +5,12 @@ namespace Assets.Code.Model.Messages
 {
     /// <summary>
     /// The server's word that the clan's donations have finished, shown to the player as their summary: the
-    /// player's card request as it was filled, who gave the cards (one entry a card), and the cards received, as
-    /// they now are in the player's backpack.
+    /// player's card request as it was filled, and the cards received, as they now are in the player's backpack.
     /// </summary>
     [ProtoContract]
     public class ClanDonationsFinishedMessage
     {
         [ProtoMember(1)] public ClanWallMsg request;
-        [ProtoMember(2)] public List<PlayerProfile> donors { get; } = new List<PlayerProfile>();
         [ProtoMember(3)] public PlayerUpdate player;
     }
 }

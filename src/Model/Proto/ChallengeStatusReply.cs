@@ -6,9 +6,7 @@ namespace Assets.Code.Model.Proto
 	public class ChallengeStatusReply
 	{
 		[ProtoMember(1)] public State state;
-		[ProtoMember(2)] public string challengeId = "";
 		[ProtoMember(3)] public bool joined;
-		[ProtoMember(4)] public int place;
 		[ProtoMember(5)] public int secondsLeft;
 
 		public enum State

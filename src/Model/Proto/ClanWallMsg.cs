@@ -12,7 +12,6 @@ namespace Assets.Code.Model.Proto
 	{
 		[ProtoMember(1)] public long id;
 		[ProtoMember(2)] public PlayerProfile author;
-		[ProtoMember(3)] public int secondsSinceCreation;
 		[ProtoMember(4)] public string text = "";
 		[ProtoMember(5)] public List<int> likedBy { get; } = new List<int>();
 		[ProtoMember(6)] public string lureId = "";

@@ -6,7 +6,6 @@ namespace Assets.Code.Model.Proto
 	public class TutorialStatusReply
 	{
 		[ProtoMember(1)] public string tutorialId = "";
-		[ProtoMember(2)] public string step = "";
 		[ProtoMember(3)] public bool firstPartFinished;
 		[ProtoMember(4)] public string lureToUpgradeId = "";
 	}
