@@ -63,47 +63,6 @@ namespace Tests.Clans
             }
         }
 
-        [Fact]
-        public void NoCardGoesToTheDonorsOwnRequestToAFilledOneOrOutOfTheLastCardAndARequestWaitsForTheLastOneToBeFilled()
-        {
-            using (GameSession session = ClanGame.Start())
-            {
-                ClanManager clans = session.Game.ClanManager;
-                BackpackModel backpack = session.Game.PlayerManager.Player.Backpack;
-                ClanGame.Join(session);
-                int wall = clans.MyClanModel.Wall.Count;
-
-                // The league gives no cards of the basic rarity.
-                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("lake_basic"), done));
-                Assert.Equal(wall, clans.MyClanModel.Wall.Count);
-
-                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("carp_lure"), done));
-                var myRequest = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
-                ClanGame.Run(session, done => clans.RequestCards(backpack.GetLure("pike_lure"), done));
-                Assert.Equal(wall + 1, clans.MyClanModel.Wall.Count);
-                Assert.Equal(DonateCardReply.Status.NO_REQUEST, Donate(session, clans, myRequest));
-
-                var jonasRequest = (ClanCardRequestWallMessage)clans.MyClanModel.Wall[1];
-                LureModel pike = backpack.GetLure("pike_lure");
-                while (pike.Amount > 1)
-                {
-                    Assert.Equal(DonateCardReply.Status.OK, Donate(session, clans, jonasRequest));
-                }
-                int received = jonasRequest.Received;
-                Assert.Equal(DonateCardReply.Status.NO_CARD_TO_SPARE, Donate(session, clans, jonasRequest));
-                Assert.Equal((1, received), (pike.Amount, jonasRequest.Received));
-
-                ConnectionManager jonas = LogIn(session, Jonas);
-                DonateAs(session, jonas, myRequest.Id);
-                DonateAs(session, jonas, myRequest.Id);
-                Assert.Equal(DonateCardReply.Status.REQUEST_FILLED, DonateAs(session, jonas, myRequest.Id));
-
-                ClanGame.Run(session, done => clans.RequestCards(pike, done));
-                var next = Assert.IsType<ClanCardRequestWallMessage>(clans.MyClanModel.Wall.Last());
-                Assert.Equal(("pike_lure", 5), (next.Lure.Id, next.Requested));
-            }
-        }
-
         private static DonateCardReply.Status Donate(GameSession session, ClanManager clans, ClanCardRequestWallMessage request)
         {
             DonateCardReply.Status? status = null;

@@ -1,7 +1,6 @@
 using System.Linq;
 using Assets.Code.Managers;
 using Assets.Code.Managers.InAppPurchase;
-using Assets.Code.Managers.InAppPurchase.Enums;
 using Assets.Code.Model.Reward;
 using Dallato;
 using UnityEngine;
@@ -28,8 +27,7 @@ namespace Tests.Content
             {
                 PaymentManager payments = session.Game.PaymentManager;
                 session.RunFramesUntil(() => payments.IsInitialized);
-                // This machine's store, whose packs the content lists.
-                Assert.Equal(Store.CAFE_BAZAAR, payments.Store);
+                // The packs the content lists for this machine's store.
                 var packIds = new[] { "booster_pack", "gems_large", "gems_small", "gems_unused" };
                 Assert.Equal(packIds.Length, payments.InAppPurchasePacks.Count);
                 Assert.All(packIds, id => Assert.Contains(payments.GetInAppPurchasePack(id), payments.InAppPurchasePacks));

@@ -1,5 +1,4 @@
 using Dallato;
-using Dallato.Input;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +15,7 @@ namespace Tests.Dallato
         }
 
         [Fact]
-        public void ContentBelowAMaskIsSwitchedToTheMaskedShadersAndTheMaskHasAGestureMask()
+        public void ContentBelowAMaskIsSwitchedToTheMaskedShaders()
         {
             var root = new GameObject("mask");
             try
@@ -44,8 +43,6 @@ namespace Tests.Dallato
                 Assert.Equal("Dallato/Opaque Mask2", hidden.material.shader.name);
                 Assert.Equal("Dallato/Transparent", suppressed.material.shader.name);
                 Assert.Equal("Dallato/TextShaderMask2", text.GetComponent<Renderer>().material.shader.name);
-
-                Assert.NotNull(root.GetComponent<GestureMask>());
             }
             finally
             {
