@@ -21,13 +21,11 @@ namespace Tests.States
     internal static class MainscreenGame
     {
         /// <summary>
-        /// beforeLogin runs with the server up, once the game has started (its login may be answered already);
-        /// serverSetup before the server answers anything.
+        /// serverSetup runs before the server answers anything.
         /// </summary>
-        public static GameSession Start(Action<GameSession> beforeLogin = null, Action<Server> serverSetup = null)
+        public static GameSession Start(Action<Server> serverSetup = null)
         {
             var session = new GameSession(login: true, serverSetup: serverSetup);
-            beforeLogin?.Invoke(session);
             session.RunFramesUntil(() => session.Game.GameStateMachine.HasState<MainscreenWindowState>());
             return session;
         }
@@ -38,7 +36,7 @@ namespace Tests.States
         /// </summary>
         public static GameSession StartOnMainscreen(Action<Server> serverSetup = null)
         {
-            var session = Start(serverSetup: server =>
+            var session = Start(server =>
             {
                 server.Handle<OfferPacksRequest>((client, request) => null);
                 serverSetup?.Invoke(server);

@@ -14,7 +14,7 @@ namespace Tests.States
         public void TheStartGoesThroughTheAssetsToTheMainScreenWhichShowsTheStoryQuestRewardThenTheBestOfferOnce()
         {
             // The offers come later than the main screen: the server tells them while the reward is shown.
-            using (var session = MainscreenGame.Start(s => s.Server.Handle<OfferPacksRequest>((client, request) => null)))
+            using (var session = MainscreenGame.Start(server => server.Handle<OfferPacksRequest>((client, request) => null)))
             {
                 var game = session.Game;
                 var machine = game.GameStateMachine;
