@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.Code.Enums;
 using Assets.Code.Model.ClaimableRewards;
 using Assets.Code.Model.Events;
 using Assets.Code.Model.Events.ClanEvents;
@@ -17,13 +16,10 @@ namespace Tests.Clans
             using (GameSession session = ClanGame.Start())
             {
                 var game = session.Game;
-                ApplyToClanResult? joined = null;
-                game.ClanManager.ApplyToClan(1, r => joined = r);
-                session.RunFramesUntil(() => joined != null);
                 int listChanges = 0;
                 game.ClanEventManager.eventListChanged += () => listChanges++;
-                // The clan's refresh brings its events.
-                ClanGame.Run(session, game.ClanManager.Refresh);
+                // The clan's refresh, as the join makes it, brings its events.
+                ClanGame.Join(session);
                 Assert.Equal(1, listChanges);
                 session.Server.Events.AddContribution(game.PlayerManager.PlayerId, "clan_cup", "goal_pike", 3);
                 ClanGame.Run(session, game.ClanEventManager.Refresh);

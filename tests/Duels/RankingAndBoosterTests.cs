@@ -10,7 +10,7 @@ namespace Tests.Duels
 {
     public class RankingAndBoosterTests
     {
-        private static GameSession LoggedIn()
+        internal static GameSession LoggedIn()
         {
             var session = new GameSession();
             session.LoadBundledContent();

@@ -11,7 +11,7 @@ namespace Tests.Gui
 {
     public class ButtonTests
     {
-        private static void Press(Button button)
+        internal static void Press(Component button)
         {
             Util.GetGestureHandlers(button.gameObject).tap.Invoke(new TapInfo());
         }

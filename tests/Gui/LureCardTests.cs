@@ -22,13 +22,6 @@ namespace Tests.Gui
     /// </summary>
     public class LureCardTests
     {
-        private static BackpackModel LoggedInBackpack(GameSession session)
-        {
-            session.LoadBundledContent();
-            session.Game.PlayerManager.OnLoginReply(session.LoginReply());
-            return session.Game.PlayerManager.Player.Backpack;
-        }
-
         private static ToggleStateSwitch.State Mark(LureCardElement card, string name)
         {
             return Inspector.Get<ToggleStateSwitch>(card, name).Current;
@@ -44,7 +37,7 @@ namespace Tests.Gui
         {
             using (var session = new GameSession())
             {
-                LureModel pike = LoggedInBackpack(session).GetLure("pike_lure");
+                LureModel pike = Views.ModelElementTests.LoggedInPlayer(session).Backpack.GetLure("pike_lure");
                 var injector = Prefab.Make<LureCardInjector>();
                 injector.gameObject.SetActive(true);
                 LureCardElement card = injector.Component;
@@ -79,7 +72,7 @@ namespace Tests.Gui
         {
             using (var session = new GameSession())
             {
-                BackpackModel backpack = LoggedInBackpack(session);
+                BackpackModel backpack = Views.ModelElementTests.LoggedInPlayer(session).Backpack;
                 LureModel carp = backpack.GetLure("carp_lure"), pike = backpack.GetLure("pike_lure"), catfish = backpack.GetLure("catfish_lure");
                 var cards = new[] { Prefab.Make<LureCardInjector>(), Prefab.Make<LureCardInjector>(), Prefab.Make<LureCardInjector>(), Prefab.Make<LureCardInjector>() };
                 var injector = Prefab.Make<LureCardsPageInjector>();

@@ -29,14 +29,7 @@ namespace Tests.States
                 MainscreenGame.Tap(session.WindowOf<MainscreenWindow>().StatusBar, "showBiggestFishRanking");
                 Assert.IsType<RankWindowState>(session.Current());
 
-                // The detailed ranking's list lays out widgets with no viewport, under a mask drawn with a material.
-                var detailed = Prefab.Make<FishDetailedRankWindow>();
-                var group = Inspector.Get<VirtualElementGroup>(detailed, "virtualGroup");
-                Inspector.Set(group, "viewport", null);
-                Inspector.Set(Inspector.Get<VirtualElementShowAnimation>(detailed, "showAnimation"), "virtualGroup", group);
-                Inspector.Get<FishDetailedRankElement>(detailed, "elementPrefab").gameObject.AddComponent<Widget>();
-                Inspector.Get<Mask>(detailed, "mask").material = new Material(Shader.Find("Dallato/Mask2"));
-                MainscreenGame.GivePrefab(detailed);
+                MainscreenGame.GivePrefab(FishDetailedRankWindowTests.MakeWindow());
 
                 // The biggest fish tab asks the server for the records; a tap on a fish's record opens its ranking.
                 var panel = Inspector.Get<BiggestFishRankingPanel>(session.WindowOf<RankWindow>(), "biggestFishPanel");
@@ -47,7 +40,7 @@ namespace Tests.States
                 Assert.IsType<FishDetailedRankWindowState>(session.Current());
 
                 // The best catch's rod lists the perks it was caught with, in a popup over the ranking.
-                group = Inspector.Get<VirtualElementGroup>(session.WindowOf<FishDetailedRankWindow>(), "virtualGroup");
+                var group = Inspector.Get<VirtualElementGroup>(session.WindowOf<FishDetailedRankWindow>(), "virtualGroup");
                 session.RunFramesUntil(() => group.elements.Count > 0);
                 var best = group.GetGameObject(group.elements[0]).GetComponent<FishDetailedRankElement>();
                 var rod = Inspector.Get<RodThumbnailInjector>(best, "rod").Component;

@@ -27,7 +27,7 @@ namespace Tests.Views
     /// </summary>
     public class ModelElementTests
     {
-        private static PlayerModel LoggedInPlayer(GameSession session)
+        internal static PlayerModel LoggedInPlayer(GameSession session)
         {
             session.LoadBundledContent();
             session.Game.PlayerManager.OnLoginReply(session.LoginReply());

@@ -4,6 +4,7 @@ using Assets.Code.Model;
 using Assets.Code.Model.Content.Price;
 using Assets.Code.View.Elements;
 using Dallato;
+using Tests.AssetBundles;
 using Tests.Gui;
 using Tests.Windows;
 using UnityEngine;
@@ -62,15 +63,6 @@ namespace Tests.Views
             public void AfterPreviewHide() => steps.Add("after hide");
         }
 
-        private static void RunFramesUntil(Func<bool> done)
-        {
-            for (int frame = 0; frame < 100 && !done(); frame++)
-            {
-                Engine.Frame(0.02f);
-            }
-            Assert.True(done(), "not done in time");
-        }
-
         [Fact]
         public void ThePreviewEnlargesTheSlotsItemAndPutsItBackWhenTheSlotAsksThenTellsWhoWaitedForIt()
         {
@@ -88,7 +80,7 @@ namespace Tests.Views
             preview.Setup(slot);
             Assert.True(preview.IsShown);
             Assert.True(slot.PaymentRoot.gameObject.activeSelf);
-            RunFramesUntil(() => slot.steps.Contains("after shown"));
+            Assert.True(AssetBundlePipelineTests.RunFrames(() => slot.steps.Contains("after shown"), 0.02f));
             Assert.Equal(new[] { "before shown", "after shown" }, slot.steps);
             Assert.Equal(1.7f, slot.PreviewRoot.transform.localScale.x, 3);
             Assert.False(slot.PriceRoot.gameObject.activeSelf);
@@ -98,7 +90,7 @@ namespace Tests.Views
             slot.HidePreview();
             // A buyable item's price comes back.
             Assert.True(slot.PriceRoot.gameObject.activeSelf);
-            RunFramesUntil(() => hidden);
+            Assert.True(AssetBundlePipelineTests.RunFrames(() => hidden, 0.02f));
             Assert.False(preview.IsShown);
             Assert.Equal(1f, slot.PreviewRoot.transform.localScale.x, 3);
             Assert.False(slot.PaymentRoot.gameObject.activeSelf);

@@ -4,7 +4,6 @@ using Assets.Code.Gui.StateSwitches;
 using Assets.Code.Utils;
 using Assets.Code.View.Windows;
 using Dallato;
-using Dallato.Input.Events;
 using Tests.Gui;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -16,11 +15,6 @@ namespace Tests.Windows
     /// </summary>
     public class AccountWindowsTests
     {
-        private static void Press(ButtonInjector button)
-        {
-            Util.GetGestureHandlers(button.Component.gameObject).tap.Invoke(new TapInfo());
-        }
-
         [Fact]
         public void TheAccountAlertPutsEachAccountInTheFieldAndLayoutOfItsMode()
         {
@@ -46,8 +40,8 @@ namespace Tests.Windows
             popup.SetupDevicePlayer("Dee", 4);
             Assert.Equal(("New: Dee (4)", "Old: Cid (7)", AccountAlertPopupTypeStateSwitch.State.DeviceAccount), (online.Text, device.Text, layout.Current));
 
-            Press(Inspector.Get<ButtonInjector>(popup, "oldAccountButton"));
-            Press(Inspector.Get<ButtonInjector>(popup, "newAccountButton"));
+            ButtonTests.Press(Inspector.Get<ButtonInjector>(popup, "oldAccountButton").Component);
+            ButtonTests.Press(Inspector.Get<ButtonInjector>(popup, "newAccountButton").Component);
             Assert.Equal(new[] { "old", "new" }, chosen);
             Lockit.Setup("", new Dictionary<string, string>());
             Object.DestroyImmediate(popup.gameObject);

@@ -11,7 +11,6 @@ using Assets.Code.View.Elements;
 using Assets.Code.View.Elements.Clans;
 using Assets.Code.View.Windows;
 using Dallato;
-using Dallato.Input.Events;
 using Tests.Clans;
 using Tests.Content;
 using Tests.Gui;
@@ -55,11 +54,6 @@ namespace Tests.Windows
             return window;
         }
 
-        private static void Press(Component button)
-        {
-            Util.GetGestureHandlers(button.gameObject).tap.Invoke(new TapInfo());
-        }
-
         [Fact]
         public void OutsideAClanTheWindowAsksForTheClanListOnceAndGivesOutASearchAndANewClan()
         {
@@ -91,17 +85,17 @@ namespace Tests.Windows
                 SearchClanPanel search = Inspector.Get<SearchClanPanelInjector>(window, "searchClanPanel").Component;
                 window.SetupAdvancedSearch(new SearchClanRequestModel());
                 Inspector.Get<KeyboardInputInjector>(search, "nameInput").Component.Text = "pike";
-                Press(Inspector.Get<ButtonInjector>(search, "searchButton").Component);
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(search, "searchButton").Component);
                 Assert.Equal("pike", searched.Name);
 
                 CreateClanPanel create = Inspector.Get<CreateClanPanelInjector>(window, "createClanPanel").Component;
                 Inspector.Get<KeyboardInputInjector>(create, "nameInput").Component.Text = "Pike Hunters";
-                Press(Inspector.Get<ButtonInjector>(create, "createButton").Component);
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(create, "createButton").Component);
                 // No avatar or country chosen yet.
                 Assert.Null(created);
                 window.SetupAvatar(content.GetClanAvatar(2));
                 window.SetupCountry(content.GetCountry(49));
-                Press(Inspector.Get<ButtonInjector>(create, "createButton").Component);
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(create, "createButton").Component);
                 Assert.Equal(("Pike Hunters", 2, 49, TypeOfClan.Open, 0), (created.Name, created.Avatar.Id, created.Country.Id, created.ClanType, created.RequiredTrophies));
 
                 Object.DestroyImmediate(window.gameObject);
@@ -134,14 +128,14 @@ namespace Tests.Windows
                 var request = objects[1].GetComponent<ClanCardRequestElement>();
                 Assert.Equal(("Jonas", "1/5"), (Inspector.Get<TextContent>(request, "authorName").Text, Inspector.Get<TextContent>(request, "progress").Text));
 
-                Press(Inspector.Get<ButtonInjector>(request, "donateButton").Component);
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(request, "donateButton").Component);
                 Assert.Same(clans.MyClanModel.Wall[1], donated);
                 bool given = false;
                 clans.Donate(donated, status => given = true);
                 session.RunFramesUntil(() => given);
                 Assert.Equal("2/5", Inspector.Get<TextContent>(request, "progress").Text);
 
-                Press(Inspector.Get<ButtonInjector>(Inspector.Get<ClanWallPanel>(window, "wallPanel"), "chestInfoButton").Component);
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(Inspector.Get<ClanWallPanel>(window, "wallPanel"), "chestInfoButton").Component);
                 Assert.Equal(TabType.ClanPack, navigationBar.GetSelected<TabType>());
                 Assert.True(Inspector.Get<Component>(window, "clanPackPanel").gameObject.activeSelf);
                 Assert.False(Inspector.Get<Component>(window, "wallPanel").gameObject.activeSelf);

@@ -3,7 +3,6 @@ using Assets.Code.Model.Duels;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Windows;
 using Dallato;
-using Dallato.Input.Events;
 using Tests.Gui;
 using UnityEngine;
 using Xunit;
@@ -15,11 +14,6 @@ namespace Tests.Windows
     /// </summary>
     public class DuelEndWindowsTests
     {
-        private static void Tap(Component component)
-        {
-            Util.GetGestureHandlers(component.gameObject).tap.Invoke(new TapInfo());
-        }
-
         [Fact]
         public void TheSeasonsCountsRiseToTheirFinalValuesWhichTheyReachWithinTheFallbackTimeBeforeTheWindowCanClose()
         {
@@ -33,14 +27,14 @@ namespace Tests.Windows
             window.Setup(new EndOfDuelSeasonModel(3, 2400, 2000, 10, 35));
             Engine.Frame(0.5f);
             Assert.Equal(("3", "2400", "10"), (Inspector.Get<TextContent>(window, "place").Text, trophies.Text, legendary.Text));
-            Tap(Inspector.Get<ButtonInjector>(window, "closeButton").Component);
+            ButtonTests.Press(Inspector.Get<ButtonInjector>(window, "closeButton").Component);
             Assert.Equal(0, closed);
 
             Engine.Frame(0.5f);
             Engine.Frame(0.6f);
             Engine.Frame(0.02f);
             Assert.Equal(("2000", "35"), (trophies.Text, legendary.Text));
-            Tap(Inspector.Get<ButtonInjector>(window, "closeButton").Component);
+            ButtonTests.Press(Inspector.Get<ButtonInjector>(window, "closeButton").Component);
             Assert.Equal(1, closed);
             Object.DestroyImmediate(window.gameObject);
         }
@@ -57,9 +51,9 @@ namespace Tests.Windows
             var share = Inspector.Get<ButtonInjector>(window, "buttonShareWithClan").Component;
             var blende = Inspector.Get<FullscreenBlendeElement>(window, "inputBlende");
 
-            Tap(share);
+            ButtonTests.Press(share);
             // The box taken empties it, over a blende; text confirmed stays, the rest goes once the blende is tapped.
-            Tap(box);
+            ButtonTests.Press(box);
             Assert.Equal("", box.Text);
             Assert.True(blende.gameObject.activeSelf);
             box.Text = "Beat that";
@@ -67,13 +61,13 @@ namespace Tests.Windows
             Inspector.Get<System.Action<KeyboardInput>>(box, "onSubmit").Invoke(box);
             box.Defocus();
             Assert.False(blende.gameObject.activeSelf);
-            Tap(box);
+            ButtonTests.Press(box);
             Assert.Equal("Beat that", box.Text);
             box.Text = "Beat that, slowpoke";
-            Tap(blende);
+            ButtonTests.Press(blende);
             Assert.Equal("Beat that", box.Text);
             Assert.False(blende.gameObject.activeSelf);
-            Tap(share);
+            ButtonTests.Press(share);
             Assert.Equal(new[] { "", "Beat that" }, sent);
             Object.DestroyImmediate(window.gameObject);
         }

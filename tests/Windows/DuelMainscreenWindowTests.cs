@@ -22,7 +22,7 @@ namespace Tests.Windows
         /// <summary>
         /// A layout lays out the widget it sits on.
         /// </summary>
-        private static void GiveLayoutsWidgets(Component root)
+        internal static void GiveLayoutsWidgets(Component root)
         {
             foreach (var layout in root.GetComponentsInChildren<PackLayout>(true))
             {

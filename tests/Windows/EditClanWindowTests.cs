@@ -9,8 +9,6 @@ using Assets.Code.Model.Content.Setting;
 using Assets.Code.Model.Proto.Content;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Windows;
-using Dallato;
-using Dallato.Input.Events;
 using Tests.Clans;
 using Tests.Content;
 using Tests.Gui;
@@ -21,11 +19,6 @@ namespace Tests.Windows
 {
     public class EditClanWindowTests
     {
-        private static void Press(ButtonInjector button)
-        {
-            Util.GetGestureHandlers(button.Component.gameObject).tap.Invoke(new TapInfo());
-        }
-
         [Fact]
         public void TheClansSettingsAreShownAndAppliedAsEditedWithTheDescriptionHeldToItsLengths()
         {
@@ -51,15 +44,15 @@ namespace Tests.Windows
                 var description = Inspector.Get<KeyboardInputInjector>(window, "descriptionInput").Component;
                 var apply = Inspector.Get<ButtonInjector>(window, "applyButton");
 
-                Press(Inspector.Get<ButtonInjector>(window, "countryButton"));
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(window, "countryButton").Component);
                 Assert.Same(content.GetCountry(49), asked);
-                Press(apply);
+                ButtonTests.Press(apply.Component);
                 description.Text = "Pike";
-                Press(apply);
+                ButtonTests.Press(apply.Component);
                 description.Text = "We hunt pike at dawn, every day";
                 Assert.Equal("We hunt pike at dawn", description.Text);
                 window.SetupCountry(content.GetCountry(98));
-                Press(apply);
+                ButtonTests.Press(apply.Component);
 
                 Assert.Equal(new[] { ("Pike only", 49, 100, TypeOfClan.OnRequest, 2), ("We hunt pike at dawn", 98, 100, TypeOfClan.OnRequest, 2) },
                     edits.ConvertAll(e => (e.Description, e.Country.Id, e.RequiredTrophies, e.Type, e.Avatar.Id)));

@@ -22,6 +22,19 @@ namespace Tests.Windows
             return Inspector.Get<TextContent>(element, field).Text;
         }
 
+        /// <summary>The window's prefab, its list laying out widgets with no viewport, under a mask drawn with a material.</summary>
+        internal static FishDetailedRankWindow MakeWindow()
+        {
+            var window = Prefab.Make<FishDetailedRankWindow>();
+            var group = Inspector.Get<VirtualElementGroup>(window, "virtualGroup");
+            Inspector.Set(group, "viewport", null);
+            Inspector.Set(Inspector.Get<VirtualElementShowAnimation>(window, "showAnimation"), "virtualGroup", group);
+            // The row's prefab is a widget, which the group lays out; the list's mask draws with a material.
+            Inspector.Get<FishDetailedRankElement>(window, "elementPrefab").gameObject.AddComponent<Widget>();
+            Inspector.Get<Mask>(window, "mask").material = new Material(Shader.Find("Dallato/Mask2"));
+            return window;
+        }
+
         [Fact]
         public void AFishsRankingListsItsCatchesTheBestAboveAndThePlayersOwnRow()
         {
@@ -34,13 +47,8 @@ namespace Tests.Windows
                 session.Game.FishRankingManager.GetRanking("pike", model => ranking = model);
                 session.RunFramesUntil(() => ranking != null);
 
-                var window = Prefab.Make<FishDetailedRankWindow>();
+                var window = MakeWindow();
                 var group = Inspector.Get<VirtualElementGroup>(window, "virtualGroup");
-                Inspector.Set(group, "viewport", null);
-                Inspector.Set(Inspector.Get<VirtualElementShowAnimation>(window, "showAnimation"), "virtualGroup", group);
-                // The row's prefab is a widget, which the group lays out; the list's mask draws with a material.
-                Inspector.Get<FishDetailedRankElement>(window, "elementPrefab").gameObject.AddComponent<Widget>();
-                Inspector.Get<Mask>(window, "mask").material = new Material(Shader.Find("Dallato/Mask2"));
                 window.gameObject.SetActive(true);
                 window.Setup("pike");
                 window.SetupStandardInitialPosition();

@@ -28,11 +28,6 @@ namespace Tests.Windows
     /// </summary>
     public class GearWindowsTests
     {
-        private static void Press(ButtonInjector button)
-        {
-            Util.GetGestureHandlers(button.Component.gameObject).tap.Invoke(new TapInfo());
-        }
-
         private static ShuffledPerkModel Drawn(GameSession session, string id, string perkId)
         {
             var perk = new PerkInSlot { perkId = perkId };
@@ -93,7 +88,7 @@ namespace Tests.Windows
                 // The drawn perk flies into the new perk's slot.
                 var newPerk = Inspector.Get<ExtendedGearPerkSlotElementInjector>(popup, "newPerk").Component;
                 session.RunFramesUntil(() => newPerk.Model == duel);
-                Press(Inspector.Get<ButtonInjector>(popup, "newPerkButton"));
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(popup, "newPerkButton").Component);
                 Assert.Same(duel, confirmed);
                 Util.GetGestureHandlers(shuffleButton.Component.gameObject).tap.Invoke(new TapInfo());
                 Assert.Same(gear.PerksShuffle.Shuffles.Single(), shuffled);
@@ -106,11 +101,11 @@ namespace Tests.Windows
                 Assert.Equal(new BasePerkModel[] { first, second }, shown.Select(o => o.GetComponent<ExtendedGearPerkSlotElement>().Model));
                 Util.GetGestureHandlers(shown[1]).tap.Invoke(new TapInfo());
                 session.RunFramesUntil(() => newPerk.Model == second);
-                Press(Inspector.Get<ButtonInjector>(popup, "newPerkButton"));
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(popup, "newPerkButton").Component);
                 Assert.Same(second, confirmed);
 
                 Assert.False(cancelled);
-                Press(Inspector.Get<ButtonInjector>(popup, "oldPerkButton"));
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(popup, "oldPerkButton").Component);
                 Assert.True(cancelled);
             }
         }
@@ -165,10 +160,7 @@ namespace Tests.Windows
                 foreach (var field in new[] { "currentLevelRodPanel", "nextLevelRodPanel" })
                 {
                     var rodPanel = Prefab.Make<RodPanel>();
-                    foreach (var layout in rodPanel.GetComponentsInChildren<PackLayout>(true))
-                    {
-                        layout.gameObject.AddComponent<Widget>();
-                    }
+                    DuelMainscreenWindowTests.GiveLayoutsWidgets(rodPanel);
                     Inspector.Set(window, field, rodPanel);
                 }
                 Inspector.Get<PackLayout>(window, "rodEvolveSlotsPackLayout").gameObject.AddComponent<Widget>();
@@ -281,7 +273,7 @@ namespace Tests.Windows
                 Assert.Equal("lake", Inspector.Get<LockitTextContent>(window, "fisheryName").L);
                 // The slot holds a perk: the fish perk's info.
                 Assert.Equal(ExtendedGearUpgradePerkInfoStateSwitch.State.FISH_PERK, Inspector.Get<ExtendedGearUpgradePerkInfoStateSwitch>(window, "perkTypeStateSwitch").Current);
-                Press(Inspector.Get<ButtonInjector>(window, "blende"));
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(window, "blende").Component);
                 Assert.True(closed);
                 Lockit.Setup("", new Dictionary<string, string>());
             }

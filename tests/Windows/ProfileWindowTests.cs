@@ -8,7 +8,6 @@ using Assets.Code.View.Elements.Profile;
 using Assets.Code.View.Injectors;
 using Assets.Code.View.Windows;
 using Dallato;
-using Dallato.Input.Events;
 using Tests.Content;
 using Tests.Gui;
 using UnityEngine;
@@ -51,19 +50,6 @@ namespace Tests.Windows
             return window;
         }
 
-        private static void Tap(Component component)
-        {
-            Util.GetGestureHandlers(component.gameObject).tap.Invoke(new TapInfo());
-        }
-
-        private static GameSession LoggedIn()
-        {
-            var session = new GameSession();
-            session.LoadBundledContent();
-            session.Login(session.LoginReply());
-            return session;
-        }
-
         private static ProfileWindow.Model ModelOf(GameSession session)
         {
             var game = session.Game;
@@ -77,7 +63,7 @@ namespace Tests.Windows
         [Fact]
         public void SetupShowsTheProfileHidesTheTabsWithoutModelsAndEachTabOpensItsPanelAlone()
         {
-            using (var session = LoggedIn())
+            using (var session = Duels.RankingAndBoosterTests.LoggedIn())
             {
                 var window = MakeWindow();
                 window.Setup(ModelOf(session));
@@ -104,7 +90,7 @@ namespace Tests.Windows
         [Fact]
         public void TheAchievementsBadgeCountsTheClaimableOnesAndATapOnOneAsksTheWindowToClaimIt()
         {
-            using (var session = LoggedIn())
+            using (var session = Duels.RankingAndBoosterTests.LoggedIn())
             {
                 // The server's progress comes once the player is initialized.
                 session.RunFramesUntil(() => session.Game.AchievementManager.Achievements.Any(a => a.IsClaimable));
@@ -117,7 +103,7 @@ namespace Tests.Windows
                 var badge = Inspector.Get<Assets.Code.Gui.TemplatedInjectors.NotificationElementInjector>(window, "achievementTabNotificationElementInjector").Component;
                 Assert.Equal(session.Game.AchievementManager.Achievements.Count(a => a.IsClaimable).ToString(), Inspector.Get<TextContent>(badge, "amountText").Text);
                 var panel = Inspector.Get<AchievementPanelInjector>(window, "achievementPanelInjector").Component;
-                Tap(Inspector.Get<Transform>(panel, "slotsParent").GetComponentsInChildren<AchievementSlotElement>()
+                ButtonTests.Press(Inspector.Get<Transform>(panel, "slotsParent").GetComponentsInChildren<AchievementSlotElement>()
                     .First(slot => Inspector.Get<LockitTextContent>(slot, "title").Text == claimable.Content.TranslationId));
                 Assert.Equal(claimable.Id, claimed);
 
@@ -128,7 +114,7 @@ namespace Tests.Windows
         [Fact]
         public void TheCollectionsTabShowsTheActiveFisherysCollectionsAndATapOnOneAsksTheWindowToClaimIt()
         {
-            using (var session = LoggedIn())
+            using (var session = Duels.RankingAndBoosterTests.LoggedIn())
             {
                 var window = MakeWindow();
                 (FisheryModel fishery, string collection) claimed = (null, null);
@@ -147,7 +133,7 @@ namespace Tests.Windows
                 window.SetActiveFishery(withCollection);
                 var shown = rows.GetComponentsInChildren<LockitTextContent>();
                 Assert.Equal(withCollection.Content.Collections.Select(c => c.TranslationId), shown.Select(row => row.Text));
-                Tap(shown[0]);
+                ButtonTests.Press(shown[0]);
                 Assert.Equal((withCollection, withCollection.Content.Collections.First().Id), claimed);
 
                 Object.DestroyImmediate(window.gameObject);
@@ -157,7 +143,7 @@ namespace Tests.Windows
         [Fact]
         public void TheSettingsPanelsChoicesReachTheWindowsListeners()
         {
-            using (var session = LoggedIn())
+            using (var session = Duels.RankingAndBoosterTests.LoggedIn())
             {
                 var window = MakeWindow();
                 bool nameAsked = false, terms = false;
@@ -167,9 +153,9 @@ namespace Tests.Windows
                 window.termsOfUseClicked.Add(() => terms = true);
 
                 var settings = Inspector.Get<SettingsPanelInjector>(window, "settingsPanelInjector").Component;
-                Tap(Inspector.Get<ButtonInjector>(settings, "setPlayerNameButton").Component);
-                Tap(Inspector.Get<ButtonInjector>(settings, "soundButton").Component);
-                Tap(Inspector.Get<Button>(settings, "termsOfUseButton"));
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(settings, "setPlayerNameButton").Component);
+                ButtonTests.Press(Inspector.Get<ButtonInjector>(settings, "soundButton").Component);
+                ButtonTests.Press(Inspector.Get<Button>(settings, "termsOfUseButton"));
                 Assert.Equal((true, (bool?)true, true), (nameAsked, sound, terms));
 
                 Object.DestroyImmediate(window.gameObject);
@@ -179,7 +165,7 @@ namespace Tests.Windows
         [Fact]
         public void TheClanInvitationFollowsTheModelAndItsButtonInvitesTheShownPlayer()
         {
-            using (var session = LoggedIn())
+            using (var session = Duels.RankingAndBoosterTests.LoggedIn())
             {
                 var window = MakeWindow();
                 PlayerProfileModel invited = null;
@@ -195,7 +181,7 @@ namespace Tests.Windows
                 model.InvitationToClanPossibility = InvitationToClanPossibility.OK;
                 model.NotifyChanged();
                 Assert.True(inviteButton.gameObject.activeSelf);
-                Tap(inviteButton.Component);
+                ButtonTests.Press(inviteButton.Component);
                 Assert.Same(session.Game.PlayerManager.Player.Profile, invited);
 
                 model.InvitationToClanPossibility = InvitationToClanPossibility.ALREADY_SENT;

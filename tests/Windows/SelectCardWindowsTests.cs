@@ -6,7 +6,6 @@ using Assets.Code.Utils;
 using Assets.Code.View.Elements;
 using Assets.Code.View.Windows;
 using Dallato;
-using Dallato.Input.Events;
 using Tests.Content;
 using Tests.Gui;
 using Tests.States;
@@ -20,11 +19,6 @@ namespace Tests.Windows
     /// </summary>
     public class SelectCardWindowsTests
     {
-        private static void Tap(Component component)
-        {
-            Util.GetGestureHandlers(component.gameObject).tap.Invoke(new TapInfo());
-        }
-
         private static List<GameObject> Shown(VirtualElementGroup group)
         {
             return group.elements.Select(group.GetGameObject).ToList();
@@ -54,7 +48,7 @@ namespace Tests.Windows
                 Assert.Equal(lures, cards.Select(c => c.Model));
                 Assert.Equal(new[] { true, false, true }, cards.Select(c => c.IsSelected));
                 Assert.Equal(" 2/3", Inspector.Get<LockitTextContent>(window, "selectedLuresText").ExtraText);
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "button"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "button"));
                 Assert.Equal(new[] { lures[1] }, told);
 
                 Object.DestroyImmediate(window.gameObject);
@@ -88,17 +82,17 @@ namespace Tests.Windows
                 var capacity = Inspector.Get<TextContent>(window, "requestCapacityText");
                 Assert.False(capacity.gameObject.activeSelf);
 
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[0], "cardButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[0], "cardButton"));
                 Assert.Equal("Ask for up to 5", capacity.Text);
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "cardButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "cardButton"));
                 Assert.Equal("Ask for up to 2", capacity.Text);
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[0], "cardButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[0], "cardButton"));
                 Assert.True(capacity.gameObject.activeSelf);
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "cardButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "cardButton"));
                 Assert.False(capacity.gameObject.activeSelf);
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[0], "selectButton"));
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "cardButton"));
-                Tap(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "selectButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[0], "selectButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "cardButton"));
+                ButtonTests.Press(Inspector.Get<Assets.Code.Gui.Button>(cards[1], "selectButton"));
                 Assert.Same(carp, picked);
                 Assert.IsType<MainscreenWindowState>(session.Current());
                 Lockit.Setup("", new Dictionary<string, string>());
