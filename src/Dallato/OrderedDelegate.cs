@@ -116,21 +116,21 @@ namespace Dallato
 	        Invoke(a, value);
 	    }
 
-	    public static void InvokeAndClear<T1, T2> (Action<T1, T2> action, T1 value1, T2 value2)
+	    public static void InvokeAndClear<T1, T2> (ref Action<T1, T2> action, T1 value1, T2 value2)
 	    {
 	        Action<T1, T2> a = action;
 	        action = null;
 	        Invoke (a, value1, value2);
 	    }
 	    
-	    public static void InvokeAndClear<T1, T2, T3> (Action<T1, T2, T3> action, T1 value1, T2 value2, T3 value3)
+	    public static void InvokeAndClear<T1, T2, T3> (ref Action<T1, T2, T3> action, T1 value1, T2 value2, T3 value3)
 	    {
 	        Action<T1, T2, T3> a = action;
 	        action = null;
 	        Invoke (a, value1, value2, value3);
 	    }
 	    
-	    public static void InvokeAndClear<T1, T2, T3, T4> (Action<T1, T2, T3, T4> action, T1 value1, T2 value2, T3 value3, T4 value4)
+	    public static void InvokeAndClear<T1, T2, T3, T4> (ref Action<T1, T2, T3, T4> action, T1 value1, T2 value2, T3 value3, T4 value4)
 	    {
 	        Action<T1, T2, T3, T4> a = action;
 	        action = null;

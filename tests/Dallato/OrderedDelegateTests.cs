@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Dallato;
 using Xunit;
@@ -33,6 +34,25 @@ namespace Tests.Dallato
 
             Assert.Equal("b", value);
             Assert.Equal(new[] { "b" }, notified);
+        }
+
+        [Fact]
+        public void InvokeAndClearClearsTheCallersFieldForEveryArity()
+        {
+            int calls = 0;
+            Action<int, int> two = (a, b) => calls++;
+            Action<int, int, int> three = (a, b, c) => calls++;
+            Action<int, int, int, int> four = (a, b, c, d) => calls++;
+
+            DelegateHelper.InvokeAndClear(ref two, 1, 2);
+            DelegateHelper.InvokeAndClear(ref three, 1, 2, 3);
+            DelegateHelper.InvokeAndClear(ref four, 1, 2, 3, 4);
+            DelegateHelper.Invoke(two, 1, 2);
+            DelegateHelper.Invoke(three, 1, 2, 3);
+            DelegateHelper.Invoke(four, 1, 2, 3, 4);
+
+            Assert.Equal(3, calls);
+            Assert.Null(two);
         }
 
         [Fact]
