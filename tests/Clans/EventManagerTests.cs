@@ -36,6 +36,8 @@ namespace Tests.Clans
                 Assert.Equal((9, 3, "90", "30", false), (pike.ClanContributions, pike.PlayerContributions, pike.ClanScoreText, pike.PlayerScoreText, pike.IsFinished));
                 Assert.Equal(new[] { ("Marta", 1), ("Player 1", 2), ("Jonas", 3) }, pike.Ranking.Select(r => (r.Player.Name, r.Place)));
                 Assert.Equal(5, duel.ClanContributions);
+                // The pike goal has a clan limit only, the duel goal a member limit only.
+                Assert.Equal((true, false, false, true), (pike.HasClanContributionLimit, pike.HasPlayerContributionLimit, duel.HasClanContributionLimit, duel.HasPlayerContributionLimit));
                 Assert.Equal(new[] { ("Marta", 40f, 1), ("Player 1", 30f, 2), ("Jonas", 25f, 3) }, clanCup.MemberProgress.Select(p => (p.Player.Name, p.Score, p.Place)));
                 Assert.True(clanCup.MyProgress.IsMe);
                 Assert.Equal(30f, clanCup.MyProgress.Score);

@@ -43,7 +43,7 @@ namespace Assets.Code.Model.Events.ClanEvents
 
     public override bool IsFinished
     {
-      get { return !HasClanContributionLimit && ClanContributions >= ClanContributionLimit; }
+      get { return HasClanContributionLimit && ClanContributions >= ClanContributionLimit; }
     }
 
     public string Id
@@ -139,24 +139,24 @@ namespace Assets.Code.Model.Events.ClanEvents
 
       if (proto.memberLimitSpecified)
       {
-        HasPlayerContributionLimit = false;
+        HasPlayerContributionLimit = true;
         PlayerContributionLimit = proto.memberLimit;
         PlayerContributions = proto.myContribution;
       }
       else
       {
-        HasPlayerContributionLimit = true;
+        HasPlayerContributionLimit = false;
       }
 
       if (proto.limitSpecified)
       {
-        HasClanContributionLimit = false;
+        HasClanContributionLimit = true;
         ClanContributionLimit = proto.limit;
         ClanContributions = proto.clanContribution;
       }
       else
       {
-        HasClanContributionLimit = true;
+        HasClanContributionLimit = false;
       }
     }
 
