@@ -415,8 +415,6 @@ namespace Assets.Code.Managers {
                 <EventContentModel>().ToList());
 
 
-            events.Add(new FisheryEventContentModel(gameModel.fisheryEventTable[0], allBasketsDict, gameModel.shortEventThresholdTable, rewards, shortEventsRankings, allGoalsDict));
-
             IDictionary<string, ShopBundleContentModel> shopBundles = gameModel.shopBundleTable.ToDictionary(msg => msg.id, msg => new ShopBundleContentModel(msg, rewards, Game.PaymentManager));
 
             IDictionary<string, OfferPackContentModel> offerPacks = gameModel.offerPackTable.ToDictionary(msg => msg.id, msg => new OfferPackContentModel(msg, shopBundles));

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Assets.Code.Enums;
 using Assets.Code.Model.Content;
+using Assets.Code.Model.Content.Events.ShortEvents;
 using Assets.Code.Model.Content.Item.Gear;
 using Assets.Code.Model.Content.Reward;
 using Assets.Code.Model.Content.Setting;
@@ -51,6 +53,30 @@ namespace Tests.Content
                 // The managers waiting for content have it.
                 Assert.Same(lake, session.Game.FisheryManager.GetFishery("lake").Content);
                 Assert.Equal(QualityLevel.FASTEST, session.Game.QualityManager.QualityLevel);
+            }
+        }
+
+        [Fact]
+        public void EachShortEventIsListedOnceWithItsRankingBandsInOrderAndItsGoalTextsTranslated()
+        {
+            Lockit.Setup("en", new Dictionary<string, string> { { "goal_perk", "Catch with {eg_perk}" }, { "perk_pike", "Pike Hunter" } });
+            try
+            {
+                using (var session = new GameSession())
+                {
+                    session.LoadBundledContent();
+
+                    ContentModel content = session.Game.content;
+                    Assert.Equal(new[] { "weekly_cup", "lake_festival" }, content.ShortEvents.Select(e => e.Id));
+                    var weekly = (BaseEventContentModel)content.GetShortEvent("weekly_cup");
+                    Assert.Equal(new[] { "clan_top", "clan_half" }, weekly.Baskets[0].Ranking.ClanRewards.Select(r => r.Id));
+                    var lake = (BaseEventContentModel)content.GetShortEvent("lake_festival");
+                    Assert.Equal("Catch with Pike Hunter", lake.Baskets[0].TargetsGroups[0].Goals.Single(g => g.Id == "goal_perk").Description);
+                }
+            }
+            finally
+            {
+                Lockit.Setup("", new Dictionary<string, string>());
             }
         }
 

@@ -16,7 +16,7 @@ namespace Assets.Code.Model.Content.Events.ShortEvents
             {
                 // This lambda runs on each Translate call, so the perk lookup needs content to be
                 // set through Setup first.
-                transformer.Add("{eg_perk}", () => content.GetExtendedGearPerk(id).TranslationId);
+                transformer.Add("{eg_perk}", () => Utils.Lockit.GetLockit(content.GetExtendedGearPerk(id).TranslationId));
             }
         }
     }

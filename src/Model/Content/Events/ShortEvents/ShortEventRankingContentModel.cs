@@ -32,8 +32,8 @@ namespace Assets.Code.Model.Content.Events.ShortEvents
             Id = proto.id;
             Rewards = proto.rewards.ConvertAll(r => new ShortEventRankingRewardContentModel(r, rewards));
             ClanRewards = proto.clanRewards.ConvertAll(r => new ShortEventRankingRewardContentModel(r, rewards));
-            // Only Rewards is sorted by Order. ClanRewards keeps the order the proto gives.
             Rewards.Sort((r1, r2) => r1.Order.CompareTo(r2.Order));
+            ClanRewards.Sort((r1, r2) => r1.Order.CompareTo(r2.Order));
 
             ShowRanking = proto.showRanking;
             ShowRankingInClan = proto.showRankingInClan;
